@@ -1,0 +1,11 @@
+namespace VelveLia.Extensions.DependencyInjection
+{
+	/// <summary>
+	/// Starts at 1, so a default value of 0 matches neither lifetime.
+	/// </summary>
+	internal enum ResolveDependencyLifetime
+	{
+		ResolveDependencyScoped = 1,
+		ResolveDependencySingleton = 2,
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Microsoft.CodeAnalysis
+{
+    /// <summary>
+    /// Marker attribute with no members.
+    /// </summary>
+    sealed class EmbeddedAttribute : Attribute {}
+}

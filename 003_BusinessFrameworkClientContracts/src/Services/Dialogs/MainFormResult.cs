@@ -1,0 +1,8 @@
+namespace BusinessFramework.Client.Contracts.Services.Dialogs
+{
+    public enum MainFormResult
+    {
+        Exit,
+        Logout
+    }
+}

@@ -1,0 +1,7 @@
+namespace BusinessFramework.Client.Contracts.Wizards
+{
+    public interface IWizardInitialization
+    {
+        string Name { get; }
+    }
+}

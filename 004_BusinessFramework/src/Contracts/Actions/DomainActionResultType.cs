@@ -1,0 +1,9 @@
+namespace BusinessFramework.Contracts.Actions;
+
+public enum DomainActionResultType
+{
+	None,
+	Success,
+	Fail,
+	Canceled,
+}

@@ -1,0 +1,6 @@
+namespace BusinessFramework.Contracts.DataObjects;
+
+public interface IClassicDataObject
+{
+    object GetId();
+}

@@ -1,0 +1,7 @@
+namespace BusinessFramework.Contracts.Encryption;
+
+public sealed class AESEncryptionOptions
+{
+	public string Key { get; set; }
+	public int IVLength { get; set; } = 16;
+}

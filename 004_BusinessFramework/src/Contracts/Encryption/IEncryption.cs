@@ -1,0 +1,7 @@
+namespace BusinessFramework.Contracts.Encryption;
+
+public interface IEncryption
+{
+	byte[] Encrypt(byte[] value);
+	byte[] Decrypt(byte[] value);
+}

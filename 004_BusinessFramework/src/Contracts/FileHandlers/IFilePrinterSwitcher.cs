@@ -1,0 +1,9 @@
+using VelveLia.Extensions.DependencyInjection;
+
+namespace BusinessFramework.Contracts.FileHandlers;
+
+[ResolveDependency(ResolveDependencyLifetime.ResolveDependencySingleton)]
+public interface IFilePrinterSwitcher
+{
+    void Print(string file, string printerName, short numberOfCopies, bool collate, int fromPage, int toPage, string destinationPath = null);
+}

@@ -1,0 +1,15 @@
+using BusinessFramework.Contracts.Serialization;
+using System.Text.Json.Serialization;
+
+namespace BusinessFramework.Contracts.GuiSettings.Actions
+{
+	/// <summary>
+	/// Stored in JSON by member name, so renaming a member breaks saved settings.
+	/// </summary>
+	[JsonGuiSettingsEnumTypeConverter]
+	public enum WorkActionToolbarAlligement
+	{
+		Left,
+		Right
+	}
+}

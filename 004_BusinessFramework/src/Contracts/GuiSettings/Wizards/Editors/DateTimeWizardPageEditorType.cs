@@ -1,0 +1,18 @@
+using BusinessFramework.Contracts.Serialization;
+using System.Text.Json.Serialization;
+
+namespace BusinessFramework.Contracts.GuiSettings.Wizards.Editors
+{
+	/// <summary>
+	/// Stored in JSON by member name, so renaming a member breaks saved settings.
+	/// </summary>
+	[JsonGuiSettingsEnumTypeConverter]
+	public enum DateTimeWizardPageEditorType
+	{
+		Date,
+		Time,
+		FullTime,
+		DateTime,
+		DateFullTime
+	}
+}

@@ -1,0 +1,6 @@
+namespace BusinessFramework.Contracts;
+
+public interface IDescribed
+{
+	string Description { get; }
+}

@@ -1,0 +1,6 @@
+namespace BusinessFramework.Contracts;
+
+public interface IHasKey<out TKey> : IHasKey
+{
+    TKey GetKey();
+}

@@ -1,0 +1,6 @@
+namespace BusinessFramework.Contracts;
+
+public interface IHasKey
+{
+    object GetKey();
+}

@@ -1,0 +1,6 @@
+namespace BusinessFramework.Contracts;
+
+public interface IJsonUri
+{
+    object Data { get; }
+}

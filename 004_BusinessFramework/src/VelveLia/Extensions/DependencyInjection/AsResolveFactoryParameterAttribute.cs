@@ -1,0 +1,9 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface)]
+	internal sealed class AsResolveFactoryParameterAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,14 @@
+using VelveLia.Extensions.DependencyInjection;
+
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection;
+
+[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface)]
+internal sealed class ResolveDependencyAttribute : Attribute
+{
+	public ResolveDependencyAttribute(ResolveDependencyLifetime lifetime = ResolveDependencyLifetime.ResolveDependencyScoped) => Lifetime = lifetime;
+
+	public ResolveDependencyLifetime Lifetime { get; }
+	public string CustomFactoryMethodName { get; set; }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+	[AttributeUsage(AttributeTargets.Constructor)]
+	internal sealed class ResolveFactoryIgnoreCtorAttribute : Attribute
+	{
+	}
+}

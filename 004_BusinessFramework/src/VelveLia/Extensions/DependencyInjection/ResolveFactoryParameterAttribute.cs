@@ -1,0 +1,9 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+	[AttributeUsage(AttributeTargets.Parameter)]
+	internal sealed class ResolveFactoryParameterAttribute : Attribute
+	{
+	}
+}

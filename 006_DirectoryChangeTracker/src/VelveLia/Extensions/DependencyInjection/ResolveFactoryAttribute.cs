@@ -1,0 +1,20 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    internal sealed class ResolveFactoryAttribute : Attribute
+    {
+        /// <summary>
+        /// The lifetime defaults to scoped when none is given.
+        /// </summary>
+        public ResolveFactoryAttribute(ResolveDependencyLifetime lifetime = ResolveDependencyLifetime.ResolveDependencyScoped)
+        {
+            Lifetime = lifetime;
+        }
+
+        public ResolveDependencyLifetime Lifetime { get; }
+
+        public bool SkipGenerateInterface { get; set; }
+    }
+}

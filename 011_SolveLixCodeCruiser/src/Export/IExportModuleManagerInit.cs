@@ -1,0 +1,10 @@
+namespace SolveLix.CodeCruiser.Export
+{
+    public interface IExportModuleManagerInit
+    {
+        /// <summary>
+        /// Starts the export add-ons.
+        /// </summary>
+        void InitializeModules();
+    }
+}

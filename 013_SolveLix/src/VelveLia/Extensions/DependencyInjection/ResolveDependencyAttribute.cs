@@ -1,0 +1,21 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+  [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface)]
+  internal sealed class ResolveDependencyAttribute : Attribute
+  {
+    /// <summary>
+    /// Without an argument the lifetime is scoped.
+    /// </summary>
+    public ResolveDependencyAttribute(
+      ResolveDependencyLifetime lifetime = ResolveDependencyLifetime.ResolveDependencyScoped
+    )
+    {
+      Lifetime = lifetime;
+    }
+
+    public ResolveDependencyLifetime Lifetime { get; }
+    public string CustomFactoryMethodName { get; set; }
+  }
+}

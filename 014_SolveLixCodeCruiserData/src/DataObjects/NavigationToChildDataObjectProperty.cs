@@ -1,0 +1,45 @@
+using System;
+using System.Text.Json.Serialization;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
+using SolveLix.DatatypeSystem.Contracts;
+
+namespace SolveLix.CodeCruiser.Data.DataObjects
+{
+    [Serializable]
+    public sealed class NavigationToChildDataObjectProperty : NavigationDataObjectProperty
+    {
+        [JsonConstructor]
+        internal NavigationToChildDataObjectProperty() : base(null) { }
+        public NavigationToChildDataObjectProperty(IRelation relation) : base(relation)
+        {
+        }
+
+        [JsonIgnore]
+        public override DataObjectPropertyType Type { get { return DataObjectPropertyType.NavToChild; } }
+
+        /// <summary>
+        /// Any relation type other than OneToOne, including no relation, reports one-to-many.
+        /// </summary>
+        [JsonIgnore]
+        public override EntityFieldType FieldType { get { return Relation?.Type == RelationType.OneToOne ? EntityFieldType.ChildRelationOneToOne : EntityFieldType.ChildRelationOneToMany; } }
+
+        [JsonIgnore]
+        public override IDataObject DataObject { get { return Relation?.ChildEntity; } }
+
+        public override DataTypeHandle GetDataType(IDataTypeManager manager)
+        {
+            switch (Relation?.Type)
+            {
+                case (RelationType.OneToOne):
+                    // The third argument differs between the two cases: true for OneToOne, false
+                    // for OneToMany.
+                    return manager.GetHandle(Relation.ChildEntity.DataType, false, true);
+                case (RelationType.OneToMany):
+                    return manager.GetHandle(Relation.ChildEntity.DataType, false, false);
+            }
+            // Reached when the relation is missing or of a type other than OneToOne or OneToMany.
+            throw new ArgumentOutOfRangeException();
+        }
+    }
+}

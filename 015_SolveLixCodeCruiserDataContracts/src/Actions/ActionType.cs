@@ -1,0 +1,34 @@
+using SolveLix.CodeCruiser.Data.Contracts.Hierarchy;
+
+namespace SolveLix.CodeCruiser.Data.Contracts.Actions
+{
+    /// <summary>
+    /// Explicit numbers are part of the persisted form; keep them unchanged when adding values.
+    /// </summary>
+    public enum ActionType
+    {
+        None = 0,
+
+        WizardCreateNew = 1,
+
+        WizardEdit = 2,
+
+        WizardView = 3,
+
+        DeleteEntity = 4,
+
+        Refresh = 5,
+
+        OpenReports = 6,
+
+        Report = 7,
+
+        ChangeStatus = 8,
+
+        CreateNewFromScreensGroup = 51,
+
+        CustomServer = 100,
+
+        CustomClient = 101,
+    }
+}

@@ -1,0 +1,16 @@
+using SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations;
+using JetBrains.Annotations;
+using SolveLix.Data.Contracts.Permissions;
+
+namespace SolveLix.CodeCruiser.Data.Contracts.Actions
+{
+    /// <summary>
+    /// Action backed by an implementation that belongs to an implementation service.
+    /// </summary>
+    public interface ICustomAction : IAction
+    {
+        IActionImplementation Implementation { [UsedImplicitly] get; }
+
+        IActionImplementationService Service { get; }
+    }
+}

@@ -1,0 +1,14 @@
+using JetBrains.Annotations;
+using SolveLix.Data.Contracts.Metadata;
+using SolveLix.Data.Contracts.Permissions;
+
+namespace SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations
+{
+    /// <summary>
+    /// Server-side implementation with a message to show while it runs.
+    /// </summary>
+    public interface IServerActionImplementation : IActionImplementation
+    {
+        string WaitMessage { [UsedImplicitly]get; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace SolveLix.CodeCruiser.Data.Contracts.Domain
+{
+    /// <summary>
+    /// Role of a field within its domain group.
+    /// </summary>
+    public enum DomainFieldType
+    {
+        /// <summary>
+        /// Secondary is the default value.
+        /// </summary>
+        Secondary,
+        Primary,
+        DisplayName
+    }
+}

@@ -1,0 +1,18 @@
+namespace SolveLix.CodeCruiser.Data.Contracts.Resources
+{
+    /// <summary>
+    /// Values equal the icon size in pixels; Unknown is zero.
+    /// </summary>
+    public enum ImageFormat
+    {
+        Image16 = 16,
+
+        Image24 = 24,
+
+        Image32 = 32,
+
+        Image48 = 48,
+
+        Unknown = 0
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+    /// <summary>
+    /// Marks a type as something always resolved as a service.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface)]
+    sealed class AsResolveFactoryServiceAttribute : Attribute
+    {
+    }
+}

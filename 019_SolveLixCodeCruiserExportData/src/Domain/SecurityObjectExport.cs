@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.Security;
+using SolveLix.CodeCruiser.Data.Security;
+using SolveLix.Database.Contracts.Objects;
+
+namespace SolveLix.CodeCruiser.Export.Data.Domain
+{
+    public class SecurityObjectExport : SecurityObjectBase
+    {
+        readonly List<IPermissionHolder> _holders;
+
+        /// <summary>
+        /// Holders are materialized once here, so later changes to the secured object's security
+        /// are not reflected.
+        /// </summary>
+        public static ISecurityObject Create(ISecured secured)
+        {
+            return new SecurityObjectExport(GetHolders(secured).ToList());
+        }
+
+        static IEnumerable<IPermissionHolder> GetHolders(ISecured secured)
+        {
+            // A null secured object or null security yields an empty holder list rather than
+            // throwing.
+            if (secured?.Security == null)
+            {
+                yield break;
+            }
+
+            foreach (IPermissionHolder holder in secured.Security.GetPermissionHolders())
+            {
+                // For a Manage permission the resolved holder for the same type is emitted before
+                // the holder itself, so both appear and duplicates are possible.
+                if (holder.Permission.FunctionalType == PermissionFunctionalType.Manage)
+                {
+                    yield return secured.ResolvePermissionHolder(holder.Type);
+                }
+                yield return holder;
+            }
+        }
+
+        SecurityObjectExport(List<IPermissionHolder> holders)
+        {
+            _holders = holders;
+        }
+
+        public override IEnumerable<IPermissionHolder> GetPermissionHolders()
+        {
+            return _holders;
+        }
+
+        /// <summary>
+        /// Exported security is read-only for database mappings; both mapping members always throw.
+        /// </summary>
+        public override IEnumerable<KeyValuePair<string, Guid>> GetAdditionalDbMappings()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void SetAdditionalDbMappings(List<KeyValuePair<string, Guid>> mappings)
+        {
+            throw new NotSupportedException();
+        }
+    }
+
+}

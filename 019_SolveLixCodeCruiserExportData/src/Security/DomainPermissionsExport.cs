@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Collections.Generic;
+using SolveLix.CodeCruiser.Data.Contracts.Export;
+using SolveLix.CodeCruiser.Data.Contracts.Services.V2.CodeGeneration;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
+using TemplateBuilder.Serialization.Operators;
+using TemplateBuilder.Serialization.Operators.Specific.BlockAndText;
+using TemplateBuilder.Serialization.Operators.Specific.Conditional;
+using TemplateBuilder.Serialization.Operators.Specific.Property;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
+using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.Services.V2;
+
+namespace SolveLix.CodeCruiser.Export.Data.Security
+{
+    [SimpleManagedCodeExportImportFormat]
+    public sealed class DomainPermissionsExport : NamedTextTransformExportData, IEnumerable<PermissionExport>
+    {
+        public const string ClassName = "DomainPermissions";
+
+        /// <summary>
+        /// The container is read lazily on each enumeration, so later container state is what the
+        /// template sees.
+        /// </summary>
+        public DomainPermissionsExport(PermissionsContainer container)
+            :base(ClassName)
+        {
+            Container = container;
+        }
+
+        private PermissionsContainer Container { get; set; }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        /// <summary>
+        /// Order comes from PermissionsContainer.Permissions: non-null, distinct, sorted by
+        /// CodeName.
+        /// </summary>
+        public IEnumerator<PermissionExport> GetEnumerator()
+        {
+            return Container.Permissions.GetEnumerator();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.Collections;
+using System.Collections.Generic;
+using SolveLix.CodeCruiser.Data.Contracts.Export;
+using SolveLix.CodeCruiser.Data.Contracts.Services.V2.CodeGeneration;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
+using TemplateBuilder.Serialization.Operators;
+using TemplateBuilder.Serialization.Operators.Specific.BlockAndText;
+using TemplateBuilder.Serialization.Operators.Specific.Conditional;
+using TemplateBuilder.Serialization.Operators.Specific.Property;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
+using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.Services.V2;
+
+namespace SolveLix.CodeCruiser.Export.Data.Security
+{
+    /// <summary>
+    /// Template data listing only public permissions for the PublicDomainPermissions class.
+    /// </summary>
+    [SimpleManagedCodeExportImportFormat]
+    public sealed class PublicDomainPermissionsExport : NamedTextTransformExportData, IEnumerable<PermissionExport>
+    {
+        public const string ClassName = "PublicDomainPermissions";
+
+        public PublicDomainPermissionsExport(PermissionsContainer container)
+            :base(ClassName)
+        {
+            Container = container;
+        }
+
+        private PermissionsContainer Container { get; set; }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        public IEnumerator<PermissionExport> GetEnumerator()
+        {
+            // Same filter and order as PermissionsContainer.PublicPermissions.
+            return Container.PublicPermissions.GetEnumerator();
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System.Collections;
+using System.Collections.Generic;
+using SolveLix.CodeCruiser.Data.Contracts.Export;
+using SolveLix.CodeCruiser.Data.Contracts.Services.V2.CodeGeneration;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
+using TemplateBuilder.Serialization.Operators;
+using TemplateBuilder.Serialization.Operators.Specific.BlockAndText;
+using TemplateBuilder.Serialization.Operators.Specific.Conditional;
+using TemplateBuilder.Serialization.Operators.Specific.Property;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
+using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.Services.V2;
+
+namespace SolveLix.CodeCruiser.Export.Data.Security
+{
+    /// <summary>
+    /// Feeds the public permission list to the SecurityService.GetPublicPermissions template.
+    /// </summary>
+    [SimpleManagedCodeExportImportFormat]
+    public sealed class SecurityServiceExport : NamedTextTransformExportData, IEnumerable<PermissionExport>
+    {
+        public SecurityServiceExport(PermissionsContainer container)
+            :base("SecurityService.GetPublicPermissions")
+        {
+            Container = container;
+        }
+
+        private PermissionsContainer Container { get; set; }
+
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
+
+        public IEnumerator<PermissionExport> GetEnumerator()
+        {
+            return Container.PublicPermissions.GetEnumerator();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection;
+
+/// <summary>
+/// Marks a constructor that factory generation should leave out.
+/// </summary>
+[AttributeUsage(AttributeTargets.Constructor)]
+internal sealed class ResolveFactoryIgnoreCtorAttribute : Attribute
+{
+}

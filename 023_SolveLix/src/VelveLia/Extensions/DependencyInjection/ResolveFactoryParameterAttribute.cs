@@ -1,0 +1,11 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection;
+
+/// <summary>
+/// Marks a constructor parameter that the factory caller supplies.
+/// </summary>
+[AttributeUsage(AttributeTargets.Parameter)]
+internal sealed class ResolveFactoryParameterAttribute : Attribute
+{
+}

@@ -1,0 +1,18 @@
+using Microsoft.Extensions.DependencyInjection;
+
+namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
+{
+    /// <summary>
+    /// Extensions methods to setup export database PostgreSQL library dependency
+    /// </summary>
+    public static class CodeCruiserExportDatabasePostgreSQLDependencyExtensions
+    {
+        /// <summary>
+        /// Adds the export database PostgreSQL library depednecies
+        /// </summary>
+        /// <param name="services">The services.</param>
+        public static void AddCodeCruiserExportDatabasePostgreSQLDependencies(this IServiceCollection services)
+        {
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Database;
+using SolveLix.Database.Objects;
+using SolveLix.Database.PostgreSQL.Objects;
+
+namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
+{
+
+    /// <summary>
+    /// Exposes one property's PostgreSQL field settings to the export; every member reads the same
+    /// mapping, so changes to the settings type surface here.
+    /// </summary>
+    internal sealed class PostgreSQLDataObjectPropertyDatabaseMappingExport : DataObjectPropertyDatabaseMappingExport<PostgreSQLFieldSettings>
+    {
+        public PostgreSQLDataObjectPropertyDatabaseMappingExport(IPlainDataObjectPropertyDatabaseMapped data,
+            string entityClassName) : base(data, entityClassName)
+        {
+        }
+
+        public override bool IsUnicode => this.DatabaseMapping.IsUnicode;
+
+        /// <summary>
+        /// Length is read through the shared base settings type, so this cast fails if the mapping
+        /// is not a DatabaseFieldSettings.
+        /// </summary>
+        public override int? Length => ((DatabaseFieldSettings)this.DatabaseMapping).Length;
+
+        public override DatabaseGeneratedOption DatabaseGenerated
+        {
+            get
+            {
+                switch (this.DatabaseMapping.Type)
+                {
+                    case PostgreSQLFieldType.Default:
+                        return DatabaseGeneratedOption.Default;
+                    case PostgreSQLFieldType.Identity:
+                        // An identity setting on a data type that cannot be identity-generated
+                        // falls back to Default instead of failing the export.
+                        return this.SupportsIdentityGenerationDataType()
+                            ? DatabaseGeneratedOption.Identity
+                            : DatabaseGeneratedOption.Default;
+                    case PostgreSQLFieldType.Computed:
+                        return DatabaseGeneratedOption.Computed;
+                    default:
+                        // Any field type added to the enum must get a case here, or reading this
+                        // property throws.
+                        throw new ArgumentOutOfRangeException();
+                }
+            }
+        }
+
+        public override byte? Precision => this.DatabaseMapping.Precision;
+        
+        public override sbyte? Scale => this.DatabaseMapping.Scale;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+    /// <summary>
+    /// Inherited is false, so this mark does not pass from a base class down to derived classes.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
+    internal sealed class ResolveDependencyIgnoreAttribute : Attribute
+    {
+        public ResolveDependencyIgnoreAttribute(ResolveDependencyLifetime lifetime = ResolveDependencyLifetime.ResolveDependencyScoped)
+        {
+            Lifetime = lifetime;
+        }
+
+        public ResolveDependencyLifetime Lifetime { get; }
+    }
+}

@@ -1,0 +1,45 @@
+namespace SolveLix.CodeCruiser.Service.Client.ServerServices.DomainModel.CodeBehind
+{
+    using SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects;
+
+    using global::BusinessFramework.Client.Common.DomainModel;
+    using global::BusinessFramework.Client.Common.DomainModel.Dao;
+    using global::BusinessFramework.Client.Connection;
+    using global::BusinessFramework.Contracts.DataObjects.Attributes;
+
+    using global::BusinessFramework.Client.Contracts.Connection;
+    using global::BusinessFramework.Client.Contracts.Services.Dialogs;
+
+    #region CodeBehindSysUserCollectionManager
+
+    /// <summary>
+    /// CodeBehindSysUserCollectionManager defines all generated code base
+    /// implementations of the inherited members of the base class.
+    /// </summary>
+    public abstract class CodeBehindSysUserCollectionManager : ClassicWebApiCollectionManager<SysUser, int>
+    {
+        /// <summary>
+        /// Non-default constructor of CodeBehindSysUserCollectionManager class.
+        /// </summary>
+        /// <param name="clientFactory">The client factory.</param>
+        /// <param name="messageBoxService">The message box service.</param>
+        /// <param name="cacheEnabled">Is cache enabled flag.</param>
+        protected CodeBehindSysUserCollectionManager(IControllerClientFactory clientFactory, IMessageBoxService messageBoxService, bool cacheEnabled = false)
+            : base(clientFactory, messageBoxService, cacheEnabled)
+        {
+        }
+
+        /// <summary>
+        /// Non-default constructor of CodeBehindSysUserCollectionManager class.
+        /// </summary>
+        /// <param name="daoObject">Data Access Object.</param>
+        /// <param name="cacheEnabled">Is cache enabled flag.</param>
+        protected CodeBehindSysUserCollectionManager(AbstractDao<SysUser, int> daoObject, bool cacheEnabled = false)
+            : base(daoObject, cacheEnabled)
+        {
+        }
+
+    }
+
+    #endregion
+}

@@ -1,0 +1,19 @@
+using SolveLix.CodeCruiser.Services.Contracts.Export;
+using SolveLix.CodeCruiser.Services.Contracts.Settings;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace SolveLix.CodeCruiser.Services.Contracts
+{
+    public static class CodeCruiserServicesContractsDependencyExtensions
+    {
+        public static void AddCodeCruiserServicesContractsDependencies(this IServiceCollection services)
+        {
+            // The factory is registered as scoped, so each scope gets its own factory instance,
+            // while every Create call still builds a new manager.
+            services.Add(new ServiceDescriptor(
+                typeof(IRealExportManagerFactory),
+                typeof(RealExportManagerFactory),
+                ServiceLifetime.Scoped));
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace SolveLix.CodeCruiser.Services.Contracts.Validation
+{
+    public enum ValidationType
+    {
+        /// <summary>
+        /// Values rise with severity from 0 to 2, so a comparison such as &gt;= Warning orders
+        /// them.
+        /// </summary>
+        Info = 0,
+        Warning = 1,
+        Error = 2
+    }
+}

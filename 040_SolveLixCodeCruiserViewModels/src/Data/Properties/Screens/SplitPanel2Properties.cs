@@ -1,0 +1,18 @@
+using SolveLix.CodeCruiser.Data.Screens;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens;
+
+namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Screens;
+
+public sealed class SplitPanel2Properties : ScreenContentContainerProperties<SplitPanel2, SplitPanel2ViewModel>
+{
+    /// <summary>
+    /// Split panel names cannot be edited.
+    /// </summary>
+    public override bool CanEditName
+    {
+        get
+        {
+            return false;
+        }
+    }
+}

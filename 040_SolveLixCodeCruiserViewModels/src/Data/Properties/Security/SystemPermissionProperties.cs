@@ -1,0 +1,11 @@
+using SolveLix.CodeCruiser.Data.Contracts.Security;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security;
+
+namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Security;
+
+/// <summary>
+/// Panel for system permissions; all behaviour is inherited.
+/// </summary>
+public class SystemPermissionProperties : GlobalPermissionProperties<SystemGlobalPermission, SystemPermissionViewModel>
+{
+}

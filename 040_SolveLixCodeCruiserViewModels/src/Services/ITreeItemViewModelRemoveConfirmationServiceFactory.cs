@@ -1,0 +1,14 @@
+namespace SolveLix.CodeCruiser.ViewModels.Services
+{
+    /// <summary>
+    /// ITreeItemViewModelRemoveConfirmationServiceFactory
+    /// </summary>
+    public interface ITreeItemViewModelRemoveConfirmationServiceFactory
+    {
+        /// <summary>
+        /// Create
+        /// </summary>
+        /// <returns></returns>
+        TreeItemViewModelRemoveConfirmationService Create();
+    }
+}

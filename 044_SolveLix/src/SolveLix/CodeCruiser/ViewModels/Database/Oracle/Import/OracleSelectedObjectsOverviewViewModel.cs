@@ -1,0 +1,34 @@
+using SolveLix.CodeCruiser.ViewModels.Database.Oracle.Properties;
+using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
+using SolveLix.CodeCruiser.ViewModels.Contracts.Import;
+using SolveLix.Common.Resources;
+using SolveLix.Database.Oracle;
+using SolveLix.Services.Contracts.Commands;
+using SolveLix.Services.Contracts.Windows;
+
+namespace SolveLix.CodeCruiser.ViewModels.Database.Oracle.Import;
+
+/// <summary>
+/// The overview for the selected objects for a recipe creation or editing.
+/// </summary>
+public sealed class OracleSelectedObjectsOverviewViewModel : SelectedObjectsOverviewViewModel
+{
+    /// <summary>
+    /// Initializes an instance of the <see cref="OracleSelectedObjectsOverviewViewModel"/>.
+    /// </summary>
+    /// <param name="commandFactory">The factory for creating commands.</param>
+    /// <param name="windowsService">The service for displaying dialogs.</param>
+    /// <param name="commands">The commands for a code cruiser dialog.</param>
+    public OracleSelectedObjectsOverviewViewModel(
+        ICommandFactory commandFactory,
+        IWindowsService windowsService,
+        ICodeCruiserDialogCommands commands)
+        : base(
+            commandFactory,
+            windowsService,
+            commands,
+            OraclePlatformManager.ObjectPropertyDescriptors,
+            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.SchemaName)), nameof(SolveLix.Database.Oracle.Objects.OracleField.Schema)))
+    {
+    }
+}

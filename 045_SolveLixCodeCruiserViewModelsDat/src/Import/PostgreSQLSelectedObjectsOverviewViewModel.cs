@@ -1,0 +1,25 @@
+using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
+using SolveLix.CodeCruiser.ViewModels.Contracts.Import;
+using SolveLix.CodeCruiser.ViewModels.Database.PostgreSQL.Properties;
+using SolveLix.Common.Resources;
+using SolveLix.Database.PostgreSQL;
+using SolveLix.Services.Contracts.Commands;
+using SolveLix.Services.Contracts.Windows;
+
+namespace SolveLix.CodeCruiser.ViewModels.Database.PostgreSQL.Import
+{
+    /// <summary>
+    /// Overview of selected objects with an extra Schema column from the PostgreSQL property
+    /// descriptors.
+    /// </summary>
+    public sealed class PostgreSQLSelectedObjectsOverviewViewModel : SelectedObjectsOverviewViewModel
+    {
+        public PostgreSQLSelectedObjectsOverviewViewModel(ICommandFactory commandFactory,
+            IWindowsService windowsService, ICodeCruiserDialogCommands commands) :
+            base(commandFactory, windowsService, commands,
+                PostgreSQLPlatformManager.ObjectPropertyDescriptors,
+                new ExtraGridColumn(new StringResource(typeof(Resources), "SchemaName"), "Schema"))
+        {
+        }
+    }
+}

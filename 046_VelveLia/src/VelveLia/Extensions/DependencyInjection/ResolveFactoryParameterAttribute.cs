@@ -1,0 +1,14 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection;
+
+/// <summary>
+/// Marks a constructor parameter to be supplied by the factory caller.
+/// </summary>
+[AttributeUsage(AttributeTargets.Parameter)]
+internal sealed class ResolveFactoryParameterAttribute : Attribute
+{
+    public ResolveFactoryParameterAttribute()
+    {
+    }
+}

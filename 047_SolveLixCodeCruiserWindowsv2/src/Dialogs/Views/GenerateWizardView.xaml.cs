@@ -1,0 +1,15 @@
+using SolveLix.Windows.Controls;
+
+namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Views
+{
+    public partial class GenerateWizardView : BaseUserControl
+    {
+        /// <summary>
+        /// Only loads the XAML; this view has no code-behind handlers.
+        /// </summary>
+        public GenerateWizardView()
+        {
+            InitializeComponent();
+        }
+    }
+}

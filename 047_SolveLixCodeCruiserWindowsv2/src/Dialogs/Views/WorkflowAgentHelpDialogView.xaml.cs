@@ -1,0 +1,14 @@
+using SolveLix.Windows.Controls;
+
+namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Views;
+
+public partial class WorkflowAgentHelpDialogView : BaseUserControl
+{
+    /// <summary>
+    /// Only loads the XAML; this view has no code-behind handlers.
+    /// </summary>
+    public WorkflowAgentHelpDialogView()
+    {
+        InitializeComponent();
+    }
+}

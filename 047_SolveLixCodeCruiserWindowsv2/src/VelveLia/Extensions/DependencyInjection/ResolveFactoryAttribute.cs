@@ -1,0 +1,20 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+    /// <summary>
+    /// Marker for generated factory registration; the lifetime is scoped unless given.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    internal sealed class ResolveFactoryAttribute : Attribute
+    {
+        public ResolveFactoryAttribute(ResolveDependencyLifetime lifetime = ResolveDependencyLifetime.ResolveDependencyScoped)
+        {
+            Lifetime = lifetime;
+        }
+
+        public ResolveDependencyLifetime Lifetime { get; }
+
+        public bool SkipGenerateInterface { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Windows;
+using SolveLix.CodeCruiser.Services.Contracts;
+using SolveLix.Common.Extensions;
+using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.ViewModels.Contracts.Data.ViewModels;
+using ICSharpCode.AvalonEdit.Highlighting;
+
+namespace SolveLix.CodeCruiser.Windows.v2.Views.Solution.ScreenBlocks.Controls
+{
+    /// <summary>
+    /// Holds no state yet; the opening step binds to an empty model.
+    /// </summary>
+    public sealed class WelcomeStepViewModel
+    {
+        public WelcomeStepViewModel()
+        {
+            
+        }
+    }
+}

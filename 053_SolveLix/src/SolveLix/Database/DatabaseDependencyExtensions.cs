@@ -1,0 +1,27 @@
+using SolveLix.Database.Compare;
+using SolveLix.Database.Contracts;
+using SolveLix.Database.Contracts.Compare;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace SolveLix.Database;
+
+public static class DatabaseDependencyExtensions
+{
+    public static void AddDatabaseDependencies(this IServiceCollection services)
+    {
+        // The concrete switcher is registered once as a singleton, and both interfaces resolve
+        // through it, so all of them share one instance rather than getting their own.
+        services.Add(new ServiceDescriptor(typeof(DatabaseCompareSwitcher), typeof(DatabaseCompareSwitcher), ServiceLifetime.Singleton));
+        Func<IServiceProvider, object> dbManagerSwitchFunc = (p) => p.GetRequiredService(typeof(DatabaseCompareSwitcher));
+        services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabaseCompareManager>), dbManagerSwitchFunc, ServiceLifetime.Singleton));
+        services.Add(new ServiceDescriptor(typeof(IDatabaseCompareSwitcher), dbManagerSwitchFunc, ServiceLifetime.Singleton));
+
+        services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabasePlatformManager>), typeof(DatabasePlatformSwitcher), ServiceLifetime.Singleton));
+        services.Add(new ServiceDescriptor(typeof(DatabaseScriptSwitcher), typeof(DatabaseScriptSwitcher), ServiceLifetime.Singleton));
+        // Same single-instance pattern as the compare switcher: both script interfaces return the
+        // one DatabaseScriptSwitcher.
+        Func<IServiceProvider, object> dbScriptSwitchFunc = (p) => p.GetRequiredService(typeof(DatabaseScriptSwitcher));
+        services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabaseScriptManager>), dbScriptSwitchFunc, ServiceLifetime.Singleton));
+        services.Add(new ServiceDescriptor(typeof(IDatabaseScriptSwitcher), dbScriptSwitchFunc, ServiceLifetime.Singleton));
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection;
+
+/// <summary>
+///     Resolve parameter ignore attribute
+/// </summary>
+[AttributeUsage(AttributeTargets.Parameter)]
+sealed class ResolveFactoryParameterAttribute : Attribute
+{
+}

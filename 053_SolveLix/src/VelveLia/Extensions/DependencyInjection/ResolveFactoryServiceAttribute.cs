@@ -1,0 +1,11 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection;
+
+/// <summary>
+///     Resolve parameter as service
+/// </summary>
+[AttributeUsage(AttributeTargets.Parameter)]
+sealed class ResolveFactoryServiceAttribute : Attribute
+{
+}

@@ -1,0 +1,12 @@
+using SolveLix.Common.Collections;
+
+namespace SolveLix.Database.Contracts.Objects
+{
+    public interface IDatabaseDataObjectIndex : IDatabaseDataObjectChild<IDatabaseDataObjectIndexSettings>
+    {
+        /// <summary>
+        /// Listed fields belong to the parent object.
+        /// </summary>
+        IAdvList<IDatabaseField> Fields { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace SolveLix.Database.Contracts.Objects
+{
+    public interface IDatabaseDataObjectIndexSettings : IDatabaseObjectSettings
+    {
+        /// <summary>
+        /// Marks the index used as the parent object's key.
+        /// </summary>
+        bool IsObjectKey { get; set; }
+
+        IDatabaseDataObjectIndexSettings Clone();
+    }
+}

@@ -1,0 +1,26 @@
+using SolveLix.Database.Contracts.Attributes;
+using SolveLix.Database.Objects;
+using SolveLix.Common.Objects;
+
+namespace SolveLix.Database.MySQL
+{
+    /// <summary>
+    /// Contains all MySQL defaults.
+    /// </summary>
+    public static class MySQLDefaults
+    {
+        #region Fields
+
+        /// <summary>
+        /// Prefix which all system database objects using.
+        /// </summary>
+        public const string SystemPrefix = "sys_";
+
+        /// <summary>
+        /// Files table name.
+        /// </summary>
+        public const string FilesTable = "files";
+
+        #endregion
+    }
+}

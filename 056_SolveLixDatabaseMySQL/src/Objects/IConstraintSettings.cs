@@ -1,0 +1,21 @@
+using System;
+using SolveLix.Database.Objects.Descriptors;
+
+namespace SolveLix.Database.MySQL.Objects
+{
+    /// <summary>
+    /// Constraint definition.
+    /// </summary>
+    public interface IConstraintSettings
+    {
+        /// <summary>
+        /// Object is named by system.
+        /// </summary>
+        bool IsSystemNamed { get; }
+
+        /// <summary>
+        /// Constraint name.
+        /// </summary>
+        string Name { get; }
+    }
+}

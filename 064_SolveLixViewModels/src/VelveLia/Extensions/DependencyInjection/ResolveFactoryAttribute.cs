@@ -1,0 +1,21 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+    [AttributeUsage(AttributeTargets.Class)]
+    internal sealed class ResolveFactoryAttribute : Attribute
+    {
+        /// <summary>
+        /// Lifetime defaults to scoped when omitted; SkipGenerateInterface keeps the bool default
+        /// false.
+        /// </summary>
+        public ResolveFactoryAttribute(ResolveDependencyLifetime lifetime = ResolveDependencyLifetime.ResolveDependencyScoped)
+        {
+            Lifetime = lifetime;
+        }
+
+        public ResolveDependencyLifetime Lifetime { get; }
+
+        public bool SkipGenerateInterface { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace VelveLia.Extensions.DependencyInjection
+{
+    /// <summary>
+    /// Applies to a single parameter and has no settings; its presence is the marker.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Parameter)]
+    internal sealed class ResolveFactoryServiceAttribute : Attribute
+    {
+        public ResolveFactoryServiceAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace SolveLix.ViewModels.Wizards
+{
+    public class WizardContextChangedEventArgs : EventArgs
+    {
+    }
+}

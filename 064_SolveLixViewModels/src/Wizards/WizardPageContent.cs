@@ -1,0 +1,6 @@
+namespace SolveLix.ViewModels.Wizards
+{
+    public abstract class WizardPageContent : NotifyObject
+    {
+    }
+}
