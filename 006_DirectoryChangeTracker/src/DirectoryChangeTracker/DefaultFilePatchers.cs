@@ -9,8 +9,8 @@ namespace DirectoryChangeTracker
 	{
 		public static readonly IFilePatcher[] Patchers = new IFilePatcher[]
 		{
-			new MsBuildProjectJsonPatcher(),
-			new PackagesConfigXmlPatcher(),
+			new CsProjectFilePatcher(new CsProjectFilePatchSafeguard()),
+			new PackagesFilePatcher(),
 		};
 	}
 }

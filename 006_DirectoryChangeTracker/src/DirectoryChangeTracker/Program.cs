@@ -47,7 +47,7 @@ namespace DirectoryChangeTracker
                 switch (trackerMode)
                 {
                     case Mode.ExtractChanges:
-                        ExtractChangesManager extractManager = new ExtractChangesManager(new FileComparer(), new ConsoleFileChangeTrackerLogger(), patchers: DefaultFilePatchers.Patchers);
+                        ExtractChangesManager extractManager = new ExtractChangesManager(new FileComparer(), new ConsoleFileChangeTrackerLogger(), null, DefaultFilePatchers.Patchers);
                         extractManager.Run(projectPath, changesPath, originPath, excludedFolders, excludedExtensions, excludedFiles);
                         break;
                     case Mode.ApplyChanges:

@@ -50,7 +50,7 @@ namespace DirectoryChangeTracker.FilePatchers
             // is being enumerated.
             foreach (var projectProperty in additionalProperties)
             {
-                patched.Properties.Remove(projectProperty);
+                patched.RemoveProperty(projectProperty);
             }
         }
 
