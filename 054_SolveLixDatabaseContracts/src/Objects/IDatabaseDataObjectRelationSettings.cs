@@ -1,0 +1,7 @@
+namespace SolveLix.Database.Contracts.Objects
+{
+    public interface IDatabaseDataObjectRelationSettings : IDatabaseObjectSettings
+    {
+        IDatabaseDataObjectRelationSettings Clone();
+    }
+}
