@@ -9,7 +9,7 @@ namespace SolveLix.DI
 	/// Internal* method that records the registration, then calls the abstract container-specific
 	/// method.
 	/// </summary>
-	public abstract class ContainerRegistrator : IClassicContainerRegistrator, IContainerRegistrator
+	public abstract class ContainerRegistrator : IClassicContainerRegistrator, IClientContainerRegistrator, IServerContainerRegistrator, IContainerRegistrator
 	{
 		private readonly List<ContainerRegistration> _registrations;
 
@@ -305,7 +305,7 @@ namespace SolveLix.DI
 
 		/// <summary>
 		/// PerRequest is the server-side name for the hierarchical lifetime and is recorded as
-		/// HierarchialPerSession.
+		/// Hierarchial.
 		/// </summary>
 		void IServerContainerRegistrator.PerRequest<T>(params Parameter[] parameters)
 		{
@@ -391,9 +391,9 @@ namespace SolveLix.DI
 
 		private void InternalHierarchial<T>(string name, Parameter[] parameters, params Type[] interfaces)
 		{
-			// Session and request scopes are both recorded as HierarchialPerSession, so a listing
+			// Session and request scopes are both recorded as Hierarchial, so a listing
 			// can't tell them apart.
-			AddRegistration<T>(name, parameters, interfaces, ContainerRegistrationType.HierarchialPerSession);
+			AddRegistration<T>(name, parameters, interfaces, ContainerRegistrationType.Hierarchial);
 			Hierarchial<T>(name, parameters, interfaces);
 		}
 
