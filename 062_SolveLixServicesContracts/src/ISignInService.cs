@@ -1,0 +1,38 @@
+using System.Net.Http;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace SolveLix.Services.Contracts
+{
+    /// <summary>
+    /// The user's account on the product's server.
+    /// </summary>
+    public interface ISignInService
+    {
+        bool Enabled { get; }
+
+        bool IsSignedIn { get; }
+
+        string Login { get; }
+
+        string Password { get; }
+
+        /// <summary>
+        /// Signs in with the saved credentials on a background thread.
+        /// </summary>
+        void SignInAsync();
+
+        /// <summary>
+        /// Sends the request with the session's credentials; a relative URI is taken against the
+        /// server root.
+        /// </summary>
+        Task<HttpResponseMessage> SendAuthenticatedAsync(HttpRequestMessage request, CancellationToken cancellationToken = default);
+
+        bool TryGetDashboardUrl(out string dashboardUrl);
+
+        /// <summary>
+        /// Charges the tokens of an AI generation; false when the charge could not be made.
+        /// </summary>
+        bool TryChargeDesktopGeneration(int totalEntityPropertyCount, int? buildTaskId, out DesktopGenerationChargeResult result);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Globalization;
+
+namespace SolveLix.Services.Contracts.Translation
+{
+    public interface ITranslatorFactory
+    {
+        ITranslator GetTranslator(CultureInfo from, CultureInfo to);
+    }
+}

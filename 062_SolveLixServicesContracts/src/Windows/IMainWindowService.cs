@@ -1,0 +1,15 @@
+namespace SolveLix.Services.Contracts.Windows
+{
+    /// <summary>
+    /// The application's main window.
+    /// </summary>
+    public interface IMainWindowService
+    {
+        /// <summary>
+        /// Shows the window for the workspace view model.
+        /// </summary>
+        void Show(object viewModel);
+
+        void Close();
+    }
+}
