@@ -7,6 +7,8 @@ namespace BusinessFramework.Client.Contracts.Files
         None,
         Upload,
         Download,
+        Created,
+        Stored,
     }
 
     public interface IFileLinkContainer

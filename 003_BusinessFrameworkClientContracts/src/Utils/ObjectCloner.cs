@@ -9,6 +9,10 @@ namespace BusinessFramework.Client.Contracts.Utils
 	/// </summary>
 	public static class ObjectCloner
 	{
+		// On .NET 9+ BinaryFormatter comes from the System.Runtime.Serialization.Formatters package and
+		// works only with this opt-in; the cloner reads back only what it has just written.
+		static ObjectCloner() => System.AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
+
 		/// <summary>
 		/// Requires the whole object graph to be serializable; otherwise Serialize throws.
 		/// </summary>

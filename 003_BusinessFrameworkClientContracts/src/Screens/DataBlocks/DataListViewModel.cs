@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using BusinessFramework.Client.Contracts.Utils;
 using BusinessFramework.Contracts.Interfaces;
-using BusinessFramework.Utils.Exceptions;
 
 namespace BusinessFramework.Client.Contracts.Screens.DataBlocks
 {

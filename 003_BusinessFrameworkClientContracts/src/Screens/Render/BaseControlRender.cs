@@ -1,7 +1,6 @@
 using System;
 
 using BusinessFramework.Client.Contracts.Screens.Render.Controls;
-using BusinessFramework.Client.Contracts.Screens.Render.Controls.Container;
 using BusinessFramework.Contracts.GuiSettings.Screens;
 using BusinessFramework.Contracts.GuiSettings.Screens.DataBlocks;
 

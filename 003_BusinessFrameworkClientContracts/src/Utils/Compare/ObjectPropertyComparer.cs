@@ -21,7 +21,7 @@ namespace BusinessFramework.Client.Contracts.Utils.Compare
 		/// </summary>
 		private const int _maxDepth = 5;
 
-		public static IReadOnlyCollection<PropertyChangeInfo> GetChangedProperties(object obj1, object obj2, IList<string> ignoreProperties)
+		public static IReadOnlyCollection<PropertyChangeInfo> GetChangedProperties(object obj1, object obj2, IList<string> ignoreProperties = null)
 		{
 			List<PropertyChangeInfo> changedProperties = new List<PropertyChangeInfo>();
 			// Both roots are pre-registered as compared so a data object pointing back to a root
@@ -57,16 +57,16 @@ namespace BusinessFramework.Client.Contracts.Utils.Compare
 					switch (pi.Name)
 					{
 						// Identity and state bookkeeping members are never reported as changes.
-						case nameof(CoreDataObject.Id):
-						case nameof(CoreDataObject.IsNew):
-						case nameof(CoreDataObject.IsDirty):
-						case nameof(CoreDataObject.AutoValidate):
-						case nameof(CoreDataObject.IsValid):
+						case "Id":
+						case "IsNew":
+						case "IsDirty":
+						case "AutoValidate":
+						case "IsValid":
 							continue;
 					}
 					// Also skips every foreign-key-like member whose name ends in "Id", e.g.
 					// "CustomerId".
-					if (pi.Name.EndsWith(nameof(CoreDataObject.Id)))
+					if (pi.Name.EndsWith("Id"))
 						continue;
 
 					if (GridInvisibleAttribute.Get(pi.DeclaringType).Contains(pi.Name))

@@ -2,7 +2,7 @@ using BusinessFramework.Contracts.GuiSettings.Fields.Aggregations;
 using System;
 using System.Linq.Expressions;
 
-namespace BusinessFramework.Contracts.GuiSettings.Fields
+namespace BusinessFramework.Contracts.GuiSettings.Fields.Aggregations
 {
     /// <summary>
     /// A field picked by name, with an optional aggregation stored as the name of a
