@@ -19,7 +19,7 @@ namespace BusinessFramework.Client.Contracts
 		public static IExceptionHandler ExceptionHandler { get; private set; }
 		public static IMessageBoxService MessageBoxService { get; private set; }
 		
-		private static ILogger CriticalLogger { get; }
+		private static ILogger CriticalLogger { get; } = Microsoft.Extensions.Logging.Abstractions.NullLogger.Instance;
 
 		/// <summary>
 		/// Every service is resolved with GetRequiredService, so any missing registration throws
