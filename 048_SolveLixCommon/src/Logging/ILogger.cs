@@ -4,38 +4,50 @@ namespace SolveLix.Common.Logging
 {
 	/// <summary>
 	/// Represents the severity levels of <see cref="ILogger" /> messages. The more severe (highest number), the more critical the message.
+	/// Each level is one bit, so a set of levels can be used as a filter mask.
 	/// </summary>
+	[Flags]
 	public enum LogSeverity
     {
+        None = 0,
+
         /// <summary>
 		/// The logging level is set to display all tracing activity that is logged through the ILogger interface.
 		/// </summary>
-		Trace,
+		Trace = 1,
+
+        Performance = 2,
 
         /// <summary>
 		/// The logging level is set to log only Debug, Information, Warning, Error and Fatal messages.
 		/// </summary>
-		Debug,
+		Debug = 4,
 
         /// <summary>
 		/// The logging level is set to log only Information, Warning, Error and Fatal messages.
 		/// </summary>
-		Information,
+		Information = 8,
+
+        Info = Information,
+
+        Notice = 16,
 
         /// <summary>
 		/// The logging level is set to log only Warning, Error and Fatal messages.
 		/// </summary>
-		Warning,
+		Warning = 32,
 
         /// <summary>
 		/// The logging level is set to log only Error and Fatal messages.
 		/// </summary>
-		Error,
+		Error = 64,
 
         /// <summary>
 		/// The logging level is set to log only Fatal messages.
 		/// </summary>
-		Fatal,
+		Fatal = 128,
+
+        All = 0xFF,
     }
 
     /// <summary>

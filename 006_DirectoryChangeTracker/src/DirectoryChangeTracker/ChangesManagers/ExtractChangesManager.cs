@@ -1,7 +1,6 @@
 using DirectoryChangeTracker.FilePatchers;
 using DirectoryChangeTracker.Logging;
 using DirectoryChangeTracker.Utils;
-using SolveLix.Common;
 using SolveLix.Services.Contracts.Windows;
 using System;
 using System.Collections.Generic;

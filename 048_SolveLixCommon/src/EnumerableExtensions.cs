@@ -1,0 +1,35 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace SolveLix.Common
+{
+    public static class EnumerableExtensions
+    {
+        /// <summary>
+        /// The list itself, or null when it is null or empty (so serializers skip it).
+        /// </summary>
+        public static List<T> NullIfEmpty<T>(this List<T> list) => list == null || list.Count == 0 ? null : list;
+
+        /// <summary>
+        /// Runs action on every item right away and returns the items, so a chain can go on.
+        /// </summary>
+        public static IEnumerable<T> ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            var list = new List<T>(items);
+            foreach (var item in list) action(item);
+            return list;
+        }
+
+        /// <summary>
+        /// First custom attribute of the member (inherited ones included) that is a T; T may be an
+        /// interface an attribute implements. Null when there is none.
+        /// </summary>
+        public static T GetAttribute<T>(this MemberInfo member) where T : class
+        {
+            foreach (var attribute in member.GetCustomAttributes(true))
+                if (attribute is T match) return match;
+            return null;
+        }
+    }
+}
