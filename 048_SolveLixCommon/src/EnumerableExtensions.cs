@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace SolveLix.Common
 {
@@ -19,17 +18,6 @@ namespace SolveLix.Common
             var list = new List<T>(items);
             foreach (var item in list) action(item);
             return list;
-        }
-
-        /// <summary>
-        /// First custom attribute of the member (inherited ones included) that is a T; T may be an
-        /// interface an attribute implements. Null when there is none.
-        /// </summary>
-        public static T GetAttribute<T>(this MemberInfo member) where T : class
-        {
-            foreach (var attribute in member.GetCustomAttributes(true))
-                if (attribute is T match) return match;
-            return null;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -78,6 +79,13 @@ namespace SolveLix.Common
             }
             return builder.ToString();
         }
+
+        /// <summary>
+        /// Starts every word with a capital in the current culture, e.g. "data object" gives "Data
+        /// Object"; words written all in capitals stay so.
+        /// </summary>
+        public static string ToTitle(this string text) =>
+            string.IsNullOrEmpty(text) ? text : CultureInfo.CurrentCulture.TextInfo.ToTitleCase(text);
 
         /// <summary>
         /// English plural of the last word, e.g. "Category" gives "Categories", "Box" gives

@@ -37,6 +37,22 @@ namespace SolveLix.Common
         public static string EvaluateRelativePath(string basePath, string path) => Path.GetRelativePath(basePath, path);
 
         /// <summary>
+        /// True for a full path (with drive or share) whose characters are all allowed in paths.
+        /// </summary>
+        public static bool IsPathValid(this string path)
+        {
+            if (string.IsNullOrWhiteSpace(path) || path.IndexOfAny(Path.GetInvalidPathChars()) >= 0) return false;
+            try
+            {
+                return Path.IsPathFullyQualified(path) && Path.GetFullPath(path) != null;
+            }
+            catch (Exception ex) when (ex is ArgumentException || ex is NotSupportedException || ex is PathTooLongException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
         /// Current time as a folder-name-safe stamp, e.g. "20240131_235959_123".
         /// </summary>
         public static string GetTimeStamp() => DateTime.Now.ToString("yyyyMMdd_HHmmss_fff");

@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Text.Json;
 using System.Text.Json.Serialization;
 
 namespace SolveLix.Common.Data
@@ -34,5 +36,31 @@ namespace SolveLix.Common.Data
         public bool AutoSize => Value == null;
 
         public Dimension Clone() => new Dimension { Value = Value, Unit = Unit };
+
+        /// <summary>
+        /// Short text for project files: "Auto", "170" (pixels) or "2*" (share).
+        /// </summary>
+        public string ToJsonString() =>
+            Value == null ? "Auto" : Value.Value.ToString(CultureInfo.InvariantCulture) + (Unit == DimensionUnit.Percent ? "*" : string.Empty);
+
+        /// <summary>
+        /// Reads the text of <see cref="ToJsonString"/>, as a string, a JSON string or a JSON
+        /// number (pixels).
+        /// </summary>
+        public static Dimension ParseJson(object value)
+        {
+            if (value is JsonElement { ValueKind: JsonValueKind.Number } number)
+                return new Dimension { Value = number.GetDouble(), Unit = DimensionUnit.Absolute };
+            var text = (value is JsonElement element ? (element.ValueKind == JsonValueKind.String ? element.GetString() : null) : value?.ToString())?.Trim();
+            if (string.IsNullOrEmpty(text) || text.Equals("Auto", StringComparison.OrdinalIgnoreCase))
+                return new Dimension();
+            var star = text.EndsWith("*", StringComparison.Ordinal);
+            var digits = star ? text.Substring(0, text.Length - 1) : text;
+            return new Dimension
+            {
+                Value = digits.Length == 0 ? 1 : double.Parse(digits, NumberStyles.Float, CultureInfo.InvariantCulture),
+                Unit = star ? DimensionUnit.Percent : DimensionUnit.Absolute,
+            };
+        }
     }
 }
