@@ -38,7 +38,7 @@ namespace SolveLix.DatatypeSystem.Contracts
         {
             // The extension resolves well-known names directly; when it returns an empty handle,
             // parsedHandle still carries the prefix and moniker used below.
-            var h = handleName.GetDataTypeHandleBySerializationName(out var parsedHandle, out var dt);
+            var h = handleName.GetDataTypeHandleBySerializationName(out (string Name, string Moniker, bool Nullable, bool Collection, bool) parsedHandle, out var dt);
 
             if (!h.IsEmpty) return h;
 

@@ -108,7 +108,7 @@ namespace SolveLix.DatatypeSystem.Contracts
         /// A null key always yields null. Without a manager, the base type is resolved through the
         /// global lookup on the Guid; otherwise the manager resolves it.
         /// </summary>
-        public IDataType GetBaseDataType(IDataTypeManager manager) => BaseDataTypeKey == null? null : manager == null? BaseDataTypeKey.Value.GetDataType() : manager.GetDataType(BaseDataTypeKey.Value);
+        public IDataType GetBaseDataType(IDataTypeManager manager) => BaseDataTypeKey == null? null : manager == null? DataTypeExtensions.GetDataType(BaseDataTypeKey.Value) : manager.GetDataType(BaseDataTypeKey.Value);
 
         #region IEquatable<IDataType> Members
 

@@ -162,7 +162,7 @@ namespace SolveLix.DatatypeSystem.Contracts
             return GetDataType(handle.Guid);
         }
 
-        public static DataTypeHandle GetDataTypeHandleBySerializationName(string handleName, out (string prefix, string type, bool nullable, bool isList, bool isList2) parsedHandle, out IDataType type)
+        public static DataTypeHandle GetDataTypeHandleBySerializationName(this string handleName, out (string prefix, string type, bool nullable, bool isList, bool isList2) parsedHandle, out IDataType type)
         {
             // The out values are reset first, so early returns never leave stale results.
             parsedHandle = default;
