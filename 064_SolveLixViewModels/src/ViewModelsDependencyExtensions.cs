@@ -1,5 +1,7 @@
 using SolveLix.ViewModels.Services;
+using System;
 using SolveLix.ViewModels.TreeView;
+using SolveLix.ViewModels.TreeView.Context;
 using SolveLix.ViewModels.TreeView.Folders;
 using SolveLix.ViewModels.TreeView.ViewModelManager;
 using Microsoft.Extensions.DependencyInjection;
@@ -34,6 +36,12 @@ namespace SolveLix.ViewModels
 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<TypeFolderViewModel>),
                 typeof(TypeFolderViewModelFactory), ServiceLifetime.Scoped));
+
+            // The context menu joins the ITreeContextCommandProvider registrations; the tree asks
+            // for it lazily.
+            services.Add(new ServiceDescriptor(typeof(ITreeContextMenuBuilder), typeof(TreeContextMenuBuilder), ServiceLifetime.Transient));
+            services.Add(new ServiceDescriptor(typeof(Lazy<ITreeContextMenuBuilder>),
+                p => new Lazy<ITreeContextMenuBuilder>(() => p.GetRequiredService<ITreeContextMenuBuilder>()), ServiceLifetime.Transient));
         }
     }
 }

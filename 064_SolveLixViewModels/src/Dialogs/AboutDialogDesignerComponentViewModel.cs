@@ -14,7 +14,7 @@ namespace SolveLix.ViewModels.Dialogs
         /// black.
         /// </summary>
         private readonly Version _currentVersion = Assembly.GetEntryAssembly()?.GetName().Version;
-        public AboutDialogDesignerComponentViewModel(Services.Contracts.IProductComponent component)
+        public AboutDialogDesignerComponentViewModel(SolveLix.Services.Contracts.IProductComponent component)
         {
             // A null component falls back to a fixed display name.
             Name          = component?.Name ?? "Code Cruiser";
@@ -36,12 +36,12 @@ namespace SolveLix.ViewModels.Dialogs
         /// Red only when the component reports a newer version than the running entry assembly and
         /// is the designer environment; otherwise black.
         /// </summary>
-        private Brush GetVersionForeground(Services.Contracts.IProductComponent component)
+        private Brush GetVersionForeground(SolveLix.Services.Contracts.IProductComponent component)
         {
             if (_currentVersion == null || component == null)
                 return new SolidColorBrush() { Color = Colors.Black };
             var color = component.Version.Version > _currentVersion
-                        && component.Type == Versions.Contracts.ProductComponentType.DesignerEnvironment
+                        && component.Type == Versions.Contracts.ProductComponentType.Designer
                 ? Colors.Red
                 : Colors.Black;
             return new SolidColorBrush() { Color = color };

@@ -11,7 +11,7 @@ namespace SolveLix.ViewModels.Dialogs
         /// <summary>
         /// The component must not be null; every member is read from it.
         /// </summary>
-        public AboutDialogExternalComponentViewModel(Services.Contracts.IProductComponent component, 
+        public AboutDialogExternalComponentViewModel(SolveLix.Services.Contracts.IProductComponent component, 
                                                      Version versionOverride = null)
         {
             Name              = component.Name;

@@ -28,9 +28,9 @@ namespace SolveLix.ViewModels.Dialogs
 
             var entryVersion = Assembly.GetEntryAssembly()?.GetName().Version;
             // Always added, even when no designer component exists, so index 0 is never empty.
-            _components.Add(new AboutDialogDesignerComponentViewModel(components.FirstOrDefault(component => component.Type == ProductComponentType.DesignerEnvironment)));
+            _components.Add(new AboutDialogDesignerComponentViewModel(components.FirstOrDefault(component => component.Type == ProductComponentType.Designer)));
             // Each embedded library is shown with the entry assembly version instead of its own.
-            _components.AddRange(components.Where(component => component.Type == ProductComponentType.EmbeddedLibrary)
+            _components.AddRange(components.Where(component => component.Type == ProductComponentType.Framework)
                                            .Select(component => new AboutDialogExternalComponentViewModel(component: component, versionOverride: entryVersion)));
 
             // Safe to index because the designer entry is always added first.

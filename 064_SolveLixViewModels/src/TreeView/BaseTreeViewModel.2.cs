@@ -56,7 +56,7 @@ namespace SolveLix.ViewModels.TreeView
         private bool _isInEditMode;
         private bool _isCutted;
 
-        public abstract bool IsSystem { get; }
+        public virtual bool IsSystem => _properties.IsSystem;
         public abstract string DefaultIconName { get; }
         public abstract string TypeName { get; }
         public abstract string TypePluralName { get; }

@@ -32,7 +32,7 @@ namespace SolveLix.ViewModels.TreeView
         {
             if (viewModel == null)
                 return default(ITreeItemViewModel);
-            var result = viewModel.DocumentViewModel;
+            ITreeItemViewModel result = viewModel.DocumentViewModel;
 
             // Walks up past folders to reach the owning document. A folder with no Parent would
             // cause a null dereference here.

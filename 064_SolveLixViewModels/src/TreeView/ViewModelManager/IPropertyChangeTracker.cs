@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SolveLix.DatatypeSystem.Contracts.DataProperties;
  
 namespace SolveLix.ViewModels.TreeView.ViewModelManager
 {

@@ -1,7 +1,6 @@
 using System;
 using SolveLix.Common;
 using SolveLix.DatatypeSystem.Contracts;
-using SolveLix.DatatypeSystem.Contracts.DataProperties;
 
 namespace  SolveLix.ViewModels.TreeView.ViewModelManager
 {
