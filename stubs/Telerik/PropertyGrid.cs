@@ -1,0 +1,267 @@
+// Stand-in for Telerik UI for WPF (not served on NuGet): RadPropertyGrid lists the properties of
+// its Item as rows of name and editor, grouped and ordered by their [Display] attributes, and
+// shows the selected row's description below them (template in Themes/Generic.xaml).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using Telerik.Windows.Controls.Data.PropertyGrid;
+
+namespace Telerik.Windows.Controls
+{
+    /// <summary>
+    /// The rows are made when the grid is loaded and again whenever Item changes. Each property
+    /// passes through AutoGeneratingPropertyDefinition first, which may drop it, give it an
+    /// editor template or expand it into rows for its own properties.
+    /// </summary>
+    public class RadPropertyGrid : ItemsControl
+    {
+        public static readonly DependencyProperty ItemProperty = DependencyProperty.Register(
+            nameof(Item), typeof(object), typeof(RadPropertyGrid), new PropertyMetadata(null, OnItemPropertyChanged));
+
+        private PropertyGridField _selectedField;
+        private bool _stale = true;
+
+        static RadPropertyGrid()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(RadPropertyGrid), new FrameworkPropertyMetadata(typeof(RadPropertyGrid)));
+        }
+
+        public RadPropertyGrid()
+        {
+            Loaded += (s, e) =>
+            {
+                if (_stale) Generate();
+            };
+        }
+
+        public event EventHandler<AutoGeneratingPropertyDefinitionEventArgs> AutoGeneratingPropertyDefinition;
+
+        public object Item
+        {
+            get => GetValue(ItemProperty);
+            set => SetValue(ItemProperty, value);
+        }
+
+        public bool AutoGeneratePropertyDefinitions { get; set; } = true;
+
+        protected virtual void OnItemChanged(object oldItem, object newItem)
+        {
+        }
+
+        protected virtual void OnSelectedFieldChanged(PropertyGridField oldField, PropertyGridField newField)
+        {
+            SetDescription((newField.DataContext as PropertyDefinition)?.Description);
+        }
+
+        internal void SelectField(PropertyGridField field)
+        {
+            if (field == _selectedField) return;
+            var oldField = _selectedField;
+            _selectedField = field;
+            if (oldField != null) oldField.Background = null;
+            field.Background = SystemColors.ControlLightBrush;
+            OnSelectedFieldChanged(oldField, field);
+        }
+
+        private static void OnItemPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            var grid = (RadPropertyGrid)d;
+            grid.OnItemChanged(e.OldValue, e.NewValue);
+            grid._stale = true;
+            if (grid.IsLoaded) grid.Generate();
+        }
+
+        private void SetDescription(string text)
+        {
+            if (GetTemplateChild("PART_DescriptionContentTextBlock") is TextBlock description) description.Text = text;
+        }
+
+        private void Generate()
+        {
+            _stale = false;
+            _selectedField = null;
+            SetDescription(null);
+            Items.Clear();
+            if (Item == null || !AutoGeneratePropertyDefinitions) return;
+
+            string group = null;
+            foreach (var definition in Order(CreateDefinitions(Item, string.Empty)))
+            {
+                if (definition.GroupName != group && (group = definition.GroupName) != null)
+                {
+                    Items.Add(new TextBlock { Text = group, FontWeight = FontWeights.Bold, Margin = new Thickness(2, 6, 2, 2) });
+                }
+
+                AddField(definition, 0);
+            }
+        }
+
+        private static IEnumerable<PropertyDefinition> Order(IEnumerable<PropertyDefinition> definitions) =>
+            definitions.OrderBy(d => d.GroupName).ThenBy(d => d.Order).ThenBy(d => d.DisplayName);
+
+        private List<PropertyDefinition> CreateDefinitions(object owner, string pathPrefix)
+        {
+            var definitions = new List<PropertyDefinition>();
+            foreach (PropertyDescriptor descriptor in TypeDescriptor.GetProperties(owner, new Attribute[] { BrowsableAttribute.Yes }))
+            {
+                var definition = new PropertyDefinition(descriptor, owner, pathPrefix + descriptor.Name);
+                var args = new AutoGeneratingPropertyDefinitionEventArgs(definition);
+                AutoGeneratingPropertyDefinition?.Invoke(this, args);
+                if (args.Cancel) continue;
+
+                if (definition.IsExpanded && definition.Value is object value)
+                {
+                    definition.NestedProperties = CreateDefinitions(value, definition.AutoGeneratedPath + ".");
+                }
+
+                definitions.Add(definition);
+            }
+
+            return definitions;
+        }
+
+        private void AddField(PropertyDefinition definition, int level)
+        {
+            Items.Add(new PropertyGridField(this, definition, level));
+            foreach (var nested in Order(definition.NestedProperties ?? Enumerable.Empty<PropertyDefinition>()))
+            {
+                AddField(nested, level + 1);
+            }
+        }
+    }
+}
+
+namespace Telerik.Windows.Controls.Data.PropertyGrid
+{
+    /// <summary>One property shown by RadPropertyGrid: where it comes from, how it binds and edits.</summary>
+    public class PropertyDefinition
+    {
+        private readonly object _owner;
+
+        internal PropertyDefinition(PropertyDescriptor descriptor, object owner, string path)
+        {
+            _owner = owner;
+            SourceProperty = new ItemPropertyInfo(descriptor.Name, descriptor.PropertyType, descriptor);
+            AutoGeneratedPath = path;
+            IsReadOnly = descriptor.IsReadOnly;
+            Binding = new Binding(path) { Mode = descriptor.IsReadOnly ? BindingMode.OneWay : BindingMode.TwoWay };
+            var display = descriptor.Attributes[typeof(DisplayAttribute)] as DisplayAttribute;
+            DisplayName = display?.GetName() ?? descriptor.DisplayName;
+            Description = display?.GetDescription() ?? descriptor.Description;
+            GroupName = display?.GetGroupName();
+            Order = display?.GetOrder() ?? int.MaxValue;
+        }
+
+        /// <summary>The property; Descriptor is its PropertyDescriptor.</summary>
+        public ItemPropertyInfo SourceProperty { get; }
+
+        /// <summary>The editor's binding, relative to the grid's Item.</summary>
+        public Binding Binding { get; }
+
+        public bool IsReadOnly { get; set; }
+
+        /// <summary>The property's path from the grid's Item, e.g. "Font.Size" for a nested one.</summary>
+        public string AutoGeneratedPath { get; }
+
+        /// <summary>Editor for the row; its DataContext is the grid's Item.</summary>
+        public DataTemplate EditorTemplate { get; set; }
+
+        /// <summary>Shows the value's own properties as rows below this one.</summary>
+        public bool IsExpanded { get; set; }
+
+        public object Value => ((PropertyDescriptor)SourceProperty.Descriptor).GetValue(_owner);
+
+        internal string DisplayName { get; }
+
+        internal string Description { get; }
+
+        internal string GroupName { get; }
+
+        internal int Order { get; }
+
+        internal List<PropertyDefinition> NestedProperties { get; set; }
+    }
+
+    /// <summary>A row of RadPropertyGrid: name and editor. Its DataContext is its PropertyDefinition.</summary>
+    public class PropertyGridField : ContentControl
+    {
+        internal PropertyGridField(RadPropertyGrid grid, PropertyDefinition definition, int level)
+        {
+            DataContext = definition;
+            var row = new Grid { Margin = new Thickness(level * 12, 1, 0, 1) };
+            row.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(2, GridUnitType.Star) });
+            row.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(3, GridUnitType.Star) });
+            row.Children.Add(new TextBlock
+            {
+                Text = definition.DisplayName,
+                ToolTip = definition.Description,
+                TextTrimming = TextTrimming.CharacterEllipsis,
+                VerticalAlignment = VerticalAlignment.Center,
+                Margin = new Thickness(4, 0, 4, 0)
+            });
+            if (definition.NestedProperties == null)
+            {
+                var editor = CreateEditor(grid.Item, definition);
+                Grid.SetColumn(editor, 1);
+                row.Children.Add(editor);
+            }
+
+            Content = row;
+            Focusable = false;
+            // A click or focus anywhere in the row selects it.
+            PreviewMouseDown += (s, e) => grid.SelectField(this);
+            IsKeyboardFocusWithinChanged += (s, e) =>
+            {
+                if (IsKeyboardFocusWithin) grid.SelectField(this);
+            };
+        }
+
+        /// <summary>The definition's template, or a check box, enum list or text box bound to the property.</summary>
+        private static FrameworkElement CreateEditor(object item, PropertyDefinition definition)
+        {
+            if (definition.EditorTemplate != null)
+            {
+                return new ContentPresenter { Content = item, ContentTemplate = definition.EditorTemplate };
+            }
+
+            var type = Nullable.GetUnderlyingType(definition.SourceProperty.PropertyType) ?? definition.SourceProperty.PropertyType;
+            FrameworkElement editor;
+            DependencyProperty valueProperty;
+            if (type == typeof(bool))
+            {
+                editor = new CheckBox { IsEnabled = !definition.IsReadOnly };
+                valueProperty = ToggleButton.IsCheckedProperty;
+            }
+            else if (type.IsEnum)
+            {
+                editor = new ComboBox { ItemsSource = Enum.GetValues(type), IsEnabled = !definition.IsReadOnly };
+                valueProperty = Selector.SelectedItemProperty;
+            }
+            else
+            {
+                editor = new TextBox { IsReadOnly = definition.IsReadOnly };
+                valueProperty = TextBox.TextProperty;
+            }
+
+            editor.DataContext = item;
+            editor.SetBinding(valueProperty, definition.Binding);
+            return editor;
+        }
+    }
+
+    public class AutoGeneratingPropertyDefinitionEventArgs : CancelEventArgs
+    {
+        public AutoGeneratingPropertyDefinitionEventArgs(PropertyDefinition propertyDefinition)
+        {
+            PropertyDefinition = propertyDefinition;
+        }
+
+        public PropertyDefinition PropertyDefinition { get; }
+    }
+}
