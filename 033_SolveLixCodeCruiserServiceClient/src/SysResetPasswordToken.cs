@@ -1,7 +1,6 @@
 using System;
 
 using System.ComponentModel.DataAnnotations;
-using System.Data.Linq;
 
 using Newtonsoft.Json;
 

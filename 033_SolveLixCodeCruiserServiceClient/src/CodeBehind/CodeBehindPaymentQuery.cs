@@ -12,7 +12,6 @@ using BusinessFramework.Client.Contracts.DataObjects.Validation;
 using BusinessFramework.Client.Contracts.DataObjects.Validation.Messages;
 using BusinessFramework.Contracts.DataObjects.Enums;
 using SolveLix.CodeCruiser.Service.Client.Contracts.Properties;
-using Microsoft.OData.Client.Annotations;
 using Microsoft.OData.Client;
 using ClientResources = SolveLix.CodeCruiser.Service.Client.Contracts.Properties.Resources;
 using DisplayAttribute = System.ComponentModel.DataAnnotations.DisplayAttribute;

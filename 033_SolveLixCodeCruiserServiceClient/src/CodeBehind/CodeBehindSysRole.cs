@@ -18,7 +18,7 @@ namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects.CodeBehi
 	[Serializable()]
 	[DebuggerDisplay("SysRole {Id}")]
 	[TypeDisplay(typeof(ObjectResources))]
-	[KeyAttribute("Id")]
+	[Microsoft.OData.Client.Key("Id")]
 	public abstract class CodeBehindSysRole : ClassicDataObject<int, SysRole>
 	{
 

@@ -18,7 +18,7 @@ namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects.CodeBehi
 	[Serializable()]
 	[DebuggerDisplay("SysUser {Id}")]
 	[TypeDisplay(typeof(ObjectResources))]
-	[KeyAttribute("Id")]
+	[Microsoft.OData.Client.Key("Id")]
 	public abstract class CodeBehindSysUser : ClassicDataObject<int, SysUser>
 	{
 

@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects.CodeBehi
 	[Serializable()]
 	[DebuggerDisplay("SysUserRole {Id}")]
 	[TypeDisplay(typeof(ObjectResources))]
-	[KeyAttribute("Id")]
+	[Microsoft.OData.Client.Key("Id")]
 	public abstract class CodeBehindSysUserRole : ClassicDataObject<int, SysUserRole>
 	{
 

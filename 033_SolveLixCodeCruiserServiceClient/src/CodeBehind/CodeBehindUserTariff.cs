@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects.CodeBehi
     [Serializable]
     [DebuggerDisplay("UserTariff {Id}")]
     [TypeDisplay(typeof(ObjectResources))]
-    [Key("Id")]
+    [Microsoft.OData.Client.Key("Id")]
     public abstract class CodeBehindUserTariff: ClassicDataObject<int, UserTariff>
     {
         /// <summary>

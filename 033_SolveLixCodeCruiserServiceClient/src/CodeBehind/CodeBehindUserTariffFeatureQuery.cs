@@ -14,7 +14,7 @@ namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects.CodeBehi
     [Serializable]
     [DebuggerDisplay("UserTariffFeatureQuery {Id}")]
     [TypeDisplay(typeof(QueryResources))]
-    [Key("Id")]
+    [Microsoft.OData.Client.Key("Id")]
     public abstract class CodeBehindUserTariffFeatureQuery: ClassicDataObject<int, UserTariffFeatureQuery>
     {
         /// <summary>

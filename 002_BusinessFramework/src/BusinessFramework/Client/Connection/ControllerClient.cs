@@ -35,7 +35,7 @@ namespace BusinessFramework.Client.Connection
         /// </summary>
         private HttpClient Client => Session.AuthenticatedClient;
         private IODataReader ODataReader => Session.AuthenticatedODataReader;
-        private ILogger Logger { get; }
+        private ILogger<ControllerClient> Logger { get; }
         /// <summary>
         /// The filter is passed straight through to the OData reader as a raw filter expression.
         /// </summary>

@@ -4,8 +4,6 @@ using System.Net.Http.Headers;
 using BusinessFramework.Client.Connection.Properties;
 using BusinessFramework.Client.Contracts.Connection;
 using BusinessFramework.Client.Contracts.Exceptions;
-using BusinessFramework.Contracts.Meta;
-using BusinessFramework.Contracts.Views.Meta;
 using Microsoft.OData.Client;
 using Microsoft.OData.Edm;
 

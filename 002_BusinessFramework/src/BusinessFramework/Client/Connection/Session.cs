@@ -42,7 +42,7 @@ namespace BusinessFramework.Client.Connection
             Logger = logger;
         }
 
-        private ILogger Logger { get; }
+        private ILogger<Session> Logger { get; }
         private IODataClientFactory ODataClientFactory { get; }
 
         public ServerMetadata ServerMetadata { get; private set; }
@@ -63,7 +63,7 @@ namespace BusinessFramework.Client.Connection
                     {
                         if (!IsAuthenticated)
                             throw new ApplicationException("Try to get unauthorized http client");
-                        _client = _httpClientFactory.CreateClient("authenticated");
+                        _client = _httpClientFactory.Create();
                         // The token is fixed when the client is built. Only a successful
                         // Authenticate clears it, so Reset alone leaves an already built client
                         // usable.
@@ -125,7 +125,7 @@ namespace BusinessFramework.Client.Connection
             errorMessage = null;
             try
             {
-                var client = _httpClientFactory.CreateClient("token");
+                var client = _httpClientFactory.Create();
                 // The request posts to BaseAddress with an empty relative path, so the full token
                 // endpoint is set here.
                 client.BaseAddress = new Uri(RootUri.TrimEnd('/') + "/auth/token");
@@ -229,8 +229,8 @@ namespace BusinessFramework.Client.Connection
             ServerMetadata = null;
             try
             {
-                var client = _httpClientFactory.CreateClient("check");
-                // Uses a separately named client without authentication, so it can run before
+                var client = _httpClientFactory.Create();
+                // Uses a separate client without authentication, so it can run before
                 // sign-in.
                 var response = client.GetAsync(ApiUri + "check").Result;
                 // Only 404 counts as "cannot connect"; other statuses go on to deserialization.
