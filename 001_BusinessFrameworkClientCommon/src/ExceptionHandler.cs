@@ -20,7 +20,7 @@ namespace BusinessFramework.Client.Common
 
 		private IMessageBoxService MessageBoxService { get; set; }
 
-		private ILogger Logger { get; set; }
+		private ILogger<ExceptionHandler> Logger { get; set; }
 
 		public IWorkspaceService WorkspaceService { get; set; }
 

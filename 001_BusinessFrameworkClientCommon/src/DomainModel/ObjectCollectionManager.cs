@@ -73,13 +73,13 @@ namespace BusinessFramework.Client.Common.DomainModel
 				// Builds a dynamic LINQ predicate that joins the string form of every browsable
 				// public property (or only those named in filter.Fields) with spaces and tests for
 				// the search text case-insensitively. For properties A and B it yields
-				// "(Convert.ToString(Object(o.A)) + \" \" +
-				// Convert.ToString(Object(o.B))).IndexOf(@0, \"CurrentCultureIgnoreCase\") >= 0".
+				// "(Convert.ToString(object(o.A)) + \" \" +
+				// Convert.ToString(object(o.B))).IndexOf(@0, \"CurrentCultureIgnoreCase\") >= 0".
 				// Aggregate throws if no property qualifies.
 				string stringFilter = "(" + typeof(T).GetProperties(BindingFlags.Instance | BindingFlags.Public).
 					Where(p => p.GetCustomAttribute<BrowsableAttribute>() == null || p.GetCustomAttribute<BrowsableAttribute>().Browsable ).
 					Where(p => filter.Fields == null || filter.Fields.Length == 0 || filter.Fields.Contains(p.Name)).
-					Select(p => $"Convert.ToString({nameof(Object)}(o.{p.Name}))").
+					Select(p => $"Convert.ToString(object(o.{p.Name}))").
 					Aggregate((p1, p2) => p1 + " + \" \" + " + p2) + ").IndexOf(@0, \"CurrentCultureIgnoreCase\") >= 0";
 				// The search string is passed as parameter @0 rather than spliced into the
 				// expression text.

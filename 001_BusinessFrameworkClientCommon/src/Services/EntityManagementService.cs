@@ -62,7 +62,7 @@ namespace BusinessFramework.Client.Common.Services
         }
 
         /// <summary>
-        /// Returning false maps to WizardResultType.Cancelled in FinishEdit.
+        /// Returning false maps to WizardResultType.EditCancel in FinishEdit.
         /// </summary>
         private static bool CancelledEditResult() => false;
 
@@ -292,37 +292,37 @@ namespace BusinessFramework.Client.Common.Services
         private static WizardEditResult<TEntity> FinishEdit<TEntity, TKey>(bool saveAfterClose, bool result, TEntity originalEntity, TEntity entity, IObjectCollectionManager<TEntity, TKey> manager) where TEntity : IHasKey<TKey>
         {
             if (!result)
-                return new WizardEditResult<TEntity>(WizardResultType.Cancelled, originalEntity, entity);
+                return new WizardEditResult<TEntity>(WizardResultType.EditCancel, originalEntity, entity);
 
             if (!saveAfterClose)
-                return new WizardEditResult<TEntity>(WizardResultType.Accepted, originalEntity, entity);
+                return new WizardEditResult<TEntity>(WizardResultType.EditSuccess, originalEntity, entity);
 
             // The saved instance returned by the manager replaces the edited one in the result, so
             // callers get what the manager returned rather than the wizard's object.
             entity = manager.SaveObject(entity);
 
             if (entity != null)
-                return new WizardEditResult<TEntity>(WizardResultType.Save, originalEntity, entity);
+                return new WizardEditResult<TEntity>(WizardResultType.SavedToServer, originalEntity, entity);
 
             // A null save result is reported as Cancelled with a default entity, not as Save, even
             // though the user accepted the wizard.
-            return new WizardEditResult<TEntity>(WizardResultType.Cancelled, originalEntity, default(TEntity));
+            return new WizardEditResult<TEntity>(WizardResultType.EditCancel, originalEntity, default(TEntity));
         }
 
         private static WizardEditResult<TEntity, TParameters> FinishEdit<TEntity, TKey, TParameters>(bool saveAfterClose, bool result, TEntity originalEntity, TEntity entity, TParameters parameters, IObjectCollectionManager<TEntity, TKey> manager) where TEntity : IHasKey<TKey>
         {
             if (!result)
-                return new WizardEditResult<TEntity, TParameters>(WizardResultType.Cancelled, originalEntity, entity, parameters);
+                return new WizardEditResult<TEntity, TParameters>(WizardResultType.EditCancel, originalEntity, entity, parameters);
 
             if (!saveAfterClose)
-                return new WizardEditResult<TEntity, TParameters>(WizardResultType.Accepted, originalEntity, entity, parameters);
+                return new WizardEditResult<TEntity, TParameters>(WizardResultType.EditSuccess, originalEntity, entity, parameters);
 
             entity = manager.SaveObject(entity);
 
             if (entity != null)
-                return new WizardEditResult<TEntity, TParameters>(WizardResultType.Save, originalEntity, entity, parameters);
+                return new WizardEditResult<TEntity, TParameters>(WizardResultType.SavedToServer, originalEntity, entity, parameters);
 
-            return new WizardEditResult<TEntity, TParameters>(WizardResultType.Cancelled, originalEntity, default(TEntity), parameters);
+            return new WizardEditResult<TEntity, TParameters>(WizardResultType.EditCancel, originalEntity, default(TEntity), parameters);
         }
 
         private static TEntity CreateNewEntity<TEntity, TKey>(IObjectCollectionManager<TEntity, TKey> manager) where TEntity : AbstractDataObject<TKey, TEntity>, new() => new TEntity();
@@ -334,34 +334,34 @@ namespace BusinessFramework.Client.Common.Services
         private static WizardNewResult<TEntity> FinishNew<TEntity, TKey>(bool saveAfterClose, bool result, TEntity entity, IObjectCollectionManager<TEntity, TKey> manager) where TEntity : IHasKey<TKey>
         {
             if (!result)
-                return new WizardNewResult<TEntity>(WizardResultType.Cancelled, entity);
+                return new WizardNewResult<TEntity>(WizardResultType.EditCancel, entity);
 
             if (!saveAfterClose)
-                return new WizardNewResult<TEntity>(WizardResultType.Accepted, entity);
+                return new WizardNewResult<TEntity>(WizardResultType.EditSuccess, entity);
 
             entity = manager.SaveObject(entity);
 
             if (entity != null)
-                return new WizardNewResult<TEntity>(WizardResultType.Save, entity);
+                return new WizardNewResult<TEntity>(WizardResultType.SavedToServer, entity);
 
             // A null save result is reported as Cancelled with a default entity, so callers cannot
             // tell it apart from a cancel except by the null entity.
-            return new WizardNewResult<TEntity>(WizardResultType.Cancelled, default(TEntity));
+            return new WizardNewResult<TEntity>(WizardResultType.EditCancel, default(TEntity));
         }
         private static WizardNewResult<TEntity, TParameters> FinishNew<TEntity, TKey, TParameters>(bool saveAfterClose, bool result, TEntity entity, TParameters parameters, IObjectCollectionManager<TEntity, TKey> manager) where TEntity : IHasKey<TKey>
         {
             if (!result)
-                return new WizardNewResult<TEntity, TParameters>(WizardResultType.Cancelled, entity, parameters);
+                return new WizardNewResult<TEntity, TParameters>(WizardResultType.EditCancel, entity, parameters);
 
             if (!saveAfterClose)
-                return new WizardNewResult<TEntity, TParameters>(WizardResultType.Accepted, entity, parameters);
+                return new WizardNewResult<TEntity, TParameters>(WizardResultType.EditSuccess, entity, parameters);
 
             entity = manager.SaveObject(entity);
 
             if (entity != null)
-                return new WizardNewResult<TEntity, TParameters>(WizardResultType.Save, entity, parameters);
+                return new WizardNewResult<TEntity, TParameters>(WizardResultType.SavedToServer, entity, parameters);
 
-            return new WizardNewResult<TEntity, TParameters>(WizardResultType.Cancelled, default(TEntity), parameters);
+            return new WizardNewResult<TEntity, TParameters>(WizardResultType.EditCancel, default(TEntity), parameters);
         }
     }
 }

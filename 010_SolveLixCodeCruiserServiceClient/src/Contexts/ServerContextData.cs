@@ -1,4 +1,3 @@
-using BusinessFramework.Contracts.Security.Objects;
 
 namespace SolveLix.CodeCruiser.Service.Client.Services.Contracts.Contexts
 {

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using BusinessFramework.Client.Contracts.DataObjects;
 using BusinessFramework.Client.Contracts.DataObjects.Attributes;
 using BusinessFramework.Client.Contracts.DataObjects.Validation;
-using BusinessFramework.Contracts.Helpers;
 using Microsoft.OData.Client;
 using Newtonsoft.Json;
 

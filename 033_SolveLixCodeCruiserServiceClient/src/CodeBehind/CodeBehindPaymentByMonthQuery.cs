@@ -2,18 +2,10 @@ using System;
 using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using BusinessFramework.Client.Contracts.DataObjects;
-using BusinessFramework.Client.Contracts.DataObjects.Access;
-using BusinessFramework.Client.Contracts.DataObjects.Access.Metadata;
 using BusinessFramework.Client.Contracts.DataObjects.Attributes;
-using BusinessFramework.Client.Contracts.DataObjects.Hierarchy;
-using BusinessFramework.Client.Contracts.DataObjects.MetaData.Validation;
-using BusinessFramework.Client.Contracts.DataObjects.Presentation;
 using BusinessFramework.Client.Contracts.DataObjects.Validation;
-using BusinessFramework.Client.Contracts.DataObjects.Validation.Messages;
-using BusinessFramework.Contracts.DataObjects.Enums;
 using SolveLix.CodeCruiser.Service.Client.Contracts.Properties;
 using Microsoft.OData.Client;
-using ClientResources = SolveLix.CodeCruiser.Service.Client.Contracts.Properties.Resources;
 using DisplayAttribute = System.ComponentModel.DataAnnotations.DisplayAttribute;
 
 namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects.CodeBehind

@@ -1,5 +1,4 @@
 using BusinessFramework.Client.Contracts.DataObjects;
-using BusinessFramework.Client.Contracts.DataObjects.Buildering;
 using BusinessFramework.Client.Contracts.DataObjects.Interfaces;
 using BusinessFramework.Contracts;
 using System;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using BusinessFramework.Client.Common.Properties;
 using BusinessFramework.Client.Contracts.Connection;
-using BusinessFramework.Client.Contracts.Http;
 using BusinessFramework.Client.Contracts.Services.Dialogs;
 using BusinessFramework.Contracts;
 using BusinessFramework.Contracts.Actions;
@@ -14,7 +13,7 @@ namespace BusinessFramework.Client.Common.DomainModel.Dao
 {
 	/// <summary>
 	/// Data-access base that talks to one web-service controller; create, update and delete show a
-	/// message box on Error or Cancelled and then return null or false.
+	/// message box on Fail or Canceled and then return null or false.
 	/// </summary>
 	public abstract class AbstractHttpDao<T, TKey> : AbstractDao<T, TKey>
 		where T : class, IHasKey<TKey>
@@ -88,28 +87,28 @@ namespace BusinessFramework.Client.Common.DomainModel.Dao
 
 		public override bool DeleteObject(T obj)
 		{
-			var requestUri = Client.RequestUri(new RequestParameter("key", obj.GetKey()));
+			var requestUri = Client.RequestUri(new[] { new RequestParameter("key", obj.GetKey()) });
 			var result = Client.HttpDelete<DomainActionResult<ObjectOperationResult<T>>>(requestUri);
 			return InsureInActionResult(result);
 		}
 
 		/// <summary>
-		/// Maps the server's result type to success, and shows Error or Cancelled to the user
+		/// Maps the server's result type to success, and shows Fail or Canceled to the user
 		/// before returning false.
 		/// </summary>
 		private bool InsureInActionResult(DomainActionResult<ObjectOperationResult<T>> result)
 		{
 			switch (result.Type)
 			{
-				case DomainActionResultType.Ok:
+				case DomainActionResultType.Success:
 					return true;
 
-				case DomainActionResultType.Error:
+				case DomainActionResultType.Fail:
 					// The last argument is true only when there is a message to show.
 					MessageBoxService.ShowError(result.Message, result.Details, default, !string.IsNullOrEmpty(result.Message));
 					return false;
 
-				case DomainActionResultType.Cancelled:
+				case DomainActionResultType.Canceled:
 					// A cancellation without a message falls back to the resource text.
 					MessageBoxService.ShowWarning(result.Message ?? Resources.OperationCancelled, result.Details);
 					return false;
