@@ -22,7 +22,7 @@ namespace SolveLix.CodeCruiser.Service.Client.ServerServices
    /// carry a user's credentials, culture or cached data are registered per session, while services
    /// that hold no per-user state are singletons.
    /// </summary>
-   public static class DependencyInjectionConfig
+   public static partial class DependencyInjectionConfig
    {
       /// <summary>
       /// Each line maps three types: the generic IObjectCollectionManager of an entity and its key

@@ -16,7 +16,7 @@ namespace SolveLix.CodeCruiser.Service.Client.ServerServices
 		/// or used.
 		/// </summary>
 		public DomainODataClient(Uri rootUri)
-			: base(rootUri)
+			: base(rootUri, 0)
 		{
 		}
 

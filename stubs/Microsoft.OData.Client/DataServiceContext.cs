@@ -95,8 +95,8 @@ namespace Microsoft.OData.Client
             }
 
             using var document = JsonDocument.Parse(body);
-            var items = document.RootElement.TryGetProperty("value", out var value) ? value.EnumerateArray().ToList() : new List<JsonElement> { document.RootElement };
-            return items.Select(item => (T)item.Deserialize(GetEntityType<T>(item), JsonOptions)).ToList();
+            return document.RootElement.GetProperty("value").EnumerateArray()
+                .Select(item => (T)item.Deserialize(GetEntityType<T>(item), JsonOptions)).ToList();
         }
 
         private Type GetEntityType<T>(JsonElement item)

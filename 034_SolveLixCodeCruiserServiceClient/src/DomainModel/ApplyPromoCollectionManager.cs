@@ -1,10 +1,8 @@
 namespace SolveLix.CodeCruiser.Service.Client.ServerServices.DomainModel
 {
 	using BusinessFramework.Client.Contracts.Connection;
-    using BusinessFramework.Client.Contracts.RequestFilter;
     using BusinessFramework.Client.Contracts.Services.Dialogs;
     using BusinessFramework.Contracts;
-    using BusinessFramework.Contracts.RequestFilter;
 	using SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects;
 	using SolveLix.CodeCruiser.Service.Client.Services.Contracts.DomainModel;
 	using SolveLix.CodeCruiser.Service.Client.ServerServices.DomainModel.CodeBehind;

@@ -4,14 +4,12 @@ namespace SolveLix.CodeCruiser.Service.Client.ServerServices.DomainModel.CodeBeh
     using System.Linq;
 
     using SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects;
-    using SolveLix.CodeCruiser.Service.Client.Contracts.Extensions;
     using SolveLix.CodeCruiser.Service.Client.Services.Contracts.DomainModel;
     using SolveLix.CodeCruiser.Service.Contracts.DataObjects;
 
     using global::BusinessFramework.Client.Common.DomainModel;
     using global::BusinessFramework.Client.Common.DomainModel.Dao;
     using global::BusinessFramework.Client.Connection;
-    using global::BusinessFramework.Contracts.DataObjects.Attributes;
 
     using global::BusinessFramework.Client.Contracts.Connection;
     using global::BusinessFramework.Client.Contracts.Services.Dialogs;

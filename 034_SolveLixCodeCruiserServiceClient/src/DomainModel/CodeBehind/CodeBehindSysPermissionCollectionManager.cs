@@ -5,7 +5,6 @@ namespace SolveLix.CodeCruiser.Service.Client.ServerServices.DomainModel.CodeBeh
     using global::BusinessFramework.Client.Common.DomainModel;
     using global::BusinessFramework.Client.Common.DomainModel.Dao;
     using global::BusinessFramework.Client.Connection;
-    using global::BusinessFramework.Contracts.DataObjects.Attributes;
 
     using global::BusinessFramework.Client.Contracts.Connection;
     using global::BusinessFramework.Client.Contracts.Services.Dialogs;
