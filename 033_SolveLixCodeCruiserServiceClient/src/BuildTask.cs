@@ -14,16 +14,16 @@ using SolveLix.CodeCruiser.Service.Client.Contracts.Properties;
 namespace SolveLix.CodeCruiser.Service.Client.Contracts.BusinessObjects
 {
     [Serializable]
-    public sealed class BuildTask : CodeBehindBuildTask
+    public sealed partial class BuildTask : CodeBehindBuildTask
     {
         public BuildTask()
         { }
 
         /// <summary>
-        /// The copy constructor is private, so only Clone copies a BuildTask. All field copying
-        /// happens in the CodeBehindBuildTask constructor it chains to.
+        /// The copy constructor is private, so only Clone copies a BuildTask. Field copying
+        /// happens in the CodeBehindBuildTask constructor it chains to and in CopyPipelineFrom.
         /// </summary>
-        private BuildTask(BuildTask origin) : base(origin) {}
+        private BuildTask(BuildTask origin) : base(origin) { CopyPipelineFrom(origin); }
 
         // Clone
         public override BuildTask Clone()
