@@ -1,4 +1,3 @@
-using SolveLix.CodeCruiser.Data.Contracts.Hierarchy;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Actions
 {

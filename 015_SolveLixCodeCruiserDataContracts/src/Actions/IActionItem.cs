@@ -1,9 +1,6 @@
 using JetBrains.Annotations;
-using SolveLix.Data.Contracts.Metadata;
 using SolveLix.Data.Contracts.Serialization;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Contracts.MetadataObjects;
-using SolveLix.Data.Contracts.Permissions;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;

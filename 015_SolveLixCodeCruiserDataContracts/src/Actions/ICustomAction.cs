@@ -1,6 +1,5 @@
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations;
 using JetBrains.Annotations;
-using SolveLix.Data.Contracts.Permissions;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Actions
 {

@@ -31,7 +31,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Common
     /// Base contract for any entity: its key, fields, type definitions, caching and file-handling
     /// flags, security and domain grouping, gathered from many interfaces.
     /// </summary>
-    public interface IEntity : ITreeItemTypeDefinition, ITypeDefinition, IDisplayedObject, ICUDActionOwner, ISecured, ISystem, IDomainEntity
+    public interface IEntity : ITreeItemTypeDefinition, ITypeDefinition, INamedObject, IDisplayedObject, ICUDActionOwner, ISecured, ISystem, IDomainEntity
     {
         /// <summary>
         /// Determines whether this instance is cached.

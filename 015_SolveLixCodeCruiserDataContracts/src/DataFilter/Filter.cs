@@ -56,7 +56,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.DataFilter
         /// Operator names used in JSON; the name also carries case sensitivity, so one JSON
         /// operator sets both Operator and the case flag.
         /// </summary>
-        internal static OperatorNames.FilterOperatorNames OperatorNames = Expressions.OperatorNames.FilterOperatorNames.Json;
+        internal static Expressions.OperatorNames.FilterOperatorNames OperatorNames = Expressions.OperatorNames.FilterOperatorNames.Json;
 
         internal string MemberForSerialization { get; set; }
         internal string OperatorForSerialization

@@ -138,10 +138,10 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
     internal sealed class LinkContextJson : LinkContext
     {
         /// <summary>
-        /// JSON links always use unique numbers as the index and round brackets in place of square
+        /// JSON links always use unique names as the index and round brackets in place of square
         /// ones.
         /// </summary>
-        internal LinkContextJson() : base(UniqueIndexType.UniqueNo, new Links.JsonLinkPrefixes("$"))
+        internal LinkContextJson() : base(UniqueIndexType.UniqueName, new Links.JsonLinkPrefixes("$"))
         {
 
         }

@@ -626,7 +626,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
         /// use "$" legacy prefixes with plain indexes, so a field token reads as "$fields" followed
         /// by the member's unique index.
         /// </summary>
-        public static LinkContext Runtime => new LinkContextBrackets(UniqueIndexType.Index, new LegacyLinkPrefixes("$"));
+        public static LinkContext Runtime => new LinkContextBrackets(UniqueIndexType.UniqueIndx, new LegacyLinkPrefixes("$"));
         public static LinkContext Json => new LinkContextJson();
 
 

@@ -23,7 +23,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
         /// parsed entry is matched by unique index, so an unmatched entry leaves a null slot in the
         /// array rather than being dropped.
         /// </summary>
-        public GlobalPermission[] Parse(object rawValue, UniqueIndexType searchType = UniqueIndexType.Name)
+        public GlobalPermission[] Parse(object rawValue, UniqueIndexType searchType = UniqueIndexType.UniqueName)
         {
             if (Permissions == null || Permissions.Count == 0 )
                 return null;
@@ -76,11 +76,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
         /// Inverse of Parse for string input: permissions joined by commas, e.g. two permissions
         /// named "Read" and "Write" give "Read,Write".
         /// </summary>
-        public    static string PackValueStr(IEnumerable<GlobalPermission> permissions ,UniqueIndexType uniqueIndexType= UniqueIndexType.Name)     
+        public    static string PackValueStr(IEnumerable<GlobalPermission> permissions ,UniqueIndexType uniqueIndexType= UniqueIndexType.UniqueName)     
             => string.Join($"{Separator}",PackValue(permissions, uniqueIndexType));
 
 
-        public    static IEnumerable<string>  PackValue(IEnumerable<GlobalPermission> permissions,UniqueIndexType uniqueIndexType= UniqueIndexType.Name)       {
+        public    static IEnumerable<string>  PackValue(IEnumerable<GlobalPermission> permissions,UniqueIndexType uniqueIndexType= UniqueIndexType.UniqueName)       {
 
             return permissions.Select(p=> p.GetUniqueIndex(uniqueIndexType));
 

@@ -129,7 +129,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Properties {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to Failed to find {0} in the {1}, because the {2} property is {3} in the middle of the field path..
+        ///   Looks up a localized string similar to Failed to find {0} in the {1}, because the {2} property is a collection in the middle of the field path..
         /// </summary>
         internal static string FieldExtract_CollectionPropertyInMiddleOfPath {
             get {

@@ -7,7 +7,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Resources
 {
     public static class ResImagePackLinkExtensions
     {
-        public static ResImagePackLink GetImagePackLink(string file)
+        public static ResImagePackLink GetImagePackLink(this string file)
         {
             string name = Path.GetFileNameWithoutExtension(file);
 

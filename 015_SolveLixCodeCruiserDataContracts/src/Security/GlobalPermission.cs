@@ -149,10 +149,10 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Security
         /// The Guid form uses the "N" format of 32 hex digits with no dashes. An index type not
         /// handled here throws.
         /// </summary>
-        public string GetUniqueIndex(UniqueIndexType type = UniqueIndexType.Guid) => type switch
+        public string GetUniqueIndex(UniqueIndexType type = UniqueIndexType.UniqueIndx) => type switch
         {
-            UniqueIndexType.Guid => Guid.ToString("N"),
-            UniqueIndexType.Name => Name,
+            UniqueIndexType.UniqueIndx => Guid.ToString("N"),
+            UniqueIndexType.UniqueName => Name,
             _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
         };
 

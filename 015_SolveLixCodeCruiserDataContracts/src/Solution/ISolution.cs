@@ -39,6 +39,16 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Solution
         
         YamlProject,
         
-        BinaryProject
+        BinaryProject,
+
+        /// <summary>
+        /// The YAML project folder under the name its loaders and savers use.
+        /// </summary>
+        Json = YamlProject,
+
+        /// <summary>
+        /// The binary project package (.ccsx) under the name its loaders and savers use.
+        /// </summary>
+        Binary = BinaryProject
     }
 }

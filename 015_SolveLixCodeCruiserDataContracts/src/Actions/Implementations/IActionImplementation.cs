@@ -1,11 +1,8 @@
 using JetBrains.Annotations;
-using SolveLix.Data.Contracts.Metadata;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Resources;
-using SolveLix.Data.Contracts.MetadataObjects;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Contracts.Permissions;
 using SolveLix.DatatypeSystem.Contracts;
 using System.Collections.Generic;
 

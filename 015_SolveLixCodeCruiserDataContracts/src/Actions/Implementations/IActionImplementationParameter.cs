@@ -1,10 +1,6 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using JetBrains.Annotations;
-using SolveLix.Data.Contracts.Metadata;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Contracts.Objects;
-using SolveLix.Data.Contracts.MetadataObjects;
-using SolveLix.Data.Contracts.Permissions;
 using SolveLix.DatatypeSystem.Contracts;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations

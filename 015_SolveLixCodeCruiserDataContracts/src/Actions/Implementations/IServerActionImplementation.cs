@@ -1,6 +1,4 @@
 using JetBrains.Annotations;
-using SolveLix.Data.Contracts.Metadata;
-using SolveLix.Data.Contracts.Permissions;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations
 {

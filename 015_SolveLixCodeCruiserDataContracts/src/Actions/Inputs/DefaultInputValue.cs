@@ -1,7 +1,6 @@
 using System;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
-using SolveLix.CodeCruiser.Data.Contracts.Regions;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs
 {
