@@ -8,5 +8,10 @@ namespace SolveLix.Database.Contracts.Objects
         /// Listed fields belong to the parent object.
         /// </summary>
         IAdvList<IDatabaseField> Fields { get; }
+
+        /// <summary>
+        /// True for the index that serves as the parent object's key.
+        /// </summary>
+        bool IsObjectKey { get; }
     }
 }

@@ -5,5 +5,9 @@ namespace SolveLix.Database.Contracts.Objects
     /// </summary>
     public interface IDatabaseField : IDatabaseDataObjectChild<IDatabaseFieldSettings>
     {
+        /// <summary>
+        /// The column name, as given by its settings.
+        /// </summary>
+        string Name { get; }
     }
 }
