@@ -16,7 +16,16 @@ public static class DatabaseDependencyExtensions
         services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabaseCompareManager>), dbManagerSwitchFunc, ServiceLifetime.Singleton));
         services.Add(new ServiceDescriptor(typeof(IDatabaseCompareSwitcher), dbManagerSwitchFunc, ServiceLifetime.Singleton));
 
-        services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabasePlatformManager>), typeof(DatabasePlatformSwitcher), ServiceLifetime.Singleton));
+        // No default platform is registered: the platform switcher defaults to the first registered
+        // platform manager, and both platform switcher interfaces return the one instance.
+        services.Add(new ServiceDescriptor(typeof(DatabasePlatformSwitcher), p =>
+        {
+            var managers = p.GetServices<IDatabasePlatformManager>().ToArray();
+            return new DatabasePlatformSwitcher(managers.First().Platform, managers);
+        }, ServiceLifetime.Singleton));
+        Func<IServiceProvider, object> dbPlatformSwitchFunc = (p) => p.GetRequiredService(typeof(DatabasePlatformSwitcher));
+        services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabasePlatformManager>), dbPlatformSwitchFunc, ServiceLifetime.Singleton));
+        services.Add(new ServiceDescriptor(typeof(IDatabasePlatformSwitcher), dbPlatformSwitchFunc, ServiceLifetime.Singleton));
         services.Add(new ServiceDescriptor(typeof(DatabaseScriptSwitcher), typeof(DatabaseScriptSwitcher), ServiceLifetime.Singleton));
         // Same single-instance pattern as the compare switcher: both script interfaces return the
         // one DatabaseScriptSwitcher.

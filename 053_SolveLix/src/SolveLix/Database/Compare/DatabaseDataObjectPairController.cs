@@ -15,9 +15,9 @@ namespace SolveLix.Database.Compare
 			IDatabaseDataObject target = (IDatabaseDataObject)pair.Target;
 			// A missing side yields empty field and index lists, so every item on the other side
 			// still gets a pair.
-			IEnumerable<IDatabaseField> sourceFields = source?.Fields ?? [];
-			IEnumerable<IDatabaseField> targetFields = target?.Fields ?? [];
-			IEnumerable<IDatabaseDataObjectIndex> sourceIndexes = source?.Indexes ?? [];
+			IEnumerable<IDatabaseField> sourceFields = source?.Fields.AsEnumerable() ?? [];
+			IEnumerable<IDatabaseField> targetFields = target?.Fields.AsEnumerable() ?? [];
+			IEnumerable<IDatabaseDataObjectIndex> sourceIndexes = source?.Indexes.AsEnumerable() ?? [];
 			// Target indexes count only when the source supports indexes or is absent; otherwise
 			// an empty list is used, so a target's indexes never show as extra against a source
 			// that cannot hold them.
