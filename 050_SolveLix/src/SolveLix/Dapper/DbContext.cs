@@ -20,6 +20,14 @@ namespace SolveLix.Dapper
             Trace = trace;
         }
 
+        /// <summary>
+        /// Opens no connection yet; the connection is created from the connection string.
+        /// </summary>
+        public DbContext(IExceptionLogService exceptionService, string connectionString, bool trace = false)
+            : this(exceptionService, new TConnection { ConnectionString = connectionString }, trace)
+        {
+        }
+
         protected IExceptionLogService ExceptionService { get; set; }
 
         protected TConnection Connection { get; set; }
