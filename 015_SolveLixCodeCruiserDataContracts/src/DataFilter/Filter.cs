@@ -187,7 +187,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.DataFilter
                         ? this.Value
                         : leftOperandLink is PermissionsExpressionLink perm
                             ? PermissionsExpressionLink.PackValue(
-                                perm.Parse(this.Value, UniqueIndexType.Api), UniqueIndexType.Db)
+                                perm.Parse(this.Value, UniqueIndexType.UniqueName), UniqueIndexType.UniqueIndx)
                             : leftOperandLink is AsIsExpressionLink
                                 ? NormalizeFilterConstant(this.Value)
                                 : throw new NotSupportedException("Unsupported expression type: " +
@@ -249,7 +249,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.DataFilter
                     strValue = js.GetString();
                     // A string value in link syntax marks a link filter; this must be decided
                     // before Member is rebuilt, because the '@' prefix depends on it.
-                    isLink = Links.Json.ResolveLink(strValue).Item2 != LinkType.NotLink;
+                    isLink = Links.Json.ResolveLink(strValue).Item2 != Link.LinkType.None;
                 }
             }
 
@@ -281,7 +281,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.DataFilter
                     // the Api index.
                     this.Value = leftOperandLink is PermissionsExpressionLink perm
                         ? PermissionsExpressionLink.PackValueStr(
-                            perm.Parse(this.ValueForSerialization, UniqueIndexType.Db), UniqueIndexType.Api)
+                            perm.Parse(this.ValueForSerialization, UniqueIndexType.UniqueIndx), UniqueIndexType.UniqueName)
                         : leftOperandLink is AsIsExpressionLink
                             ? NormalizeFilterConstant(this.ValueForSerialization)
                             : throw new NotSupportedException("Unsupported expression type: " +

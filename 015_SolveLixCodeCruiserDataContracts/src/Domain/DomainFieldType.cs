@@ -10,6 +10,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Domain
         /// </summary>
         Secondary,
         Primary,
-        DisplayName
+        DisplayName,
+
+        /// <summary>
+        /// No role chosen; it is not written to the project.
+        /// </summary>
+        Unknown
     }
 }

@@ -56,7 +56,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
                                         {
                                                 new Filter
                                                     {
-                                                            Member = ExpressionContext.MakeLink(properties.ValueMember.GetLink(linkType:LinkType.Field).FilterValue),
+                                                            Member = ExpressionContext.MakeLink(properties.ValueMember.GetLink(type:LinkType.Field).FilterValue),
                                                             Operator = FilterOperator.IsEqualTo,
                                                             Value = filterValue
                                                     },

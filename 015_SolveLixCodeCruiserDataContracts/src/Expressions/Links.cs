@@ -14,6 +14,8 @@ using SolveLix.CodeCruiser.Data.Contracts.Properties;
 using SolveLix.DatatypeSystem.Contracts;
 namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
 {
+    using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
     public static class Links
     {
         public static Func<string, ExpressionLink> Default() => Default;
@@ -428,7 +430,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
             var result = uniqueMember.ToLink(LinkType.ContextProperty, context);
             // The pair is deconstructed into the owning context and the property. The resolve text
             // uses their names joined by a dot.
-            var (state, member) = uniqueMember;
+            var (state, member) = (uniqueMember.State, uniqueMember.Member);
             var resolve = $@"{state.Name}.{member.Name}";
             return new GlobalContextPropertyExpressionLink(result, resolve, state, member, getVarFunc);
         }

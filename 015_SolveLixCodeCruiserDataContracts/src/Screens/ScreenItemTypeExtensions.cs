@@ -4,6 +4,8 @@ using SolveLix.Common.Resources;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Screens
 {
+    using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
     public static class ScreenItemTypeExtensions
     {
         /// <summary>

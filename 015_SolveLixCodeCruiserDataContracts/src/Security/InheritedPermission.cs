@@ -3,6 +3,8 @@ using SolveLix.CodeCruiser.Data.Contracts.Properties;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Security
 {
+    using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
     /// <summary>
     /// A functional permission class to allow system compare a permission is provided by parent or not.
     /// It is internal read only functional permission.

@@ -3,6 +3,8 @@ using SolveLix.CodeCruiser.Data.Contracts.Properties;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Security
 {
+	using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
 	[Serializable]
 	public sealed class DirectPermission : Permission
 	{

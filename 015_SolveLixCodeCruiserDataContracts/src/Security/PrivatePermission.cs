@@ -3,6 +3,8 @@ using SolveLix.CodeCruiser.Data.Contracts.Properties;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Security
 {
+    using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
     /// <summary>
     /// A functional permission class to allow system compare a permission is private(read/create) or not.
     /// It is a constant and singleton read only functional permission.

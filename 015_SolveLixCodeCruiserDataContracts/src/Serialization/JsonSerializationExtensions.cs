@@ -316,7 +316,7 @@ public static class JsonSerializationExtensions
             return false;
 
         // Only public enums are scanned.
-        foreach (var descriptor in manager.GetDataTypes(DataTypeClasses.Enum, DataTypeModifierFilter.Public))
+        foreach (var descriptor in manager.GetDataTypes(DataTypeClasses.Enum, DataTypeModifierFilter.Single))
         {
             if (descriptor.Type is not EnumDataType enumDataType)
                 continue;

@@ -21,26 +21,26 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Types
         /// Union removes duplicates between the groups, and the final OrderBy re-sorts the merged
         /// list because each group is only sorted by itself.
         /// </summary>
-        public DataTypeDescriptors ActionImplementationParameterDataTypes => GetAll(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetAll(DataTypeClasses.InformationPackages)).Union(GetAll(DataTypeClasses.Enums|DataTypeClasses.OptionSet)).Union(GetAll(DataTypeClasses.CustomType|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.SolutionResources)).Union(GetAll(DataTypeClasses.BaseClasses)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors ActionImplementationParameterDataTypes => GetAll(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetAll(DataTypeClasses.Report)).Union(GetAll(DataTypeClasses.Enum|DataTypeClasses.EnumNullable)).Union(GetAll(DataTypeClasses.Custom|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.FileData|DataTypeClasses.FileLink)).Union(GetAll(DataTypeClasses.Object)).OrderBy(t => t.DisplayName);
 
-        public DataTypeDescriptors ActionImplementationResultDataTypes => GetAll(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetSingle(DataTypeClasses.VoidType)).Union(GetAll(DataTypeClasses.Enums|DataTypeClasses.OptionSet)).Union(GetAll(DataTypeClasses.CustomType|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.SolutionResources)).Union(GetAll(DataTypeClasses.BaseClasses)).Union(GetAll(DataTypeClasses.Error)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors ActionImplementationResultDataTypes => GetAll(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetSingle(DataTypeClasses.Void)).Union(GetAll(DataTypeClasses.Enum|DataTypeClasses.EnumNullable)).Union(GetAll(DataTypeClasses.Custom|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.FileData|DataTypeClasses.FileLink)).Union(GetAll(DataTypeClasses.Object)).OrderBy(t => t.DisplayName);
 
-        public DataTypeDescriptors ComputedDataQueryPropertyDataTypes => GetSingle(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetSingle(DataTypeClasses.DataModelObject)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors ComputedDataQueryPropertyDataTypes => GetSingle(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetSingle(DataTypeClasses.Entity)).OrderBy(t => t.DisplayName);
 
-        public DataTypeDescriptors WizardParameterDataTypes => GetAll(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetAll(DataTypeClasses.DataModelObject)).Union(GetAll(DataTypeClasses.Enums|DataTypeClasses.OptionSet)).Union(GetAll(DataTypeClasses.SolutionResources)).Union(GetAll(DataTypeClasses.BaseClasses)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors WizardParameterDataTypes => GetAll(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetAll(DataTypeClasses.Entity)).Union(GetAll(DataTypeClasses.Enum|DataTypeClasses.EnumNullable)).Union(GetAll(DataTypeClasses.FileData|DataTypeClasses.FileLink)).Union(GetAll(DataTypeClasses.Object)).OrderBy(t => t.DisplayName);
 
         /// <summary>
         /// Only plain scalar types and option sets are allowed, and byte arrays are excluded.
         /// </summary>
-        public DataTypeDescriptors ScreenParameterDataTypes => GetSingle(DataTypeClasses.ScalarTypes).Union(GetSingle(DataTypeClasses.OptionSet)).Where(t => t.Key != DataTypeGuids.ByteArray).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors ScreenParameterDataTypes => GetSingle(DataTypeClasses.PrimitiveNullable).Union(GetSingle(DataTypeClasses.EnumNullable)).Where(t => t.Key != DataTypeGuids.ByteArray).OrderBy(t => t.DisplayName);
 
         public DataTypeDescriptors EnumTypeBaseDataTypes => GetPrimitiveTypes(true, true).Where(t => t.IsEnumTypeBase()).Select(t => t.GetDataTypeDescriptor(false, false)).OrderBy(d => d.DisplayName);
 
-        public DataTypeDescriptors GlobalContextPropertyDataTypes => GetAll(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetAll(DataTypeClasses.DataModelObject)).Union(GetAll(DataTypeClasses.Enums|DataTypeClasses.OptionSet)).Union(GetAll(DataTypeClasses.CustomType|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.SolutionResources)).Union(GetAll(DataTypeClasses.BaseClasses)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors GlobalContextPropertyDataTypes => GetAll(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetAll(DataTypeClasses.Entity)).Union(GetAll(DataTypeClasses.Enum|DataTypeClasses.EnumNullable)).Union(GetAll(DataTypeClasses.Custom|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.FileData|DataTypeClasses.FileLink)).Union(GetAll(DataTypeClasses.Object)).OrderBy(t => t.DisplayName);
 
-        public DataTypeDescriptors CustomTypePropertyDataTypes => GetAll(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetAll(DataTypeClasses.DataModelObject)).Union(GetAll(DataTypeClasses.Enums|DataTypeClasses.OptionSet)).Union(GetAll(DataTypeClasses.CustomType|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.SolutionResources)).Union(GetAll(DataTypeClasses.BaseClasses)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors CustomTypePropertyDataTypes => GetAll(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetAll(DataTypeClasses.Entity)).Union(GetAll(DataTypeClasses.Enum|DataTypeClasses.EnumNullable)).Union(GetAll(DataTypeClasses.Custom|DataTypeClasses.ExternalSourceDataObject)).Union(GetAll(DataTypeClasses.FileData|DataTypeClasses.FileLink)).Union(GetAll(DataTypeClasses.Object)).OrderBy(t => t.DisplayName);
 
-        public DataTypeDescriptors PlainExternalSourceDataObjectPropertyDataTypes => GetAll(DataTypeClasses.Primitives|DataTypeClasses.ScalarTypes).Union(GetAll(DataTypeClasses.DataModelObject)).Union(GetAll(DataTypeClasses.Enums|DataTypeClasses.OptionSet)).OrderBy(t => t.DisplayName);
+        public DataTypeDescriptors PlainExternalSourceDataObjectPropertyDataTypes => GetAll(DataTypeClasses.Primitive|DataTypeClasses.PrimitiveNullable).Union(GetAll(DataTypeClasses.Entity)).Union(GetAll(DataTypeClasses.Enum|DataTypeClasses.EnumNullable)).OrderBy(t => t.DisplayName);
 
         /// <summary>
         /// Iterator: nothing runs until enumerated, and each enumeration re-reads the field
@@ -79,7 +79,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Types
 
             // Nullable fields offer option sets and non-nullable ones offer enums. Collection
             // fields take the collection variants.
-            var enumClasses = databaseFieldDataType.IsNullable ? DataTypeClasses.OptionSet : DataTypeClasses.Enums;
+            var enumClasses = databaseFieldDataType.IsNullable ? DataTypeClasses.EnumNullable : DataTypeClasses.Enum;
             var enumTypes = databaseFieldDataType.IsCollection ? GetCollection(enumClasses) : GetSingle(enumClasses);
 
             // Only enums whose base type matches one of the field's own data types are offered.
@@ -103,19 +103,19 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Types
         /// The current custom type is excluded, so a type is never offered as its own base.
         /// </summary>
         public DataTypeDescriptors GetCustomTypeBaseDataTypes(Guid currentCustomType)
-            => GetSingle(DataTypeClasses.CustomType).Where(t => t.Key != currentCustomType).OrderBy(t => t.DisplayName);
+            => GetSingle(DataTypeClasses.Custom).Where(t => t.Key != currentCustomType).OrderBy(t => t.DisplayName);
 
         /// <summary>
         /// Both plain and collection variants.
         /// </summary>
         public DataTypeDescriptors GetAll(DataTypeClasses classes)
-            => _manager.GetDataTypes(classes,DataTypeModifierFilter.Collection|DataTypeModifierFilter.Plain).OrderBy(d => d.DisplayName);
+            => _manager.GetDataTypes(classes,DataTypeModifierFilter.Collection|DataTypeModifierFilter.Single).OrderBy(d => d.DisplayName);
 
         /// <summary>
         /// Plain variants only.
         /// </summary>
         public DataTypeDescriptors GetSingle(DataTypeClasses classes)
-            => _manager.GetDataTypes(classes, DataTypeModifierFilter.Plain).OrderBy(d => d.DisplayName);
+            => _manager.GetDataTypes(classes, DataTypeModifierFilter.Single).OrderBy(d => d.DisplayName);
 
         public DataTypeDescriptors GetCollection(DataTypeClasses classes)
             => _manager.GetDataTypes(classes, DataTypeModifierFilter.Collection).OrderBy(d => d.DisplayName);

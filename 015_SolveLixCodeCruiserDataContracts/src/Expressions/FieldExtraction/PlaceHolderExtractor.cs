@@ -10,6 +10,8 @@ using SolveLix.DatatypeSystem.Contracts;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.FieldExtraction;
 
+using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
 /// <summary>
 /// Resolves a dotted path first through the data object's properties, then, for two-part paths
 /// only, as GlobalContext.Property; a data-object match always wins over a context match.

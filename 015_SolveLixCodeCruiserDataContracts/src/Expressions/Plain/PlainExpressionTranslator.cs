@@ -11,6 +11,8 @@ using System.Text;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.Plain
 {
+    using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
     /// <summary>
     /// Validates plain templates against a data object and translates them into a C# expression,
     /// where each placeholder becomes a member access or a LINQ aggregate chain.

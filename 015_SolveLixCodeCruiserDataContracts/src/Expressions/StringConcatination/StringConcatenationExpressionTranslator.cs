@@ -8,6 +8,8 @@ using System.Linq;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.StringConcatination
 {
+    using Resources = SolveLix.CodeCruiser.Data.Contracts.Properties.Resources;
+
     /// <summary>
     /// Handle Operations intended for string concatenation, such as<code>"my text {Code.Text}"</code>
     /// </summary>
