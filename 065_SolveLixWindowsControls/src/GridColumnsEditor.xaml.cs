@@ -202,7 +202,7 @@ namespace SolveLix.Windows.Controls {
         /// </summary>
         private void GridView_OnColumnReordered(object sender, GridViewColumnEventArgs e) {
             var column = (IColumnsEditorColumn)e.Column.DataContext;
-            int currentIndex = Columns.IndexOf(column);
+            int currentIndex = Columns.IndexOf((ITreeItemViewModel)column);
             Columns.Move(currentIndex, e.Column.DisplayIndex);
         }
     }
