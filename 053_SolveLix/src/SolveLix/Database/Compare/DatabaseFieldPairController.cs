@@ -14,6 +14,12 @@ public abstract class DatabaseFieldPairController<T, TPair, TPropertyKey>
     where T : IDatabaseField
     where TPair : ComparedObject<IDatabaseObject, TPair>
 {
+    /// <summary>
+    /// Fields of a pair of objects pair by equal (case-sensitive) names.
+    /// </summary>
+    public override bool IsPair(T source, T target, ICompareContext<IDatabaseObject, TPair> context)
+        => source.Name == target.Name;
+
     protected override IEnumerable<TPair> MakeChildPairs(TPair pair,
         ICompareContext<IDatabaseObject, TPair> context)
     {
