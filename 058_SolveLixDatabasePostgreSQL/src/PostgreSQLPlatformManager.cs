@@ -1,5 +1,4 @@
 using SolveLix.Common.Serialization;
-using SolveLix.Dapper.Transactions;
 using SolveLix.Database.Compare;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.Contracts.Objects;

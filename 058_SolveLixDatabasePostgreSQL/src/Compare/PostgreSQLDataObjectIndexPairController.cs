@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using SolveLix.Compare;
 using SolveLix.Database.Compare;
+using SolveLix.Database.Contracts.Compare;
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.Database.PostgreSQL.ObjectProperties;

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using SolveLix.Compare;
 using SolveLix.Database.Compare;
+using SolveLix.Database.Contracts.Compare;
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.Database.PostgreSQL.Objects.ExtraSettings.Object;
