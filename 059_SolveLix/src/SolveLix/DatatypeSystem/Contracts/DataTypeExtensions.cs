@@ -301,7 +301,7 @@ namespace SolveLix.DatatypeSystem.Contracts
             return dataType;
         }
 
-        public static Type GetClrType(Guid guid)
+        public static Type GetClrType(this Guid guid)
         {
             var dataType = GetClrDataType(guid);
             if (dataType != null)
@@ -464,7 +464,7 @@ namespace SolveLix.DatatypeSystem.Contracts
             return member != null && IsObject(member.DataTypeKey);
         }
 
-        public static bool IsObject(Guid key)
+        public static bool IsObject(this Guid key)
         {
             return key == DataTypeGuids.Object;
         }
