@@ -568,7 +568,7 @@ namespace SolveLix.CodeCruiser.Data
             module.McpAppsettingsAllowActions = true;
         }
 
-        public static void InitDefaultConnection(Module module, Database.Contracts.Objects.IDatabaseConnectionSettings defaultConnection)
+        public static void InitDefaultConnection(Module module, SolveLix.Database.Contracts.Objects.IDatabaseConnectionSettings defaultConnection)
         {
             module.DatabaseConnections.Clear();
             var connection = new DatabaseConnection(defaultConnection)

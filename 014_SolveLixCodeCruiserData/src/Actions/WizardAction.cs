@@ -81,7 +81,7 @@ public sealed class WizardAction : ActionBase, IWizardAction
 		=> _type;
 
 	/// <inheritdoc />
-	public override void RefreshInputs(Common.Logging.ITrace? trace = null)
+	public override void RefreshInputs(SolveLix.Common.Logging.ITrace? trace = null)
 		=> Inputs.RefreshInputs(Wizard, updateValues: ActionType != ActionType.Execute, trace: trace);
 
 	internal override IInputJsonSerializationContext GetInputJsonSerializationContext(IActionSerializationContext context)

@@ -165,7 +165,7 @@ namespace SolveLix.CodeCruiser.Data.Common
             };
 
         [JsonIgnore]
-        public virtual string CodeName => !string.IsNullOrEmpty(Name) ? Name.Direct() : Name;
+        public virtual string CodeName => !string.IsNullOrEmpty(Name) ? NameNormalization.Direct(Name) : Name;
 
         [JsonIgnore]
         public virtual bool HasValidation => false;

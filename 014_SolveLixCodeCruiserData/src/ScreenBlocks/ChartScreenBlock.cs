@@ -116,7 +116,7 @@ namespace SolveLix.CodeCruiser.Data.ScreenBlocks {
             get => base.PropertiesForSerialization;
             set { 
                 // Loading replaces the whole list rather than appending to existing series.
-                Properties.Clear(true);
+                Properties.Clear();
                 Properties.AddRange(value);
             }
         }

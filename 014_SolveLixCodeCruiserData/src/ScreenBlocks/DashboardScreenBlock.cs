@@ -142,7 +142,7 @@ namespace SolveLix.CodeCruiser.Data.ScreenBlocks {
             set {
                 // The list is cleared before refilling so deserialized series replace, not append
                 // to, those made by the constructor.
-                this.Properties.Clear(true);
+                this.Properties.Clear();
                 this.Properties.AddRange(value);
             }
         }

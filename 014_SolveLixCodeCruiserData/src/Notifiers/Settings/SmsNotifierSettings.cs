@@ -26,7 +26,7 @@ public sealed class SmsNotifierSettings : INotifierSettings
 
     #region Implementation of interfaces
 
-    public NotifierType Type => NotifierType.Email;
+    public NotifierType Type => NotifierType.Sms;
 
     /// <inheritdoc />
     public INotifierSettings Clone()

@@ -28,7 +28,7 @@ public sealed class JsonProjectSerializationJsonContext :
     /// <summary>
     /// Returns null when the stream holds the JSON literal null.
     /// </summary>
-    public override T? Deserialize<T>(Stream stream, JsonSerializerOptions? options)
-        => JsonSerializer.Deserialize<T>( stream, options );
+    public override T Deserialize<T>(Stream stream, JsonSerializerOptions? options)
+        => JsonSerializer.Deserialize<T>( stream, options )!;
 
 }

@@ -52,6 +52,7 @@ internal sealed class DetailsControlAppearanceContractJsonConverter :
 
         switch (type)
         {
+            case DetailsControlAppearanceType.StandAlone:
             case DetailsControlAppearanceType.StandAloneLabel:
             {
                 var obj = JsonSerializer.Deserialize<ControlLabelStandAloneAppearance>( doc, options );

@@ -1,0 +1,17 @@
+using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
+using SolveLix.Common.Collections;
+
+namespace SolveLix.CodeCruiser.Data.ScreenBlocks
+{
+    /// <summary>
+    /// Block drawn as a chart: a category series plus value series.
+    /// </summary>
+    public interface IChartLikeScreenBlock : IScreenBlock
+    {
+        ChartTypes ChartType { get; set; }
+
+        ChartScreenBlockSeries CategorySeries { get; }
+
+        AdvList<ChartScreenBlockSeries> Series { get; }
+    }
+}
