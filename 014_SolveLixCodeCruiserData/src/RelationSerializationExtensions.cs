@@ -107,9 +107,10 @@ public static class RelationSerializationExtensions
             case null:
                 return;
             case JsonElement elem:
-                // ReadFields is lazy, and AddRange enumerates it fully here. A JsonException on a
+                // ReadFields is lazy, and the loop enumerates it fully here. A JsonException on a
                 // later pair can therefore leave earlier pairs already added to fields.
-                fields.AddRange(ReadFields<T, TField>(elem, parentSearch, childSearch));
+                foreach (var field in ReadFields<T, TField>(elem, parentSearch, childSearch))
+                    fields.Add(field);
                 return;
             default:
                 throw new JsonException($"Invalid relation field: {value}");

@@ -9,6 +9,7 @@ using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Implementations;
 using SolveLix.CodeCruiser.Data.Connections;
 using SolveLix.CodeCruiser.Data.Contexts;
+using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;

@@ -333,6 +333,10 @@ namespace SolveLix.CodeCruiser.Data.Common
 
         #endregion
 
+        protected internal override Security.SecurityObject CreateSecurityObject() =>
+            new(Contracts.Security.SecurityPermission.Create, Contracts.Security.SecurityPermission.Read,
+                Contracts.Security.SecurityPermission.Update, Contracts.Security.SecurityPermission.Delete);
+
         #region Safeties
 
         [JsonIgnore]

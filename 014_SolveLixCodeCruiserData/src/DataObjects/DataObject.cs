@@ -32,7 +32,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
     /// It's presence directly has an effect on data source architecture of the solution.
     /// </summary>
     [Serializable]
-    public sealed class DataObject : Entity<DataObjectProperty, PlainDataObjectProperty>, IDataObjectDatabaseMapped, ICustomJsonSerializable<Module>
+    public sealed class DataObject : Entity<DataObjectProperty, PlainDataObjectProperty>, IDataObjectDatabaseMapped, ITableEntity, ICustomJsonSerializable<Module>
     {
         private IDatabaseDataObjectSettings _databaseMapping;
         private byte[] _defaultImageColor;
@@ -214,6 +214,13 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
             get { return _guidDeleteAction; }
             set { _guidDeleteAction = value; }
         }
+
+        /// <summary>
+        /// Relations are not copied by the copy constructor; copies are completed by the
+        /// relation-aware copy of the designer.
+        /// </summary>
+        [JsonIgnore]
+        public bool HasCustomLogicOnCopy => true;
 
         [JsonIgnore]
         public bool HasValidation

@@ -45,7 +45,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
 
         IEnumerable<IPlainDataObjectPropertyDatabaseMapped> IDataObjectDatabaseMappedIndex.Fields => Fields;
 
-        public override EntityIndex<PlainDataObjectProperty> Clone(Func<PlainDataObjectProperty, PlainDataObjectProperty> fieldMapping) =>
+        public override DataObjectIndex Clone(Func<PlainDataObjectProperty, PlainDataObjectProperty> fieldMapping) =>
             new DataObjectIndex(this, fieldMapping);
     }
 }

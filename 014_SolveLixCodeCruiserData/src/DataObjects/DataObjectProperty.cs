@@ -2,6 +2,7 @@ using System;
 using System.Text.Json.Serialization;
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
+using SolveLix.CodeCruiser.Data.Contracts.Objects;
 
 namespace SolveLix.CodeCruiser.Data.DataObjects
 {
@@ -22,6 +23,12 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
 
         [JsonIgnore]
         public abstract DataObjectPropertyType Type { get; }
+
+        /// <summary>
+        /// Plain fields name their kind through ISysObject; link fields override this.
+        /// </summary>
+        [JsonIgnore]
+        public override SysObjectType SysObjectType => ((ISysObject)this).Type;
 
         [JsonPropertyName("type")]
         [JsonPropertyOrder(-3)]

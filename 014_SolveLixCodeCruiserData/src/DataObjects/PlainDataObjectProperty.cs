@@ -26,7 +26,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
     /// </summary>
     [Serializable]
     public sealed class PlainDataObjectProperty : DataObjectProperty,
-        IPlainDataObjectProperty
+        IPlainDataObjectPropertyDatabaseMapped, ITableEntityField
     {
         private IDatabaseFieldSettings _databaseMapping;
         private string _codeDefault;

@@ -95,7 +95,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
 			AddField(entity, "RootRecordId", "root_record_id", SolveLix.DatatypeSystem.Contracts.DataTypeGuids.String, required: false, length: 128);
 
 			// Making Id the key creates the primary key index, which is then renamed below.
-			entity.ChangeKey(new IPlainDataObjectProperty[] { id });
+			((IDataObject)entity).ChangeKey(new IPlainDataObjectProperty[] { id });
 
 			if (entity.Key is DataObjectIndex primaryKeyIndex)
 			{

@@ -32,7 +32,7 @@ using SolveLix.DatatypeSystem.Contracts;
 namespace SolveLix.CodeCruiser.Data.DataQueries
 {
     [Serializable]
-    public sealed class DataQuery : Entity<DataQueryProperty, DataQueryProperty>, IDataQuery, ICustomJsonSerializable<Module>
+    public sealed class DataQuery : Entity<DataQueryProperty, DataQueryProperty>, IDataQuery, IDataSource, IDomainObject, ICustomJsonSerializable<Module>
     {
         /// <summary>
         /// Each new instance gets distinct create, update and delete action ids. SetCUDActionGuids
@@ -216,6 +216,9 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
             => PrimaryEntity.Security.GetPermissionHolders().FirstOrDefault(h => h.Type == type);
 
         public DataQuery Clone() => new DataQuery(this);
+
+        IEntityKey<IDataQueryProperty> IEntity<IDataQueryProperty>.Key => Key;
+        IEnumerable<IDataQueryProperty> IEntity<IDataQueryProperty>.GetFields() => GetPlainFields();
 
         IEntity IDataSource.Entity => this;
         IEntity IDataSource.PrimaryEntity => PrimaryEntity;

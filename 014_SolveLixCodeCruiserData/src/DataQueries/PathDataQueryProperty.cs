@@ -26,7 +26,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
 
         [JsonConstructor]
         internal PathDataQueryProperty()
-            : this(null)
+            : this((DataObjectPropertyPath)null)
         {
         }
 

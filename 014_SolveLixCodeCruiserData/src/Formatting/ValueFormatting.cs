@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Data.Formatting;
 /// it is the default for.
 /// </summary>
 [Serializable]
-public class ValueFormatting : BaseTreeItemModel, IValueFormatting
+public class ValueFormatting : BaseTreeItemModel, IValueFormatting, IDisplayedObject
 {
     private string _displayName;
     private string _description;

@@ -1,3 +1,4 @@
+using SolveLix.Common;
 using System;
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Link;

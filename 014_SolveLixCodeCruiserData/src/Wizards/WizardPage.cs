@@ -23,6 +23,7 @@ namespace SolveLix.CodeCruiser.Data.Wizards
             ,ICodeObject
             , IDisplayedObject
             , IWizardPage
+            , IWizardItem
             , ICustomJsonSerializable<WizardJsonSerializationContext>
     {
         #region Construction

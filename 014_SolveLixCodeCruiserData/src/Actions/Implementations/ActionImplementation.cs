@@ -28,7 +28,7 @@ using SolveLix.Data.Contracts.Serialization;
 namespace SolveLix.CodeCruiser.Data.Actions.Implementations;
 
 [Serializable]
-public abstract class ActionImplementation : SecuredBaseTreeItemModel, IActionImplementation
+public abstract class ActionImplementation : SecuredBaseTreeItemModel, IActionImplementation, ISysObject, IParametersHolder, ICustomJsonSerializable<Module>
 {
     protected ActionImplementation()
     {
@@ -243,7 +243,7 @@ public abstract class ActionImplementation : SecuredBaseTreeItemModel, IActionIm
     {
         return inputMember switch
         {
-            ActionParameterInputMember { Value: var parameter } => _parameters.IndexOf(parameter),
+            ActionParameterInputMember { Value: var parameter } => _parameters.IndexOf((ActionImplementationParameter)parameter),
             _ => throw new ArgumentOutOfRangeException(nameof(inputMember))
         };
     }

@@ -3,7 +3,7 @@ using System.Text.Json.Serialization;
 using SolveLix.CodeCruiser.Data.Actions.Serialization;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Expressions.Links;
+using static SolveLix.CodeCruiser.Data.Contracts.Expressions.Links;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Contracts.Serialization;
 using SolveLix.Data.Contracts.Serialization;

@@ -8,7 +8,7 @@ using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.Common;
 using SolveLix.Common.Logging;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Expressions.Links;
+using static SolveLix.CodeCruiser.Data.Contracts.Expressions.Links;
 using SolveLix.CodeCruiser.Data.Contracts.Link;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.DatatypeSystem.Contracts;

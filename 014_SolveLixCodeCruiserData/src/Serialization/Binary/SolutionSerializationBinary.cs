@@ -363,7 +363,7 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
                 {
                     return typeof(List<Screens.ScreenBlockRelationField>);
                 }
-                Type result = Type.GetType(GetOriginTypeName(assemblyName, typeName));
+                Type result = System.Type.GetType(GetOriginTypeName(assemblyName, typeName));
                 if (result == null) { System.Diagnostics.Debugger.Break(); }
                 return result;
             }

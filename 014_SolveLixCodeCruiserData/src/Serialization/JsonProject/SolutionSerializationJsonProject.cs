@@ -35,7 +35,6 @@ using SolveLix.Common;
 using SolveLix.Common.Serialization;
 using SolveLix.Data.Contracts;
 using SolveLix.Data.Contracts.Serialization;
-using SolveLix.Database.Contracts;
 using SolveLix.DatatypeSystem.Contracts.Serialization;
 
 namespace SolveLix.CodeCruiser.Data.Serialization.JsonProject;
@@ -190,11 +189,11 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
 
         // Only user permissions are written; the system ones come with the default set.
         var permissions = GlobalPermissions.CreateDefault();
-        permissions.Permissions.AddRange(ReadFile<GlobalPermissions>(PermissionsFile, options)?.Permissions ?? []);
+        permissions.Permissions.AddRange(ReadFile<GlobalPermissions>(PermissionsFile, options)?.Permissions ?? Enumerable.Empty<GlobalPermission>());
         Module.SetGlobalPermissions(holder, permissions);
 
-        holder.DomainEntityGroups.Groups.AddRange(ReadFile<DomainEntityGroups>(EntityGroupsFile, options)?.Groups ?? []);
-        holder.DomainFieldGroups.Groups.AddRange(ReadFile<DomainFieldGroups>(FieldGroupsFile, options)?.Groups ?? []);
+        holder.DomainEntityGroups.Groups.AddRange(ReadFile<DomainEntityGroups>(EntityGroupsFile, options)?.Groups ?? Enumerable.Empty<Contracts.Domain.IDomainEntityGroup>());
+        holder.DomainFieldGroups.Groups.AddRange(ReadFile<DomainFieldGroups>(FieldGroupsFile, options)?.Groups ?? Enumerable.Empty<Contracts.Domain.IDomainFieldGroup>());
 
         foreach (var part in Parts)
         {
@@ -265,7 +264,7 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
             return;
         }
 
-        var platform = (module.DefaultConnection?.Settings?.Platform ?? module.DataObjects.Select(o => o.DatabaseMapping?.Platform).FirstOrDefault(p => p != null))?.ToString();
+        var platform = (module.DefaultConnection?.Settings?.Platform ?? module.DataObjects.Select(o => o.DatabaseMapping?.Platform).FirstOrDefault(p => p != null))?.Name;
         WriteFile(ModuleSettingsFile, new ModuleSettings { DatabasePlatform = platform }, CreatePlainOptions());
 
         var artifacts = GetArtifacts(module).ToArray();
@@ -469,7 +468,8 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
         options.Converters.Add(new ScreenBlockContractJsonConverter());
         options.Converters.Add(new ScreenItemContractJsonConverter());
         options.Converters.Add(new WizardItemContractJsonConverter());
-        if (Enum.TryParse<DatabasePlatform>(platform, out var databasePlatform) && Context?.DatabasePlatformSwitcher != null)
+        var databasePlatform = Context?.DatabasePlatformSwitcher?.AvaliablePlatforms.FirstOrDefault(p => p.Name == platform);
+        if (databasePlatform != null)
         {
             foreach (var converter in Context.DatabasePlatformSwitcher.Get(databasePlatform).JsonConverters)
             {

@@ -14,7 +14,7 @@ public class ClrToEnumTypeConverter : DataTypeConverter
 {
     public ClrToEnumTypeConverter(DataTypeDescriptor from, DataTypeDescriptor to) : base(from, to)
     {
-        EnumType = ((EnumDataType)To.Type).Enum;
+        EnumType = (EnumType)((EnumDataType)To.Type).Enum;
     }
 
     private EnumType EnumType { get; set; }

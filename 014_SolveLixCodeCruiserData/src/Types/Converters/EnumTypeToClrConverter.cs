@@ -14,7 +14,7 @@ public class EnumTypeToClrConverter : DataTypeConverter
 {
     public EnumTypeToClrConverter(DataTypeDescriptor from, DataTypeDescriptor to) : base(from, to)
     {
-        EnumType = ((EnumDataType)From.Type).Enum;
+        EnumType = (EnumType)((EnumDataType)From.Type).Enum;
         ClrType = to.GetClrType();
     }
 
