@@ -82,7 +82,7 @@ public sealed class WizardAction : ActionBase, IWizardAction
 
 	/// <inheritdoc />
 	public override void RefreshInputs(SolveLix.Common.Logging.ITrace? trace = null)
-		=> Inputs.RefreshInputs(Wizard, updateValues: ActionType != ActionType.Execute, trace: trace);
+		=> Inputs.RefreshInputs(Wizard, addKey: ActionType != ActionType.Execute, addWizardParameters: true, trace: trace);
 
 	internal override IInputJsonSerializationContext GetInputJsonSerializationContext(IActionSerializationContext context)
 		=> new WizardActionJsonSerializationContext(context, this);

@@ -79,9 +79,9 @@ namespace SolveLix.CodeCruiser.Data.Common
         {
             get
             {
-                var validation = new ValidationRules(RequiredValidationRule,
-                    RegexValidationRule,
-                    UniqueValidationRule);
+                var validation = new ValidationRules { Required = RequiredValidationRule,
+                    Regex = RegexValidationRule,
+                    Unique = UniqueValidationRule };
 
                 return validation.IsEmpty ? null : validation;
             }

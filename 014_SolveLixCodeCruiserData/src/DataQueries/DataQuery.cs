@@ -325,7 +325,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
                     // share an index, the first one wins.
                     var byIndex = Properties.FirstOrDefault(p => p.UniqueIndex == index);
                     if (byIndex is not null)
-                        return Links.GetLink(byIndex, resultContext: resultContext);
+                        return Links.GetLink(byIndex, context: resultContext);
                 }
 
                 // 2) Unprefixed name/codename
@@ -343,7 +343,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
                     string.Equals(p.CodeName, plainName, StringComparison.OrdinalIgnoreCase));
 
                 if (byName is not null)
-                    return Links.GetLink(byName, resultContext: resultContext);
+                    return Links.GetLink(byName, context: resultContext);
 
                 // If neither fallback matches, the original not-found result is passed on so the
                 // caller can still see the unresolved text.

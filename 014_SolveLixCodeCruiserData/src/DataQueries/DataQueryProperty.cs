@@ -6,7 +6,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Formatting;
 using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Serialization.Converters;
-using SolveLix.CodeCruiser.Data.Contracts.Serialization.Json;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Formatting;
 using SolveLix.CodeCruiser.Data.Security;

@@ -71,6 +71,18 @@ namespace SolveLix.CodeCruiser.Data.ScreenBlocks
         public ScreenBlockType Type => GetBlockType();
 
         /// <summary>
+        /// Written first: the reader picks the block class by it.
+        /// </summary>
+        [JsonPropertyName("type")]
+        [JsonPropertyOrder(-3)]
+        [JsonInclude]
+        internal ScreenBlockType TypeForSerialization
+        {
+            get => Type;
+            set { }
+        }
+
+        /// <summary>
         /// Grids host the record actions; other blocks host none.
         /// </summary>
         [JsonIgnore]

@@ -12,11 +12,11 @@ public static class SerializationHelper
     {
         var subFolder = group switch
         {
-            ResourceGroup.Resource => "Resx",
-            ResourceGroup.Image => "Images",
-            ResourceGroup.Icon => "Icons",
+            ResourceGroup.Strings => "Resx",
+            ResourceGroup.Images => "Images",
+            ResourceGroup.Icons => "Icons",
             ResourceGroup.Misc => "Misc",
-            ResourceGroup.Unknown => throw new ArgumentOutOfRangeException(),
+            ResourceGroup.None => throw new ArgumentOutOfRangeException(),
             _ => throw new ArgumentOutOfRangeException()
         };
 

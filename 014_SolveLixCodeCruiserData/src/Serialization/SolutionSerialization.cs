@@ -144,7 +144,7 @@ public abstract class SolutionSerialization : IDisposable
 
     private IEnumerable<ResFileLink> GetResourceLinks()
     {
-        return new ResourceGroup[] { ResourceGroup.Image, ResourceGroup.Icon }.SelectMany(GetResourceLinks);
+        return new ResourceGroup[] { ResourceGroup.Images, ResourceGroup.Icons }.SelectMany(GetResourceLinks);
     }
 
     /// <summary>

@@ -6,7 +6,6 @@ using SolveLix.CodeCruiser.Data.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Actions.Serialization;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.DataFilter;
-using SolveLix.CodeCruiser.Data.Contracts.DataTypes.Relationships;
 using SolveLix.CodeCruiser.Data.Contracts.Expressions;
 using SolveLix.CodeCruiser.Data.Contracts.Link;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;

@@ -76,10 +76,10 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
         {
             switch (group)
             {
-                case ResourceGroup.Scripts: return "text/xml";
-                case ResourceGroup.Reports:
-                case ResourceGroup.UserDocumentation:
-                case ResourceGroup.Common: return "application/octet-stream";
+                case ResourceGroup.Strings: return "text/xml";
+                case ResourceGroup.Images:
+                case ResourceGroup.Icons:
+                case ResourceGroup.Misc: return "application/octet-stream";
                 default: throw new ArgumentOutOfRangeException("group");
             }
         }

@@ -11,6 +11,7 @@ using SolveLix.CodeCruiser.Data.Agents;
 using SolveLix.CodeCruiser.Data.Connections;
 using SolveLix.CodeCruiser.Data.Contexts;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
+using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Resources;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Serialization;
@@ -83,8 +84,6 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
         new("workflows", typeof(WorkflowDefinition), m => m.GetTreeItemList<WorkflowDefinition>()),
         new("agents", typeof(AgentDefinition), m => m.GetTreeItemList<AgentDefinition>()),
     ];
-
-    private static readonly string[] MappedFolders = ["dataObjects", "dataQueries", "dataObjects.external"];
 
     private readonly ProjectSerializationJsonContext _format = ProjectSerializationJsonContext.Create(JsonSerializationType.yaml, false);
     private readonly string _migrationPath;
@@ -204,6 +203,8 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
                 ((IListAsObjectItem)item).SetItemKey(Path.GetFileNameWithoutExtension(file.Path));
                 list.Add(item);
             }
+
+            ApplyDbMappings(part, list, options);
         }
 
         var module = ReadFile<Module>(ModuleFile, CreateOptions(holder, platform, GetFilePath(ModuleFile))) ?? new Module();
@@ -306,26 +307,35 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
     }
 
     /// <summary>
-    /// Name and guid of every entity, read back before the entities so datatype handles resolve
-    /// whatever order the files load in.
+    /// Guids are kept apart from the artifacts: one map per folder, by artifact name, of the
+    /// artifact's id and the ids of its parts (fields, actions, permissions). Entity maps are read
+    /// before the entities too, so datatype handles resolve whatever order the files load in.
     /// </summary>
     private void WriteDbMappings(Module module)
     {
-        var entities = new Dictionary<string, IEnumerable<Contracts.Common.IEntity>>
+        foreach (var part in Parts)
         {
-            ["dataObjects"] = module.DataObjects,
-            ["dataQueries"] = module.DataQueries,
-            ["dataObjects.external"] = module.ExternalSourceDataObjects,
-        };
-
-        foreach (var folder in MappedFolders)
-        {
-            var map = entities[folder].Where(e => !string.IsNullOrEmpty(e.Name))
-                .GroupBy(e => e.Name, StringComparer.OrdinalIgnoreCase)
-                .ToDictionary(g => g.Key, g => new Dictionary<string, Guid> { ["id"] = g.First().Guid });
-            WriteFile(DbMappingsFolder + "/" + PathHelper.NormalizeFileName(folder), map, CreatePlainOptions());
+            var map = part.List(module).OfType<ITreeItemModel>().Where(i => i is IDbMappedObject && !string.IsNullOrEmpty(i.Name))
+                .GroupBy(i => i.Name, StringComparer.OrdinalIgnoreCase)
+                .ToDictionary(g => g.Key, g => ((IDbMappedObject)g.First()).GetDbMappings().GroupBy(m => m.Key).ToDictionary(m => m.Key, m => m.First().Value));
+            WriteFile(GetDbMappingsFile(part), map, CreatePlainOptions());
         }
     }
+
+    /// <summary>
+    /// An artifact without a stored map gets new ids.
+    /// </summary>
+    private void ApplyDbMappings(Part part, IList list, JsonSerializerOptions options)
+    {
+        var map = ReadFile<Dictionary<string, Dictionary<string, Guid>>>(GetDbMappingsFile(part), CreatePlainOptions()) ?? [];
+        foreach (var item in list.OfType<ITreeItemModel>().Where(i => i is IDbMappedObject))
+        {
+            var mappings = item.Name != null && map.TryGetValue(item.Name, out var found) ? found.ToList() : [];
+            ((IDbMappedObject)item).SetDbMappings(mappings);
+        }
+    }
+
+    private static string GetDbMappingsFile(Part part) => DbMappingsFolder + "/" + PathHelper.NormalizeFileName(part.Folder.Replace('\\', '/'));
 
     private void WriteFile<T>(string name, T value, JsonSerializerOptions options)
     {

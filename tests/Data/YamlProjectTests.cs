@@ -1,0 +1,93 @@
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.Screens;
+using SolveLix.CodeCruiser.Data.Contracts.Security;
+using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Relations;
+using SolveLix.CodeCruiser.Data.ScreenBlocks;
+using SolveLix.CodeCruiser.Data.Screens;
+using SolveLix.CodeCruiser.Data.Serialization;
+using SolveLix.CodeCruiser.Data.Serialization.Binary;
+using SolveLix.CodeCruiser.Data.Serialization.JsonProject;
+using SolveLix.Database.Contracts.Objects;
+using SolveLix.DatatypeSystem.Contracts;
+
+namespace CodeCruiser.Tests.Data;
+
+public sealed class YamlProjectTests
+{
+    private readonly SolutionSerializationContext _context = new(null, null);
+
+    [Fact]
+    public void SavedProjectOpensWithItsEntitiesRelationScreenAndPermission()
+    {
+        using var folder = new TempFolder();
+        var root = folder.Combine("Shop");
+        Guid customerId;
+        using (var solution = Solution.CreateJsonProject(_context, root))
+        {
+            var module = solution.Module;
+            Solution.InitModuleByDefault(module);
+            var customer = Entity("Customer", "Id", "Name");
+            var order = Entity("Order", "Id", "CustomerId");
+            customerId = customer.Guid;
+            module.DataObjects.Add(customer);
+            module.DataObjects.Add(order);
+            var relation = new Relation(order) { ParentEntity = customer, Type = RelationType.OneToMany };
+            relation.Fields.Add(new RelationField { ParentField = Field(customer, "Id"), ChildField = Field(order, "CustomerId") });
+            order.Relations.Add(relation);
+
+            var screen = new Screen { Name = "Customers" };
+            var region = (BlockRegion)screen.Content.AddItem(ScreenItemType.BlockRegion);
+            region.Name = "List";
+            var grid = new GridScreenBlock { DataSource = customer };
+            grid.Properties.Add(new GridScreenBlockProperty { EntityProperty = Field(customer, "Name") });
+            region.ScreenBlock = grid;
+            var group = new ScreenGroup { Name = "Sales" };
+            group.Screens.Add(screen);
+            module.ScreenGroups.Add(group);
+            module.GlobalPermissions.Permissions.Add(new UserGlobalPermission(Guid.NewGuid()) { Name = "ApproveOrders" });
+
+            solution.Save();
+        }
+
+        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+        var loadedModule = loaded.Module;
+        Assert.Equal("Shop", loaded.Name);
+        Assert.Equal(["Customer", "Order"], loadedModule.DataObjects.Select(o => o.Name).OrderBy(n => n));
+        var loadedCustomer = loadedModule.DataObjects.Single(o => o.Name == "Customer");
+        var loadedOrder = loadedModule.DataObjects.Single(o => o.Name == "Order");
+        Assert.Equal(customerId, loadedCustomer.Guid);
+        Assert.Equal(["Id", "Name"], loadedCustomer.Properties.Select(p => p.Name));
+        var loadedRelation = Assert.Single(loadedOrder.Relations);
+        Assert.Same(loadedCustomer, loadedRelation.ParentEntity);
+        Assert.Same(loadedOrder, loadedRelation.ChildEntity);
+        var pair = Assert.Single(loadedRelation.Fields);
+        Assert.Same(Field(loadedCustomer, "Id"), pair.ParentField);
+        Assert.Same(Field(loadedOrder, "CustomerId"), pair.ChildField);
+        var loadedScreen = Assert.Single(Assert.Single(loadedModule.ScreenGroups, g => g.Name == "Sales").Screens);
+        var loadedGrid = Assert.IsType<GridScreenBlock>(Assert.Single(loadedScreen.GetBlockRegions()).ScreenBlock);
+        Assert.Same(loadedCustomer, loadedGrid.DataSource);
+        Assert.Same(Field(loadedCustomer, "Name"), Assert.Single(loadedGrid.Properties).EntityProperty);
+        Assert.Contains(loadedModule.GlobalPermissions.Permissions, p => p.Name == "ApproveOrders");
+    }
+
+    [Fact]
+    public void OpeningAMissingProjectFails()
+    {
+        using var folder = new TempFolder();
+        Assert.Throws<DirectoryNotFoundException>(() => SolutionSerializationJsonProject.Load(_context, folder.Combine("None")));
+        Assert.Throws<FileNotFoundException>(() => SolutionSerializationBinary.Load(_context, folder.Combine("None.ccsx")));
+    }
+
+    private static DataObject Entity(string name, params string[] fields)
+    {
+        var entity = new DataObject((IDatabaseDataObjectSettings)null) { Name = name };
+        foreach (var field in fields)
+            entity.Properties.Add(new PlainDataObjectProperty(null) { Name = field, SpecialDataType = DataTypeGuids.Int });
+        return entity;
+    }
+
+    private static PlainDataObjectProperty Field(DataObject entity, string name) =>
+        entity.GetPlainProperties().Single(p => p.Name == name);
+}
