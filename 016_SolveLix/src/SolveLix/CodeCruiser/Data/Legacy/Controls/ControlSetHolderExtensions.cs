@@ -5,7 +5,6 @@ using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
-using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.GUIControls;
 using SolveLix.DatatypeSystem.Contracts;
 using PropertyControl = SolveLix.CodeCruiser.Data.Wizards.PropertyControl;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SolveLix.CodeCruiser.Data.Contracts.Utils;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 
 namespace SolveLix.CodeCruiser.Data.Legacy.Controls

@@ -1,6 +1,5 @@
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
-using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.GUIControls;
 using SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics;
 
 namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls

@@ -214,7 +214,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 		{
 			// Example: fields A ascending and B descending give ".OrderBy(o =>
 			// o.A).ThenByDescending(o => o.B)".
-			var orders = fields.Select(p => $"{(p.Sorting == Common.Data.Sorting.Desc ? "Descending" : string.Empty)}(o => o.{p.Field.CodeName})");
+			var orders = fields.Select(p => $"{(p.Sorting == SolveLix.Common.Data.Sorting.Desc ? "Descending" : string.Empty)}(o => o.{p.Field.CodeName})");
 			// An empty field list would give ".OrderBy" with nothing after it; callers only pass
 			// non-empty lists.
 			return ".OrderBy" + string.Join(".ThenBy", orders);
@@ -244,7 +244,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 			}
 			// Only model fields that the filter reads trigger a reload; without such links no
 			// handler is emitted.
-			var links = properties.SourceFilter.GetLinks(GetRightLinkHandler(wizard)).OfType<FieldExpressionLink>().ToArray();
+			var links = DataFilterExtensions.GetLinks(properties.SourceFilter, GetRightLinkHandler(wizard)).OfType<FieldExpressionLink>().ToArray();
 			if (links.Length == 0)
 			{
 				return null;
