@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Data.Legacy.Controls;
 
 namespace SolveLix.CodeCruiser.Data.Legacy
 {
@@ -8,10 +9,11 @@ namespace SolveLix.CodeCruiser.Data.Legacy
     public static class CodeCruiserDataLegacyDependencyExtensions
     {
         /// <summary>
-        /// Adds no services to the collection.
+        /// Adds the shared control set holder that the wizard views resolve.
         /// </summary>
         public static void AddCodeCruiserDataLegacyDependencies(this IServiceCollection services)
         {
+            services.AddSingleton<IControlSetHolder>(ResourceControlSetHolder.Instance);
         }
     }
 }
