@@ -84,8 +84,7 @@ namespace SolveLix.CodeCruiser.Data.Workflows
 
         void ICustomJsonSerializable<Module>.AfterJsonDeserialization(Module context, System.Text.Json.JsonSerializerOptions options)
         {
-            foreach (var step in _steps)
-                step.NormalizeLegacyAgentType();
+            WorkflowGraphNormalizer.Normalize(this);
         }
 
         void ICustomJsonSerializable<Module>.CleanUp()
