@@ -81,8 +81,8 @@ public sealed class WizardAction : ActionBase, IWizardAction
 		=> _type;
 
 	/// <inheritdoc />
-	public override void RefreshInputs(Common.Logging.ITrace? trace = null)
-		=> Inputs.RefreshInputs(Wizard, updateValues: ActionType != ActionType.Execute, trace: trace);
+	public override void RefreshInputs(SolveLix.Common.Logging.ITrace? trace = null)
+		=> Inputs.RefreshInputs(Wizard, addKey: ActionType != ActionType.Execute, addWizardParameters: true, trace: trace);
 
 	internal override IInputJsonSerializationContext GetInputJsonSerializationContext(IActionSerializationContext context)
 		=> new WizardActionJsonSerializationContext(context, this);

@@ -32,7 +32,7 @@ using SolveLix.DatatypeSystem.Contracts;
 namespace SolveLix.CodeCruiser.Data.DataQueries
 {
     [Serializable]
-    public sealed class DataQuery : Entity<DataQueryProperty, DataQueryProperty>, IDataQuery, ICustomJsonSerializable<Module>
+    public sealed class DataQuery : Entity<DataQueryProperty, DataQueryProperty>, IDataQuery, IDataSource, IDomainObject, ICustomJsonSerializable<Module>
     {
         /// <summary>
         /// Each new instance gets distinct create, update and delete action ids. SetCUDActionGuids
@@ -217,6 +217,9 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
 
         public DataQuery Clone() => new DataQuery(this);
 
+        IEntityKey<IDataQueryProperty> IEntity<IDataQueryProperty>.Key => Key;
+        IEnumerable<IDataQueryProperty> IEntity<IDataQueryProperty>.GetFields() => GetPlainFields();
+
         IEntity IDataSource.Entity => this;
         IEntity IDataSource.PrimaryEntity => PrimaryEntity;
 
@@ -322,7 +325,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
                     // share an index, the first one wins.
                     var byIndex = Properties.FirstOrDefault(p => p.UniqueIndex == index);
                     if (byIndex is not null)
-                        return Links.GetLink(byIndex, resultContext: resultContext);
+                        return Links.GetLink(byIndex, context: resultContext);
                 }
 
                 // 2) Unprefixed name/codename
@@ -340,7 +343,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
                     string.Equals(p.CodeName, plainName, StringComparison.OrdinalIgnoreCase));
 
                 if (byName is not null)
-                    return Links.GetLink(byName, resultContext: resultContext);
+                    return Links.GetLink(byName, context: resultContext);
 
                 // If neither fallback matches, the original not-found result is passed on so the
                 // caller can still see the unresolved text.
