@@ -371,7 +371,7 @@ namespace SolveLix.CodeCruiser.Compare
                             index,
                             settings =>
                             {
-                                var theobj = new DataObjectIndex(settings);
+                                var theobj = new DataObjectIndex(settings) { IsObjectKey = settings.IsObjectKey };
                                 if (!solutionObj.Indexes.Add(theobj))
                                 {
                                     throw new ArgumentOutOfRangeException(nameof(settings));
