@@ -1,4 +1,3 @@
-using SolveLix.Database.Contracts.Loading;
 using SolveLix.Database.MySQL.Objects;
 using SolveLix.Database.Objects;
 

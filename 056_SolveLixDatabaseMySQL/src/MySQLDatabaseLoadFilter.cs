@@ -14,7 +14,7 @@ namespace SolveLix.Database.MySQL
     public static class MySQLDatabaseLoadFilter
     {
         /// <summary>
-        /// Only the Single schema translation is handled; any other value ends in
+        /// Only the SingleDatabase schema translation is handled; any other value ends in
         /// NotSupportedException. Requires MySQL platform settings on the connection.
         /// </summary>
         public static IMySQLDatabaseLoadFilter Create(IDatabaseConnectionSettings connectionSettings)
@@ -32,7 +32,7 @@ namespace SolveLix.Database.MySQL
 
             switch (platformSettings.SchemaTranslation)
             {
-                case CatalogSchemaTranslation.Single:
+                case CatalogSchemaTranslation.SingleDatabase:
                 {
                     // The database name comes from the connection string, so only objects from
                     // that database pass the filter.

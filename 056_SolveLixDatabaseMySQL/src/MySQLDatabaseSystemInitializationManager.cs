@@ -32,7 +32,7 @@ public sealed class MySQLDatabaseSystemInitializationManager : IDatabaseSystemIn
         // "sys_log" and "log" both end as "sys_log".
         mySQLDataObjectSettings.Name = System.Text.RegularExpressions.Regex.Replace(mySQLDataObjectSettings.Name, "^sys_", string.Empty);
 
-        if (_platformSettings.SchemaTranslation == CatalogSchemaTranslation.SystemNaming)
+        if (_platformSettings.SchemaTranslation == CatalogSchemaTranslation.SingleDatabase)
         {
             mySQLDataObjectSettings.Schema = _builder.Database;
             mySQLDataObjectSettings.Name = $"sys_{mySQLDataObjectSettings.Name}";

@@ -1,6 +1,4 @@
-using SolveLix.Database.Contracts.Attributes;
 using SolveLix.Database.Objects;
-using SolveLix.Common.Objects;
 
 namespace SolveLix.Database.MySQL
 {

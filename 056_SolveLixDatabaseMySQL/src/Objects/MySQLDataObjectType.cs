@@ -1,7 +1,6 @@
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.Database.Objects;
 using SolveLix.Database.Objects.Descriptors;
-using SolveLix.Database.Contracts.Attributes;
 using SolveLix.Database.MySQL.Objects.ExtraSettings.Object;
 
 namespace SolveLix.Database.MySQL.Objects

@@ -1,5 +1,4 @@
 using SolveLix.Database.Objects.Fields;
-using SolveLix.Database.Contracts.Attributes;
 using SolveLix.Database.MySQL.Objects.ExtraSettings.Field;
 
 namespace SolveLix.Database.MySQL.Objects

@@ -9,7 +9,7 @@ using System;
 public sealed class MySQLPlatformSettings : IDatabasePlatformSettings
 {
     /// <summary>Ctor</summary>
-    public MySQLPlatformSettings() { SchemaTranslation = CatalogSchemaTranslation.None; }
+    public MySQLPlatformSettings() { SchemaTranslation = CatalogSchemaTranslation.SingleDatabase; }
 
     /// <summary>
     /// Copy holds only the schema translation; there is nothing else to copy.

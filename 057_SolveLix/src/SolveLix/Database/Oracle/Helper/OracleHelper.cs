@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using SolveLix.Data.Contracts.Utils;
-using SolveLix.Data.Contracts.Utils.StringHelper;
+using static SolveLix.Data.Contracts.Utils.StringHelper;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.Utils;
 using SolveLix.Database.Oracle.Types;

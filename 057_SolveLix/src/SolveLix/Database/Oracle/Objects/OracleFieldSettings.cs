@@ -225,7 +225,7 @@ namespace SolveLix.Database.Oracle.Objects
         {
             // A missing length is passed as 0.
             return Descriptor.GetDataTypes(_length.GetValueOrDefault(), Precision, Scale, true)
-                .Select(dt => dt.GetClrType().GetHandle(Nullable: Nullable))
+                .Select(dt => dt.GetClrType().GetHandle(isNullable: Nullable))
                 .ToArray();
         }
 

@@ -39,7 +39,7 @@ namespace SolveLix.Database.Oracle.Types
         /// <summary>
         /// Calls the provider each time and returns a new array.
         /// </summary>
-        public Guid[] GetDataTypes(int length, byte? precision, sbyte? scale, bool exact = true) => _dataTypeProvider(length, precision, scale, exact).ToArray();
+        public Guid[] GetDataTypes(int length, byte? precision, sbyte? scale, bool includeSubtypes = true) => _dataTypeProvider(length, precision, scale, includeSubtypes).ToArray();
 
         public NativeTypes BaseType { get; }
 
