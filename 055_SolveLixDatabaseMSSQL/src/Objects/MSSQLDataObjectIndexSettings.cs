@@ -7,7 +7,7 @@ using SolveLix.Database.Objects;
 namespace SolveLix.Database.MSSQL.Objects
 {
     [Serializable]
-    public sealed class MSSQLDataObjectIndexSettings : DatabaseDataObjectIndexSettings, IConstraintSettings
+    public sealed class MSSQLDataObjectIndexSettings : DatabaseDataObjectIndexSettings
     {
         public MSSQLDataObjectIndexSettings()
         {

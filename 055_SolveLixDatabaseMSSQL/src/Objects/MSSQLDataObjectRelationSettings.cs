@@ -6,7 +6,7 @@ using SolveLix.Database.Objects;
 namespace SolveLix.Database.MSSQL.Objects
 {
     [Serializable]
-    public sealed class MSSQLDataObjectRelationSettings : DatabaseDataObjectRelationSettings, IConstraintSettings
+    public sealed class MSSQLDataObjectRelationSettings : DatabaseDataObjectRelationSettings
     {
         public MSSQLDataObjectRelationSettings()
         {

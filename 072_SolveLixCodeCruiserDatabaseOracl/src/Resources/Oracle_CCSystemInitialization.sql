@@ -1,0 +1,2 @@
+-- System initialization of an Oracle database: the platform deploys no system objects
+-- (its features report no system initialization), so there is nothing to run.
