@@ -38,8 +38,8 @@ namespace SolveLix.Database.Oracle
 
         public static readonly DatabasePlatform Platform = new(
             name: "Oracle",
-            description: "Oracle Database",
-            image: GetImageLink("platform"));
+            displayName: "Oracle Database",
+            iconName: GetImageLink("platform"));
 
         /// <summary>
         /// This is a static field, so every instance of the manager shares one descriptor set.
