@@ -18,7 +18,7 @@ namespace SolveLix.Database.MSSQL.Types
         }
 
         protected SystemTypeDescriptor(SystemTypeDescriptor origin)
-            : this(origin.Id, origin.ScriptName, origin.BaseType, origin.Config, origin.DataTypes)
+            : this(origin.Id, origin.ScriptName, origin.BaseType, origin.Config, [.. origin.DataTypes])
         {
         }
 

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SolveLix.DatatypeSystem.Contracts;
-using static SolveLix.DatatypeSystem.Contracts.DataTypeGuids;
 
 namespace SolveLix.Database.MySQL.Types;
 
 using static SystemTypeConfigurations;
+using static SolveLix.DatatypeSystem.Contracts.DataTypeGuids;
 
 public static class SystemTypeDeclarations
 {
