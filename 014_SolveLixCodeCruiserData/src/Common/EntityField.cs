@@ -79,9 +79,9 @@ namespace SolveLix.CodeCruiser.Data.Common
         {
             get
             {
-                var validation = new ValidationRules(RequiredValidationRule,
-                    RegexValidationRule,
-                    UniqueValidationRule);
+                var validation = new ValidationRules { Required = RequiredValidationRule,
+                    Regex = RegexValidationRule,
+                    Unique = UniqueValidationRule };
 
                 return validation.IsEmpty ? null : validation;
             }
@@ -165,7 +165,7 @@ namespace SolveLix.CodeCruiser.Data.Common
             };
 
         [JsonIgnore]
-        public virtual string CodeName => !string.IsNullOrEmpty(Name) ? Name.Direct() : Name;
+        public virtual string CodeName => !string.IsNullOrEmpty(Name) ? NameNormalization.Direct(Name) : Name;
 
         [JsonIgnore]
         public virtual bool HasValidation => false;
