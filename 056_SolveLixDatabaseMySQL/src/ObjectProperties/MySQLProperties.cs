@@ -1,12 +1,9 @@
 using System;
 using SolveLix.Compare;
 using SolveLix.Database.Compare;
-using SolveLix.Database.Compare.ObjectProperties;
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.Database.MySQL.Objects.ExtraSettings.Object;
 using SolveLix.Database.Objects;
-using SolveLix.Database.Objects.Fields;
-using SolveLix.Database.Objects.Model;
 
 namespace SolveLix.Database.MySQL.ObjectProperties
 {

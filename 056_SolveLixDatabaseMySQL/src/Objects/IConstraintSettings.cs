@@ -1,5 +1,4 @@
 using System;
-using SolveLix.Database.Objects.Descriptors;
 
 namespace SolveLix.Database.MySQL.Objects
 {

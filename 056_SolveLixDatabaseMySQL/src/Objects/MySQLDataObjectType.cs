@@ -1,6 +1,5 @@
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.Database.Objects;
-using SolveLix.Database.Objects.Descriptors;
 using SolveLix.Database.MySQL.Objects.ExtraSettings.Object;
 
 namespace SolveLix.Database.MySQL.Objects

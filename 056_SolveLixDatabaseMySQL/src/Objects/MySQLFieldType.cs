@@ -1,4 +1,3 @@
-using SolveLix.Database.Objects.Fields;
 using SolveLix.Database.MySQL.Objects.ExtraSettings.Field;
 
 namespace SolveLix.Database.MySQL.Objects

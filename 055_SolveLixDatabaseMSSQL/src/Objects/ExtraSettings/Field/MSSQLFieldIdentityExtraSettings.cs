@@ -3,8 +3,6 @@ using System.Text.Json.Serialization;
 using SolveLix.Database.Contracts.Serialization;
 using SolveLix.Database.MSSQL.Serialization;
 using SolveLix.Database.MSSQL.Types;
-using SolveLix.Database.Serialization;
-using SolveLix.Database.Serialization.Converter;
 using SolveLix.DatatypeSystem.Contracts;
 
 namespace SolveLix.Database.MSSQL.Objects.ExtraSettings.Field

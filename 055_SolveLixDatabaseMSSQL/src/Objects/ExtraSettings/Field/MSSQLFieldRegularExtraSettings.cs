@@ -3,7 +3,6 @@ using System.Text.Json.Serialization;
 using SolveLix.Database.MSSQL.Serialization;
 using SolveLix.Database.MSSQL.Types;
 using SolveLix.Database.MSSQL.Utils;
-using SolveLix.Database.Serialization;
 
 namespace SolveLix.Database.MSSQL.Objects.ExtraSettings.Field
 {

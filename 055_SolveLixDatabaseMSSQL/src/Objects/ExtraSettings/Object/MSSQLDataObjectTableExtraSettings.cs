@@ -1,8 +1,6 @@
 using System;
 using System.Text.Json.Serialization;
-using SolveLix.Database.Serialization;
 using SolveLix.Database.MSSQL.Serialization;
-using SolveLix.Database.Serialization.Converter;
 
 namespace SolveLix.Database.MSSQL.Objects.ExtraSettings.Object
 {

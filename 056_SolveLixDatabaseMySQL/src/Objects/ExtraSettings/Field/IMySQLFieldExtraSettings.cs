@@ -1,4 +1,3 @@
-using SolveLix.Database.Objects.Descriptors;
 
 using SolveLix.Database.MySQL.Types;
 

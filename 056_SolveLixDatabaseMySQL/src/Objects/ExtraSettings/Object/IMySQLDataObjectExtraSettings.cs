@@ -1,4 +1,3 @@
-using SolveLix.Database.Objects.Descriptors;
 
 namespace SolveLix.Database.MySQL.Objects.ExtraSettings.Object
 {
