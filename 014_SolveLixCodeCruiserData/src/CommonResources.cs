@@ -49,29 +49,29 @@ namespace SolveLix.CodeCruiser.Data
         {
             switch (actionType)
             {
-                case ActionType.WizardStepActionCreateType:
+                case ActionType.WizardCreateNew:
                     return WizardCreateNewActionName;
-                case ActionType.WizardStepActionEditType:
+                case ActionType.WizardEdit:
                     return WizardEditActionName;
-                case ActionType.WizardStepActionViewType:
+                case ActionType.WizardView:
                     return WizardViewActionName;
-                case ActionType.WizardStepActionDeleteType:
+                case ActionType.DeleteEntity:
                     return DeleteActionName;
-                case ActionType.WizardStepActionChangeStatusType:
+                case ActionType.ChangeStatus:
                     return ChangeStatusActionName;
-                case ActionType.WizardStepActionRefreshType:
+                case ActionType.Refresh:
                     return RefreshActionName;
-                case ActionType.WizardStepActionOpenReportsType:
+                case ActionType.OpenReports:
                     return OpenReportsActionName;
-                case ActionType.WizardStepActionReportType:
+                case ActionType.Report:
                     return ReportActionName;
-                case ActionType.CustomActionListsCreateType:
+                case ActionType.CreateNewFromScreensGroup:
                     return CreateNewActionGroupName;
                 // Custom and None types are rejected explicitly, so adding a new enum member falls
                 // through to the throw below rather than silently returning null.
                 case ActionType.None:
-                case ActionType.WizardStepActionCustomType:
-                case ActionType.WizardStepActionCustomDesignerType:
+                case ActionType.CustomClient:
+                case ActionType.CustomServer:
                     throw new ArgumentOutOfRangeException(nameof(actionType), actionType, null);
             }
 

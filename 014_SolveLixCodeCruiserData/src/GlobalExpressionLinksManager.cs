@@ -41,11 +41,11 @@ namespace SolveLix.CodeCruiser.Data
         {
             // Read takes precedence: with both flags set, only read contexts
             // (GetGlobalContexts(false)) are returned. With neither, the result is empty.
-            if (links.HasFlag(GlobalExpressionLinks.ReadGlobalContexts))
+            if (links.HasFlag(GlobalExpressionLinks.GlobalContexts))
             {
                 return Links.GetContextLinks(Module.GetGlobalContexts(false));
             }
-            else if (links.HasFlag(GlobalExpressionLinks.WriteGlobalContexts))
+            else if (links.HasFlag(GlobalExpressionLinks.GlobalContextsForClient))
             {
                 return Links.GetContextLinks(Module.GetGlobalContexts(true));
             }

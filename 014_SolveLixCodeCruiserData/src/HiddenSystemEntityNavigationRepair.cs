@@ -40,9 +40,9 @@ namespace SolveLix.CodeCruiser.Data
             IDataObject
                 targetEntity = property.FieldType switch
                 {
-                    EntityFieldType.NavigationFromParentToChild => property.Relation.ParentEntity,
-                    EntityFieldType.NavigationFromChildToParent => property.Relation.ChildEntity,
-                    EntityFieldType.NavigationFromUiToAction => property.Relation.ChildEntity,
+                    EntityFieldType.NavigationParent => property.Relation.ParentEntity,
+                    EntityFieldType.NavigationChildSingle => property.Relation.ChildEntity,
+                    EntityFieldType.NavigationChildCollection => property.Relation.ChildEntity,
                     _ => null,
                 };
 

@@ -736,7 +736,7 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
             }
         }
 
-        if (classes.HasFlag(DataTypeClasses.EnumDataType))
+        if (classes.HasFlag(DataTypeClasses.EnumNullable))
         {
             var enums = Enums.Select(e => e.DataType);
             // When Enum is also requested, enums were already listed above. This second pass then
@@ -752,7 +752,7 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
             }
         }
 
-        if (classes.HasFlag(DataTypeClasses.CustomType))
+        if (classes.HasFlag(DataTypeClasses.Custom))
         {
             foreach (var customTypeDataType in CustomTypes)
             {
@@ -760,12 +760,12 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
             }
         }
 
-        if (classes.HasFlag(DataTypeClasses.CustomTypeDataType))
+        if (classes.HasFlag(DataTypeClasses.CustomNullable))
         {
             var customTypes = CustomTypes.Select(e => e.DataType);
             // When CustomType is also requested, only value-type custom data types are added again
             // in this pass, with true as the last argument.
-            if (classes.HasFlag(DataTypeClasses.CustomType))
+            if (classes.HasFlag(DataTypeClasses.Custom))
             {
                 customTypes = customTypes.Where(t => t.IsValueType(GetTypesManager()));
             }
@@ -800,7 +800,7 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
             }
         }
 
-        if (classes.HasFlag(DataTypeClasses.DataObjectEntityKeyDataType))
+        if (classes.HasFlag(DataTypeClasses.DataObjectKey))
         {
             var dataObjectKeyDataTypes = GetDataObjectKeyDataTypes();
             foreach (var dataType in dataObjectKeyDataTypes)
@@ -809,7 +809,7 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
             }
         }
 
-        if (classes.HasFlag(DataTypeClasses.DataSourceEntityKeyDataType))
+        if (classes.HasFlag(DataTypeClasses.DataQueryKey))
         {
             var dataSourceEntityKeyDataTypes = GetDataQueryKeyDataTypes();
             foreach (var dataType in dataSourceEntityKeyDataTypes)
@@ -818,7 +818,7 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
             }
         }
 
-        if (classes.HasFlag(DataTypeClasses.ExternalSourceDataObjectEntityKeyDataType))
+        if (classes.HasFlag(DataTypeClasses.ExternalSourceDataObjectKey))
         {
             var dataSourceEntityKeyDataTypes = GetExternalSourceDataObjectKeyDataTypes();
             foreach (var dataType in dataSourceEntityKeyDataTypes)

@@ -19,5 +19,29 @@ namespace SolveLix.Common
             foreach (var item in list) action(item);
             return list;
         }
+
+        /// <summary>
+        /// The item as a one-item sequence; with skipNull a null item gives an empty one.
+        /// </summary>
+        public static IEnumerable<T> Yield<T>(this T item, bool skipNull = false)
+        {
+            if (!skipNull || item != null)
+                yield return item;
+        }
+
+        /// <summary>
+        /// Moves count items starting at oldStartingIndex so that they start at newStartingIndex.
+        /// </summary>
+        public static void Move<T>(this IList<T> list, int count, int oldStartingIndex, int newStartingIndex)
+        {
+            var items = new List<T>(count);
+            for (var i = 0; i < count; i++)
+            {
+                items.Add(list[oldStartingIndex]);
+                list.RemoveAt(oldStartingIndex);
+            }
+            for (var i = 0; i < count; i++)
+                list.Insert(newStartingIndex + i, items[i]);
+        }
     }
 }

@@ -53,6 +53,12 @@ namespace SolveLix.Common
         }
 
         /// <summary>
+        /// Joins a group prefix (which ends with its separator) and a key; the group's reader cuts
+        /// the prefix off again.
+        /// </summary>
+        public static string CombinePath(this string prefix, string key) => prefix + key;
+
+        /// <summary>
         /// Current time as a folder-name-safe stamp, e.g. "20240131_235959_123".
         /// </summary>
         public static string GetTimeStamp() => DateTime.Now.ToString("yyyyMMdd_HHmmss_fff");

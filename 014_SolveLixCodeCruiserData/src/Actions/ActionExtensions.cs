@@ -70,7 +70,7 @@ public static class ActionExtensions
         var wizard = solution.Module.Wizards.FirstOrDefault(w => w.Model == entity);
         if (wizard != null)
         {
-            var createAction = region.GetWizardAction(ActionType.CreateWizard, wizard, addDefaultActions);
+            var createAction = region.GetWizardAction(ActionType.WizardCreateNew, wizard, addDefaultActions);
             if (createAction != null) {
                 // System-defined field inputs are dropped and rebuilt from the current parent
                 // relations, so links to parents that were removed do not linger.
@@ -82,14 +82,14 @@ public static class ActionExtensions
                 setPosition(createAction);
             }
 
-            var updateAction = region.GetWizardAction(ActionType.UpdateWizard, wizard, addDefaultActions);
+            var updateAction = region.GetWizardAction(ActionType.WizardEdit, wizard, addDefaultActions);
             if (updateAction != null)
             {
                 updateAction.ResetKeyInputs(region);
                 setPosition(updateAction);
             }
 
-            var readAction = region.GetWizardAction(ActionType.ReadWizard, wizard, addDefaultActions);
+            var readAction = region.GetWizardAction(ActionType.WizardView, wizard, addDefaultActions);
             if (readAction != null)
             {
                 readAction.ResetKeyInputs(region);
@@ -196,7 +196,7 @@ public static class ActionExtensions
     {
         // Key inputs are always rebuilt from the current primary key, so after a key change no
         // input points at an old key field.
-        foreach (var input in action.Inputs.Where(i => i.Member.Type == LinkType.Key).ToArray())
+        foreach (var input in action.Inputs.Where(i => i.Member.Type == LinkType.EntityKey).ToArray())
         {
             action.Inputs.Remove(input);
         }
@@ -214,7 +214,7 @@ public static class ActionExtensions
                 value = new RegionLinkInputValue(region, parentField);
             }
 
-            var input = new Input(new PropertyInputMember(keyField, LinkType.Key), value, true);
+            var input = new Input(new PropertyInputMember(keyField, LinkType.EntityKey), value, true);
             action.Inputs.Add(input);
         }
     }

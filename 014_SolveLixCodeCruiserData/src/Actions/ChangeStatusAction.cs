@@ -105,10 +105,10 @@ namespace SolveLix.CodeCruiser.Data.Actions
                 Inputs.Remove(input);
 
             foreach (var field in keyFields.Where(f => Inputs.All(i => i.Member.Name != f.Name)))
-                Inputs.Add(new Input(new PropertyInputMember(field, LinkType.Property)));
+                Inputs.Add(new Input(new PropertyInputMember(field, LinkType.EntityKey)));
         }
 
-        public override bool IsMemberSupported(LinkType type) => type is LinkType.Property;
+        public override bool IsMemberSupported(LinkType type) => type is LinkType.EntityKey;
 
         protected override ActionType GetActionType() => ActionType.ChangeStatus;
 

@@ -117,7 +117,7 @@ namespace SolveLix.CodeCruiser.Data.Actions
             set => base.ServiceForSerialization = value;
         }
 
-        protected override ActionType GetActionType() => ActionType.CustomServerAction;
+        protected override ActionType GetActionType() => ActionType.CustomServer;
 
         public override IActionItem Clone(ICloneContext context) => new CustomServerAction(this, context);
     }
@@ -143,7 +143,7 @@ namespace SolveLix.CodeCruiser.Data.Actions
             set => base.ServiceForSerialization = value;
         }
 
-        protected override ActionType GetActionType() => ActionType.CustomClientAction;
+        protected override ActionType GetActionType() => ActionType.CustomClient;
 
         public override IActionItem Clone(ICloneContext context) => new CustomClientAction(this, context);
     }

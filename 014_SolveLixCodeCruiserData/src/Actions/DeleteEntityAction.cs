@@ -113,7 +113,7 @@ namespace SolveLix.CodeCruiser.Data.Actions
                     continue;
                 }
 
-                if (input.Member.Type != LinkType.Property)
+                if (input.Member.Type != LinkType.EntityKey)
                 {
                     throw new ArgumentOutOfRangeException();
                 }
@@ -152,7 +152,7 @@ namespace SolveLix.CodeCruiser.Data.Actions
                 existedLinks.TryGetValue(field.Name, out var existedLink);
                 // A remembered link is rebuilt against the field, or dropped when its region is
                 // gone.
-                Inputs.Add(new Input(new PropertyInputMember(field, LinkType.Property), existedLink == null ? null : RebindRegionLink(existedLink, field)));
+                Inputs.Add(new Input(new PropertyInputMember(field, LinkType.EntityKey), existedLink == null ? null : RebindRegionLink(existedLink, field)));
                 trace.WriteLine($"Primary key for '{field.Name}' was added");
             }
         }
@@ -191,7 +191,7 @@ namespace SolveLix.CodeCruiser.Data.Actions
         /// <summary>
         /// Check whether action supports entity member
         /// </summary>
-        public override bool IsMemberSupported(LinkType type) => type is LinkType.Property;
+        public override bool IsMemberSupported(LinkType type) => type is LinkType.EntityKey;
 
         protected override ActionType GetActionType()
         {

@@ -9,10 +9,10 @@ namespace SolveLix.CodeCruiser.Data.Actions
         /// </summary>
         public ActionType[] SupportedActionTypes =>
         [
-            ActionType.OpenReport,
+            ActionType.OpenReports,
             ActionType.Report,
-            ActionType.CustomClientAction,
-            ActionType.CustomServerAction
+            ActionType.CustomClient,
+            ActionType.CustomServer
         ];
     }
 }

@@ -151,7 +151,7 @@ namespace SolveLix.CodeCruiser.Data.Common
         internal string DomainTypeForSerialization
         {
             get => _domainType.Serialize();
-            set => _domainType = value.Deserialize();
+            set => _domainType = DomainEntityTypeExtensions.Deserialize(value);
         }
 
         [JsonPropertyName("cached")]

@@ -159,8 +159,8 @@ namespace SolveLix.CodeCruiser.Data.Common
         public string GetUniqueIndex(UniqueIndexType type) =>
             type switch
             {
-                UniqueIndexType.Index => UniqueIndex.ToString(),
-                UniqueIndexType.Name => Name,
+                UniqueIndexType.UniqueIndx => UniqueIndex.ToString(),
+                UniqueIndexType.UniqueName => Name,
                 _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
             };
 

@@ -70,7 +70,7 @@ namespace SolveLix.CodeCruiser.Data.Common
 
 			// An Inherit permission is resolved through the parent chain; derived types that do
 			// not override ResolveInheritedHolder throw NotSupportedException here.
-			if (petPermissionHolder?.Permission?.FunctionalType == PermissionFunctionalType.Inherit)
+			if (petPermissionHolder?.Permission?.FunctionalType == PermissionFunctionalType.Inherited)
 				return ResolveInheritedHolder(petPermissionHolder.Type);
 
 			return petPermissionHolder;

@@ -223,8 +223,8 @@ namespace SolveLix.CodeCruiser.Data.Contexts
             // Name throws.
             return type switch
             {
-                UniqueIndexType.Guid => Guid.ToString("N"),
-                UniqueIndexType.Name => Name,
+                UniqueIndexType.UniqueIndx => Guid.ToString("N"),
+                UniqueIndexType.UniqueName => Name,
                 _ => throw new ArgumentOutOfRangeException(nameof(type), type, message: null)
             };
         }

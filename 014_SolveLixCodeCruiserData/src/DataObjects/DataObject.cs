@@ -364,7 +364,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
             return Properties.OfType<PlainDataObjectProperty>();
         }
 
-        protected override SysObjectType SysObjectType => SysObjectType.DataObject;
+        protected override SysObjectType SysObjectType => SysObjectType.Entity;
 
         void IDataObject.ChangeKey(IPlainDataObjectProperty[] keyFields)
         {

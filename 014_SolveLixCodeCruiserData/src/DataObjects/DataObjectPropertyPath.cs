@@ -98,7 +98,7 @@ public class DataObjectPropertyPath : IEquatable<DataObjectPropertyPath>
 
     public INavigationDataObjectProperty[] NavigationPath => _path;
     public IPlainDataObjectProperty Property => _property;
-    public bool IsSelectMany => NavigationPath.Any(p => p.FieldType == EntityFieldType.Collection);
+    public bool IsSelectMany => NavigationPath.Any(p => p.FieldType == EntityFieldType.NavigationChildCollection);
     public bool HasLeftJoin => NavigationPath.Any(p => p.Relation.AllowZeroOrOneChildSide);
 
     /// <summary>

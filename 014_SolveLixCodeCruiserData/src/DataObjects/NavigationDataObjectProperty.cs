@@ -43,7 +43,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
         }
 
         [JsonIgnore]
-        public override SysObjectType SysObjectType { get { return SysObjectType.Undefined; } }
+        public override SysObjectType SysObjectType { get { return SysObjectType.None; } }
 
         public sealed override EntityField Clone()
         {

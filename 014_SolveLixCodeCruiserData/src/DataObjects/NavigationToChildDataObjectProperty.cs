@@ -22,7 +22,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
         /// Any relation type other than OneToOne, including no relation, reports one-to-many.
         /// </summary>
         [JsonIgnore]
-        public override EntityFieldType FieldType { get { return Relation?.Type == RelationType.OneToOne ? EntityFieldType.ChildRelationOneToOne : EntityFieldType.ChildRelationOneToMany; } }
+        public override EntityFieldType FieldType { get { return Relation?.Type == RelationType.OneToOne ? EntityFieldType.NavigationChildSingle : EntityFieldType.NavigationChildCollection; } }
 
         [JsonIgnore]
         public override IDataObject DataObject { get { return Relation?.ChildEntity; } }

@@ -19,7 +19,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
         public override DataObjectPropertyType Type { get { return DataObjectPropertyType.NavToParent; } }
 
         [JsonIgnore]
-        public override EntityFieldType FieldType { get { return EntityFieldType.ParentRelation; } }
+        public override EntityFieldType FieldType { get { return EntityFieldType.NavigationParent; } }
 
         [JsonIgnore]
         public override IDataObject DataObject { get { return Relation?.ParentEntity; } }

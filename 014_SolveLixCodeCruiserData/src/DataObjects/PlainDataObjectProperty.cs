@@ -132,7 +132,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
         [JsonIgnore]
         public override DataObjectPropertyType Type { get { return DataObjectPropertyType.Plain; } }
         [JsonIgnore]
-        public override EntityFieldType FieldType { get { return EntityFieldType.Internal; } }
+        public override EntityFieldType FieldType { get { return EntityFieldType.Plain; } }
 
         [JsonIgnore]
         public Guid? SpecialDataType
@@ -161,7 +161,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
         IDatabaseObjectSettings SolveLix.CodeCruiser.Data.Contracts.Database.IDatabaseMapped.DatabaseMapping { get { return this.DatabaseMapping; } }
         string ITableEntityField.ColumnName { get { return DatabaseMapping?.Name; } }
 
-        SysObjectType ISysObject.Type { get { return SysObjectType.InternalEntityField; } }
+        SysObjectType ISysObject.Type { get { return SysObjectType.EntityField; } }
 
         [JsonIgnore]
         public override bool HasValidation

@@ -142,7 +142,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
         }
 
         [JsonIgnore]
-        protected override SysObjectType SysObjectType => SysObjectType.DataQuery;
+        protected override SysObjectType SysObjectType => SysObjectType.Query;
 
         [JsonIgnore]
         public override Guid GuidCreateAction 
@@ -193,13 +193,13 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
         [JsonIgnore]
         public override DomainEntityType DomainType 
         { 
-            get => base.DomainType == DomainEntityType.None ? PrimaryEntity.DomainType : base.DomainType;
+            get => base.DomainType == DomainEntityType.Unknown ? PrimaryEntity.DomainType : base.DomainType;
             set
             {
                 // A value equal to the primary entity's type is stored as None, so the query keeps
                 // inheriting rather than pinning a copy.
                 if (PrimaryEntity.DomainType == value)
-                    value = DomainEntityType.None;
+                    value = DomainEntityType.Unknown;
                 base.DomainType = value;
             } 
         }
@@ -333,7 +333,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
                 // A JSON-format context or property link is reduced to its bare name before
                 // matching. If that name cannot be resolved, the raw link text is used as the
                 // name.
-                if (Links.Json.Is(link, LinkType.Context | LinkType.Property, out _))
+                if (Links.Json.Is(link, LinkType.ContextProperty, out _))
                     plainName = Links.Json.ResolveLink(link).Item1 ?? link;
 
                 // Name and CodeName are compared case-insensitively, and the first property that

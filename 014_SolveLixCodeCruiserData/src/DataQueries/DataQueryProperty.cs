@@ -55,7 +55,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
             // The nullable domain type travels as a string via the Serialize and Deserialize
             // helpers; the public DomainType stays out of JSON.
             get => _domainType.Serialize();
-            set => _domainType = value.Deserialize();
+            set => _domainType = DomainFieldTypeExtensions.Deserialize(value);
         }
 
         [JsonPropertyName("domainHiddenOnScreen")]
@@ -116,7 +116,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
         #region IEntityField
 
         [JsonIgnore]
-        public override EntityFieldType FieldType => EntityFieldType.Property;
+        public override EntityFieldType FieldType => EntityFieldType.Plain;
 
         #endregion
 
@@ -132,7 +132,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
         #region ISysObject
 
         [JsonIgnore]
-        public override SysObjectType SysObjectType => SysObjectType.EntityProperty;
+        public override SysObjectType SysObjectType => SysObjectType.QueryField;
 
         /// <summary>
         /// Options and Execute permissions are both set to inherit from the parent object.

@@ -180,7 +180,7 @@ public static class QueryFieldPathAuthoring
         if (parentEntity == null
             || ReferenceEquals(parentEntity, primaryEntity)
             || parentEntity.IsSystem
-            || parentEntity.DomainType != Contracts.Domain.DomainEntityType.IntermediateDomain)
+            || parentEntity.DomainType != Contracts.Domain.DomainEntityType.Dictionary)
         {
             return false;
         }
@@ -227,7 +227,7 @@ public static class QueryFieldPathAuthoring
             var parentEntity = parentNavigation.Relation?.ParentEntity;
             if (parentEntity == null
                 || parentEntity.IsSystem
-                || parentEntity.DomainType != Contracts.Domain.DomainEntityType.IntermediateDomain)
+                || parentEntity.DomainType != Contracts.Domain.DomainEntityType.Dictionary)
             {
                 continue;
             }

@@ -201,7 +201,7 @@ namespace SolveLix.CodeCruiser.Data.ExternalSourceDataObjects
 		[JsonIgnore]		
 		public DataTypeClasses DataTypeClass
 		{
-			get { return DataTypeClasses.ExternalEntity; }
+			get { return DataTypeClasses.ExternalSourceDataObject; }
 		}
 
 		[JsonIgnore]		

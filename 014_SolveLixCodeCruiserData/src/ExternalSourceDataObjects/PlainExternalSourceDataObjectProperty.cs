@@ -85,7 +85,7 @@ namespace SolveLix.CodeCruiser.Data.ExternalSourceDataObjects
 		{
 			// DomainType is saved as a string, and it reads back from the same string.
 			get => DomainType.Serialize();
-			set => DomainType = value.Deserialize();
+			set => DomainType = DomainFieldTypeExtensions.Deserialize(value);
 		}
 		
 		[JsonPropertyName("domainHiddenOnScreen")]
@@ -113,7 +113,7 @@ namespace SolveLix.CodeCruiser.Data.ExternalSourceDataObjects
 		[JsonIgnore]		
 		public override DataObjectPropertyType Type	{ get => DataObjectPropertyType.External; }
 		[JsonIgnore]		
-		public override EntityFieldType FieldType { get => EntityFieldType.PlainExternal; }
+		public override EntityFieldType FieldType { get => EntityFieldType.Plain; }
 		[JsonIgnore]		
 		public override Guid DataTypeKey { get => _dataType.Guid; }
 

@@ -47,7 +47,7 @@ public sealed class BlockRegion : ScreenItem
     }
 
     [JsonIgnore]
-    public override ScreenItemType Type => ScreenItemType.Block;
+    public override ScreenItemType Type => ScreenItemType.BlockRegion;
 
     [JsonIgnore]
     public override ActionType[] SupportedActionTypes => ScreenBlock?.SupportedActionTypes ?? [];

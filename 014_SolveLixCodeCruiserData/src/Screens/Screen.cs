@@ -184,7 +184,7 @@ namespace SolveLix.CodeCruiser.Data.Screens
         #region Overrides of ScreenItem
 
         [JsonIgnore]
-        public override ScreenItemType Type { get { return ScreenItemType.Wizard; } }
+        public override ScreenItemType Type { get { return ScreenItemType.Screen; } }
 
         public override IScreenItem Clone(ICloneContext cloneContext)
         {

@@ -24,7 +24,7 @@ namespace SolveLix.CodeCruiser.Data.Screens
             var field = screen.GetBlockRegions()
                 .Select(r => r.ScreenBlock?.DataSource?.PrimaryEntity?.Key?.Fields.FirstOrDefault(f => f.Name == name))
                 .FirstOrDefault(f => f != null);
-            return field == null ? null : new PropertyInputMember(field, LinkType.EntityKeyInputMember);
+            return field == null ? null : new PropertyInputMember(field, LinkType.EntityKey);
         }
 
         public static void RepairModuleScreens(Module module)
@@ -75,10 +75,10 @@ namespace SolveLix.CodeCruiser.Data.Screens
             foreach (var action in region.Actions.Recursive().OfType<ActionBase>())
             {
                 action.RefreshInputs();
-                foreach (var input in action.Inputs.Where(i => i.Member != null && i.Value.Type == InputValueType.Default))
+                foreach (var input in action.Inputs.Where(i => i.Member != null && i.Value.Type == InputValueType.DefaultValue))
                 {
                     var field = region.GetFields().FirstOrDefault(f => f.Name == input.Member.Name);
-                    if (field != null && input.Member.Type is LinkType.Key or LinkType.Property or LinkType.Entity)
+                    if (field != null && input.Member.Type is LinkType.EntityKey or LinkType.Field)
                         input.Value = new RegionLinkInputValue(region, field);
                 }
             }

@@ -63,7 +63,7 @@ namespace SolveLix.CodeCruiser.Data.Screens {
         /// </summary>
         IInputMember IInputJsonSerializationContext.GetInputMember(LinkType type, string name) {
             return type switch {
-                LinkType.EntityKeyInputMember => ScreenCrudActionAuthoring.ResolveEntityKeyInputMember(Screen, name),
+                LinkType.EntityKey => ScreenCrudActionAuthoring.ResolveEntityKeyInputMember(Screen, name),
                 _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
             };
         }
@@ -74,7 +74,7 @@ namespace SolveLix.CodeCruiser.Data.Screens {
         /// </summary>
         string IInputJsonSerializationContext.GetInputMemberSerializationName(IInputMember member) {
             return member.Type switch {
-                LinkType.EntityKeyInputMember => member.Name,
+                LinkType.EntityKey => member.Name,
                 _ => throw new ArgumentOutOfRangeException(nameof(member), member.Type, null)
             };
         }

@@ -53,8 +53,8 @@ namespace SolveLix.CodeCruiser.Data.Screens {
         /// </summary>
         public string GetUniqueIndex(UniqueIndexType type) {
             return type switch {
-                UniqueIndexType.Integer => UniqueIndex.ToString(),
-                UniqueIndexType.String => Name,
+                UniqueIndexType.UniqueIndx => UniqueIndex.ToString(),
+                UniqueIndexType.UniqueName => Name,
                 _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
             };
         }

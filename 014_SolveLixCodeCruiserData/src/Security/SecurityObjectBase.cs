@@ -22,10 +22,10 @@ public abstract class SecurityObjectBase : ISecurityObject, IAdditionalDbMapping
     {
         return permission switch
         {
-            SecurityPermission.Edit or SecurityPermission.Delete when
-                checkReadPermission && PrivatePermission.Instance.Equals(GetPermissionHolder(SecurityPermission.View)?.Permission)
+            SecurityPermission.Update or SecurityPermission.Delete when
+                checkReadPermission && PrivatePermission.Instance.Equals(GetPermissionHolder(SecurityPermission.Read)?.Permission)
                 => PrivatePermission.Instance,
-            SecurityPermission.Access or SecurityPermission.Create or SecurityPermission.View or SecurityPermission.Edit or SecurityPermission.Delete or SecurityPermission.PrivateToggle =>
+            SecurityPermission.Access or SecurityPermission.Create or SecurityPermission.Read or SecurityPermission.Update or SecurityPermission.Delete or SecurityPermission.PrivateToggle =>
                 GetPermissionHolder(permission)?.Permission,
             _ => throw new ArgumentOutOfRangeException(nameof(permission), permission, null)
         };

@@ -74,7 +74,7 @@ public abstract class SolutionSerialization : IDisposable
                 return SolutionSerializationJsonProject.CreateNew(context, solutionPath, migrationPath);
             case SerializationType.Binary:
                 return new SolutionSerializationBinary(context, solutionPath);
-            case SerializationType.Unknown:
+            case SerializationType.None:
                 throw new ArgumentOutOfRangeException(nameof(type), type, null);
             default:
                 throw new ArgumentOutOfRangeException(nameof(type), type, null);

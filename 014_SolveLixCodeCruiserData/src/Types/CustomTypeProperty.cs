@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Data.Types
         private int _uniqueIndex;
 
         [JsonIgnore]
-        public override LinkType Type { get { return LinkType.TypeProperty; } }
+        public override LinkType Type { get { return LinkType.CustomTypeProperty; } }
 
         [JsonIgnore]
         internal int UniqueIndex { get { return _uniqueIndex; } set { _uniqueIndex = value; } }
@@ -53,8 +53,8 @@ namespace SolveLix.CodeCruiser.Data.Types
         public string GetUniqueIndex(UniqueIndexType type)
         {
             switch (type) {
-                case UniqueIndexType.Orderable: return UniqueIndex.ToString();
-                case UniqueIndexType.Autocompletable: return Name;
+                case UniqueIndexType.UniqueIndx: return UniqueIndex.ToString();
+                case UniqueIndexType.UniqueName: return Name;
                 default: throw new ArgumentOutOfRangeException("type", type, null);
             }
         }

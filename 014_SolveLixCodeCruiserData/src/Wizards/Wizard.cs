@@ -147,10 +147,10 @@ public sealed class Wizard :
   [JsonInclude]
   internal List<Actions.Inputs.Input> WizardDefaultsForSerialization
   {
-    get => _defaultInputs.GetInputsForSerialization(Contracts.Link.LinkType.Property);
+    get => _defaultInputs.GetInputsForSerialization(Contracts.Link.LinkType.Field);
     // Deserialized defaults are appended to any inputs already held, after
     // HandleInputsAfterSerialization has processed them.
-    set => DefaultInputs.AddRange( value.HandleInputsAfterSerialization(Contracts.Link.LinkType.Property) );
+    set => DefaultInputs.AddRange( value.HandleInputsAfterSerialization(Contracts.Link.LinkType.Field) );
   }
 
   [JsonPropertyOrder( 9 )]

@@ -71,7 +71,7 @@ namespace SolveLix.CodeCruiser.Data.Wizards
         {
             switch (type)
             {
-                case LinkType.Property:
+                case LinkType.Field:
                 {
                     // First throws InvalidOperationException when no property has this name, so
                     // stored JSON naming a removed property fails the load.
@@ -79,7 +79,7 @@ namespace SolveLix.CodeCruiser.Data.Wizards
                         Wizard.Model.PropertyMembers.First(p => p.Name == name);
                     return new PropertyInputMember(
                         property
-                        , LinkType.Property
+                        , LinkType.Field
                     );
                 }
                 default:
@@ -92,9 +92,9 @@ namespace SolveLix.CodeCruiser.Data.Wizards
         {
             switch (member.Type)
             {
-                case LinkType.Property:
+                case LinkType.Field:
                 {
-                    return member.Type == LinkType.Property
+                    return member.Type == LinkType.Field
                         ? member.Name
                         : throw new ArgumentOutOfRangeException(nameof(member), member.Type, null);
                 }

@@ -89,7 +89,7 @@ namespace SolveLix.CodeCruiser.Data.Wizards
         }
 
         [JsonIgnore]
-        public Contracts.Wizards.WizardItemType Type => Contracts.Wizards.WizardItemType.PagesGroup;
+        public Contracts.Wizards.WizardItemType Type => Contracts.Wizards.WizardItemType.PageGroup;
 
         [JsonIgnore]
         public string CodeName => Name.ToCamelCase();

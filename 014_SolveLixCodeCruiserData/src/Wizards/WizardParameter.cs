@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Data.Wizards
         [JsonIgnore]
         public override LinkType Type
         {
-            get { return LinkType.Parameter; }
+            get { return LinkType.WizardParameter; }
         }
 
         private int _uniqueIndex;
@@ -35,8 +35,8 @@ namespace SolveLix.CodeCruiser.Data.Wizards
         public string GetUniqueIndex(UniqueIndexType type)
         {
             switch (type) {
-                case UniqueIndexType.Orderable: return UniqueIndex.ToString();
-                case UniqueIndexType.Autocompletable: return Name;
+                case UniqueIndexType.UniqueIndx: return UniqueIndex.ToString();
+                case UniqueIndexType.UniqueName: return Name;
                 default: throw new ArgumentOutOfRangeException("type", type, null);
             }
         }

@@ -29,5 +29,10 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions
         CustomServer = 100,
 
         CustomClient = 101,
+
+        /// <summary>
+        /// Runs a wizard method; only this type links wizard method results.
+        /// </summary>
+        Execute = 9,
     }
 }

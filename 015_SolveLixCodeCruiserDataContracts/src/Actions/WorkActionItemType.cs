@@ -7,5 +7,6 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions
     {
         Action = 0,
         Group = 1,
+        LocalAction = 2,
     }
 }

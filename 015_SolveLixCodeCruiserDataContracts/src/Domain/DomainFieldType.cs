@@ -15,6 +15,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Domain
         /// <summary>
         /// No role chosen; it is not written to the project.
         /// </summary>
-        Unknown
+        Unknown,
+
+        PrimaryKey,
+        Text,
+        Number,
+        Date
     }
 }

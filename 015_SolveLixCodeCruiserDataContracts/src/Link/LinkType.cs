@@ -20,6 +20,9 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Link
         CustomTypeProperty,
 
         ScreenParameter,
+        WizardMethodResult,
+        ParameterValue,
+        ParameterNameValue,
 
         Field = 100,
 

@@ -15,6 +15,8 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Objects
         Action,
         CreateAction,
         UpdateAction,
-        DeleteAction
+        DeleteAction,
+        ExternalSourceDataObject,
+        ExternalSourceDataObjectProperty
     }
 }

@@ -15,6 +15,12 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Security
 
         Delete,
 
-        Execute
+        Execute,
+        List,
+        Options,
+        FullAccess,
+        NoAccess,
+        Access,
+        PrivateToggle
     }
 }

@@ -17,6 +17,13 @@ public static class DataTypeManagerExtensions
 
     public static bool IsEnum(this IDataType dataType) => dataType is EnumDataType;
 
+    public static bool IsEnum(this IDataTypeManager manager, Guid dataTypeKey) => manager.GetDataType(dataTypeKey).IsEnum();
+
+    /// <summary>
+    /// True when the member's type is an entity of an external source.
+    /// </summary>
+    public static bool IsDataTypeExternalSourceEntity(this IDataTypeManager manager, ITyped member) => manager.GetDataType(member) is ExternalSourceDataObjectDataType;
+
     /// <summary>
     /// Only text values (string, char) compare with or without case.
     /// </summary>

@@ -11,7 +11,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Wizards
     /// Step-by-step input form over a model type, owning pages and page groups through its items.
     /// </summary>
     public interface IWizard :
-        IWizardItemOwner, ICodeObject
+        IWizardItemOwner, ICodeObject, Actions.IParametersHolder
     {
         #region Public Properties
 

@@ -210,7 +210,7 @@ public abstract class ActionImplementation : SecuredBaseTreeItemModel, IActionIm
         return true;
     }
 
-    SysObjectType ISysObject.Type => SysObjectType.Member;
+    SysObjectType ISysObject.Type => SysObjectType.Action;
 
     IReadOnlyCollection<IActionImplementationParameter> IActionImplementation.Parameters => Parameters;
 

@@ -26,13 +26,13 @@ public static  class ActionImplementationExtensions
         service.Implementations.SelectMany(GetUsedDataTypes);
     
     public static IEnumerable<IActionImplementationParameter> GetMessageParameters(this IActionImplementation implementation) =>
-        implementation.Parameters.Where(p=>p.Usage.HasFlag(ActionParameterUsingType.MessageParameter));
+        implementation.Parameters.Where(p=>p.Usage.HasFlag(ActionParameterUsingType.Message));
     
     public static IEnumerable<IActionImplementationParameter> GetActionParameters(this IActionImplementation implementation) =>
-        implementation.Parameters.Where(p=>p.Usage.HasFlag(ActionParameterUsingType.Execution));
+        implementation.Parameters.Where(p=>p.Usage.HasFlag(ActionParameterUsingType.Action));
     
     public static IEnumerable<IActionImplementationParameter> GetClauseParameters(this IActionImplementation implementation) =>
-        implementation.Parameters.Where(p=>p.Usage.HasFlag(ActionParameterUsingType.ClauseParameter));
+        implementation.Parameters.Where(p=>p.Usage.HasFlag(ActionParameterUsingType.Clause));
 
     #region Confirm Messages
 

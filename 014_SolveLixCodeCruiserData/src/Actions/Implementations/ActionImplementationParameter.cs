@@ -35,7 +35,7 @@ public sealed class ActionImplementationParameter : TypedBase, IActionImplementa
         _uniqueIndex = origin._uniqueIndex;
     }
 
-    private ActionParameterUsingType _usage = ActionParameterUsingType.Execution;
+    private ActionParameterUsingType _usage = ActionParameterUsingType.Action;
     private bool _sendAsContent;
     private int _uniqueIndex;
 
@@ -61,7 +61,7 @@ public sealed class ActionImplementationParameter : TypedBase, IActionImplementa
     }
 
     [JsonIgnore]
-    public override LinkType Type => LinkType.Parameter;
+    public override LinkType Type => LinkType.ActionParameter;
 
     [JsonIgnore]
     internal int UniqueIndex
@@ -77,8 +77,8 @@ public sealed class ActionImplementationParameter : TypedBase, IActionImplementa
     public string GetUniqueIndex(UniqueIndexType type) =>
         type switch
         {
-            UniqueIndexType.Number => UniqueIndex.ToString(),
-            UniqueIndexType.Name => Name,
+            UniqueIndexType.UniqueIndx => UniqueIndex.ToString(),
+            UniqueIndexType.UniqueName => Name,
             _ => throw new ArgumentOutOfRangeException(nameof(type), type, null)
         };
 

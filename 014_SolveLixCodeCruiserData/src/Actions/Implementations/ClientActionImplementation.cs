@@ -32,7 +32,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
       // Left members are the parameters flagged as returned plus the global links. Union drops
       // duplicates.
       var inLinks = this.GetActionParametersLinks(p => p.Usage.HasFlag(ActionParameterUsingType.Returned));
-      var globalContexts = linksManager.GetLinks(GlobalExpressionLinks.Global);
+      var globalContexts = linksManager.GetLinks(GlobalExpressionLinks.GlobalContextsForClient);
 
       return inLinks.Union(globalContexts).ToArray();
     }
@@ -40,7 +40,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
     public override IEnumerable<TypedExpressionLink> GetRightLinks(IGlobalExpressionLinksManager linksManager)
     {
       // Materialized so callers get a fixed snapshot of the client action links.
-      return linksManager.GetTypedLinks(GlobalExpressionLinks.ClientActions).ToArray();
+      return linksManager.GetTypedLinks(GlobalExpressionLinks.GlobalContextsForClient).ToArray();
     }
 
     protected override FilterJsonSerializationContext GetFilterSetSerializationContext(Module context, LinkContext search, LinkContext filter)

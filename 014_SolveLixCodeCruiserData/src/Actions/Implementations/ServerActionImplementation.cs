@@ -38,7 +38,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
       var inLinks = this.GetActionParametersLinks(p => p.Usage.HasFlag(ActionParameterUsingType.Returned));
       // Server actions see the server global links, not the client ones. Union removes duplicates
       // with the returned parameters.
-      var globalContexts = linksManager.GetLinks(GlobalExpressionLinks.Server);
+      var globalContexts = linksManager.GetLinks(GlobalExpressionLinks.GlobalContexts);
 
       return inLinks
         .Union(globalContexts)
@@ -47,7 +47,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
 
     public override IEnumerable<TypedExpressionLink> GetRightLinks(IGlobalExpressionLinksManager linksManager)
     {
-      return linksManager.GetTypedLinks(GlobalExpressionLinks.ServerActions).ToArray();
+      return linksManager.GetTypedLinks(GlobalExpressionLinks.GlobalContexts).ToArray();
     }
 
     protected override FilterJsonSerializationContext GetFilterSetSerializationContext(Module context,

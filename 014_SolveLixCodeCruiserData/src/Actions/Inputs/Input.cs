@@ -32,7 +32,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
             Member = member;
             // A missing or default value is not stored, and the system-defined flag stays false,
             // so Value reports the shared default instance.
-            if (value == null || value.Type == InputValueType.Default)
+            if (value == null || value.Type == InputValueType.DefaultValue)
             {
                 return;
             }

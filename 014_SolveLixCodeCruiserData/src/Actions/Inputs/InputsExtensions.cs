@@ -51,7 +51,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
 
                 switch (i.Member.Type)
                 {
-                    case LinkType.Key:
+                    case LinkType.EntityKey:
                         // The region link is recorded before the key is checked, so a key removed
                         // here can still get its old link back when it is added again further
                         // down.
@@ -77,7 +77,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
                         }
 
                         break;
-                    case LinkType.PropertyDefaultValue:
+                    case LinkType.WizardDefault:
                         var @default = (IEntityField)((PropertyInputMember)i.Member).Value;
 
                         if (wizard?.Model == null || !ContainsPropertyMember(wizard.Model.PropertyMembers, @default))
@@ -87,7 +87,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
                         }
 
                         break;
-                    case LinkType.Parameter:
+                    case LinkType.WizardParameter:
                         if (wizard?.Parameters == null || !wizard.Parameters.Contains((IWizardParameter)i.Member))
                         {
                             inputs.Remove(i);
@@ -98,8 +98,8 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
                             existedWizardParameters.Add((IWizardParameter)i.Member);
                         }
                         break;
-                    case LinkType.Action:
-                    case LinkType.Null:
+                    case LinkType.ActionParameter:
+                    case LinkType.None:
                     default:
                         // Wizard inputs may only be key, default-value or wizard-parameter links;
                         // any other link type throws.
@@ -141,7 +141,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
                         // a field named "Id". A field with no earlier link gets a null value.
                         propertyLinks.TryGetValue(field.Name, out var link);
 
-                        var member = new PropertyInputMember(field, LinkType.Key);
+                        var member = new PropertyInputMember(field, LinkType.EntityKey);
                         var value = link == null ? null : RebindRegionLink(link, field);
                         inputs.Add(new Input(member, value));
                         trace.WriteLine($"Primary key for '{field.Name}' was added");
@@ -213,7 +213,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
                 // so does an input whose Member is null.
                 switch (i.Member.Type)
                 {
-                    case LinkType.Action:
+                    case LinkType.ActionParameter:
                         if (!actionImplementation.Parameters.Contains(((ActionParameterInputMember)i.Member).Value))
                         {
                             inputs.Remove(i);
@@ -258,7 +258,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
         {
             // Turns each stored member name back into a link string for the given link type.
             return inputs
-                .ForEach(i => i.MemberForSerialization = linkType.ToLink(i.MemberForSerialization));
+                .ForEach(i => i.MemberForSerialization = Json.ToLink(linkType, i.MemberForSerialization));
         }
     }
 }

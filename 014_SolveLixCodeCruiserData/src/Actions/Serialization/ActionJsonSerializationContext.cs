@@ -68,11 +68,11 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
 
         public override IInputMember GetInputMember(LinkType type, string name)
         {
-            if (type == LinkType.Entity && Action.Entity != null)
+            if (type == LinkType.EntityKey && Action.Entity != null)
             {
                 // Only key fields are searched, so a saved name for a non-key property throws
                 // here.
-                return new PropertyInputMember(Action.Entity.Key.Fields.First(p => p.Name == name), LinkType.Entity);
+                return new PropertyInputMember(Action.Entity.Key.Fields.First(p => p.Name == name), LinkType.EntityKey);
             }
 
             return base.GetInputMember(type, name);
@@ -80,7 +80,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
 
         public override string? GetInputMemberSerializationName(IInputMember member)
         {
-            if (member.Type == LinkType.Entity)
+            if (member.Type == LinkType.EntityKey)
             {
                 return member.Name;
             }
@@ -108,16 +108,16 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
         {
             switch (type)
             {
-                case LinkType.Entity:
+                case LinkType.EntityKey:
                     // Entity links are only resolved when the wizard model is an entity; otherwise
                     // the base context handles them.
                     if (Action.Wizard?.Model is IEntity entity)
                     {
-                        return new PropertyInputMember(entity.Key.Fields.First(p => p.Name == name), LinkType.Entity);
+                        return new PropertyInputMember(entity.Key.Fields.First(p => p.Name == name), LinkType.EntityKey);
                     }
                     break;
 
-                case LinkType.Parameter:
+                case LinkType.WizardParameter:
                     if (Action.Wizard is IWizard parametersWizard)
                     {
                         // Wizard parameters are returned as they are, not wrapped in a
@@ -126,10 +126,10 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
                     }
                     break;
 
-                case LinkType.Model:
+                case LinkType.Field:
                     if (Action.Wizard is IWizard modelWizard)
                     {
-                        return new PropertyInputMember(modelWizard.Model.PropertyMembers.First(p => p.Name == name), LinkType.Model);
+                        return new PropertyInputMember(modelWizard.Model.PropertyMembers.First(p => p.Name == name), LinkType.Field);
                     }
                     break;
             }
@@ -145,9 +145,9 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
         {
             switch (member.Type)
             {
-                case LinkType.Entity:
-                case LinkType.Parameter:
-                case LinkType.Model:
+                case LinkType.EntityKey:
+                case LinkType.WizardParameter:
+                case LinkType.Field:
                     return member.Name;
             }
 

@@ -16,22 +16,22 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
 
         public override IInputMember GetInputMember(LinkType type, string name)
         {
-            if (type == LinkType.Property && Action.Entity != null)
+            if (type == LinkType.EntityKey && Action.Entity != null)
             {
-                // Property members resolve to the entity's key field by exact, case-sensitive
+                // Key members resolve to the entity's key field by exact, case-sensitive
                 // name; First throws when the name is absent. A null Key throws here too.
-                return new PropertyInputMember(Action.Entity.Key.Fields.First(p => p.Name == name), LinkType.Property);
+                return new PropertyInputMember(Action.Entity.Key.Fields.First(p => p.Name == name), LinkType.EntityKey);
             }
             return base.GetInputMember(type, name);
         }
 
         /// <summary>
-        /// Property members are written under their plain name, matching the lookup in
+        /// Key members are written under their plain name, matching the lookup in
         /// GetInputMember.
         /// </summary>
         public override string GetInputMemberSerializationName(IInputMember member)
         {
-            if (member.Type == LinkType.Property)
+            if (member.Type == LinkType.EntityKey)
                 return member.Name;
             return base.GetInputMemberSerializationName(member);
         }

@@ -113,7 +113,7 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
 
         #region SolutionSerialization Implementation
 
-        public override SerializationType Type { get { return SerializationType.SolutionPackage; } }
+        public override SerializationType Type { get { return SerializationType.Binary; } }
         public override bool FileBased { get { return true; } }
 
         public override void SetSolutionPath(string value)

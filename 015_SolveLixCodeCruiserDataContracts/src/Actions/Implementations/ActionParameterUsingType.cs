@@ -12,6 +12,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations
         Action = 1,
         Message = 2,
         Clause = 4,
-        All = Action | Message | Clause
+        All = Action | Message | Clause,
+        Returned = 8
     }
 }

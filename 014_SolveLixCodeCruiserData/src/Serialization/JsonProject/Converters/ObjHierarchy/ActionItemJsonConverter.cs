@@ -57,23 +57,23 @@ namespace SolveLix.CodeCruiser.Data.Serialization.JsonProject.Converters.ObjHier
 				if (!Enum.TryParse(typeString, ignoreCase: true, out ActionType type))
 					throw new JsonException($"Cannot parse ActionType type '{typeString}'");
 
-				// WizardView, ClientScript and Wizard all load as WizardAction.
-				// CreateNewFromScreensGroup and Nothing cannot be read and throw.
+				// WizardCreateNew, WizardEdit and WizardView all load as WizardAction.
+				// CreateNewFromScreensGroup and None cannot be read and throw.
 				result = type switch
 				{
 					ActionType.WizardView => JsonSerializer.Deserialize<WizardAction>(jsonDoc, options),
-					ActionType.ClientScript => JsonSerializer.Deserialize<WizardAction>(jsonDoc, options),
-					ActionType.Wizard => JsonSerializer.Deserialize<WizardAction>(jsonDoc, options),
+					ActionType.WizardCreateNew => JsonSerializer.Deserialize<WizardAction>(jsonDoc, options),
+					ActionType.WizardEdit => JsonSerializer.Deserialize<WizardAction>(jsonDoc, options),
 					ActionType.DeleteEntity => JsonSerializer.Deserialize<DeleteEntityAction>(jsonDoc, options),
 					ActionType.Refresh => JsonSerializer.Deserialize<RefreshAction>(jsonDoc, options),
-					ActionType.OpenReport => JsonSerializer.Deserialize<OpenReportsAction>(jsonDoc, options),
+					ActionType.OpenReports => JsonSerializer.Deserialize<OpenReportsAction>(jsonDoc, options),
 					ActionType.Report => JsonSerializer.Deserialize<ReportAction>(jsonDoc, options),
 					ActionType.ChangeStatus => JsonSerializer.Deserialize<ChangeStatusAction>(jsonDoc, options),
-					ActionType.CustomClientAction => JsonSerializer.Deserialize<CustomClientAction>(jsonDoc, options),
-					ActionType.CustomServerAction => JsonSerializer.Deserialize<CustomServerAction>(jsonDoc, options),
+					ActionType.CustomClient => JsonSerializer.Deserialize<CustomClientAction>(jsonDoc, options),
+					ActionType.CustomServer => JsonSerializer.Deserialize<CustomServerAction>(jsonDoc, options),
 					ActionType.CreateNewFromScreensGroup => throw new NotSupportedException(
 						$"Not supported by JSON serialization {ActionType.CreateNewFromScreensGroup:G} action"),
-					ActionType.Nothing => throw new ArgumentOutOfRangeException(),
+					ActionType.None => throw new ArgumentOutOfRangeException(),
 					_ => throw new ArgumentOutOfRangeException()
 				};
 			}

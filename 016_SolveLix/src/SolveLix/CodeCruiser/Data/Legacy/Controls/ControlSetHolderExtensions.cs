@@ -49,7 +49,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls
             if (displayProp == null) displayProp = dataObject.GetDomainFields().FirstOrDefault(p => p.Name.IndexOf("title", StringComparison.OrdinalIgnoreCase) >= 0) ??
                                                    dataObject.GetDomainFields().FirstOrDefault(p => p.Name.IndexOf("caption", StringComparison.OrdinalIgnoreCase) >= 0) ??
                                                    dataObject.GetDomainFields().FirstOrDefault(p => p.Name.IndexOf("code", StringComparison.OrdinalIgnoreCase) >= 0) ??
-                                                   dataObject.GetDomainFields().FirstOrDefault(p => p.DomainType == DomainFieldType.String) ??
+                                                   dataObject.GetDomainFields().FirstOrDefault(p => p.DomainType == DomainFieldType.Text) ??
                                                    dataObject.GetDomainFields().FirstOrDefault();
             comboBoxProperties.DisplayMember = displayProp;
 

@@ -137,7 +137,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls
         }
 
         /// <summary>
-        /// prop must be non-null. Only navigation properties return a list here; every other field
+        /// prop must be non-null. Only plain properties return a list here; every other field
         /// type throws ArgumentOutOfRangeException.
         /// </summary>
         public static IReadOnlyList<IControlTemplate> GetTemplatesAvailable(this IControlSet controlSet, DataObjectProperty prop, IDataTypeManager manager)
@@ -148,7 +148,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls
             }
 
 
-            if (prop.FieldType == EntityFieldType.NavigationProperty)
+            if (prop.FieldType == EntityFieldType.Plain)
             {
                 return GetTemplatesAvailable(controlSet, prop.GetDataType(manager));
             }

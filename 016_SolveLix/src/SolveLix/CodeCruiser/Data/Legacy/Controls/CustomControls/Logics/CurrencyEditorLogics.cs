@@ -23,19 +23,19 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 
             var blockName = this.Control.Parent.Variable;
 
-            // Each case maps the enum name to a culture tag with a hyphen, e.g. fr_FR gives
+            // Each case maps the currency to a culture tag, e.g. Euro gives
             // "fr-FR".
             switch (properties.Format)
             {
-                case CurrencyFormat.fr_FR:
+                case CurrencyFormat.Euro:
                     result.AppendLine(
                         $"this.{blockName}.FormatProvider = System.Globalization.CultureInfo.CreateSpecificCulture( \"fr-FR\");");
                     break;
-                case CurrencyFormat.en_US:
+                case CurrencyFormat.Us:
                     result.AppendLine(
                         $"this.{blockName}.FormatProvider = System.Globalization.CultureInfo.CreateSpecificCulture( \"en-US\");");
                     break;
-                case CurrencyFormat.ru_RU:
+                case CurrencyFormat.Ruble:
                     result.AppendLine(
                         $"this.{blockName}.FormatProvider = System.Globalization.CultureInfo.CreateSpecificCulture( \"ru-RU\");");
                     break;

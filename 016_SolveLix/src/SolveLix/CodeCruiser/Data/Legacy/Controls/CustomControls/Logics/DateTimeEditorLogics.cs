@@ -42,11 +42,11 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 
         private bool OnlyTime(DateTimeEditorFormat format)
         {
-            return format == DateTimeEditorFormat.Time || format == DateTimeEditorFormat.TimeLong;
+            return format == DateTimeEditorFormat.Time || format == DateTimeEditorFormat.FullTime;
         }
 
         /// <summary>
-        /// Combined formats join the date and time tokens with a space, e.g. DateAndTimeLong gives
+        /// Combined formats join the date and time tokens with a space, e.g. DateFullTime gives
         /// "{date} {longtime}".
         /// </summary>
         private string GetInputMask(DateTimeEditorFormat format)
@@ -57,11 +57,11 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
                     return "{date}";
                 case DateTimeEditorFormat.Time:
                     return "{time}";
-                case DateTimeEditorFormat.TimeLong:
+                case DateTimeEditorFormat.FullTime:
                     return "{longtime}";
-                case DateTimeEditorFormat.DateAndTime:
+                case DateTimeEditorFormat.DateTime:
                     return "{date} {time}";
-                case DateTimeEditorFormat.DateAndTimeLong:
+                case DateTimeEditorFormat.DateFullTime:
                     return "{date} {longtime}";
                 default:
                     // A new enum value must get a case here, or generation stops with this
