@@ -456,6 +456,7 @@ namespace SolveLix.CodeCruiser.Compare
                         var messages = new List<string>();
                         
                         Relation relObj;
+                        string relName;
                         {
                             // Entity
                             var childEntity = (DataObject) childEntityPair.SolutionTarget.Model;
@@ -533,7 +534,7 @@ namespace SolveLix.CodeCruiser.Compare
                                         
                                         messages.Add("Entity: " + r.ParentEntity.TraceName + ". Nav property: " + r.NavigationToChildProperty.TraceName + " removed.");
                                     }
-                                }, out var relName);
+                                }, out relName);
                         }
                         
                         // A relation created above already received its fields. Only an existing,

@@ -103,7 +103,7 @@ namespace SolveLix.CodeCruiser.Compare
                     continue;
                 }
 
-                mappedIndexes.Add(new Mapped(dbIndex, index));
+                mappedIndexes.Add(new Mapped(dbIndex, (SolveLix.Data.Contracts.ITreeItemModel) index));
             }
 
             return new MappedEntity(dataObjectMapped, dataObject, mappedProperties, mappedIndexes);
