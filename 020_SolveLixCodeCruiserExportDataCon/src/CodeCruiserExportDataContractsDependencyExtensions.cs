@@ -15,8 +15,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts
         public static void AddCodeCruiserExportDataContractsDependencies(this IServiceCollection services)
         {
             // Registered as a singleton, so one switcher instance is shared by all consumers.
-            services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabaseMappingManager>),
+            services.Add(new ServiceDescriptor(typeof(IDatabaseMappingSwitcher),
                 typeof(DatabaseMappingSwitcher), ServiceLifetime.Singleton));
+            services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabaseMappingManager>),
+                p => p.GetRequiredService<IDatabaseMappingSwitcher>(), ServiceLifetime.Singleton));
         }
     }
 }

@@ -93,13 +93,13 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Attributes
 		/// A null encoding falls back to ExportHelper.DefaultEncoding, so Encoding is never null
 		/// after construction.
 		/// </summary>
-		public ExportImportFormatAttribute(ProjectItemTypes _projectItemType, string _extension, string _subType, bool _dependentUpon = false, Encoding _encoding = null)
+		public ExportImportFormatAttribute(ProjectItemTypes _projectItemType, string _extension, string _subType = null, bool dependUpon = false, Encoding encoding = null)
 		{
 			Extension = _extension;
 			SubType = _subType;
 			ProjectItemType = _projectItemType;
-			DependentUpon = _dependentUpon;
-			Encoding = _encoding ?? ExportHelper.DefaultEncoding;
+			DependentUpon = dependUpon;
+			Encoding = encoding ?? ExportHelper.DefaultEncoding;
 		}
 
 		public string Extension { get; private set; }

@@ -9,7 +9,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Contracts.ExternalSourceDataObjects;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
-using SolveLix.Common.Extensions;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Database.Contracts.Objects;
 
@@ -139,7 +138,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 
 		/// <summary>
 		/// Key precedence: declared key fields, then identity-mapped columns, then an "Id",
-		/// "UserId" or "&lt;CodeName&gt;Id" property, and finally every primitive property.
+		/// "UserId" or "&lt;CodeName&gt;Id" property, and finally every primary domain property.
 		/// </summary>
 		private IReadOnlyList<IEntityField> ResolvePkProperties()
 		{
@@ -183,7 +182,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 				return result;
 			}
 
-			// With no better key, all primitive properties together form a composite key.
+			// With no better key, all primary domain properties together form a composite key.
 			return DeduplicateByColumnName(ResolveDomainPrimaryProperties(plainProperties));
 		}
 
@@ -221,7 +220,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 
 		private static IReadOnlyList<IEntityField> ResolveDomainPrimaryProperties(IEnumerable<IPlainDataObjectProperty> plainProperties)
 		{
-			return plainProperties.Where(property => property.DomainType == DomainFieldType.PrimitiveType)
+			return plainProperties.Where(property => property.DomainType == DomainFieldType.Primary)
 			                      .Cast<IEntityField>()
 			                      .ToArray();
 		}

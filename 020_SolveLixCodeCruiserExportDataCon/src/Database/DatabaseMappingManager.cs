@@ -1,7 +1,6 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
-using SolveLix.CodeCruiser.Export.Data.Contracts.Database.Implementations;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.Contracts.Objects;
@@ -32,7 +31,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 
 		public virtual string GetTableMappingName(IDataObjectDatabaseMapped data) => this.GetTableName(data);
 
-		public virtual (string schemaName, string tableName) GetMappingNames(string schemaName, string tableName) => (schemaName, tableName);
+		public virtual (string SchemaName, string TableName) GetMappingNames(string schemaName, string tableName) => (schemaName, tableName);
 
 		public abstract ISqlPlatform SqlPlatform { get; }
 
@@ -99,7 +98,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 		/// <summary>
 		/// Checked in order: declared key fields, a property mapped as identity, a property named
 		/// "Id", "UserId" or the code name plus "Id" ignoring case (a "Customer" object accepts
-		/// "CustomerId"), and finally an identity domain type.
+		/// "CustomerId"), and finally a primary domain field.
 		/// </summary>
 		private static bool HasAnyKeyCandidate(IDataObject dataObject)
 		{
@@ -123,7 +122,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 				(entitySpecificKeyName != null && string.Equals(property.CodeName, entitySpecificKeyName, StringComparison.OrdinalIgnoreCase))))
 				return true;
 
-			return properties.Any(property => property.DomainType == DomainFieldType.Identity);
+			return properties.Any(property => property.DomainType == DomainFieldType.Primary);
 		}
 
 		private static bool IsNullable(IEntityField field, IDataTypeManager manager)

@@ -26,7 +26,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Templates
         public string GetFieldDataType(Guid dataTypeKey)
         {
             // Unknown keys give "None"; a null field gives "Unknown" in the overloads below.
-            var dataType = dataTypeKey.GetClrDataType();
+            var dataType = DataTypeExtensions.GetClrDataType(dataTypeKey);
 
             if (dataType == null)
                 return "None";

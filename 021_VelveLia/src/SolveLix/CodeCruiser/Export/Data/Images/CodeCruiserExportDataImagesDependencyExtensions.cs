@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Images;
 using VelveLia.Extensions.DependencyInjection;
 
 namespace SolveLix.CodeCruiser.Export.Data.Images
@@ -14,6 +15,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Images
         /// <param name="services"></param>
         public static void AddCodeCruiserExportDataImagesDependencies(this IServiceCollection services)
         {
+            services.Add(new ServiceDescriptor(typeof(IDefaultImageCreator), typeof(DefaultImageCreator), ServiceLifetime.Singleton));
         }
     }
 }

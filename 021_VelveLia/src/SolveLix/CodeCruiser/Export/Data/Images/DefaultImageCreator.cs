@@ -97,10 +97,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Images
 
             // Four icons are produced in the fixed order 16, 24, 32, 48, all sharing the same text
             // and background.
-            results.Add(CreateEntityDefaultImageByteArray(ImageFormat._16, dataObject.CodeName, iconText, background));
-            results.Add(CreateEntityDefaultImageByteArray(ImageFormat._24, dataObject.CodeName, iconText, background));
-            results.Add(CreateEntityDefaultImageByteArray(ImageFormat._32, dataObject.CodeName, iconText, background));
-            results.Add(CreateEntityDefaultImageByteArray(ImageFormat._48, dataObject.CodeName, iconText, background));
+            results.Add(CreateEntityDefaultImageByteArray(ImageFormat.Image16, dataObject.CodeName, iconText, background));
+            results.Add(CreateEntityDefaultImageByteArray(ImageFormat.Image24, dataObject.CodeName, iconText, background));
+            results.Add(CreateEntityDefaultImageByteArray(ImageFormat.Image32, dataObject.CodeName, iconText, background));
+            results.Add(CreateEntityDefaultImageByteArray(ImageFormat.Image48, dataObject.CodeName, iconText, background));
 
             return results;
         }
