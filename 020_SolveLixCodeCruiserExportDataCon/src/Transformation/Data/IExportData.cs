@@ -21,7 +21,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data
             IPlatform sqlPlatform);
     }
 
-    public interface INamedTextTransformExportData
+    public interface INamedTextTransformExportData : IExportData
     {
         string Name { get; }
     }
