@@ -9,6 +9,7 @@ using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Implementations;
 using SolveLix.CodeCruiser.Data.Connections;
 using SolveLix.CodeCruiser.Data.Contexts;
+using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
@@ -568,7 +569,7 @@ namespace SolveLix.CodeCruiser.Data
             module.McpAppsettingsAllowActions = true;
         }
 
-        public static void InitDefaultConnection(Module module, Database.Contracts.Objects.IDatabaseConnectionSettings defaultConnection)
+        public static void InitDefaultConnection(Module module, SolveLix.Database.Contracts.Objects.IDatabaseConnectionSettings defaultConnection)
         {
             module.DatabaseConnections.Clear();
             var connection = new DatabaseConnection(defaultConnection)
