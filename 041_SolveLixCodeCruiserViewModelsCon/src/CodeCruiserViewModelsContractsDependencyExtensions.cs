@@ -18,6 +18,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts
             Func<IServiceProvider, object> getDatabaseViewModelManager = p => p.GetRequiredService(typeof(DatabaseViewModelSwitcher));
             services.Add(new ServiceDescriptor(typeof(IDatabaseSwitcher<IDatabaseViewModelManager>), getDatabaseViewModelManager, ServiceLifetime.Singleton));
             services.Add(new ServiceDescriptor(typeof(IDatabaseViewModelSwitcher), getDatabaseViewModelManager, ServiceLifetime.Singleton));
+            services.Add(new ServiceDescriptor(typeof(IViewModelFactory), typeof(ViewModelFactory), ServiceLifetime.Singleton));
         }
     }
 }

@@ -1,5 +1,6 @@
 using SolveLix.Common;
 using SolveLix.Data.Contracts;
+using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.EditorAttributes;
 using SolveLix.ViewModels.TreeView.ViewModelManager;
 
@@ -25,8 +26,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes
         {
             // The combobox stores the descriptor Handle as its value and shows DisplayName. The
             // style is looked up by this key.
-            SelectedValuePath = nameof(IDataTypeDescriptorViewModel.Handle);
-            DisplayMemberPath = nameof(IDataTypeDescriptorViewModel.DisplayName);
+            SelectedValuePath = nameof(DataTypeDescriptor.Handle);
+            DisplayMemberPath = nameof(DataTypeDescriptor.DisplayName);
             Style = "DataTypeDescriptorComboBoxStyle";
         }
 

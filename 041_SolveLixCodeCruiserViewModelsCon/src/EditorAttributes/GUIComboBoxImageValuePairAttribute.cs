@@ -1,3 +1,4 @@
+using SolveLix.CodeCruiser.ViewModels.Contracts.Resources;
 using SolveLix.ViewModels.EditorAttributes;
 
 namespace SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes
@@ -11,8 +12,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes
         {
             // The combobox stores the pair's Value and shows its DisplayName, using the style with
             // this key.
-            SelectedValuePath = nameof(ImageValuePairBase.Value);
-            DisplayMemberPath = nameof(ImageValuePairBase.DisplayName);
+            SelectedValuePath = nameof(IImageValuePair.Value);
+            DisplayMemberPath = nameof(IImageValuePair.DisplayName);
             Style = "ImageValuePairComboBoxStyle";
         }
     }

@@ -16,9 +16,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes
         {
             // The dropdown is enabled through IsSecured. The selected value is the permission
             // Model, and the Name is shown.
-            IsEnabledBinding = nameof(GlobalPermissionViewModel.IsSecured);
-            SelectedValuePath = nameof(GlobalPermissionViewModel.Model);
-            DisplayMemberPath = nameof(GlobalPermissionViewModel.Name);
+            IsEnabledBinding = "IsSecured";
+            SelectedValuePath = "Model";
+            DisplayMemberPath = "Name";
         }
 
         public IEnumerable<TreeItemKey> ExtractDepends(TrackerPropertyValue value)

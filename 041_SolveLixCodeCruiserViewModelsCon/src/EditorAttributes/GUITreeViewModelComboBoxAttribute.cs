@@ -1,5 +1,6 @@
 using SolveLix.Data.Contracts;
 using SolveLix.ViewModels.EditorAttributes;
+using SolveLix.ViewModels.Services;
 using SolveLix.ViewModels.TreeView.ViewModelManager;
 
 using System.Collections.Generic;
@@ -15,7 +16,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes
         {
             // By default it binds to MergeObjectLinkMappingViewModel.GotoCommand. Set
             // GotoCommandBinding to point elsewhere.
-            GotoCommandBinding = nameof(MergeObjectLinkMappingViewModel.GotoCommand);
+            GotoCommandBinding = nameof(ITreeItemViewModelResolver.GotoCommand);
         }
 
         public override bool AlwaysCoverByPanel => true;

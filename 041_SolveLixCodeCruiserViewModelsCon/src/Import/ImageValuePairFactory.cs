@@ -1,7 +1,6 @@
 using System;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Resources;
 using SolveLix.Common.Resources;
-using SolveLix.Contracts;
 
 namespace SolveLix.CodeCruiser.ViewModels.Contracts.Import
 {

@@ -1,6 +1,5 @@
 using System;
 using SolveLix.Common.Resources;
-using SolveLix.Contracts;
 
 namespace SolveLix.CodeCruiser.ViewModels.Contracts.Resources
 {
