@@ -44,8 +44,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MSSQL
 			var factory = new ImageValuePairFactory<MSSQLDataObjectType, Resources>(GetImageFullName);
 			// The factory is given the image name and the resource key of the display text; the
 			// image name is resolved to a full name by GetImageFullName.
-			yield return factory.Create(MSSQLDataObjectType.Table, name: "table", textName: "DataObjectType_Table");
-			yield return factory.Create(MSSQLDataObjectType.View, name: "view", textName: "DataObjectType_View");
+			yield return factory.Create(MSSQLDataObjectType.Table, "table", "DataObjectType_Table");
+			yield return factory.Create(MSSQLDataObjectType.View, "view", "DataObjectType_View");
 		}
 
 		private IEnumerable<ImageValuePair<MSSQLFieldType>> GetFieldType()

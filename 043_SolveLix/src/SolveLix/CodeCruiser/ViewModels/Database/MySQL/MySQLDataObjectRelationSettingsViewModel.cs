@@ -5,7 +5,7 @@ using SolveLix.ViewModels.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Resources;
 using System.ComponentModel.DataAnnotations;
-using Properties = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
+using Resources = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
 
 namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
 {
@@ -19,9 +19,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         {
         }
 
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Name),
-            Description =  nameof(Properties.NameDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Name),
+            Description =  nameof(Resources.NameDesc),
             Order = 1)]
         public string ObjectName
         {
@@ -37,9 +37,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUICheckBox]
-        [Display(ResourceType = typeof(Properties),
-            Name =  nameof(Properties.IsSystemNamed),
-            Description = nameof(Properties.IsSystemNamedDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name =  nameof(Resources.IsSystemNamed),
+            Description = nameof(Resources.IsSystemNamedDesc),
             Order = 2)]
         public bool IsSystemNamed
         {
@@ -48,9 +48,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUIComboBoxImageValuePair(ItemsSourceBinding = nameof(RelationActionTypes))]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.DeleteAction),
-            Description = nameof(Properties.DeleteActionDesc))]
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.DeleteAction),
+            Description = nameof(Resources.DeleteActionDesc))]
         public MySQLRelationActionType DeleteAction
         {
             get { return base.Model.DeleteAction; }
@@ -62,9 +62,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUIComboBoxImageValuePair(ItemsSourceBinding = nameof(RelationActionTypes))]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.UpdateAction),
-            Description = nameof(Properties.UpdateActionDesc))]
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.UpdateAction),
+            Description = nameof(Resources.UpdateActionDesc))]
         public MySQLRelationActionType UpdateAction
         {
             get { return base.Model.UpdateAction; }

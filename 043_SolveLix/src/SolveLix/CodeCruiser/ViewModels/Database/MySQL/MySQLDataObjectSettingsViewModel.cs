@@ -4,7 +4,7 @@ using SolveLix.Database.MySQL.Objects;
 using SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Resources;
 using System.ComponentModel.DataAnnotations;
-using Properties = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
+using Resources = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
 
 namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
 {
@@ -18,9 +18,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         {
         }
 
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.SchemaName),
-            Description =  nameof(Properties.SchemaNameDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.SchemaName),
+            Description =  nameof(Resources.SchemaNameDesc),
             Order = 1)]
         public string SchemaName
         {
@@ -32,9 +32,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
             }
         }
 
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Name),
-            Description =  nameof(Properties.NameDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Name),
+            Description =  nameof(Resources.NameDesc),
             Order = 1)]
         public string ObjectName
         {
@@ -53,9 +53,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUIComboBoxImageValuePair(ItemsSourceBinding = nameof(ObjectTypes))]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Type),
-            Description = nameof(Properties.TypeDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Type),
+            Description = nameof(Resources.TypeDesc),
             Order = 1)]
         public MySQLDataObjectType Type
         {

@@ -11,7 +11,7 @@ using SolveLix.Database.MySQL.Types;
 using SolveLix.Database.MySQL.Objects;
 using SolveLix.Database.MySQL.Helper;
 using System.ComponentModel.DataAnnotations;
-using Properties = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
+using Resources = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
 
 namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
 {
@@ -25,9 +25,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         {
         }
 
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.ColumnName),
-            Description = nameof(Properties.ColumnNameDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.ColumnName),
+            Description = nameof(Resources.ColumnNameDesc),
             Order = 1)]
         public string Name
         {
@@ -46,9 +46,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUIComboBoxImageValuePair(ItemsSourceBinding = nameof(FieldTypes))]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Type),
-            Description = nameof(Properties.TypeDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Type),
+            Description = nameof(Resources.TypeDesc),
             Order = 1)]
         public MySQLFieldType Type
         {
@@ -68,9 +68,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUICheckBox]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Nullable),
-            Description = nameof(Properties.NullableDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Nullable),
+            Description = nameof(Resources.NullableDesc),
             Order = 5)]
         public bool Nullable
         {
@@ -99,9 +99,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUIComboBox(ItemsSourceBinding = nameof(Descriptors), SelectedValuePath="TypeName", DisplayMemberPath="ScriptName")]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.SqlType),
-            Description = nameof(Properties.SqlTypeDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.SqlType),
+            Description = nameof(Resources.SqlTypeDesc),
             Order = 12)]
         public string SqlType
         {
@@ -128,9 +128,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUINumericUpDown(IsEnabledBinding = "Descriptor.HasLength", Min = 0, NumberDigits = 0)]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Length),
-            Description = nameof(Properties.LengthDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Length),
+            Description = nameof(Resources.LengthDesc),
             Order = 15)]
         public double Length
         {
@@ -140,9 +140,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUINumericUpDown(IsEnabledBinding = "Descriptor.HasPrecision", Min = 0, Max = byte.MaxValue, NumberDigits = 0)]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Precision),
-            Description = nameof(Properties.PrecisionDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Precision),
+            Description = nameof(Resources.PrecisionDesc),
             Order = 20)]
         public double Precision
         {
@@ -152,9 +152,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         }
 
         [GUINumericUpDown(IsEnabledBinding = "Descriptor.HasScale", Min = 0, Max = byte.MaxValue, NumberDigits = 0)]
-        [Display(ResourceType = typeof(Properties),
-            Name = nameof(Properties.Scale),
-            Description = nameof(Properties.ScaleDesc),
+        [Display(ResourceType = typeof(Resources),
+            Name = nameof(Resources.Scale),
+            Description = nameof(Resources.ScaleDesc),
             Order = 25)]
         public double Scale
         {

@@ -4,7 +4,7 @@ using SolveLix.Database.MySQL.Objects;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Properties = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
+using Resources = SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties.Resources;
 
 namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
 {
@@ -53,29 +53,29 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         /// </summary>
         private IEnumerable<ImageValuePair<MySQLDataObjectType>> GetObjectType()
         {
-            var factory = new ImageValuePairFactory<MySQLDataObjectType, Properties >(GetImageFullName);
+            var factory = new ImageValuePairFactory<MySQLDataObjectType, Resources >(GetImageFullName);
 
-            yield return factory.Create(MySQLDataObjectType.Table, "table", nameof(Properties.DataObjectType_Table));
-            yield return factory.Create(MySQLDataObjectType.View, "view", nameof(Properties.DataObjectType_View));
+            yield return factory.Create(MySQLDataObjectType.Table, "table", nameof(Resources.DataObjectType_Table));
+            yield return factory.Create(MySQLDataObjectType.View, "view", nameof(Resources.DataObjectType_View));
         }
 
         private IEnumerable<ImageValuePair<MySQLFieldType>> GetFieldType()
         {
-            var factory = new ImageValuePairFactory<MySQLFieldType, Properties>(GetImageFullName);
+            var factory = new ImageValuePairFactory<MySQLFieldType, Resources>(GetImageFullName);
 
-            yield return factory.Create(MySQLFieldType.Regular, "column", nameof(Properties.FieldType_Regular));
-            yield return factory.Create(MySQLFieldType.Identity, "column-identity", nameof(Properties.FieldType_Identity));
-            yield return factory.Create(MySQLFieldType.Computed, "column-computed", nameof(Properties.FieldType_Computed));
+            yield return factory.Create(MySQLFieldType.Regular, "column", nameof(Resources.FieldType_Regular));
+            yield return factory.Create(MySQLFieldType.Identity, "column-identity", nameof(Resources.FieldType_Identity));
+            yield return factory.Create(MySQLFieldType.Computed, "column-computed", nameof(Resources.FieldType_Computed));
         }
 
         private IEnumerable<ImageValuePair<MySQLRelationActionType>> GetRelationActionType()
         {
-            var factory = new ImageValuePairFactory<MySQLRelationActionType, Properties>(GetImageFullName);
+            var factory = new ImageValuePairFactory<MySQLRelationActionType, Resources>(GetImageFullName);
 
-            yield return factory.Create(MySQLRelationActionType.NoAction, "relation-action-no-action", nameof(Properties.RelationActionType_NoAction));
-            yield return factory.Create(MySQLRelationActionType.Cascade, "relation-action-cascade", nameof(Properties.RelationActionType_Cascade));
-            yield return factory.Create(MySQLRelationActionType.SetNull, "relation-action-set-null", nameof(Properties.RelationActionType_SetNull));
-            yield return factory.Create(MySQLRelationActionType.SetDefault, "relation-action-set-default", nameof(Properties.RelationActionType_SetDefault));
+            yield return factory.Create(MySQLRelationActionType.NoAction, "relation-action-no-action", nameof(Resources.RelationActionType_NoAction));
+            yield return factory.Create(MySQLRelationActionType.Cascade, "relation-action-cascade", nameof(Resources.RelationActionType_Cascade));
+            yield return factory.Create(MySQLRelationActionType.SetNull, "relation-action-set-null", nameof(Resources.RelationActionType_SetNull));
+            yield return factory.Create(MySQLRelationActionType.SetDefault, "relation-action-set-default", nameof(Resources.RelationActionType_SetDefault));
         }
 
         /// <summary>

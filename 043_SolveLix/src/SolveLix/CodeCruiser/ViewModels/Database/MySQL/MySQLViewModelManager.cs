@@ -1,5 +1,4 @@
 using SolveLix.CodeCruiser.ViewModels.Contracts.Database.Management;
-using SolveLix.CodeCruiser.ViewModels.Contracts.Database.Management.Import;
 using SolveLix.CodeCruiser.ViewModels.Database.MySQL.Import;
 using SolveLix.CodeCruiser.ViewModels.Database.MySQL.Properties;
 using SolveLix.Database.Contracts;
