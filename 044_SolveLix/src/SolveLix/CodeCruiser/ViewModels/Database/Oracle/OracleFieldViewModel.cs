@@ -24,13 +24,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.Oracle {
 		/// These base types are left out of the SQL type choices in Descriptors.
 		/// </summary>
 		private static readonly NativeTypes[] ExcludedTypes = new[] {
-			NativeTypes.NSText,
-			NativeTypes.NText,
-			NativeTypes.Text,
+			NativeTypes.NCLob,
 			
 			NativeTypes.BFile,
-			NativeTypes.Blob,
-			NativeTypes.Clob
+			NativeTypes.BLob,
+			NativeTypes.CLob
 		};
 
 		public OracleFieldViewModel(IDatabaseFieldSettings model) : base(model) {

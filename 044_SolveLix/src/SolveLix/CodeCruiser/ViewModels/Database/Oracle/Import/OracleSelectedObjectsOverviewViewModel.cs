@@ -28,7 +28,7 @@ public sealed class OracleSelectedObjectsOverviewViewModel : SelectedObjectsOver
             windowsService,
             commands,
             OraclePlatformManager.ObjectPropertyDescriptors,
-            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.SchemaName)), nameof(SolveLix.Database.Oracle.Objects.OracleField.Schema)))
+            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.SchemaName)), nameof(ImportPairViewModel.Schema)))
     {
     }
 }

@@ -28,8 +28,8 @@ public sealed class OracleSelectedRelationsOverviewViewModel : SelectedRelations
             windowsService,
             commands,
             OraclePlatformManager.ObjectPropertyDescriptors,
-            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.TableName)), nameof(SolveLix.Database.Oracle.Objects.OracleDataObjectRelation.TableName)),
-            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.RefTableName)), nameof(SolveLix.Database.Oracle.Objects.OracleDataObjectRelation.ReferenceTableName)))
+            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.TableName)), nameof(ImportPairViewModel.TableName)),
+            new ExtraGridColumn(new StringResource(typeof(Resources), nameof(Resources.RefTableName)), nameof(ImportPairViewModel.ReferenceTableName)))
     {
     }
 }
