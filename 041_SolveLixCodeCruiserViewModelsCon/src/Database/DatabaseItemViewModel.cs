@@ -26,8 +26,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.Database
         /// Rejects an edited value; the property grid shows the message.
         /// </summary>
         protected void ThrowsValidationException(string message) => throw new ValidationException(message);
-
-        public override string ToString() => Model?.ToString();
     }
 
     public abstract class DatabasePlatformSettingsViewModel<T> : DatabaseItemViewModel<IDatabaseConnectionSettings, T>, IDatabasePlatformSettingsViewModel

@@ -13,9 +13,5 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.Properties {
         internal static string Import_SelectObjects => ResourceManager.GetString(nameof(Import_SelectObjects));
 
         internal static string Import_UnselectAllObjects => ResourceManager.GetString(nameof(Import_UnselectAllObjects));
-
-        internal static string RelationType_OneToMany => ResourceManager.GetString(nameof(RelationType_OneToMany));
-
-        internal static string RelationType_OneToOne => ResourceManager.GetString(nameof(RelationType_OneToOne));
     }
 }

@@ -20,19 +20,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MSSQL.Properties {
 
         public static string ColumnNameDesc => ResourceManager.GetString(nameof(ColumnNameDesc));
 
-        public static string DataObjectType_Table => ResourceManager.GetString(nameof(DataObjectType_Table));
-
-        public static string DataObjectType_View => ResourceManager.GetString(nameof(DataObjectType_View));
-
         public static string DeleteAction => ResourceManager.GetString(nameof(DeleteAction));
 
         public static string DeleteActionDesc => ResourceManager.GetString(nameof(DeleteActionDesc));
-
-        public static string FieldType_Computed => ResourceManager.GetString(nameof(FieldType_Computed));
-
-        public static string FieldType_Identity => ResourceManager.GetString(nameof(FieldType_Identity));
-
-        public static string FieldType_Regular => ResourceManager.GetString(nameof(FieldType_Regular));
 
         public static string Index => ResourceManager.GetString(nameof(Index));
 
@@ -63,14 +53,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MSSQL.Properties {
         public static string RefTableName => ResourceManager.GetString(nameof(RefTableName));
 
         public static string Relation => ResourceManager.GetString(nameof(Relation));
-
-        public static string RelationActionType_Cascade => ResourceManager.GetString(nameof(RelationActionType_Cascade));
-
-        public static string RelationActionType_NoAction => ResourceManager.GetString(nameof(RelationActionType_NoAction));
-
-        public static string RelationActionType_SetDefault => ResourceManager.GetString(nameof(RelationActionType_SetDefault));
-
-        public static string RelationActionType_SetNull => ResourceManager.GetString(nameof(RelationActionType_SetNull));
 
         public static string Scale => ResourceManager.GetString(nameof(Scale));
 

@@ -34,8 +34,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Contracts.Database.Management
         public DatabasePlatform Platform { get; }
 
         public string Name { get; }
-
-        public override string ToString() => Name;
     }
 
     /// <summary>
