@@ -9,6 +9,7 @@ using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Serialization;
 using SolveLix.CodeCruiser.Data.Serialization.Binary;
 using SolveLix.CodeCruiser.Data.Serialization.JsonProject;
+using SolveLix.Common.Data;
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.DatatypeSystem.Contracts;
 
@@ -70,6 +71,31 @@ public sealed class YamlProjectTests
         Assert.Same(loadedCustomer, loadedGrid.DataSource);
         Assert.Same(Field(loadedCustomer, "Name"), Assert.Single(loadedGrid.Properties).EntityProperty);
         Assert.Contains(loadedModule.GlobalPermissions.Permissions, p => p.Name == "ApproveOrders");
+    }
+
+    [Fact]
+    public void GridLayoutKeepsItsColumnsAndRows()
+    {
+        using var folder = new TempFolder();
+        var root = folder.Combine("Grid");
+        using (var solution = Solution.CreateJsonProject(_context, root))
+        {
+            Solution.InitModuleByDefault(solution.Module);
+            var screen = new Screen { Name = "Main" };
+            screen.Content.AddItem(ScreenItemType.BlockRegion).Name = "Left";
+            screen.Content.AddItem(ScreenItemType.BlockRegion).Name = "Right";
+            screen.Content.Columns.AddRange([new Dimension { Value = 1 }, new Dimension { Value = 2 }]);
+            screen.Content.Rows.Add(new Dimension { Value = 3 });
+            var group = new ScreenGroup { Name = "Main" };
+            group.Screens.Add(screen);
+            solution.Module.ScreenGroups.Add(group);
+            solution.Save();
+        }
+
+        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+        var layout = loaded.Module.ScreenGroups.Single(g => g.Name == "Main").Screens.Single().Content;
+        Assert.Equal([1d, 2d], layout.Columns.Select(c => c.Value!.Value));
+        Assert.Equal(3d, Assert.Single(layout.Rows).Value);
     }
 
     [Fact]

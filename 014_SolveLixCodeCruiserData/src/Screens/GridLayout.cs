@@ -50,11 +50,13 @@ namespace SolveLix.CodeCruiser.Data.Screens
             get { return Array.Empty<ActionType>(); }
         }
 
+        [JsonObjectCreationHandling(JsonObjectCreationHandling.Populate)]
         public List<Dimension> Columns
         {
             get { return _columns; }
         }
 
+        [JsonObjectCreationHandling(JsonObjectCreationHandling.Populate)]
         public List<Dimension> Rows
         {
             get { return _rows; }

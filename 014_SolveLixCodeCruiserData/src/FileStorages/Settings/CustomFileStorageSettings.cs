@@ -48,6 +48,7 @@ public sealed class CustomFileStorageSettings : IFileStorageSettings
         set => _typeName = value;
     }
 
+    [System.Text.Json.Serialization.JsonObjectCreationHandling(System.Text.Json.Serialization.JsonObjectCreationHandling.Populate)]
     public Dictionary<string, string> KeyValuePairs => _keyValuePairs;
 
     public IFileStorageSettings Clone()
