@@ -371,12 +371,12 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
             private static string GetOriginTypeName(string assemblyName, string typeName)
             {
                 // Remove 'version', 'culture' and PublicKeyToken from newly created names so we can resolve the old names
-                assemblyName = AssemblyVersionRegex.Replace(assemblyName, string.Format("$1{0}$3", null));
-                assemblyName = AssemblyCultureRegex.Replace(assemblyName, string.Format("$1{0}$3", null));
-                assemblyName = AssemblyPublicKeyTokenRegex.Replace(assemblyName, string.Format("$1{0}$3", null));
-                typeName = AssemblyVersionRegex.Replace(typeName, string.Format("$1{0}$3", null));
-                typeName = AssemblyCultureRegex.Replace(typeName, string.Format("$1{0}$3", null));
-                typeName = AssemblyPublicKeyTokenRegex.Replace(typeName, string.Format("$1{0}$3", null));
+                assemblyName = AssemblyVersionRegex.Replace(assemblyName, "$1$3");
+                assemblyName = AssemblyCultureRegex.Replace(assemblyName, "$1$3");
+                assemblyName = AssemblyPublicKeyTokenRegex.Replace(assemblyName, "$1$3");
+                typeName = AssemblyVersionRegex.Replace(typeName, "$1$3");
+                typeName = AssemblyCultureRegex.Replace(typeName, "$1$3");
+                typeName = AssemblyPublicKeyTokenRegex.Replace(typeName, "$1$3");
                 return GetTypeName(assemblyName, typeName);
             }
             private static string GetTypeName(string assemblyName, string typeName)
