@@ -1,5 +1,3 @@
-using SolveLix.Database.Objects.Fields;
-using SolveLix.Database.Contracts.Attributes;
 using SolveLix.Database.MySQL.Objects.ExtraSettings.Field;
 
 namespace SolveLix.Database.MySQL.Objects
