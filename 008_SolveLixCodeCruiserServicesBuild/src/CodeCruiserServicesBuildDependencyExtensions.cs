@@ -1,4 +1,6 @@
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Services.Contracts.Build;
+using SolveLix.CodeCruiser.Services.Contracts.Export;
 
 namespace SolveLix.CodeCruiser.Services.Build
 {
@@ -8,10 +10,14 @@ namespace SolveLix.CodeCruiser.Services.Build
     public static class CodeCruiserServicesBuildDependencyExtensions
     {
         /// <summary>
-        /// Registers nothing; the container is left unchanged.
+        /// Registers the compile, NuGet restore and metadata deployment services, one shared
+        /// instance each, since none holds per-run state.
         /// </summary>
         public static void AddCodeCruiserServicesBuildDependencies(this IServiceCollection services)
         {
+            services.AddSingleton<IMsBuildService, MsBuildService>();
+            services.AddSingleton<INugetService, NugetService>();
+            services.AddSingleton<IDeployMetadataService, DeployMetadataService>();
         }
     }
 }

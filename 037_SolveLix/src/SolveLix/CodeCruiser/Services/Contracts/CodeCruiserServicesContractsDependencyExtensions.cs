@@ -1,3 +1,5 @@
+using SolveLix.CodeCruiser.Services.Contracts.Configuration;
+using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using Microsoft.Extensions.DependencyInjection;
@@ -14,6 +16,12 @@ namespace SolveLix.CodeCruiser.Services.Contracts
                 typeof(IRealExportManagerFactory),
                 typeof(RealExportManagerFactory),
                 ServiceLifetime.Scoped));
+            services.AddSingleton<IEnvironmentService, EnvironmentService>();
+            services.AddSingleton<IConfigurationService, ConfigurationService>();
+            // Defaults; the application binds its appsettings over them by registering its own
+            // instances after this call.
+            services.AddSingleton<AppOptions>();
+            services.AddSingleton<AiServiceOptions>();
         }
     }
 }

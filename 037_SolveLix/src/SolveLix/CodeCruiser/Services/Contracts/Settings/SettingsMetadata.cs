@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using SolveLix.Common.Logging;
 using SolveLix.Services.Contracts;
-using WpfScreenHelper;
 
 namespace SolveLix.CodeCruiser.Services.Contracts.Settings
 {
@@ -32,9 +31,8 @@ namespace SolveLix.CodeCruiser.Services.Contracts.Settings
         {
             // The primary screen size is read once per process, so changes to the screen layout
             // afterwards are not reflected in the wrap limits.
-            var bounds = Screen.PrimaryScreen.Bounds;
-            PrimaryScreenWidth = bounds.Width;
-            PrimaryScreenHeight = bounds.Height;
+            PrimaryScreenWidth = SystemParameters.PrimaryScreenWidth;
+            PrimaryScreenHeight = SystemParameters.PrimaryScreenHeight;
         }
 
         #endregion

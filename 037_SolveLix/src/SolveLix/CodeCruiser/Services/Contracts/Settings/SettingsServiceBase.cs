@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Threading;
 using System.Xml.Serialization;
 using SolveLix.Services.Contracts;
-using Innovatian.Configuration;
 
 namespace SolveLix.CodeCruiser.Services.Contracts.Settings
 {

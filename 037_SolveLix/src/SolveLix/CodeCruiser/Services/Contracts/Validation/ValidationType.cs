@@ -8,6 +8,10 @@ namespace SolveLix.CodeCruiser.Services.Contracts.Validation
         /// </summary>
         Info = 0,
         Warning = 1,
-        Error = 2
+        Error = 2,
+        /// <summary>
+        /// Checks of no severity; they stand outside the 0 to 2 scale.
+        /// </summary>
+        Other = 3
     }
 }
