@@ -11,6 +11,8 @@ using DirectoryChangeTracker;
 using DirectoryChangeTracker.ChangesManagers;
 using DirectoryChangeTracker.Logging;
 using VelveLia.Extensions.DependencyInjection;
+using LoggerMessage = DirectoryChangeTracker.Logging.LoggerMessage;
+using LogSeverity = DirectoryChangeTracker.Logging.LogSeverity;
 
 namespace SolveLix.CodeCruiser.Export.Services;
 
@@ -82,8 +84,8 @@ public class CustomCodeService : ICustomCodeService
         
         // Copies and patches are told apart only by the message prefix. If the tracker's wording
         // changes, these counts silently drop to zero.
-        var copiedFiles = logger.Messages.Count(m => m.Severity == LogSeverity.Info && m.Message.StartsWith("File '", StringComparison.Ordinal));
-        var appliedPatches = logger.Messages.Count(m => m.Severity == LogSeverity.Info && m.Message.StartsWith("Patch '", StringComparison.Ordinal));
+        var copiedFiles = logger.Messages.Count(m => m.Severity == LogSeverity.Information && m.Message.StartsWith("File '", StringComparison.Ordinal));
+        var appliedPatches = logger.Messages.Count(m => m.Severity == LogSeverity.Information && m.Message.StartsWith("Patch '", StringComparison.Ordinal));
         var warnings = logger.Messages.Count(m => m.Severity == LogSeverity.Warning);
         var errors = logger.Messages.Count(m => m.Severity == LogSeverity.Error);
         var nonInfoMessages = logger.NonInfoMessages.Select(m => m.ToStringMessage()).ToArray();
@@ -187,7 +189,7 @@ public class CustomCodeService : ICustomCodeService
         public override void Write(LoggerMessage message)
         {
             Messages.Add(message);
-            if (message.Severity != LogSeverity.Info)
+            if (message.Severity != LogSeverity.Information)
                 NonInfoMessages.Add(message);
 
             Trace.WriteLine(message.ToStringMessage());
@@ -211,7 +213,7 @@ public static class LoggerMessageExtensions
     {
         return message.Severity switch
         {
-            LogSeverity.Info => message.Message,
+            LogSeverity.Information => message.Message,
             LogSeverity.Warning => $"WARNING:{message.Message}",
             LogSeverity.Error => $"ERROR:{message.Message}",
             _ => throw new ArgumentOutOfRangeException()
