@@ -43,5 +43,28 @@ namespace SolveLix.Common
             for (var i = 0; i < count; i++)
                 list.Insert(newStartingIndex + i, items[i]);
         }
-    }
+            /// <summary>
+        /// Same count, and equals holds for the items at each position.
+        /// </summary>
+        public static bool SequenceEqual<T>(this IEnumerable<T> first, IEnumerable<T> second, Func<T, T, bool> equals)
+        {
+            using var a = first.GetEnumerator();
+            using var b = second.GetEnumerator();
+            while (a.MoveNext())
+            {
+                if (!b.MoveNext() || !equals(a.Current, b.Current)) return false;
+            }
+            return !b.MoveNext();
+        }
+
+        /// <summary>
+        /// The rest of the stream as a new array.
+        /// </summary>
+        public static byte[] ToArray(this System.IO.Stream stream)
+        {
+            using var copy = new System.IO.MemoryStream();
+            stream.CopyTo(copy);
+            return copy.ToArray();
+        }
+}
 }

@@ -22,5 +22,10 @@ namespace SolveLix.Common
         /// </summary>
         public static object GetDefault(this Type type) =>
             type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
+
+        /// <summary>
+        /// The public method of that name taking one argType parameter.
+        /// </summary>
+        public static MethodInfo GetMethodInfo(this Type type, string name, Type argType) => type.GetMethod(name, new[] { argType });
     }
 }

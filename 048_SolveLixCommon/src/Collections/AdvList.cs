@@ -53,12 +53,18 @@ namespace SolveLix.Common.Collections
 
         public bool IsReadOnly => _list.IsReadOnly;
 
-        public void Add(T item)
+        /// <summary>
+        /// False when the add preview refuses the item.
+        /// </summary>
+        public bool Add(T item)
         {
-            if (_addPreview != null && !_addPreview(item)) return;
+            if (_addPreview != null && !_addPreview(item)) return false;
             if (_add != null) _add(item, _list);
             else _list.Add(item);
+            return true;
         }
+
+        void ICollection<T>.Add(T item) => Add(item);
 
         /// <summary>
         /// Adds every item in turn; each one passes the add preview on its own.
