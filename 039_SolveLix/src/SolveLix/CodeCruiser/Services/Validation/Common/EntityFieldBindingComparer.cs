@@ -12,7 +12,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common
         /// True when some field in scope refers to the same field as boundField, by identity or
         /// Guid, and by name only when allowNameFallbackWithinScope is set.
         /// </summary>
-        public static bool Matches(IEnumerable<IEntityField> scope, IEntityField boundField, bool allowNameFallbackWithinScope)
+        public static bool Matches(this IEnumerable<IEntityField> scope, IEntityField boundField, bool allowNameFallbackWithinScope)
         {
             if (boundField is null) return false;
             foreach (var candidate in scope) if (CandidateMatchesBound(candidate, boundField, allowNameFallbackWithinScope)) return true;

@@ -43,7 +43,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
                         var validationResult = expressionProcessor
                             .ValidateExpression(computedDataQueryProperty.Expression,
                                 dataQuery.PrimaryEntity,
-                                Module.ServerGlobalContexts,
+                                Module.ServerContexts,
                                 Module.GetTypesManager(),
                                 computedDataQueryProperty.ExpressionType);
                         // Every failed check gives the same message; the detailed result is not

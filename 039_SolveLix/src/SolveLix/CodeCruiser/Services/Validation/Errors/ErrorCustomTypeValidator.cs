@@ -1,6 +1,5 @@
 using FluentValidation;
 using FluentValidation.Validators;
-using SolveLix.Threading;
 using SolveLix.CodeCruiser.Data.Types;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Validation.Common.Specific;

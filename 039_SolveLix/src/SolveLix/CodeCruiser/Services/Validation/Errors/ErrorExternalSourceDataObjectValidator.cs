@@ -4,7 +4,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.ExternalSourceDataObjects;
-using SolveLix.CodeCruiser.Data.Projects;
 using SolveLix.CodeCruiser.Data.Relations;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Validation.Common.Specific;

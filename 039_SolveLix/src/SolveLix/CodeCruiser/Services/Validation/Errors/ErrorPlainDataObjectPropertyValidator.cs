@@ -6,6 +6,7 @@ using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.ViewModels.Services;
 using SolveLix.CodeCruiser.Services.Validation.Common;
+using System.Linq;
 
 namespace SolveLix.CodeCruiser.Services.Validation.Errors
 {
@@ -28,7 +29,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
                 if (!(resolver.Resolve(plainDataObjectProperty.TreeKey)?.Parent?.Model is DataObject parent)) return;
                 // The storage path postfix must parse as a string expression against the parent
                 // entity, the module's server contexts and its types.
-                if (!expressionProcessor.ValidateExpression(plainDataObjectProperty.FileStorageDirectoryPostfix, parent, this.Module.ServerGlobalContexts, this.Module.GetTypesManager(), ExpressionType.String).IsSuccess)
+                if (!expressionProcessor.ValidateExpression(plainDataObjectProperty.FileStorageDirectoryPostfix, parent, this.Module.ServerContexts, this.Module.GetTypesManager(), ExpressionType.StringConcatenation).IsSuccess)
                     context.AddFailure("Expression", Properties.DisplayResources.DataObject_FileStorageFileSystemPathPostfixInvalid);
                 // On an entity with a classic Id, any field in its key must keep the name "Id".
                 if (parent.HasClassicId && parent.Key.Fields.Contains(plainDataObjectProperty) && plainDataObjectProperty.Name != "Id")

@@ -5,38 +5,23 @@ using FluentValidation.Results;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Audit;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Common;
-using SolveLix.CodeCruiser.Data.Screens.Grids;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
-using SolveLix.CodeCruiser.Data.Contracts.Entities;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Data;
-using SolveLix.CodeCruiser.Data.Screens.Audit;
 using SolveLix.ViewModels;
-using SolveLix.DatatypeSystem.Contracts.Entities;
-using SolveLix.DatatypeSystem.Contracts.Functions;
-using SolveLix.DatatypeSystem.Contracts.Constants;
 using SolveLix.CodeCruiser.Services.Validation.Properties;
-using SolveLix.CodeCruiser.Data.Entities;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.Database.Contracts;
 using SolveLix.CodeCruiser.Services.Validation.Common.Specific;
 using SolveLix.Common;
 using SolveLix.CodeCruiser.Services.Validation.Common;
-using static SolveLix.CodeCruiser.Services.Validation.Common.CommandTypeResourceExtensions;
 using SolveLix.CodeCruiser.Data.Contracts.Services;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
-using SolveLix.CodeCruiser.Data.Contracts.Screens.Grids;
-using SolveLix.CodeCruiser.Data.Contracts.Entities.Calculated;
-using SolveLix.Common.Errors;
 using SolveLix.CodeCruiser.Data.Actions;
-using SolveLix.CodeCruiser.Services.Validation.Services;
 using SolveLix.Data.Contracts;
-using static SolveLix.CodeCruiser.Services.Validation.Common.DataSourceExtensions;
 using SolveLix.DatatypeSystem;
-using static SolveLix.CodeCruiser.Data.Contracts.CodeCruiserConstants;
 
 namespace SolveLix.CodeCruiser.Services.Validation.Errors
 {

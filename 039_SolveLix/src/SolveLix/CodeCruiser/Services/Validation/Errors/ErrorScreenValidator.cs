@@ -4,38 +4,23 @@ using FluentValidation.Results;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Audit;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Common;
-using SolveLix.CodeCruiser.Data.Screens.Grids;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
-using SolveLix.CodeCruiser.Data.Contracts.Entities;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Data;
-using SolveLix.CodeCruiser.Data.Screens.Audit;
 using SolveLix.ViewModels;
-using SolveLix.DatatypeSystem.Contracts.Entities;
-using SolveLix.DatatypeSystem.Contracts.Functions;
-using SolveLix.DatatypeSystem.Contracts.Constants;
 using SolveLix.CodeCruiser.Services.Validation.Properties;
-using SolveLix.CodeCruiser.Data.Entities;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.Database.Contracts;
 using SolveLix.CodeCruiser.Services.Validation.Common.Specific;
 using SolveLix.Common;
 using SolveLix.CodeCruiser.Services.Validation.Common;
-using static SolveLix.CodeCruiser.Services.Validation.Common.CommandTypeResourceExtensions;
 using SolveLix.CodeCruiser.Data.Contracts.Services;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
-using SolveLix.CodeCruiser.Data.Contracts.Screens.Grids;
-using SolveLix.CodeCruiser.Data.Contracts.Entities.Calculated;
-using SolveLix.Common.Errors;
 using SolveLix.CodeCruiser.Data.Actions;
-using SolveLix.CodeCruiser.Services.Validation.Services;
 using SolveLix.Data.Contracts;
-using static SolveLix.CodeCruiser.Services.Validation.Common.DataSourceExtensions;
 using SolveLix.DatatypeSystem;
-using static SolveLix.CodeCruiser.Data.Contracts.CodeCruiserConstants;
 
 namespace SolveLix.CodeCruiser.Services.Validation.Errors
 {
@@ -58,8 +43,8 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
 								// Custom actions and custom links need both a service and an
 								// implementation. Each one that is missing is reported on its own,
 								// with the action attached to the failure.
-								case ActionType.CustomAction:
-							case ActionType.CustomLink:
+								case ActionType.CustomServer:
+							case ActionType.CustomClient:
 									var customAction = (ICustomAction)action;
 									if (customAction.Service == null)
 									{
@@ -143,9 +128,8 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
 			RuleFor(screen => screen)
 				.Custom((screen, context) =>
 				{
-					// Separator items are left out because they do not need distinct names. All
-					// other items at every depth must have unique names.
-					ValidateDuplicateNames(((ScreenItem)screen).Children.Recursive().Where(si => si.Type != ScreenItemType.ActionSeparator && si.Type != ScreenItemType.ActionGroupSeparator && si.Type != ScreenItemType.QuerySeparator).Select(si => si.Name), "child item", context);
+					// All items at every depth must have unique names.
+					ValidateDuplicateNames(((ScreenItem)screen).Children.Recursive().Select(si => si.Name), "child item", context);
 				});
 		}
 

@@ -269,15 +269,15 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
             // Any other action type leaves the result false.
             switch (wizardAction.ActionType)
             {
-                case Data.Contracts.Actions.ActionType.New:
+                case Data.Contracts.Actions.ActionType.WizardCreateNew:
                     result = securable.Security.IsAnyPrivate(CodeCruiser.Data.Contracts.Security.SecurityPermission.Create);
                     break;
-                case Data.Contracts.Actions.ActionType.Edit:
+                case Data.Contracts.Actions.ActionType.WizardEdit:
                     result = securable.Security.IsAnyPrivate(
                         CodeCruiser.Data.Contracts.Security.SecurityPermission.Read,
                         CodeCruiser.Data.Contracts.Security.SecurityPermission.Update);
                     break;
-                case Data.Contracts.Actions.ActionType.Detail:
+                case Data.Contracts.Actions.ActionType.WizardView:
                     result = securable.Security.IsAnyPrivate(
                         CodeCruiser.Data.Contracts.Security.SecurityPermission.Read);
                     break;

@@ -1,5 +1,3 @@
-using SolveLix.CodeCruiser.Data.DataViewManager;
-using SolveLix.CodeCruiser.Data.Queries;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
 using SolveLix.DatatypeSystem.Contracts;

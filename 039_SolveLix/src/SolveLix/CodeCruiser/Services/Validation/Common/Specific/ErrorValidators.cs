@@ -6,25 +6,13 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
-using SolveLix.CodeCruiser.Data.Contracts.Animations;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.DataQueries;
-using SolveLix.CodeCruiser.Data.Contracts.DataViewManager;
-using SolveLix.CodeCruiser.Data.Contracts.Presets;
-using SolveLix.CodeCruiser.Data.Contracts.Queries;
-using SolveLix.CodeCruiser.Data.Contracts.References;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
-using SolveLix.CodeCruiser.Data.Contracts.Widgets;
-using SolveLix.CodeCruiser.Data.DataViewManager;
-using SolveLix.CodeCruiser.Data.Presenters;
-using SolveLix.CodeCruiser.Data.Queries;
-using SolveLix.CodeCruiser.Data.References;
 using SolveLix.CodeCruiser.Data.Screens;
-using SolveLix.CodeCruiser.Data.Widgets;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
-using EntityFieldAnimation = SolveLix.CodeCruiser.Data.Animations.EntityFieldAnimation;
 namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
 {
     /// <summary>

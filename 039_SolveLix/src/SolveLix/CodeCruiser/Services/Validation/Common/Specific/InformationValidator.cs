@@ -1,5 +1,3 @@
-using SolveLix.CodeCruiser.Data.DataViewManager;
-using SolveLix.CodeCruiser.Data.Queries;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
 namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
@@ -10,6 +8,6 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
     public abstract class InformationValidator<TInput> : CommonDataValidator<TInput>
     {
         protected InformationValidator(ISolutionService solutionService) : base(solutionService) { }
-        public override ValidationType Type => ValidationType.Information;
+        public override ValidationType Type => ValidationType.Info;
     }
 }

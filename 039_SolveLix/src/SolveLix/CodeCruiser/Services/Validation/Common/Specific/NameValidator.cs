@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using FluentValidation.Validators;
+using FluentValidation;
 using SolveLix.CodeCruiser.Data.Contracts;
 
 namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
     {
         private readonly string _value;
         private readonly NameErrors _nameErrors;
-        private readonly CustomContext _context;
+        private readonly ValidationContext<object> _context;
         private readonly string _propertyName;
 
 
@@ -50,7 +50,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
 
 
 
-        private NameValidator(string value, NameErrors nameErrors, CustomContext context, string propertyName)
+        private NameValidator(string value, NameErrors nameErrors, ValidationContext<object> context, string propertyName)
         {
             _value = value;
             _nameErrors = nameErrors;
@@ -60,7 +60,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
 
 
 
-        public static void Validate(string value, NameErrors nameErrors, CustomContext context, string propertyName = "Name") { new NameValidator(value, nameErrors, context, propertyName).Validate(); }
+        public static void Validate(string value, NameErrors nameErrors, ValidationContext<object> context, string propertyName = "Name") { new NameValidator(value, nameErrors, context, propertyName).Validate(); }
 
 
 
