@@ -19,6 +19,7 @@ using SolveLix.CodeCruiser.Export.Data.Screens;
 using SolveLix.CodeCruiser.Export.Data.Security;
 using Microsoft.Extensions.Logging;
 using SolveLix.Common.Logging;
+using ILogger = SolveLix.Common.Logging.ILogger;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 
 namespace SolveLix.CodeCruiser.Export.Data;

@@ -8,7 +8,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Sql
 
         public int RowsPerEntity { get; set; }
 
-        public SQLPlatformTypes Platform { get; set; } = SQLPlatformTypes.SqlServer;
+        public SQLPlatformTypes Platform { get; set; } = SQLPlatformTypes.MSSQL;
 
         public string? FilledRowsJson { get; set; }
         public string? PreGeneratedSql { get; set; }
