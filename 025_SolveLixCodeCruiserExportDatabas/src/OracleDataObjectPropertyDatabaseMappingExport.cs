@@ -30,7 +30,7 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle
             {
                 switch (DatabaseMapping.Type)
                 {
-                    case OracleFieldType.None:
+                    case OracleFieldType.Regular:
                         return DatabaseGeneratedOption.None;
 
                     case OracleFieldType.Identity:

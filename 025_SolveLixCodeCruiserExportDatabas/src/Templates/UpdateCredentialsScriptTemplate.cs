@@ -1,7 +1,7 @@
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using System.CodeDom.Compiler;
 using SolveLix.CodeCruiser.Export.Data.Sql;
-using SolveLix.Data.Contracts.Utils.StringHelper;
+using static SolveLix.Data.Contracts.Utils.StringHelper;
 
 namespace SolveLix.CodeCruiser.Export.Database.Oracle.Templates
 {

@@ -24,7 +24,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MSSQL
             {
                 switch (DatabaseMapping.Type)
                 {
-                    case MSSQLFieldType.Plain:
+                    case MSSQLFieldType.Regular:
                         return DatabaseGeneratedOption.None;
 
                     case MSSQLFieldType.Identity:
@@ -32,7 +32,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MSSQL
                         // plain, with no error.
                         return SupportsIdentityGenerationDataType() ? DatabaseGeneratedOption.Identity : DatabaseGeneratedOption.None;
 
-                    case MSSQLFieldType.Calculated:
+                    case MSSQLFieldType.Computed:
                         return DatabaseGeneratedOption.Computed;
 
                     default:

@@ -34,7 +34,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL
                 // exception below.
                 switch (DatabaseMapping.Type)
                 {
-                    case MySQLFieldType.Number:
+                    case MySQLFieldType.Regular:
                         return DatabaseGeneratedOption.None;
 
                     case MySQLFieldType.Identity:
@@ -43,7 +43,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL
                         // treated as supplied by the caller.
                         return SupportsIdentityGenerationDataType() ? DatabaseGeneratedOption.Identity : DatabaseGeneratedOption.None;
 
-                    case MySQLFieldType.ComputedValue:
+                    case MySQLFieldType.Computed:
                         return DatabaseGeneratedOption.Computed;
                 }
 

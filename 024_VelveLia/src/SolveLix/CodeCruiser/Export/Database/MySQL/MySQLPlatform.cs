@@ -23,8 +23,8 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL
 
         public string Name => "MySQL";
 
-        public PlatformTypes PlatformType => PlatformTypes.Sql;
+        public PlatformTypes PlatformType => PlatformTypes.SQL;
 
-        public SQLPlatformTypes Type => SQLPlatformTypes.MySQL;
+        public SQLPlatformTypes Type => SQLPlatformTypes.MySql;
     }
 }

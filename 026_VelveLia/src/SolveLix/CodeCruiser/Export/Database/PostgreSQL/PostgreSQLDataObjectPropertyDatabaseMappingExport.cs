@@ -32,14 +32,14 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
             {
                 switch (this.DatabaseMapping.Type)
                 {
-                    case PostgreSQLFieldType.Default:
-                        return DatabaseGeneratedOption.Default;
+                    case PostgreSQLFieldType.Regular:
+                        return DatabaseGeneratedOption.None;
                     case PostgreSQLFieldType.Identity:
                         // An identity setting on a data type that cannot be identity-generated
-                        // falls back to Default instead of failing the export.
+                        // falls back to None instead of failing the export.
                         return this.SupportsIdentityGenerationDataType()
                             ? DatabaseGeneratedOption.Identity
-                            : DatabaseGeneratedOption.Default;
+                            : DatabaseGeneratedOption.None;
                     case PostgreSQLFieldType.Computed:
                         return DatabaseGeneratedOption.Computed;
                     default:

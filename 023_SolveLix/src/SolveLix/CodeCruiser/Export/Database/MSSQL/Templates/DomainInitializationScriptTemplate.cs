@@ -10,10 +10,7 @@ using SolveLix.Common;
 using static System.Environment;
 
 using System;
-using SolveLix.CodeCruiser.Export.Data.Contracts.Security;
-using SolveLix.Data.Contracts.Security;
-using SolveLix.Data.Contracts.Utils.StringHelper;
-using SolveLix.Data.Contracts.Domain;
+using static SolveLix.Data.Contracts.Utils.StringHelper;
 
 namespace SolveLix.CodeCruiser.Export.Database.MSSQL.Templates
 {

@@ -6,9 +6,8 @@ using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.Common;
 
 using System;
-using SolveLix.CodeCruiser.Export.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Export.Data.Sql;
-using SolveLix.Data.Contracts.Utils.StringHelper;
+using static SolveLix.Data.Contracts.Utils.StringHelper;
 using static System.Environment;
 
 namespace SolveLix.CodeCruiser.Export.Database.MSSQL.Templates

@@ -3,7 +3,7 @@ using System.CodeDom.Compiler;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.Sql;
-using SolveLix.Data.Contracts.Utils.StringHelper;
+using static SolveLix.Data.Contracts.Utils.StringHelper;
 using SolveLix.Database.MySQL.Objects;
 
 namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
@@ -131,7 +131,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
                     "SELECT 1, ");
             this.Write(this.ToStringHelper.ToStringWithCulture(ScriptUtils.GetStringConstant(ScriptObject.AdminLogin)));
             this.Write(", N'Administrator', 0, 0, ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.AdminPasswordHash.ToHex(true)));
+            this.Write(this.ToStringHelper.ToStringWithCulture(HexProcessor.ToHex(ScriptObject.AdminPasswordHash, true)));
             this.Write(", 1, 1 FROM DUAL \r\nWHERE NOT EXISTS (SELECT * FROM `");
             this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.Schema));
             this.Write("`.`");

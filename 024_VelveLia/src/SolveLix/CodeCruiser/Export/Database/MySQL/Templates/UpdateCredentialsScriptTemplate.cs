@@ -2,7 +2,7 @@ using System.CodeDom.Compiler;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.Sql;
-using SolveLix.Data.Contracts.Utils.StringHelper;
+using static SolveLix.Data.Contracts.Utils.StringHelper;
 using SolveLix.Database.MySQL.Objects;
 
 namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
@@ -27,7 +27,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
             this.Write("users`\r\nSET account_name = ");
             this.Write(this.ToStringHelper.ToStringWithCulture(ScriptUtils.GetStringConstant(ScriptObject.AdminLogin, true)));
             this.Write(", password_hash = ");
-            this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.AdminPasswordHash.ToHex(true)));
+            this.Write(this.ToStringHelper.ToStringWithCulture(HexProcessor.ToHex(ScriptObject.AdminPasswordHash, true)));
             this.Write("\r\nWHERE Id = 1;");
             return this.GenerationEnvironment.ToString();
         }

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient;
 
-public sealed class GUIGenerator : IGUIGenerator
+public sealed partial class GUIGenerator : IGUIGenerator
 {
 	private static void AddControl(Designer designer,
 		DesignerControl control)

@@ -19,7 +19,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient;
 [UserControlExportImportFormat]
 
 [Obsolete]
-public sealed class WizardPageLegacy : DesignerHolder<WizardPagesGroupLegacy, WizardPageLegacy>, IWizardPage
+public sealed class WizardPageLegacy : DesignerHolder<WizardPagesGroupLegacy, WizardPageLegacy>, IWizardPage, IWizardItem
 {
 	#region ctor
 

@@ -1,6 +1,5 @@
 using System.IO;
 using SolveLix.CodeCruiser.Export.Data.Contracts;
-using SolveLix.CodeCruiser.Export.Data.Contracts.Extensions;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation;
 
