@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
     {
         public override string TransformText()
         {
-            var systemNamespace = ((MySQLConnectionSettings)ScriptObject.DatabaseConnectionSettings).GetSystemNamespace();
+            (string Schema, string TablePrefix) systemNamespace = ((MySQLConnectionSettings)ScriptObject.DatabaseConnectionSettings).GetSystemNamespace();
             this.Write("DELIMITER GO\r\n\r\n/*****************  Update Objects  ******************************/\r\n\r\nDROP TEMPO" +
                     "RARY TABLE IF EXISTS `");
             this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.Schema));

@@ -14,7 +14,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
     {
         public override string TransformText()
         {
-            var systemNamespace = ((MySQLConnectionSettings)ScriptObject.DatabaseConnectionSettings).GetSystemNamespace();
+            (string Schema, string TablePrefix) systemNamespace = ((MySQLConnectionSettings)ScriptObject.DatabaseConnectionSettings).GetSystemNamespace();
             this.Write("/*****************  Update Admin account credentials  ******************************/\r\n" +
                     "\r\n-- Set admin account name = \'");
             this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.AdminLogin));
