@@ -79,11 +79,11 @@ namespace SolveLix.CodeCruiser.Export.Data
         public IResourceManager BinaryResourceManager { get; }
 
         /// <summary>
-        /// Folder is the only project of the web client.
+        /// WebAngular is the only project of the web client.
         /// </summary>
         public IEnumerable<StandardProjects> GetFolderProjects()
         {
-            yield return StandardProjects.Folder;
+            yield return StandardProjects.WebAngular;
         }
 
         /// <summary>
@@ -94,25 +94,24 @@ namespace SolveLix.CodeCruiser.Export.Data
         {
             switch (project)
             {
-                case StandardProjects.DataTransferObject:
-                case StandardProjects.SupportReporting:
-                case StandardProjects.Infrastructure:
-                case StandardProjects.Data:
-                case StandardProjects.DomainFramework:
-                case StandardProjects.Tests:
-                case StandardProjects.ApiHandlers:
+                case StandardProjects.Contracts:
+                case StandardProjects.WebApi:
+                case StandardProjects.WebApiContracts:
+                case StandardProjects.WebApiControllers:
+                case StandardProjects.WebApiDataAccess:
+                case StandardProjects.WebApiServer:
+                case StandardProjects.WebApiTests:
                     // The cast assumes Module is the concrete Module type; any other IModule
                     // implementation would throw InvalidCastException here.
                     return _webApiCommonUsings ??= new ModuleFilteredCommonUsings((SolveLix.CodeCruiser.Data.Module)Module, new WebApiCommonUsings());
-                case StandardProjects.WebClient:
-                case StandardProjects.WizardObjectProject:
-                case StandardProjects.Framework:
-                case StandardProjects.AssemblyInfo:
-                case StandardProjects.Presentation:
-                case StandardProjects.WizardProject:
-                case StandardProjects.StandardMenu:
+                case StandardProjects.Common:
+                case StandardProjects.Client:
+                case StandardProjects.Console:
+                case StandardProjects.ClientContracts:
+                case StandardProjects.ClientServicesContracts:
+                case StandardProjects.ClientServerServices:
                     return _winClientCommonUsings ??= new ModuleFilteredCommonUsings((SolveLix.CodeCruiser.Data.Module)Module, new WinClientCommonUsings());
-                case StandardProjects.Folder:
+                case StandardProjects.WebAngular:
                     return _webAngularCommonUsings ??= new ModuleFilteredCommonUsings((SolveLix.CodeCruiser.Data.Module)Module, new JavaScriptCommonUsings());
                 default:
                     throw new ArgumentOutOfRangeException(nameof(project), project, null);
@@ -131,23 +130,22 @@ namespace SolveLix.CodeCruiser.Export.Data
             
             switch (project)
             {
-                case StandardProjects.DataTransferObject:
-                case StandardProjects.SupportReporting:
-                case StandardProjects.Infrastructure:
-                case StandardProjects.Data:
-                case StandardProjects.DomainFramework:
-                case StandardProjects.Tests:
-                case StandardProjects.ApiHandlers:
+                case StandardProjects.Contracts:
+                case StandardProjects.WebApi:
+                case StandardProjects.WebApiContracts:
+                case StandardProjects.WebApiControllers:
+                case StandardProjects.WebApiDataAccess:
+                case StandardProjects.WebApiServer:
+                case StandardProjects.WebApiTests:
                     return new WebApiExportDataTypeManager(Module.GetTypesManager(), commonUsings);
-                case StandardProjects.WebClient:
-                case StandardProjects.WizardObjectProject:
-                case StandardProjects.Framework:
-                case StandardProjects.AssemblyInfo:
-                case StandardProjects.Presentation:
-                case StandardProjects.WizardProject:
-                case StandardProjects.StandardMenu:
+                case StandardProjects.Common:
+                case StandardProjects.Client:
+                case StandardProjects.Console:
+                case StandardProjects.ClientContracts:
+                case StandardProjects.ClientServicesContracts:
+                case StandardProjects.ClientServerServices:
                     return new WinClientExportDataTypeManager(Module.GetTypesManager(), commonUsings);
-                case StandardProjects.Folder:
+                case StandardProjects.WebAngular:
                     // The web type manager takes no usings.
                     return new JavaScriptExportDataTypeManager(Module.GetTypesManager());
                 default:
@@ -165,23 +163,22 @@ namespace SolveLix.CodeCruiser.Export.Data
 
             switch (project)
             {
-                case StandardProjects.DataTransferObject:
-                case StandardProjects.SupportReporting:
-                case StandardProjects.Infrastructure:
-                case StandardProjects.Data:
-                case StandardProjects.DomainFramework:
-                case StandardProjects.Tests:
-                case StandardProjects.ApiHandlers:
+                case StandardProjects.Contracts:
+                case StandardProjects.WebApi:
+                case StandardProjects.WebApiContracts:
+                case StandardProjects.WebApiControllers:
+                case StandardProjects.WebApiDataAccess:
+                case StandardProjects.WebApiServer:
+                case StandardProjects.WebApiTests:
                     return new WebApiExportGlobalContextsContainer(commonUsings, GetGlobalContexts(true));
-                case StandardProjects.WebClient:
-                case StandardProjects.WizardObjectProject:
-                case StandardProjects.Framework:
-                case StandardProjects.AssemblyInfo:
-                case StandardProjects.Presentation:
-                case StandardProjects.WizardProject:
-                case StandardProjects.StandardMenu:
+                case StandardProjects.Common:
+                case StandardProjects.Client:
+                case StandardProjects.Console:
+                case StandardProjects.ClientContracts:
+                case StandardProjects.ClientServicesContracts:
+                case StandardProjects.ClientServerServices:
                     return new WinClientExportGlobalContextsContainer(commonUsings, GetGlobalContexts(false));
-                case StandardProjects.Folder:
+                case StandardProjects.WebAngular:
                     return new WebAngularExportGlobalContextsContainer(commonUsings, GetGlobalContexts(false));
                 default:
                     throw new ArgumentOutOfRangeException(nameof(project), project, null);
@@ -196,23 +193,22 @@ namespace SolveLix.CodeCruiser.Export.Data
         {
             switch (project)
             {
-                case StandardProjects.DataTransferObject:
-                case StandardProjects.SupportReporting:
-                case StandardProjects.Infrastructure:
-                case StandardProjects.Data:
-                case StandardProjects.DomainFramework:
-                case StandardProjects.Tests:
-                case StandardProjects.ApiHandlers:
+                case StandardProjects.Contracts:
+                case StandardProjects.WebApi:
+                case StandardProjects.WebApiContracts:
+                case StandardProjects.WebApiControllers:
+                case StandardProjects.WebApiDataAccess:
+                case StandardProjects.WebApiServer:
+                case StandardProjects.WebApiTests:
                     return new WebApiPermissionsContainer(Security);
-                case StandardProjects.WebClient:
-                case StandardProjects.WizardObjectProject:
-                case StandardProjects.Framework:
-                case StandardProjects.AssemblyInfo:
-                case StandardProjects.Presentation:
-                case StandardProjects.WizardProject:
-                case StandardProjects.StandardMenu:
+                case StandardProjects.Common:
+                case StandardProjects.Client:
+                case StandardProjects.Console:
+                case StandardProjects.ClientContracts:
+                case StandardProjects.ClientServicesContracts:
+                case StandardProjects.ClientServerServices:
                     return new WinClientPermissionsContainer(Security);
-                case StandardProjects.Folder:
+                case StandardProjects.WebAngular:
                     return new WebAngularPermissionsContainer(Security);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(project), project, null);

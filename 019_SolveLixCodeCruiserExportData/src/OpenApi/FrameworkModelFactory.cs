@@ -1,6 +1,5 @@
 using BusinessFramework.Contracts.Actions;
 using SolveLix.CodeCruiser.Export.Data.OpenAPI.Resources;
-using SolveLix.CodeCruiser.Export.Data.OpenApi.Models;
 using SolveLix.Common;
 using Microsoft.OpenApi.Any;
 using Microsoft.OpenApi.Models;

@@ -1,7 +1,6 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Extension;
 using SolveLix.CodeCruiser.Export.Data.OpenAPI.Resources;
-using SolveLix.CodeCruiser.Export.Data.OpenApi.Models;
 using SolveLix.Common;
 using SolveLix.DatatypeSystem.Contracts;
 using Microsoft.OpenApi.Models;
