@@ -1,4 +1,3 @@
-global using Common.Logging;
 global using SolveLix.CodeCruiser.Data.Contracts;
 global using SolveLix.Database.Contracts;
 global using SolveLix.ViewModels;
@@ -7,4 +6,3 @@ global using System.Collections.Generic;
 global using System.Linq;
 global using System.Text;
 global using System.Threading.Tasks;
-global using Telerik.Windows.Controls.Legacy;

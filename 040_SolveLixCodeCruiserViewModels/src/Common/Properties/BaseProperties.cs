@@ -36,7 +36,6 @@ using SolveLix.Data.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.TreeView;
 using System.Windows.Input;
-using SolveLix.CodeCruiser.Data.Resources;
 
 namespace SolveLix.CodeCruiser.ViewModels.Common.Properties
 {

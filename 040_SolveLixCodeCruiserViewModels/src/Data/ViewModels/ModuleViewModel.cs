@@ -1,10 +1,6 @@
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
 {
     using Common;
-    using Common.Collections;
-    using Common.TypeHelpers;
-    using Contracts.DataObjects;
-    using Data.DataObjects;
     using SolveLix.CodeCruiser.ViewModels.Properties;
     using SolveLix.CodeCruiser.ViewModels.Data.Properties;
     using SolveLix.CodeCruiser.ViewModels.Services.Localization;
@@ -45,13 +41,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
     using System.Collections.Generic;
     using System.Linq;
     using Contexts;
-    using Data.DataQueries;
-    using Data.Types;
     using Notifiers;
-    using Common.Consts;
-    using Common.Reflection;
-    using Contracts.DatatypeSystem;
-    using DatatypeSystem.Contracts.Attributes;
     using SolveLix.Common;
     using SolveLix.CodeCruiser.Services.Contracts.Settings;
     using SolveLix.DatatypeSystem;

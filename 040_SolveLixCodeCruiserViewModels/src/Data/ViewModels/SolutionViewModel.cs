@@ -10,7 +10,6 @@ using SolveLix.Data.Contracts;
 using SolveLix.Services.Contracts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;
-using SolveLix.ViewModels.Validation;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
 {

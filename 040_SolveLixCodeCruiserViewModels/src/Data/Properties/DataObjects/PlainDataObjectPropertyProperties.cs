@@ -21,7 +21,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Expressions;
 using SolveLix.CodeCruiser.Data.Contracts.Validation;
 using SolveLix.CodeCruiser.Data.Contracts.Types;
 using SolveLix.CodeCruiser.Data.Contracts.FileStorages;
-using SolveLix.CodeCruiser.Data.Formatting.DataTypes;
 using DisplayResources = SolveLix.CodeCruiser.ViewModels.Properties.DisplayResources;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects

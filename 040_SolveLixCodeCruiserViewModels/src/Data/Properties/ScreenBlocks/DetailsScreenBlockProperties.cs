@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Linq;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Common.Properties;
-using SolveLix.CodeCruiser.ViewModels.Contracts.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Common;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
-using SolveLix.CodeCruiser.ViewModels.Contracts.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Properties;

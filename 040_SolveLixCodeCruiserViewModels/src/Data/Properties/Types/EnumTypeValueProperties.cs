@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 using System.Windows.Media;
-using SolveLix.CodeCruiser.Data.Actions.Inputs.InputValueEditors;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Types;

@@ -5,11 +5,8 @@ using SolveLix.ViewModels.TreeView.Attributes;
 
 using System.Linq;
 
-using SolveLix.CodeCruiser.DataDriver;
-using SolveLix.CodeCruiser.ViewModels.Common.Resources.Objects.CS;
 using SolveLix.Common;
 using SolveLix.Common.Collections;
-using SolveLix.Common.IO;
 using SolveLix.Data.Contracts;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.Windows;

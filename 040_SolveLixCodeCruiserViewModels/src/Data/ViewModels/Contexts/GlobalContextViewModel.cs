@@ -8,7 +8,6 @@ using SolveLix.Common.Collections;
 using SolveLix.Data.Contracts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;
-using SolveLix.ViewModels.TreeView.Events;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Contexts
 {

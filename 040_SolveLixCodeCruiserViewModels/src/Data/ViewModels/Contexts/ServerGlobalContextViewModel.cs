@@ -2,7 +2,6 @@ using SolveLix.CodeCruiser.Data.Contexts;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Contexts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;
-using SolveLix.ViewModels.TreeView.Events;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Contexts
 {

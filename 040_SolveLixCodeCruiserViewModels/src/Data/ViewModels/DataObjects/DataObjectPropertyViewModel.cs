@@ -1,4 +1,3 @@
-using SolveLix.CodeCruiser.Data.Contracts.Caluculated;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security;
 using SolveLix.ViewModels.TreeView;
 using PropertyResources = SolveLix.CodeCruiser.ViewModels.Properties.Resources;
@@ -6,27 +5,19 @@ using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.QueryResults;
-using SolveLix.CodeCruiser.ViewModels.Services.Adapters;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
-using SolveLix.DatatypeSystem.Widgets;
 using SolveLix.ViewModels.TreeView.Attributes;
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.Data.Services.Validation;
-using SolveLix.CodeCruiser.ViewModels.Data.DataCommands;
 using SolveLix.Services.Contracts.Commands;
-using SolveLix.CodeCruiser.ViewModels.Contracts.SimpleExpression;
-using SolveLix.CodeCruiser.ViewModels.Data.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataCommands;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.DialogViewModels;
 using SolveLix.Common.Resources;
-using SolveLix.DatatypeSystem.Text;
 using SolveLix.ViewModels.Services;
-using SolveLix.ViewModels.UndoRedo;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries.Common;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataQueries;
-using SolveLix.CodeCruiser.Data.Contracts.Datatypes;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.CodeCruiser.Data.Security;

@@ -7,7 +7,6 @@ using PropertyResources = SolveLix.CodeCruiser.ViewModels.Properties.Resources;
 using SolveLix.ViewModels.TreeView.Properties;
 using SolveLix.ViewModels.Services;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
-using SolveLix.CodeCruiser.ViewModels.Caluculated;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using SolveLix.CodeCruiser.Data.Contracts.Data.Types;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Screens;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Types;
@@ -10,7 +9,6 @@ using SolveLix.Data.Contracts;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;
-using SolveLix.ViewModels.TreeView.Editors;
 using SolveLix.ViewModels.TreeView.Folders;
 using SolveLix.ViewModels.TreeView.Properties;
 

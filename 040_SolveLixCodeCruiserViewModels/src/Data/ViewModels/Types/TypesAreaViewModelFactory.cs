@@ -1,16 +1,6 @@
-using SolveLix.CodeCruiser.Data.Collections;
-using SolveLix.CodeCruiser.Data.Contracts.Data.Collections;
-using SolveLix.CodeCruiser.Data.Contracts.Data.Expressions;
-using SolveLix.CodeCruiser.Data.Contracts.Data.References;
-using SolveLix.CodeCruiser.Data.Contracts.Data.Types;
-using SolveLix.CodeCruiser.Data.Contracts.Data.ValidationRules;
-using SolveLix.CodeCruiser.Data.Expressions.List;
 using SolveLix.CodeCruiser.Data.Types;
-using SolveLix.CodeCruiser.Data.ValidationRules.Base;
-using SolveLix.CodeCruiser.Data.ValidationRules.Scripts;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Types;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.ValidationRules;
-using SolveLix.CodeCruiser.ViewModels.Launcher;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.ViewModels.TreeView;
 

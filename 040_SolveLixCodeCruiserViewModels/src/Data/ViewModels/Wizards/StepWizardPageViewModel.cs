@@ -7,7 +7,6 @@ using SolveLix.CodeCruiser.ViewModels.Data.Properties.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PageEditors;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Records;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;

@@ -6,7 +6,6 @@ using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Records;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;

@@ -1,5 +1,4 @@
 using System;
-using SolveLix.CodeCruiser.Data.Contracts.Workflows;
 using SolveLix.CodeCruiser.Data.Workflows;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Workflows;
 using SolveLix.CodeCruiser.ViewModels.Properties;

@@ -1,4 +1,3 @@
-using SolveLix.CodeCruiser.Data.Contracts.Exceptions;
 using SolveLix.CodeCruiser.Data.Contracts.Expressions;
 using SolveLix.CodeCruiser.Data.FileStorages.Settings;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.FileStorages;

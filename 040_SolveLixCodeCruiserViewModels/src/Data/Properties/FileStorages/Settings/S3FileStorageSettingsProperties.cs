@@ -1,5 +1,4 @@
 using SolveLix.CodeCruiser.Data.FileStorages.Settings;
-using SolveLix.CodeCruiser.ViewModels.Contracts.Common;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.FileStorages.Settings;
 using System.ComponentModel.DataAnnotations;

@@ -5,39 +5,24 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs
     using SolveLix.CodeCruiser.Data;
     using SolveLix.CodeCruiser.Data.Contracts.Common;
     using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
-    using SolveLix.CodeCruiser.Data.Contracts.ObjectModel;
     using SolveLix.CodeCruiser.Data.Contracts.Security;
     using SolveLix.CodeCruiser.Data.Contracts.Solution;
-    using SolveLix.CodeCruiser.Services.Contracts.Data;
-    using SolveLix.CodeCruiser.Services.Contracts.Database.Migration;
-    using SolveLix.CodeCruiser.Services.Contracts.Resources;
     using SolveLix.CodeCruiser.ViewModels.Common;
     using SolveLix.CodeCruiser.ViewModels.Contracts;
-    using SolveLix.CodeCruiser.ViewModels.ObjectModel;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security;
-    using SolveLix.CodeCruiser.ViewModels.ExecutiveSummary;
-    using SolveLix.CodeCruiser.ViewModels.Menus;
     using SolveLix.CodeCruiser.ViewModels.Properties;
     using SolveLix.Common;
     using SolveLix.Common.Data;
-    using SolveLix.Common.Expressions;
     using SolveLix.Common.Resources;
     using SolveLix.DatatypeSystem.Contracts;
     using SolveLix.Database.Contracts;
-    using SolveLix.Database.Contracts.Dialects;
-    using SolveLix.Database.Contracts.Expressions;
     using SolveLix.Database.Contracts.Objects;
-    using SolveLix.Database.Contracts.Platform;
     using SolveLix.Services.Contracts.Commands;
-    using SolveLix.Services.Contracts.Images;
     using SolveLix.Services.Contracts.Windows;
     using SolveLix.ViewModels;
-    using SolveLix.ViewModels.Documents;
-    using SolveLix.ViewModels.PropertySheet;
     using SolveLix.ViewModels.TreeView;
-    using PropertySheet;
 
     /// <summary>
     /// This factory only forwards to the three generated tab factories, so each tab keeps the

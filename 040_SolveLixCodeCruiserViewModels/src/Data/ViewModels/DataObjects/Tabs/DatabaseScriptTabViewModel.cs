@@ -3,8 +3,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Database;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Database.Management;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.Database.Contracts;
-using SolveLix.Database.Contracts.Dialects;
-using SolveLix.Database.Contracts.Platform;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.TreeView;

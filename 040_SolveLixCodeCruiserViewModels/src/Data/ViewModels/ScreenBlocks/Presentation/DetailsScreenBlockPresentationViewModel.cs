@@ -7,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
-using SolveLix.CodeCruiser.Data.ScreenBlocks.Details;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Details;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Types;

@@ -1,9 +1,6 @@
 using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.ViewModels.Common;
-using SolveLix.CodeCruiser.ViewModels.Data.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Properties;
-using SolveLix.CodeCruiser.ViewModels.ViewModels.TreeView;
-using SolveLix.CodeCruiser.ViewModels.WizardCommandSettings;
 using SolveLix.Common;
 using SolveLix.ViewModels.TreeView;
 using System.Collections.Specialized;

@@ -7,8 +7,6 @@ using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens;
 using SolveLix.CodeCruiser.ViewModels.Properties;
-using SolveLix.CodeCruiser.ViewModels.ViewModels.TreeView;
-using SolveLix.CodeCruiser.ViewModels.WizardCommandSettings;
 using SolveLix.Common;
 using SolveLix.ViewModels.TreeView;
 using System;
