@@ -10,19 +10,19 @@ namespace SolveLix.CodeCruiser.Export.Runner
     using Common.Logging;
     using Common.Progress;
 
-    using Data.Contracts;
-    using Data.Contracts.Solution;
-    using Data.Serialization;
+    using SolveLix.CodeCruiser.Data.Contracts;
+    using SolveLix.CodeCruiser.Data.Contracts.Solution;
+    using SolveLix.CodeCruiser.Data.Serialization;
 
-    using ExportModule.Contracts;
+    using SolveLix.CodeCruiser.ExportModule.Contracts;
 
     using Microsoft.Extensions.DependencyInjection;
 
-    using Services.Contracts;
-    using Services.Contracts.Export;
-    using Services.Contracts.Settings;
+    using SolveLix.CodeCruiser.Services.Contracts;
+    using SolveLix.CodeCruiser.Services.Contracts.Export;
+    using SolveLix.CodeCruiser.Services.Contracts.Settings;
 
-    using ViewModels.Progress;
+    using SolveLix.ViewModels.Progress;
 
     public static class ConsoleRunnerProgram
     {
@@ -62,7 +62,7 @@ namespace SolveLix.CodeCruiser.Export.Runner
                 // path.
                 var solutionType = Directory.Exists(solutionPath)
                                        ?
-                                       SerializationType.PlainDirectory
+                                       SerializationType.Json
                                        : SolutionSerialization.GetTypeFromSolutionPath(solutionPath);
                 var solutionManager = scope.GetRequiredService<ISolutionManager>();
                 var solution = solutionManager.Load(solutionPath, solutionType);
