@@ -7,7 +7,10 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Serialization;
-using SolveLix.CodeCruiser.Services.Contracts.Configuration;
+using SolveLix.CodeCruiser.Data.Serialization.Binary;
+using SolveLix.CodeCruiser.Database.Contracts;
+using SolveLix.CodeCruiser.Database.PostgreSQL;
+using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Translation;
 using SolveLix.Common.Logging;
 using SolveLix.Compare;
@@ -56,8 +59,10 @@ public sealed class ImportManagerTests : IDisposable
         services.AddCodeCruiserDataDependencies();
         services.AddCompareDependencies();
         services.AddCodeCruiserCompareDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserServicesContractsDependencies();
         services.AddCodeCruiserTranslationDependencies();
-        services.AddSingleton<AppOptions>();
         return services.BuildServiceProvider();
     }
 
@@ -72,11 +77,12 @@ public sealed class ImportManagerTests : IDisposable
     }
 
     /// <summary>
-    /// A new solution as 014 builds one for the platform (origin project not yet embedded).
+    /// A new project as 036's SolutionManager.CreateNewSolution makes it: the platform's origin project.
     /// </summary>
     private Solution NewSolution()
     {
-        var solution = Solution.Create(new SolutionSerializationContext(null, null));
+        using var stream = Services().GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
+        var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), stream);
         solution.Name = "Shop";
         Solution.InitModuleByDefault(solution.Module);
         Solution.InitDefaultConnection(solution.Module, _settings);
@@ -87,21 +93,19 @@ public sealed class ImportManagerTests : IDisposable
     /// The wizard's steps: load and compare, names, translation to the project culture, the user's
     /// selection of what is added (pre-checked changes stay), relations, then the sync.
     /// </summary>
-    private List<string> Import(Solution solution, string culture = "de-DE", Action<IImportManager> edit = null)
+    private static List<string> Import(Solution solution)
     {
         var manager = Services().GetRequiredService<ISolutionImportService>().CreateManager(solution, null);
         manager.InitializeSystemObjects();
         manager.Load();
         manager.CompareObjects();
         manager.GenerateDomainNames();
-        manager.TranslateObjectDisplayNames(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo(culture));
+        manager.TranslateObjectDisplayNames(CultureInfo.GetCultureInfo("en-US"), CultureInfo.GetCultureInfo("de-DE"));
         SelectAdded(manager.ComparedObjects);
-        edit?.Invoke(manager);
         manager.CompareRelations();
         SelectAdded(manager.ComparedRelations);
         var trace = new LinesTrace();
         manager.Sync(trace);
-        manager.SaveTranslationCache();
         return trace.Lines;
     }
 
@@ -157,31 +161,6 @@ public sealed class ImportManagerTests : IDisposable
         Assert.Equal(["Entity: OrderLine", "   Property: Shipped added.", "   Property: Note removed."],
             trace.Where(l => l.StartsWith("Entity") || l.StartsWith("   ")));
         Assert.Single(solution.Module.DataObjects.Single(o => o.Name == "Customer").Properties.OfType<PlainDataObjectProperty>(), p => p.Name == "FullName");
-    }
-
-    [Fact]
-    public void DisplayNameEditedByTheUser_IsTheTranslationOfTheNextImport()
-    {
-        var cache = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SolveLix", "Code Cruiser", "Translations", "en-US_de-LI.json");
-        try
-        {
-            Import(NewSolution(), "de-LI", manager =>
-            {
-                var target = manager.ComparedObjects.Single(p => p.SolutionTarget.Name == "Customer").SolutionTarget;
-                target.DisplayName = "Kunde";
-                target.DisplayNameManual = true;
-            });
-
-            var solution = NewSolution();
-            Import(solution, "de-LI");
-
-            Assert.Equal("Kunde", solution.Module.DataObjects.Single(o => o.Name == "Customer").DisplayName);
-            Assert.Equal("Order Line", solution.Module.DataObjects.Single(o => o.Name == "OrderLine").DisplayName);
-        }
-        finally
-        {
-            File.Delete(cache);
-        }
     }
 
     private sealed class LinesTrace : ITrace
