@@ -1,4 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Database;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 
 namespace SolveLix.CodeCruiser.Export.Database.Oracle
 {
@@ -13,6 +16,8 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle
         /// </summary>
         public static void AddCodeCruiserExportDatabaseOracleDependencies(this IServiceCollection services)
         {
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, OracleMappingManager>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IPlatformController, OracleTemplatesPlatformController>());
         }
     }
 }

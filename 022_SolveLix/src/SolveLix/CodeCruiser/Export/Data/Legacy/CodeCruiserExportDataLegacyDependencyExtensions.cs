@@ -1,9 +1,11 @@
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient;
 
 namespace SolveLix.CodeCruiser.Export.Data.Legacy;
 
 /// <summary>
-/// Nothing is registered here; the method body is empty.
+/// Registers the legacy wizard GUI generator.
 /// </summary>
 public static class CodeCruiserExportDataLegacyDependencyExtensions
 {
@@ -14,5 +16,6 @@ public static class CodeCruiserExportDataLegacyDependencyExtensions
     public static void AddCodeCruiserExportDataLegacyDependencies(
         this IServiceCollection services)
     {
+        services.TryAddSingleton<IGUIGenerator, GUIGenerator>();
     }
 }

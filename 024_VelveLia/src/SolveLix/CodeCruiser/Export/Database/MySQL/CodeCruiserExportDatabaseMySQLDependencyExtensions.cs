@@ -1,4 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Database;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 
 namespace SolveLix.CodeCruiser.Export.Database.MySQL
 {
@@ -13,6 +16,8 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL
         /// <param name="services">Services collection.</param>
         public static void AddCodeCruiserExportDatabaseMySQLDependencies(this IServiceCollection services)
         {
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, MySQLMappingManager>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IPlatformController, MySQLTemplatesPlatformController>());
         }
     }
 }

@@ -1,4 +1,7 @@
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Database;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 
 namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
 {
@@ -13,6 +16,8 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
         /// <param name="services">The services.</param>
         public static void AddCodeCruiserExportDatabasePostgreSQLDependencies(this IServiceCollection services)
         {
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, PostgreSQLMappingManager>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IPlatformController, PostgreSQLTemplatesPlatformController>());
         }
     }
 }
