@@ -2,6 +2,7 @@ using SolveLix.CodeCruiser.Data.Contexts;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Export.Data.Common;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
+using SolveLix.CodeCruiser.Data.Contracts.Types;
 using SolveLix.DatatypeSystem.Contracts;
 using System.Collections.Generic;
 
@@ -34,6 +35,11 @@ namespace SolveLix.CodeCruiser.Export.Data.Contexts
         public IEnumerable<DataTypeHandle> GetUsedDataTypes(IExportDataTypeManager typesManager)
         {
             return Data.GetUsedDataTypes();
+        }
+
+        public bool HasEntityProperties(IDataTypeManager typeManager)
+        {
+            return Data.Properties.Any(p => typeManager.GetDataType(p.DataType) is IEntityDataType);
         }
     }
 }

@@ -5,6 +5,7 @@ using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
+using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
 using SolveLix.Database.Contracts;
@@ -17,7 +18,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain
     /// id, its properties the following ids, then its CUD actions.
     /// </summary>
     public abstract class EntityExport<T, TProperty> : SysObjectExport<T>, IEntityExport<T>
-        where T : IEntity
+        where T : IEntity, ISysObject
         where TProperty : IObjectPropertyExport
     {
         private readonly TProperty[] _properties;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SolveLix.CodeCruiser.Data.Actions.Implementations.Inputs;
-using SolveLix.CodeCruiser.Data.Contracts.Actions.Progressing.Result;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using Microsoft.OpenApi.Models;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Types;
-using SolveLix.CodeCruiser.Data.Mcp;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.OpenApi;
 using SolveLix.DatatypeSystem.Contracts;

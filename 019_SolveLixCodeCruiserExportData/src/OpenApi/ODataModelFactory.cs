@@ -1,5 +1,4 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Extension;
 using SolveLix.CodeCruiser.Export.Data.OpenAPI.Resources;
 using SolveLix.Common;
 using SolveLix.DatatypeSystem.Contracts;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
-using SolveLix.CodeCruiser.Data.Extension;
 using SolveLix.CodeCruiser.Export.Data.OpenAPI.Resources;
 using SolveLix.Common;
 using Microsoft.OpenApi.Models;

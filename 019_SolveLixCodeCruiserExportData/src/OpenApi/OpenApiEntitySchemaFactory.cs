@@ -4,7 +4,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Types;
 using SolveLix.CodeCruiser.Data.Contracts.Validation;
-using SolveLix.CodeCruiser.Data.Extension;
 using SolveLix.Common;
 using SolveLix.DatatypeSystem.Contracts;
 using Microsoft.OpenApi.Models;

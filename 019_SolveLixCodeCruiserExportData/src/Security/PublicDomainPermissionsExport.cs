@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
-using SolveLix.CodeCruiser.Data.Contracts.Services.V2.CodeGeneration;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Services.V2;
 
 namespace SolveLix.CodeCruiser.Export.Data.Security
 {

@@ -1,6 +1,5 @@
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
-using SolveLix.CodeCruiser.Data.Contracts.Processes.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Validation;
 using SolveLix.CodeCruiser.Export.Data.Actions.Service;
 

@@ -5,7 +5,6 @@ using SolveLix.CodeCruiser.Export.Data.Contracts;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
-using SolveLix.CodeCruiser.Export.Data.Data;
 using SolveLix.CodeCruiser.Export.Data.Screens;
 
 namespace SolveLix.CodeCruiser.Export.Data.WinClient

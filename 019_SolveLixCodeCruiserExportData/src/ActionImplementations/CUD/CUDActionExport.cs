@@ -2,7 +2,6 @@ using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates.Resources;
 using SolveLix.CodeCruiser.Export.Data.Domain;
-using SolveLix.CodeCruiser.Export.Data.Templates.CSharp;
 
 namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.CUD;
 

@@ -4,7 +4,6 @@ using SolveLix.CodeCruiser.Export.Data.Common;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates.Resources;
 using SolveLix.CodeCruiser.Export.Data.Domain;
-using SolveLix.CodeCruiser.Export.Data.Templates.CSharp;
 
 namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods;
 

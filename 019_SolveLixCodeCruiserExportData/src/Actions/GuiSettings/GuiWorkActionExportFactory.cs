@@ -7,11 +7,9 @@ using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Base;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
-using SolveLix.CodeCruiser.Data.Contracts.Models;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Screens;
-using SolveLix.CodeCruiser.Data.Types.Basic;
 using SolveLix.CodeCruiser.Export.Data.GuiSettings;
 
 namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings

@@ -1,17 +1,14 @@
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Base;
-using SolveLix.CodeCruiser.Data.Actions.Wizards;
 using SolveLix.CodeCruiser.Data.Common.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
-using SolveLix.CodeCruiser.Data.Export;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete;
 using SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs;
-using SolveLix.CodeCruiser.Export.Data.Inputs;
 using SolveLix.Common;
 using System;
 using System.Collections.Generic;

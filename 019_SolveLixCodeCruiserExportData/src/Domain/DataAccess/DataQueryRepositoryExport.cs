@@ -1,16 +1,10 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Context.Localization;
 using SolveLix.CodeCruiser.Data.Contracts.Contexts;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
-using SolveLix.CodeCruiser.Data.Contracts.DataObjects.Access;
-using SolveLix.CodeCruiser.Data.Contracts.DataObjects.Expressions;
 using SolveLix.CodeCruiser.Data.Contracts.DataQueries;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Contracts.Expressions.Services;
-using SolveLix.CodeCruiser.Data.Contracts.Expressions.Types;
-using SolveLix.CodeCruiser.Data.DataObjectsExtensions;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.Data.DataQueriesExtensions;
 using SolveLix.CodeCruiser.Export.Data.Common.Expressions;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;

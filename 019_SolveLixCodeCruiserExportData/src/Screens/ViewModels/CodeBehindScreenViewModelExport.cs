@@ -6,7 +6,6 @@ namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels
     using SolveLix.CodeCruiser.Data.Contracts.Common;
     using SolveLix.CodeCruiser.Data.Contracts.Expressions;
     using SolveLix.CodeCruiser.Data.Contracts.Export;
-    using SolveLix.CodeCruiser.Data.Contracts.View;
     using SolveLix.CodeCruiser.Data.Screens;
     using SolveLix.CodeCruiser.Export.Data.Actions;
     using SolveLix.CodeCruiser.Export.Data.Actions.Service;

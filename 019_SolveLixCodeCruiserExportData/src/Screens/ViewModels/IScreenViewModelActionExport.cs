@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Screens;
-using SolveLix.CodeCruiser.Data.Screens.Views;
 using SolveLix.CodeCruiser.Export.Data.Actions.Service;
 
 namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels

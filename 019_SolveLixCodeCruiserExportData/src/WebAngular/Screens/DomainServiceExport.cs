@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
-using SolveLix.CodeCruiser.Data.Contracts.Domain.Transform;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
 using SolveLix.DatatypeSystem.Contracts;

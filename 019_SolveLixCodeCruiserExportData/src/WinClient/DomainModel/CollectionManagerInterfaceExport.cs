@@ -1,5 +1,4 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Common.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Relations;

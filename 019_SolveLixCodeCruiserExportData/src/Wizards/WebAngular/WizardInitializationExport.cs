@@ -1,9 +1,7 @@
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.Wizards;
-using SolveLix.CodeCruiser.Data.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
-using SolveLix.CodeCruiser.Export.Data.Wizards.EmbeddedTemplates.Builder;
 using SolveLix.CodeCruiser.Export.Data.WinClient;
 using SolveLix.Common.Data;
 

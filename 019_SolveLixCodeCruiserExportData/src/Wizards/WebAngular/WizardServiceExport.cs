@@ -5,7 +5,6 @@ using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.Wizards;
-using SolveLix.CodeCruiser.Data.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
 using SolveLix.CodeCruiser.Export.Data.Contracts;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;

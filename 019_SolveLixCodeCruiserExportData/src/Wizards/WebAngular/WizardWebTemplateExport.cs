@@ -5,7 +5,6 @@ using SolveLix.CodeCruiser.Export.Data.Wizards;
 using System.Collections.Generic;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.Wizards;
-using SolveLix.CodeCruiser.Data.Wizards._Obsolete;
 
 namespace SolveLix.CodeCruiser.Export.Data.Wizards.WebAngular
 {
