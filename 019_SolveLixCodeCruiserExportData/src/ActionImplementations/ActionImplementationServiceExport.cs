@@ -88,21 +88,21 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations
             TActionImplementationExport implementation, IExportDataTypeManager typesManager)
         {
             return new ActionImplementationGetConfirmMessageMethodExport<TActionImplementation, TActionImplementationExport>(
-                GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Confirm));
+                GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Message));
         }
 
         protected ActionImplementationCanExecuteClauseMethodExport<TActionImplementation, TActionImplementationExport> GetCanExecuteClauseMethod(
             TActionImplementationExport implementation, IExportDataTypeManager typesManager)
         {
             return new ActionImplementationCanExecuteClauseMethodExport<TActionImplementation, TActionImplementationExport>(
-                GetMethodSignature(implementation, typesManager, ActionParameterUsingType.CanExecute));
+                GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Clause));
         }
 
         public ActionImplementationDoMethodExport<TActionImplementation, TActionImplementationExport> GetDoMethod(TActionImplementationExport implementation,
             IExportDataTypeManager typesManager)
         {
             return new ActionImplementationDoMethodExport<TActionImplementation, TActionImplementationExport>(
-                GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Object));
+                GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Action));
         }
 
         /// <summary>

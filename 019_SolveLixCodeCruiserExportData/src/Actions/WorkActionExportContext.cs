@@ -39,9 +39,9 @@ public abstract class WorkActionExportContext : IWorkActionExportContext
 
             switch (action.ActionType)
             {
-                case ActionType.ClearDataWizard:
-                case ActionType.ListWizard:
-                case ActionType.NewWizard:
+                case ActionType.WizardEdit:
+                case ActionType.WizardView:
+                case ActionType.WizardCreateNew:
 
                     var wizardAction =  (IWizardAction) action;
                     
@@ -51,12 +51,12 @@ public abstract class WorkActionExportContext : IWorkActionExportContext
 
                 // A single CreateNew action expands into a group with one entry per default screen
                 // that offers a usable new wizard.
-                case ActionType.CreateNew:
+                case ActionType.CreateNewFromScreensGroup:
                 {
                     var group = new ActionGroup
                     {
                         Name = "CreateNewGroup",
-                        DisplayName = ExportContext.CommonResources.GetStandardActionName(ActionType.CreateNew)
+                        DisplayName = ExportContext.CommonResources.GetStandardActionName(ActionType.CreateNewFromScreensGroup)
                     };
 
                     var screens = ExportContext
@@ -68,7 +68,7 @@ public abstract class WorkActionExportContext : IWorkActionExportContext
 
                         var newWizardAction = screenMainGrid.Actions
                             .OfType<WizardAction>()
-                            .FirstOrDefault(a => a.ActionType == ActionType.NewWizard);
+                            .FirstOrDefault(a => a.ActionType == ActionType.WizardCreateNew);
 
                         if (newWizardAction == null) continue;
 

@@ -66,7 +66,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Audit
                 sb.Append("    fields: [");
 
                 var fields = entity.GetPlainProperties()
-                    .Where(item => item.Audit && item.IsEligible())
+                    .Where(item => item.Audit && AuditEligibility.IsEligible(item))
                     .OrderBy(item => item.Name, StringComparer.Ordinal)
                     .ToArray();
 

@@ -10,7 +10,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Common
         public MethodSignature()
         {
             // A new signature returns void until ReturnDataType is set; Parameters starts null.
-            ReturnDataType = DataTypeGuids.Void.GetRawHandle(false, false);
+            ReturnDataType = DataTypeExtensions.GetRawHandle(DataTypeGuids.Void, false, false);
         }
 
         protected MethodSignature(MethodSignature origin) : base(origin)

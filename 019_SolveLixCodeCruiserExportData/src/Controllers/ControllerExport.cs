@@ -32,10 +32,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Controllers
             // entity data type.
             if (Data.Data.HasKey)
             {
-                yield return typesManager.GetHandle(Data.Data.KeyDataTypeKey);
+                yield return typesManager.Manager.GetHandle(Data.Data.KeyDataTypeKey);
             }
 
-            yield return typesManager.GetHandle(Data.Data.DataType);
+            yield return typesManager.Manager.GetHandle(Data.Data.DataType);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain
 
         public IEnumerable<DataTypeHandle> GetUsedDataTypes(IExportDataTypeManager typesManager)
         {
-            return Data.GetUsedDataTypes(typesManager.Manager).Where(h => h != null).Select(h => h!);
+            return Data.GetUsedDataTypes(typesManager.Manager).Where(h => h.HasValue).Select(h => h.Value);
         }
     }
 

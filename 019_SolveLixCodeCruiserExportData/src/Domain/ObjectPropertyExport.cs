@@ -66,7 +66,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain
         /// </summary>
         public virtual bool IsJsonIgnore
         {
-            get { return Data.IsPrivate() || Data.FieldType != EntityFieldType.Collection; }
+            get { return Data.IsPrivate() || Data.FieldType != EntityFieldType.NavigationChildCollection; }
         }
         IEntityField ISysFieldExport.Data { get { return Data; } }
     }

@@ -32,9 +32,9 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain
 
             foreach (IPermissionHolder holder in secured.Security.GetPermissionHolders())
             {
-                // For a Manage permission the resolved holder for the same type is emitted before
+                // For a FromParent permission the resolved holder for the same type is emitted before
                 // the holder itself, so both appear and duplicates are possible.
-                if (holder.Permission.FunctionalType == PermissionFunctionalType.Manage)
+                if (holder.Permission.FunctionalType == PermissionFunctionalType.FromParent)
                 {
                     yield return secured.ResolvePermissionHolder(holder.Type);
                 }

@@ -34,8 +34,8 @@ namespace SolveLix.CodeCruiser.Export.Data.FileStorage
         public IEnumerable<UsedService> GetUsedServices(ITransformationExpressionContext context)
         {
             // HasFlag with a combined mask is true only for contexts that carry both the
-            // CommandParameters and the ExtensionMethods flags, not either one alone.
-            IEnumerable<IGlobalContext> result = context.GlobalContexts.Contexts.Where(c => c.CommonUsage.HasFlag(CommonGlobalContextUsage.CommandParameters | CommonGlobalContextUsage.ExtensionMethods));
+            // EntityRepository and the QueryRepository flags, not either one alone.
+            IEnumerable<IGlobalContext> result = context.GlobalContexts.Contexts.Where(c => c.CommonUsage.HasFlag(CommonUsageAreas.FileSystemPathResolverRepository));
             // The cast assumes the passed context also implements ITransformationContext; any
             // other implementation throws InvalidCastException here.
             var expressionContext = GetFileSystemPathExpressionContext((ITransformationContext)context);

@@ -75,7 +75,7 @@ public sealed class GuiScreenSettingsControllerExport : NamedTextTransformExport
             case ScreenItemType.Tab:
                 return "Tab";
 
-            case ScreenItemType.DataBlock:
+            case ScreenItemType.BlockRegion:
                 return "DataBlock";
 
             case ScreenItemType.SplitContainer:

@@ -59,10 +59,10 @@ public sealed class GuiWizardSettingsControllerExport : NamedTextTransformExport
     {
         switch (type)
         {
-            case WizardItemType.WizardPage:
+            case WizardItemType.Page:
                 return "WizardPage";
 
-            case WizardItemType.WizardPageGroup:
+            case WizardItemType.PageGroup:
                 return "WizardPageGroup";
 
             default:
@@ -125,7 +125,7 @@ public sealed class GuiWizardSettingsControllerExport : NamedTextTransformExport
 
     public bool HasValidation(WizardPageEditorExport editor)
     {
-        return editor.Members.Any(f => f.HasValidation);
+        return editor.Members.Any(f => (f.Member as EntityField)?.HasValidation == true);
     }
 
     public IEnumerable<ValidatorRegistration> GetValidators(WizardPageEditorExport editor)
@@ -136,7 +136,7 @@ public sealed class GuiWizardSettingsControllerExport : NamedTextTransformExport
             .Members
             .Where(f =>
                 (f.Type == BindingMemberType.Property) &&
-                f.HasValidation)
+                (f.Member as EntityField)?.HasValidation == true)
             .Select(f => f.Member)
             .OfType<EntityField>();
 
@@ -155,9 +155,9 @@ public sealed class GuiWizardSettingsControllerExport : NamedTextTransformExport
             if (field.RegexValidationRule.IsEnabled)
             {
                 yield return new ValidatorRegistration(
-                    _validationContext.GetName(field, ValidatorType.Regex),
+                    _validationContext.GetName(field, ValidatorType.RegEx),
                     field.RegexValidationRule,
-                    ValidatorType.Regex);
+                    ValidatorType.RegEx);
             }
 
             if (field.UniqueValidationRule.IsEnabled)

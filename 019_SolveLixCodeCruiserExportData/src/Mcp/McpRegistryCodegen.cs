@@ -30,20 +30,20 @@ public static class McpRegistryCodegen
             var read = plain.Where(p => !McpSafetyRules.IsSecretFieldByName(p.Name) && !McpSafetyRules.ExcludeFileBackedProperty(p)).Select(p => p.CodeName);
             var write = plain.Where(p => !McpSafetyRules.ShouldExcludeFromMutationProjection(p, p, p.DataTypeKey)).Select(p => p.CodeName);
             var name = entity.CodeName;
-            tools.Add(Tool(name + "_list", "GET", McpRouteNormalization.ODataListRuntimeRelative(name), Permission(entity, SecurityPermission.ExecuteRead), read));
-            tools.Add(Tool(name + "_get", "GET", McpRouteNormalization.CrudApiGetByKeyRuntimeRelative(name, "{key}"), Permission(entity, SecurityPermission.ExecuteRead), read));
-            tools.Add(Tool(name + "_create", "POST", McpRouteNormalization.OpenApiPathToRuntimeRelative("/" + name + "Api"), Permission(entity, SecurityPermission.ExecuteCreate), write));
-            tools.Add(Tool(name + "_update", "PUT", McpRouteNormalization.OpenApiPathToRuntimeRelative("/" + name + "Api"), Permission(entity, SecurityPermission.ExecuteUpdate), write));
+            tools.Add(Tool(name + "_list", "GET", McpRouteNormalization.ODataListRuntimeRelative(name), Permission(entity, SecurityPermission.Read), read));
+            tools.Add(Tool(name + "_get", "GET", McpRouteNormalization.CrudApiGetByKeyRuntimeRelative(name, "{key}"), Permission(entity, SecurityPermission.Read), read));
+            tools.Add(Tool(name + "_create", "POST", McpRouteNormalization.OpenApiPathToRuntimeRelative("/" + name + "Api"), Permission(entity, SecurityPermission.Create), write));
+            tools.Add(Tool(name + "_update", "PUT", McpRouteNormalization.OpenApiPathToRuntimeRelative("/" + name + "Api"), Permission(entity, SecurityPermission.Update), write));
         }
 
         foreach (var query in module.DataQueries.Where(q => !McpSafetyRules.ExcludeDataQueryByConvention(q.Name)).OrderBy(q => q.Name))
         {
-            tools.Add(Tool(query.CodeName + "_list", "GET", McpRouteNormalization.ODataListRuntimeRelative(query.CodeName), Permission(query, SecurityPermission.ExecuteRead), query.Properties.Select(p => p.CodeName)));
+            tools.Add(Tool(query.CodeName + "_list", "GET", McpRouteNormalization.ODataListRuntimeRelative(query.CodeName), Permission(query, SecurityPermission.Read), query.Properties.Select(p => p.CodeName)));
         }
 
         foreach (var service in module.ServerActionServices.OrderBy(s => s.Name))
         {
-            foreach (var action in service.Implementations.Where(a => !a.Security.IsAllPrivate(SecurityPermission.ExecutePublic)).OrderBy(a => a.Name))
+            foreach (var action in service.Implementations.Where(a => !a.Security.IsAllPrivate(SecurityPermission.Execute)).OrderBy(a => a.Name))
             {
                 tools.Add(Tool(service.CodeName + "_" + action.CodeName, "PUT", McpRouteNormalization.OpenApiPathToRuntimeRelative("/" + service.RouteName + "/" + action.Name), McpDomainPermissionsCodegen.GetMemberName(action, service.CodeName + "_" + action.CodeName, SecurityPermission.Execute), action.Parameters.Select(p => p.CodeName)));
             }

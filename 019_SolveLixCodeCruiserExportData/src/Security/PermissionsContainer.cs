@@ -56,7 +56,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Security
                     switch (p.Type)
                     {
                         case PermissionType.System:
-                        case PermissionType.Custom:
+                        case PermissionType.Global:
                             return true;
 
                         default:

@@ -29,7 +29,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Types
         public IEnumerable<DataTypeHandle> GetUsedDataTypes(IExportDataTypeManager typesManager)
         {
             if (Data.BaseDataTypeKey != null)
-                yield return typesManager.GetHandle(Data.BaseDataTypeKey.Value);
+                yield return typesManager.Manager.GetHandle(Data.BaseDataTypeKey.Value);
 
             foreach (var dataTypeHandle in Data.Properties.Select(property => property.DataType))
                 yield return dataTypeHandle;

@@ -50,7 +50,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Types
                 // The collection and nullable flags are carried over so only the underlying type
                 // changes.
                 if (handle.Guid == DataTypeGuids.DateTime)
-                    handle = DataTypeGuids.DateTimeOffset.GetRawHandle(collection: handle.IsCollection, nullable: handle.IsNullable);
+                    handle = DataTypeExtensions.GetRawHandle(DataTypeGuids.DateTimeOffset, handle.IsCollection, handle.IsNullable);
 
                 return _manager.GetDataTypeDescriptor(handle);
             }

@@ -58,12 +58,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Wizards
                   switch (dateEditorFormat.Value)
                   {
                      case DateTimeEditorFormat.DateTime:
-                     case DateTimeEditorFormat.ShortDateTime:
+                     case DateTimeEditorFormat.DateFullTime:
                         return "datetime";
 
-                     case DateTimeEditorFormat.Weekday:
-                     case DateTimeEditorFormat.LongDate:
-                     case DateTimeEditorFormat.ShortDate:
+                     case DateTimeEditorFormat.Date:
                      default:
                         return "date";
                   }
@@ -232,7 +230,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Wizards
                // a currency needs a new case here.
                switch (currencyEditorProperties.Format)
                {
-						case CurrencyFormat.USDollar:
+						case CurrencyFormat.Us:
 							currency = "us-dollar";
                      break;
 
@@ -240,7 +238,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Wizards
 							currency = "euro";
                      break;
 
-						case CurrencyFormat.RussianRouble:
+						case CurrencyFormat.Ruble:
 							currency = "rus-ruble";
                      break;
 

@@ -20,7 +20,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
             Signature.Name = Implementation.GetCanExecuteClauseMethodName();
             // The return type is replaced, so the action's own result type is never returned by
             // the check.
-            Signature.ReturnDataType = DataTypeGuids.Bool.GetRawHandle(false, false);
+            Signature.ReturnDataType = DataTypeExtensions.GetRawHandle(DataTypeGuids.Bool, false, false);
         }
 
         public override Type CodeBehindTemplateType => typeof(IActionImplementationCanExecuteClauseMethodExport);

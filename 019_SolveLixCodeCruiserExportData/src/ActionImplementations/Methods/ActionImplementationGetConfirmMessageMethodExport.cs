@@ -20,7 +20,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
             // Prefixing keeps the action's description readable in the generated docs.
             Signature.Description = $"Get confirmation message. {Signature.Description}";
             Signature.Name = Implementation.GetConfirmMessageMethodName();
-            Signature.ReturnDataType = DataTypeGuids.String.GetRawHandle(false, false);
+            Signature.ReturnDataType = DataTypeExtensions.GetRawHandle(DataTypeGuids.String, false, false);
         }
 
         /// <summary>

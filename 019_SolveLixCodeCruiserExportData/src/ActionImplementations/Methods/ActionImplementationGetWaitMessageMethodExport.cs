@@ -21,7 +21,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
             Signature.Description = "Get waiting message. " + Signature.Description;
             // A cast is needed because the waiting-message name comes from the server interface.
             Signature.Name = ((IServerActionImplementation)Implementation).GetWaitMessageMethodName();
-            Signature.ReturnDataType = DataTypeGuids.String.GetRawHandle(false, false);
+            Signature.ReturnDataType = DataTypeExtensions.GetRawHandle(DataTypeGuids.String, false, false);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Server
         {
             // Only parameters flagged as Input are kept, including ones that are also Output;
             // output-only parameters never reach the controller.
-            ActionParameters = Data.Parameters.Where(p => p.Usage.HasFlag(ActionParameterUsingType.Input)).ToCollection();
+            ActionParameters = Data.Parameters.Where(p => p.Usage.HasFlag(ActionParameterUsingType.Action)).ToCollection();
         }
 
         public ActionParametersCollection ActionParameters { get; private set; }

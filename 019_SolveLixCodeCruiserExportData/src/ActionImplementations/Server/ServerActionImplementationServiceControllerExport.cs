@@ -73,13 +73,13 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Server
             // "<Report>" is treated as a report.
             if (typesManager.GetTypeCodeName(type).Contains("<Report>"))
             {
-                type = typesManager.GetHandle(typesManager.GetOrAddAdvancedDataType("IActionResult"), false, false);
+                type = typesManager.Manager.GetHandle(typesManager.GetOrAddAdvancedDataType("IActionResult"), false, false);
             }
             else
             {
                 if (data.ActionParameters.HasFilesParameters || data.ActionParameters.HasFileContent(typesManager))
                 {
-                    type = typesManager.GetHandle(typesManager.GetOrAddAdvancedDataType("Task", type), false, false);
+                    type = typesManager.Manager.GetHandle(typesManager.GetOrAddAdvancedDataType("Task", type), false, false);
                 }
             }
 
@@ -93,7 +93,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Server
         {
             // Parameters sent as content and file parameters are left out here; they arrive
             // through the body or the upload.
-            foreach (var parameter in implementation.Data.Parameters.Where(p => p.Usage.HasFlag(ActionParameterUsingType.Input) && !p.SendAsContent && !p.IsFileData()))
+            foreach (var parameter in implementation.Data.Parameters.Where(p => p.Usage.HasFlag(ActionParameterUsingType.Action) && !p.SendAsContent && !p.IsFileData()))
             {
                 yield return new MethodSignatureParameter
                 {
@@ -125,13 +125,13 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Server
                         Description = "Action content",
                         ForceDataTypeCodeName = implementation.ContentClassCodeName,
                         Attribute = "[FromBody]",
-                        UsingType = ActionParameterUsingType.Input
+                        UsingType = ActionParameterUsingType.Action
                     };
                 }
                 else
                 {
                     // Exactly one content parameter exists on this branch, so First cannot throw.
-                    var parameter = implementation.Data.Parameters.First(p => p.Usage.HasFlag(ActionParameterUsingType.Input) && p.SendAsContent);
+                    var parameter = implementation.Data.Parameters.First(p => p.Usage.HasFlag(ActionParameterUsingType.Action) && p.SendAsContent);
                     yield return new MethodSignatureParameter
                     {
                         Data = parameter,

@@ -61,8 +61,8 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Server
             }
 
             // Each server action also gets a waiting-message method, built from a signature for
-            // Output usage and added after the base methods.
-            yield return new ActionImplementationGetWaitMessageMethodExport<ServerActionImplementation, Server.ServerActionImplementationExport>(GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Output));
+            // Message usage and added after the base methods.
+            yield return new ActionImplementationGetWaitMessageMethodExport<ServerActionImplementation, Server.ServerActionImplementationExport>(GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Message));
         }
     }
 }

@@ -36,12 +36,12 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
                 return Array.Empty<Permission>();
             switch (action.ActionType)
             {
-                case ActionType.Create:
+                case ActionType.WizardCreateNew:
                     return GetWizardActionPermissions(action, SecurityPermission.Create);
-                case ActionType.Edit:
-                    return GetWizardActionPermissions(action, SecurityPermission.Edit);
-                case ActionType.View:
-                    return GetWizardActionPermissions(action, SecurityPermission.View);
+                case ActionType.WizardEdit:
+                    return GetWizardActionPermissions(action, SecurityPermission.Update);
+                case ActionType.WizardView:
+                    return GetWizardActionPermissions(action, SecurityPermission.Read);
                 // Report permission is the View permission of the entity behind the owning block's
                 // data source; owners outside a block region get none.
                 case ActionType.OpenReports:
@@ -49,9 +49,9 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
                     if (region == null)
                         return Array.Empty<Permission>();
 
-                    var permission = region.ScreenBlock.DataSource.Entity?.ResolvePermissionHolder(SecurityPermission.View)?.Permission;
+                    var permission = region.ScreenBlock.DataSource.Entity?.ResolvePermissionHolder(SecurityPermission.Read)?.Permission;
                     return permission == null ? Array.Empty<Permission>() : new[] {permission};
-                case ActionType.Delete:
+                case ActionType.DeleteEntity:
                     // A delete action is cast to DeleteEntityAction, so any other class with this
                     // action type throws here.
                     var deletePermission = ((DeleteEntityAction) action).Entity?.ResolvePermissionHolder(SecurityPermission.Delete)?.Permission;
@@ -59,9 +59,9 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
                 case ActionType.ChangeStatus:
                     // Changing status counts as editing the entity, so it uses the Edit
                     // permission.
-                    var changeStatusPermission = ((ChangeStatusAction)action).Entity?.ResolvePermissionHolder(SecurityPermission.Edit)?.Permission;
+                    var changeStatusPermission = ((ChangeStatusAction)action).Entity?.ResolvePermissionHolder(SecurityPermission.Update)?.Permission;
                     return changeStatusPermission == null ? Array.Empty<Permission>() : new[] { changeStatusPermission };
-                case ActionType.Custom:
+                case ActionType.CustomClient:
                 case ActionType.CustomServer:
                     // Custom and server actions need Execute permission on their implementation.
                     var p = ((ICustomAction) action).Implementation.ResolvePermissionHolder(SecurityPermission.Execute)?.Permission;
@@ -96,14 +96,14 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
 
             switch (action.ActionType)
             {
-                case ActionType.Create:
-                case ActionType.CreateRelated:
+                case ActionType.WizardCreateNew:
+                case ActionType.CreateNewFromScreensGroup:
                     return "action-create-new";
-                case ActionType.Edit:
+                case ActionType.WizardEdit:
                     return "action-edit";
-                case ActionType.View:
+                case ActionType.WizardView:
                     return "action-view";
-                case ActionType.Delete:
+                case ActionType.DeleteEntity:
                     return "action-delete";
                 // Change status has no image of its own and uses the custom one.
                 case ActionType.ChangeStatus:

@@ -49,7 +49,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
             owner = actionItem.BindedOwner ?? owner;
 
             GuiWorkActionItemExport actionExport;
-            if (actionItem.Type == WorkActionItemType.GroupOfActions)
+            if (actionItem.Type == WorkActionItemType.Group)
             {
                 var group = (ActionGroup) actionItem;
                 // Empty groups are dropped before any resource is registered for them.

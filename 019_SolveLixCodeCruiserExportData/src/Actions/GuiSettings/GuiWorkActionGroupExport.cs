@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
             Items = items;
         }
 
-        public override WorkActionItemType Type => WorkActionItemType.GroupOfActions;
+        public override WorkActionItemType Type => WorkActionItemType.Group;
 
         public IReadOnlyCollection<GuiWorkActionItemExport> Items { get; private set; }
     }

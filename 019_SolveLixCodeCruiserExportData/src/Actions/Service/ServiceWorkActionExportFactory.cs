@@ -82,7 +82,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 			var name = context.GetActionMethodName(owner, action);
 			owner = context.ResolveOwner(owner, actionItem);
 			switch (action.ActionType) {
-				case ActionType.CreateNewWizard: {
+				case ActionType.WizardCreateNew: {
 						var createNewWizardAction = (WizardAction)action;
 						var wizard = context.GetWizard(createNewWizardAction);
 						var service = context.GetWizardService(createNewWizardAction);
@@ -96,7 +96,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						break;
 					}
 
-				case ActionType.EditWizard: {
+				case ActionType.WizardEdit: {
 						var menuWizardAction = (WizardAction)action;
 						var wizard = context.GetWizard(menuWizardAction);
 						var service = context.GetWizardService(menuWizardAction);
@@ -107,7 +107,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						break;
 					}
 
-				case ActionType.ViewWizard: {
+				case ActionType.WizardView: {
 						var viewWizardAction = (WizardAction)action;
 						var wizard = context.GetWizard(viewWizardAction);
 						var service = context.GetWizardService(viewWizardAction);
@@ -118,7 +118,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						break;
 					}
 
-				case ActionType.Delete: {
+				case ActionType.DeleteEntity: {
 						var deleteAction = (DeleteEntityAction)action;
 						var inputs = CompileArguments(context, deleteAction, out var dependsOnBlocks);
 						var export = new DeleteActionExport(name, context.GetDomainManagementService(), inputs, dependsOnBlocks, deleteAction.Entity);
@@ -136,13 +136,13 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						if (owningBlockRegion != null)
 							export = new RefreshActionExport(name, new List<string>(1) {context.HandleName(owningBlockRegion.CodeName)});
 						else
-							export = new RefreshActionExport(name);
+							export = new RefreshActionExport(name, null);
 						export.OwnerName = owner.CodeName;
 						yield return export;
 						break;
 					}
 
-				case ActionType.Report: {
+				case ActionType.OpenReports: {
 						var reportsAction = (OpenReportsAction)action;
 						var reportViewerService = context.GetReportViewerService();
 						var export = new OpenReportsActionExport(name, reportViewerService);
@@ -151,12 +151,12 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						break;
 					}
 
-				case ActionType.ReadData: {
+				case ActionType.Report: {
 						var readAction = (ReportAction)action;
 						var inputs = CompileArguments(context, readAction, out var dependsOnBlocks);
 						// The generated field name is the service code name converted with
-						// ToCamelCase(false).
-						var readActionService = new UsedService(context.GetCustomServerServiceNamespace(), readAction.Service.InterfaceCodeName, readAction.Service.CodeName.ToCamelCase(false));
+						// ToCamelCase().
+						var readActionService = new UsedService(context.GetCustomServerServiceNamespace(), readAction.Service.InterfaceCodeName, readAction.Service.CodeName.ToCamelCase());
 						var runServerActionService = context.GetRunServerActionService();
 						var messageBoxService = context.GetMessageBoxService();
 						var export = context.CreacteReportActionExport(readAction, name, readActionService, runServerActionService, messageBoxService, context.HandleName(readAction.Implementation.CodeName), inputs, dependsOnBlocks);
@@ -176,7 +176,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						break;
 					}
 
-				case ActionType.Custom:
+				case ActionType.CustomClient:
 				case ActionType.CustomServer: {
 						UsedService service;
 						List<string> dependsOnBlocks;
@@ -188,7 +188,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 						if (action.ActionType == ActionType.CustomServer) {
 							var customServerAction = (CustomServerAction)action;
 							inputs = CompileArguments(context, customServerAction, out dependsOnBlocks);
-							service = new UsedService(context.GetCustomServerServiceNamespace(), customServerAction.Service.InterfaceCodeName, customServerAction.Service.CodeName.ToCamelCase(false));
+							service = new UsedService(context.GetCustomServerServiceNamespace(), customServerAction.Service.InterfaceCodeName, customServerAction.Service.CodeName.ToCamelCase());
 							var runServerActionService = context.GetRunServerActionService();
 							var customServerServiceLogs = context.GetMessageBoxService();
 							var export = context.CreacteCustomServerActionExport(owner, customServerAction, name, service, runServerActionService, customServerServiceLogs, context.HandleName(customServerAction.Implementation.CodeName), inputs, dependsOnBlocks);
@@ -198,7 +198,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 							var customClientAction = (CustomClientAction)action;
 							inputs = CompileArguments(context, customClientAction, out dependsOnBlocks);
 							@namespace = customClientAction.Service.InterfaceCodeName;
-							var name1 = customClientAction.Service.CodeName.ToCamelCase(false);
+							var name1 = customClientAction.Service.CodeName.ToCamelCase();
 							service = new UsedService(context.GetCustomClientServiceNamespace(), @namespace, name1);
 							var customClientServiceLogs = context.GetMessageBoxService();
 							var export = context.CreateCustomClientActionExport(customClientAction, name, service, customClientServiceLogs, context.HandleName(customClientAction.Implementation.CodeName), inputs, dependsOnBlocks);

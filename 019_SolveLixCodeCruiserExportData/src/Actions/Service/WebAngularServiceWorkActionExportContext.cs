@@ -20,11 +20,11 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
         /// Every service here is a shared static instance, so every screen gets the same object for
         /// the same service.
         /// </summary>
-        private static readonly UsedService WizardService = new UsedService(null, null, "wizardManagementService", false);
-        private static readonly UsedService DomainManagementService = new UsedService(null, null, "domainManagementService", false);
-        private static readonly UsedService ReportManagementService = new UsedService(null, null, "reportManagementService", false);
-        private static readonly UsedService RunServerActionService = new UsedService(null, null, "runServerActionService", false);
-        private static readonly UsedService MessageBoxService = new UsedService(null, null, "messageBoxService", false);
+        private static readonly UsedService WizardService = new UsedService((string)null, null, "wizardManagementService", false);
+        private static readonly UsedService DomainManagementService = new UsedService((string)null, null, "domainManagementService", false);
+        private static readonly UsedService ReportManagementService = new UsedService((string)null, null, "reportManagementService", false);
+        private static readonly UsedService RunServerActionService = new UsedService((string)null, null, "runServerActionService", false);
+        private static readonly UsedService MessageBoxService = new UsedService((string)null, null, "messageBoxService", false);
 
         /// <summary>
         /// Names are handled by the web client name handler, and inputs are converted by the web
@@ -120,7 +120,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
         /// </summary>
         protected override UsedService CreateActionWizardService(IWizard wizard)
         {
-            return new UsedService(null, null, HandleName(((INamedObject)wizard).Name) + "Service", false);
+            return new UsedService((string)null, null, HandleName(((INamedObject)wizard).Name) + "Service", false);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
         /// </summary>
         public IEnumerable<DataTypeHandle> GetUsedDataTypes(IExportDataTypeManager typesManager)
         {
-            return DataObjects.Select(d => typesManager.GetHandle(d.Data.DataType, false, false));
+            return DataObjects.Select(d => typesManager.Manager.GetHandle(d.Data.DataType, false, false));
         }
     }
 }

@@ -25,9 +25,9 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
         public IEnumerable<UsedService> GetUsedServices(ITransformationExpressionContext context)
         {
             var usageContextsContainer = context?.GlobalContexts;
-            // Only non-null global contexts marked for use as mux contribute services.
+            // Only non-null global contexts marked for entity repositories contribute services.
             var contexts = ((IEnumerable<IGlobalContext>)usageContextsContainer?.Contexts ?? Array.Empty<IGlobalContext>())
-                .Where(x => x != null && x.CommonUsage.UseAsMux());
+                .Where(x => x != null && x.CommonUsage.HasFlag(CommonUsageAreas.EntityRepository));
             IEnumerable<UsedService> q;
             if (usageContextsContainer != null)
             {

@@ -42,7 +42,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
         {
             var globalContexts = context?.GlobalContexts;
             var globalContextsList = (globalContexts?.Contexts ?? [])
-                .Where(c => c != null && c.CommonUsage.HasFlag(GlobalContextUsage.Usables));
+                .Where(c => c != null && c.CommonUsage.HasFlag(CommonUsageAreas.QueryRepository));
 
             // Property initialize expressions can only be resolved with a full transformation
             // context, so with any other context only the usable global contexts count.
@@ -140,7 +140,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
                 foreach (var nav in property.Path.NavigationPath)
                 {
                     i++;
-                    if (nav.FieldType == EntityFieldType.Navigation)
+                    if (nav.FieldType == EntityFieldType.NavigationParent)
                     {
                         // A step is named by joining the path properties up to and including it
                         // with "_", for example a path Order.Lines gives "Order_Lines".

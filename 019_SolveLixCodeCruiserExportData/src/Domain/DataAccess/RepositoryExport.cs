@@ -25,7 +25,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
         {
             // Data and its inner Data must not be null here, or the first item of the enumeration
             // throws.
-            yield return typesManager.GetHandle(Data.Data.DataType);
+            yield return typesManager.Manager.GetHandle(Data.Data.DataType);
 
             foreach (var dataType in Data.GetUsedDataTypes(typesManager))
             {

@@ -27,7 +27,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels
                 "BusinessFramework.Client.Common.Screens",
                 "IScreenCommandFactory",
                 "screenCommandFactory", 
-                optional: false);
+                fromBase: false);
 
         /// <summary>
         /// The collection manager is injected under its property name in camel case.
@@ -38,7 +38,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels
                 "{0}.Client.Services.Contracts.DomainModel",
                 collectionManagerUsage.TypeName, 
                 collectionManagerUsage.PropertyName.ToCamelCase(), 
-                optional: false);
+                fromBase: false);
         }
         #endregion
 
@@ -297,7 +297,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels
             {
                 var propertyLinks = Links.PropertyMemberLinks(BlockRegion.ScreenBlock.DataSource, "obj.");
 
-                builder.Append(" " + DataFilter.ExpressionContextFactories.CSharp.GetExpression(BlockRegion.ScreenBlock.SourceFilter, context, propertyLinks));
+                builder.Append(" " + DataFilter.ExpressionContextFactories.CSharp.GetExpression(BlockRegion.ScreenBlock.SourceFilter, context, propertyLinks, null));
             }
             
             // The last "&&" is cut off, e.g. "obj => obj.A == cond1 &&" becomes "obj => obj.A ==

@@ -10,18 +10,17 @@ namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels;
 internal static class ScreenViewModelExportExtensions
 {
     /// <summary>
-    /// Info, Input and Chart blocks map to MultiItems; a List block gets ActiveItem only when it
+    /// Details and Chart blocks map to MultiItems; a Grid block gets ActiveItem only when it
     /// has exactly one relation whose parent block reads the same entity instance.
     /// </summary>
     public static ScreenDataBlockViewModelType GetDataBlockType(this BlockRegion blockRegion, ScreenBlockRelation[] depends)
     {
         switch (blockRegion.ScreenBlock.Type)
         {
-            case ScreenBlockType.Info:
-            case ScreenBlockType.Input:
+            case ScreenBlockType.Details:
             case ScreenBlockType.Chart:
                 return ScreenDataBlockViewModelType.MultiItems;
-            case ScreenBlockType.List:
+            case ScreenBlockType.Grid:
                 // Entities are compared by reference, so two equal but separate entity objects
                 // still fall through to ActiveItemDataFunc.
                 if (depends.Length == 1 && ReferenceEquals(depends[0].Parent.ScreenBlock.DataSource.Entity, blockRegion.ScreenBlock.DataSource.Entity))

@@ -54,7 +54,7 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular.Actions
                 yield return method;
             }
 
-            yield return new ActionImplementationGetWaitMessageMethodExport<ServerActionImplementation, ServerActionImplementationExport>(GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Output));
+            yield return new ActionImplementationGetWaitMessageMethodExport<ServerActionImplementation, ServerActionImplementationExport>(GetMethodSignature(implementation, typesManager, ActionParameterUsingType.Message));
         }
     }
 }

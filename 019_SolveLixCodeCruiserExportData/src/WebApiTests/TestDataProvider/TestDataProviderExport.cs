@@ -32,7 +32,7 @@ namespace SolveLix.CodeCruiser.Export.Data.WebApiTests.TestDataProvider
         {
             string value = "";
 
-            if(entityField.FieldType == EntityFieldType.PlainValue)
+            if(entityField.FieldType == EntityFieldType.Plain)
             {
                 if(entityField is PlainDataObjectProperty plainValue)
                 {

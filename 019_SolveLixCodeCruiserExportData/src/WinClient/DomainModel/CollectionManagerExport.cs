@@ -50,9 +50,9 @@ namespace SolveLix.CodeCruiser.Export.Data.WinClient.DomainModel
 
                 return data.Relations.Where(r =>
                 {
-                    NavigationToChildDataObjectProperty navigation = r.NavigationToChildProperty;
+                    var navigation = r.NavigationToChildProperty;
 
-                    return navigation != null && navigation.FieldType == EntityFieldType.ChildList;
+                    return navigation != null && navigation.FieldType == EntityFieldType.NavigationChildCollection;
                 });
             }
         }
@@ -84,9 +84,9 @@ namespace SolveLix.CodeCruiser.Export.Data.WinClient.DomainModel
         public IEnumerable<DataTypeHandle> GetUsedDataTypes(IExportDataTypeManager typesManager)
         {
             if(Entity.HasKey)
-                yield return typesManager.GetHandle(Entity.KeyDataTypeKey);
+                yield return typesManager.Manager.GetHandle(Entity.KeyDataTypeKey);
 
-            yield return typesManager.GetHandle(Entity.DataType);
+            yield return typesManager.Manager.GetHandle(Entity.DataType);
         }
     }
 }

@@ -83,7 +83,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Wizards.WebAngular
 
         public IReadOnlyCollection<SortingEntityField> SortingFields { get
             {
-                return _properties?.SortingFields ?? System.Array.Empty<SortingEntityField>();
+                return (IReadOnlyCollection<SortingEntityField>)_properties?.SortingFields ?? System.Array.Empty<SortingEntityField>();
             }
         }
 

@@ -57,7 +57,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 		public Boolean IsMultiKey => Keys.Count > 1;
 
 		public IReadOnlyCollection<InputDeclaration> Keys
-			=> this.Inputs.Get(LinkType.ByKey);
+			=> this.Inputs.Get(LinkType.EntityKey);
 
 		protected override IEnumerable<UsedService> GetExtraUsedServices()
 		{
@@ -215,7 +215,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 			{
 				// The configured status may name an enum member. The member's constant value is
 				// what gets stored. Otherwise the raw value is used, unwrapped from JSON.
-				var member = ChangeStatusAction.ResolveMember(StatusEnum, this.StatusValue);
+				var member = ChangeStatusAction.ResolveMember(StatusEnum, this.StatusValue?.ToString());
 				if (member?.Value is ConstantInputValue constValue)
 					return constValue.Value;
 			}

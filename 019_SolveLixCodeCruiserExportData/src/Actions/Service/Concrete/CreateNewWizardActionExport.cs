@@ -29,7 +29,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 		public Boolean SkipRefresh { get; set; }
 
 		public IReadOnlyCollection<InputDeclaration> Defaults
-			=> this.Inputs.Get(LinkType.Defaults);
+			=> this.Inputs.Get(LinkType.WizardDefault);
 
 		/// <summary>
 		/// True when any default or parameter input reads from a context, so the generated code
@@ -45,7 +45,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 		}
 
 		public Boolean HasDefaults => Defaults.Count != 0;
-		public override ActionType ActionType => ActionType.CreateNewWizard;
+		public override ActionType ActionType => ActionType.WizardCreateNew;
 
 		public override String GetClrReturnTypeName(IExportDataTypeManager typesManager)
 		{

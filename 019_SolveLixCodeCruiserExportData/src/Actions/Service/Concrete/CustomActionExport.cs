@@ -95,7 +95,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 		public List<String> DependsOnBlocks { get; private set; }
 
 		public IReadOnlyCollection<InputDeclaration> Parameters
-			=> this.Inputs.Get(LinkType.Parameters);
+			=> this.Inputs.Get(LinkType.ActionParameter);
 
 		protected sealed override IEnumerable<UsedService> GetExtraUsedServices()
 		{

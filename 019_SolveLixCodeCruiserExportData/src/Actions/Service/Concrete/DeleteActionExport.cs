@@ -45,12 +45,12 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
         }
 
         /// <summary>
-        /// Key inputs are the inputs linked with LinkType.Key; HasKey and IsMultiKey both read from
+        /// Key inputs are the inputs linked with LinkType.EntityKey; HasKey and IsMultiKey both read from
         /// this set, so one input gives HasKey true and IsMultiKey false.
         /// </summary>
         public IReadOnlyCollection<InputDeclaration> Keys
         {
-            get { return Inputs.Get(LinkType.Key); }
+            get { return Inputs.Get(LinkType.EntityKey); }
         }
 
         public UsedService DomainManagementService { get; set; }
@@ -68,7 +68,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 
         public override ActionType ActionType
         {
-            get { return ActionType.Delete; }
+            get { return ActionType.DeleteEntity; }
         }
 
         public override string GetClrReturnTypeName(IExportDataTypeManager typesManager)

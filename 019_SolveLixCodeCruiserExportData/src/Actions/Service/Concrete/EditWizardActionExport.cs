@@ -32,12 +32,12 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
         /// </summary>
         public IReadOnlyCollection<InputDeclaration> Keys
         {
-            get { return Inputs.Get(LinkType.Key); }
+            get { return Inputs.Get(LinkType.EntityKey); }
         }
 
         public override ActionType ActionType
         {
-            get { return ActionType.Edit; }
+            get { return ActionType.WizardEdit; }
         }
 
         public override string GetClrReturnTypeName(IExportDataTypeManager typesManager)

@@ -49,7 +49,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete
 
         public IReadOnlyCollection<InputDeclaration> Parameters
         {
-            get { return Inputs.Get(LinkType.Parameter); }
+            get { return Inputs.Get(LinkType.WizardParameter); }
         }
 
         /// <summary>

@@ -44,22 +44,22 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
             var declarations = new InputDeclarations();
             foreach (var input in inputs)
             {
-                // Only implementation and table check inputs go through the name handler; other
+                // Only action parameter inputs go through the name handler; other
                 // member types keep their code name unchanged.
-                var name = input.Member.Type == LinkType.ActionImplementationInput || input.Member.Type == LinkType.TableCheckImplementationInput ? NameHandler.HandleName(input.Member.CodeName) : input.Member.CodeName;
+                var name = input.Member.Type == LinkType.ActionParameter ? NameHandler.HandleName(input.Member.CodeName) : input.Member.CodeName;
 
                 // Members that are not parameters get int.MaxValue so that, when sorted by order,
                 // they fall after every real parameter.
                 var order = input.Member.Type switch
                 {
-                    LinkType.ActionImplementationInput or LinkType.IoParameters or LinkType.TableCheckImplementationInput
+                    LinkType.ActionParameter or LinkType.WizardParameter
                         => parametersHolder.GetParameterIndex(input.Member),
                     _ => int.MaxValue
                 };
 
-                // A null input value is recorded as InputValueType.Default, while GetInputValue
+                // A null input value is recorded as InputValueType.DefaultValue, while GetInputValue
                 // still emits the error directive for it.
-                var declaration = new InputDeclaration(name, input.Member.GetDataType(TypeManager), order, GetInputValue(input, TypeManager), input.Member.Type, input.Value?.Type ?? InputValueType.Default)
+                var declaration = new InputDeclaration(name, input.Member.GetDataType(TypeManager), order, GetInputValue(input, TypeManager), input.Member.Type, input.Value?.Type ?? InputValueType.DefaultValue)
                 {
                     LinkedRegion = GetLinkedBlockRegion(input),
                     LinkedGlobalContext = GetLinkedGlobalContext(input),
@@ -76,7 +76,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
         {
             // Only global context links need a service; every other value type yields null, which
             // GetUsedServices filters out.
-            if (input.Value?.Type == InputValueType.GlobalContextLink)
+            if (input.Value?.Type == InputValueType.ContextLink)
             {
                 var glv = (GlobalContextLinkInputValue)input.Value;
                 return new UsedService(ResolveGlobalContextNamespace(glv.Context), glv.Context.InterfaceCodeName, glv.Context.VariableCodeName, false);
@@ -97,7 +97,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
 
         private static IGlobalContext GetLinkedGlobalContext(IInput input)
         {
-            return input.Value?.Type == InputValueType.GlobalContextLink ? ((GlobalContextLinkInputValue)input.Value).Context : null;
+            return input.Value?.Type == InputValueType.ContextLink ? ((GlobalContextLinkInputValue)input.Value).Context : null;
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
         {
             switch (input.Value.Type)
             {
-                case InputValueType.Default:
+                case InputValueType.DefaultValue:
                 case InputValueType.Constant:
                     return false;
                 case InputValueType.RegionLink:
@@ -118,7 +118,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
                     var linkedMemberIsNullable = input.Member.GetDataType(manager).IsNullable;
                     return linkMemberIsNullable && !linkedMemberIsNullable;
                 }
-                case InputValueType.GlobalContextLink:
+                case InputValueType.ContextLink:
                 {
                     var link = (GlobalContextLinkInputValue)input.Value;
                     var linkMemberIsNullable = link.Property.GetDataType(manager).IsNullable;
@@ -143,7 +143,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
 
             switch (input.Value.Type)
             {
-                case InputValueType.Default:
+                case InputValueType.DefaultValue:
                     return new InputDeclarationValue(GetDefaultValue(input, manager), null, null);
 
                 case InputValueType.Constant:
@@ -156,7 +156,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
                     var useSelectedItems = input.Member.GetDataType(manager).IsCollection && !link.Field.GetDataType(manager).IsCollection;
 
                     return ResolveLink(link, useSelectedItems, CheckValueForNull(input, TypeManager));
-                case InputValueType.GlobalContextLink:
+                case InputValueType.ContextLink:
                     return ResolveLink((GlobalContextLinkInputValue)input.Value, CheckValueForNull(input, TypeManager));
                 default:
                     throw new ArgumentOutOfRangeException();
