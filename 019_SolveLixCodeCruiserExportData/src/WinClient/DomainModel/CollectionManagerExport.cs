@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Common.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Relations;
@@ -51,9 +50,9 @@ namespace SolveLix.CodeCruiser.Export.Data.WinClient.DomainModel
 
                 return data.Relations.Where(r =>
                 {
-                    NavigationToChildDataObjectProperty navigation = r.NavigationToChildProperty;
+                    var navigation = r.NavigationToChildProperty;
 
-                    return navigation != null && navigation.FieldType == EntityFieldType.ChildList;
+                    return navigation != null && navigation.FieldType == EntityFieldType.NavigationChildCollection;
                 });
             }
         }
@@ -85,9 +84,9 @@ namespace SolveLix.CodeCruiser.Export.Data.WinClient.DomainModel
         public IEnumerable<DataTypeHandle> GetUsedDataTypes(IExportDataTypeManager typesManager)
         {
             if(Entity.HasKey)
-                yield return typesManager.GetHandle(Entity.KeyDataTypeKey);
+                yield return typesManager.Manager.GetHandle(Entity.KeyDataTypeKey);
 
-            yield return typesManager.GetHandle(Entity.DataType);
+            yield return typesManager.Manager.GetHandle(Entity.DataType);
         }
     }
 }
