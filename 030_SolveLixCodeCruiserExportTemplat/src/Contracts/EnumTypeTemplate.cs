@@ -7,7 +7,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Contracts
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
     using SolveLix.CodeCruiser.Export.Data.Types;
     using SolveLix.DatatypeSystem.Contracts;
-    using SolveLix.DatatypeSystem.Contracts.CodeGen;
 
     using EnumTypeValue = SolveLix.CodeCruiser.Data.Types.EnumTypeValue;
 

@@ -44,7 +44,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Contracts
 
             this.Write("    public virtual ");
             this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.IsFileLink() ? this.Context.TypesManager.GetTypeCodeName(this.ScriptObject) :
-                        this.ScriptObject.Parent.Type == SysObjectType.OData ? Context.TypesManager.GetODataQueryPropertyTypeCodeName(this.ScriptObject) : Context.TypesManager.GetPersistedEntityPropertyTypeCodeName(this.ScriptObject)));
+                        this.ScriptObject.Parent.Type == SysObjectType.Query ? Context.TypesManager.GetODataQueryPropertyTypeCodeName(this.ScriptObject) : Context.TypesManager.GetPersistedEntityPropertyTypeCodeName(this.ScriptObject)));
             this.Write(" ");
             this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.CodeName));
             this.Write(" { get; set; }\r\n");

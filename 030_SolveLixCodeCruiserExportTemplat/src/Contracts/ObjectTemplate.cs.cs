@@ -252,8 +252,8 @@ this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.CodeName));
             this.Write("\r\n        {\r\n");
             
             #line 54 "D:\Projects\CodeCruiser\Generation\SolveLix.CodeCruiser.Export.Templates\Transformation\Contracts\ObjectTemplate.cs.tt"
- foreach (var prop in ScriptObject.ObjectNonPKProperties.Where(p => p.FieldType == EntityFieldType.Field)) 
-{ string myName = prop.IsFileLink() && prop.Parent.Type == SysObjectType.Standard ? "FileLink_" + prop.CodeName : prop.CodeName ;
+ foreach (var prop in ScriptObject.ObjectNonPKProperties.Where(p => p.FieldType == EntityFieldType.Plain)) 
+{ string myName = prop.IsFileLink() && prop.Parent.Type == SysObjectType.Entity ? "FileLink_" + prop.CodeName : prop.CodeName ;
             
             #line default
             #line hidden
@@ -281,14 +281,14 @@ this.Write(this.ToStringHelper.ToStringWithCulture(myName));
             this.Write("        };\r\n\r\n");
             
             #line 59 "D:\Projects\CodeCruiser\Generation\SolveLix.CodeCruiser.Export.Templates\Transformation\Contracts\ObjectTemplate.cs.tt"
-if(ScriptObject.Type == SysObjectType.Standard && ScriptObject.HasClassicId){ 
+if(ScriptObject.Type == SysObjectType.Entity && ScriptObject.HasClassicId){ 
             
             #line default
             #line hidden
             this.Write("        if (IsNew())\r\n        {\r\n");
             
             #line 61 "D:\Projects\CodeCruiser\Generation\SolveLix.CodeCruiser.Export.Templates\Transformation\Contracts\ObjectTemplate.cs.tt"
- foreach(var prop in ScriptObject.ObjectNonPKProperties.Where(p => p.FieldType == EntityFieldType.EntityLink && !typesManager.Manager.IsDataTypeExternalSourceEntity(p))) {
+ foreach(var prop in ScriptObject.ObjectNonPKProperties.Where(p => p.FieldType == EntityFieldType.NavigationParent && !typesManager.Manager.IsDataTypeExternalSourceEntity(p))) {
             
             #line default
             #line hidden

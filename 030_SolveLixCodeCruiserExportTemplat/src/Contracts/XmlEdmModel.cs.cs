@@ -93,7 +93,7 @@ this.Write(this.ToStringHelper.ToStringWithCulture(prop.CodeName));
             this.Write("        </Key>\r\n");
             
             #line 35 "D:\Projects\CodeCruiser\Generation\SolveLix.CodeCruiser.Export.Templates\Transformation\Contracts\XmlEdmModel.cs.tt"
-foreach(var obj in entity.GetAllObjectProperties().Where(p => p.FieldType == EntityFieldType.Field)) { 
+foreach(var obj in entity.GetAllObjectProperties().Where(p => p.FieldType == EntityFieldType.Plain)) { 
             
             #line default
             #line hidden

@@ -61,7 +61,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers
                 Write("\r\n        return InternalGetAll();\r\n    }\r\n");
             }
 
-            if (ScriptObject.HasAction(SysObjectType.Post))
+            if (ScriptObject.HasAction(SysObjectType.CreateAction))
             {
                 Write("    /// <summary>\r\n    /// Create <see cref=\"");
                 Write(ToStringHelper.ToStringWithCulture(ScriptObject.EntityName));
@@ -74,7 +74,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers
                 Write(");\r\n    }\r\n");
             }
 
-            if (ScriptObject.HasAction(SysObjectType.Put))
+            if (ScriptObject.HasAction(SysObjectType.UpdateAction))
             {
                 Write("    /// <summary>\r\n    /// Update <see cref=\"");
                 Write(ToStringHelper.ToStringWithCulture(ScriptObject.EntityName));
@@ -87,7 +87,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers
                 Write(");\r\n    }\r\n");
             }
 
-            if (ScriptObject.HasAction(SysObjectType.Delete))
+            if (ScriptObject.HasAction(SysObjectType.DeleteAction))
             {
                 Write("    /// <summary>\r\n    /// Delete <see cref=\"");
                 Write(ToStringHelper.ToStringWithCulture(ScriptObject.EntityName));

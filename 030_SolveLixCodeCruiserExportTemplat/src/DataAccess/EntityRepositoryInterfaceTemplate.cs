@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
 
             string entityUsing = string.Format(this.Context.Usings.Entities ?? "{0}.WebAPI.Contracts.DataObjects", this.Context.NamespacePrefix);
             string dataObjectResultType = $"global::{entityUsing}.{this.ScriptObject.Data.CodeName}";
-            string repositoryKind = this.ScriptObject.Data.Type == SysObjectType.DataObject
+            string repositoryKind = this.ScriptObject.Data.Type != SysObjectType.Query
                 ? (this.ScriptObject.Data.IsExternalSource ? "ExternalSource" : "Entity")
                 : "Query";
             string interfaceName = "I" + (this.ScriptObject.Data.Data.HasClassicId ? "Classic" : string.Empty) + repositoryKind + "Repository";

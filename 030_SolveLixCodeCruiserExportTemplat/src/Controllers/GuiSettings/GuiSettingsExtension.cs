@@ -22,7 +22,7 @@ public static class GuiSettingsExtension
 	{
 		// Only a member of kind Type is paired with the model; any other member gets a null model,
 		// so no property-key lookup is attempted for it.
-		if (member.Type != BindingMemberType.Type)
+		if (member.Type != BindingMemberType.Property)
 			return GenerateField(context, member.CodeName, null,
 				member.Member);
 

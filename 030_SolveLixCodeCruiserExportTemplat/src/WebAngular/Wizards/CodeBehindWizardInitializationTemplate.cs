@@ -8,11 +8,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Wizard
 	using SolveLix.CodeCruiser.Export.Data.Wizards.WebAngular;
 	using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
 	using SolveLix.CodeCruiser.Export.Data.Common;
-	using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Script;
 	using SolveLix.CodeCruiser.Export.Data.Actions.Service;
-	using SolveLix.CodeCruiser.Export.Data.Transformation;
-	using SolveLix.CodeCruiser.Export.Data.Transformation.Script;
-	using SolveLix.CodeCruiser.Export.Data.Transformation.ScriptObject.FileSystem.JavaScript;
 
 
 	/// <summary>

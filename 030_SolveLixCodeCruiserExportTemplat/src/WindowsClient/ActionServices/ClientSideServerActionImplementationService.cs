@@ -3,7 +3,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Act
     using System.Linq;
 	using System.CodeDom.Compiler;
 	using SolveLix.CodeCruiser.Export.Data;
-	using SolveLix.CodeCruiser.Export.Data.Contracts.Actions.Server;
 	using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 	using SolveLix.CodeCruiser.Export.Templates.Transformation.ActionServices;
 	using global::SolveLix.CodeCruiser.Export.Data.ActionImplementations;

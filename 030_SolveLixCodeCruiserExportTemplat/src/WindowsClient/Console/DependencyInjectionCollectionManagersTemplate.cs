@@ -1,42 +1,20 @@
 namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Console
 {
-    using SolveLix.Building;
     using SolveLix.Common;
     using SolveLix.CodeCruiser.Data;
     using SolveLix.CodeCruiser.Data.Actions;
-    using SolveLix.CodeCruiser.Data.Actions.Header;
     using SolveLix.CodeCruiser.Data.Contracts;
-    using SolveLix.CodeCruiser.Data.Contracts.Mapping;
     using SolveLix.CodeCruiser.Data.DataObjects;
-    using SolveLix.CodeCruiser.Data.DataObjects.Ordering;
-    using SolveLix.CodeCruiser.Data.Expressions;
-    using SolveLix.CodeCruiser.Data.Expressions.Binary;
-    using SolveLix.CodeCruiser.Data.Expressions.Common;
-    using SolveLix.CodeCruiser.Data.Expressions.Conditions;
-    using SolveLix.CodeCruiser.Data.Expressions.Functions;
-    using SolveLix.CodeCruiser.Data.Expressions.Functions.Conversion;
-    using SolveLix.CodeCruiser.Data.Expressions.Literal;
-    using SolveLix.CodeCruiser.Data.Expressions.Logical;
-    using SolveLix.CodeCruiser.Data.Expressions.Parenthesis;
-    using SolveLix.CodeCruiser.Data.Expressions.Unary;
-    using SolveLix.CodeCruiser.Data.Expressions.Variable;
     using SolveLix.CodeCruiser.Data.Workflows;
     using SolveLix.CodeCruiser.Data.Screens;
-    using SolveLix.CodeCruiser.Data.Validation;
     using SolveLix.CodeCruiser.Data.Actions.Implementations;
-    using SolveLix.CodeCruiser.Data.Actions.Process;
-    using SolveLix.CodeCruiser.Data.Actions.Setting;
     using SolveLix.CodeCruiser.Data.Contexts;
     using SolveLix.CodeCruiser.Data.Contracts.Actions;
     using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
     using SolveLix.CodeCruiser.Data.Contracts.Screens;
-    using SolveLix.CodeCruiser.Data.Contracts.Transformation;
     using SolveLix.CodeCruiser.Data.Contracts.Validation;
-    using SolveLix.CodeCruiser.Data.Enums;
-    using SolveLix.CodeCruiser.Export.Data.Contracts.Business;
     using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
-    using SolveLix.CodeCruiser.Export.Data.Utils;
     using SolveLix.CodeCruiser.Export.Data.Workflows;
     using GEN = SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Console;
 

@@ -3,8 +3,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Con
     using SolveLix.CodeCruiser.Data.Contexts;
     using SolveLix.CodeCruiser.Data.Contracts.Export;
     using SolveLix.CodeCruiser.Export.Data.Contexts;
-    using SolveLix.CodeCruiser.Export.Data.Contracts.Base;
-    using SolveLix.CodeCruiser.Export.Data.Contracts.Business;
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
     using GEN = SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Contexts;
 

@@ -1,5 +1,4 @@
 using System;
-using SolveLix.Common.Helpers;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.DatatypeSystem.Contracts;

@@ -1,11 +1,8 @@
 #line 1 "D:\Code\Base-Product\Code\CodeCruiser\Code\CodeGeneration\SolveLix.CodeCruiser.Export.Templates\Transformation\WindowsClient\DomainModel\CodeBehindCollectionManagerTemplate.tt"
 using System;
 using System.Linq;
-using SolveLix.Common.Helpers;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
-using SolveLix.CodeCruiser.Export.Data.CodeBehind;
-using SolveLix.CodeCruiser.Export.Data.Contracts.CodeBehind;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.WinClient.DomainModel;
 

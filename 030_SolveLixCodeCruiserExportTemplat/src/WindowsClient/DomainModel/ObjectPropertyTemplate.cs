@@ -7,9 +7,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Dom
     using SolveLix.CodeCruiser.Data;
     using SolveLix.CodeCruiser.Data.Common;
     using SolveLix.CodeCruiser.Data.DataObjects;
-    using SolveLix.CodeCruiser.Data.Expressions.Binary;
-    using SolveLix.CodeCruiser.Data.Expressions.Literal;
-    using SolveLix.CodeCruiser.Data.Validation;
 
     using SolveLix.CodeCruiser.Data.Contracts;
     using SolveLix.CodeCruiser.Data.Contracts.DataObjects;

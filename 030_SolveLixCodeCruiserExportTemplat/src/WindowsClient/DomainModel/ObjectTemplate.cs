@@ -4,12 +4,9 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Dom
     using SolveLix.CodeCruiser.Data.DataObjects;
     using SolveLix.CodeCruiser.Data.Actions;
     using SolveLix.CodeCruiser.Export.Data.Common;
-    using SolveLix.CodeCruiser.Export.Data.Contracts.Base;
-    using SolveLix.CodeCruiser.Export.Data.Contracts.Business;
     using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
     using SolveLix.CodeCruiser.Export.Data.Domain;
-    using SolveLix.CodeCruiser.Export.Data.Utils;
     using SolveLix.CodeCruiser.Export.Data.WinClient.DomainModel;
     using GEN = SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.DomainModel;
 

@@ -9,7 +9,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
     using SolveLix.CodeCruiser.Export.Data; 
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates; 
     using SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs; 
-    using SolveLix.CodeCruiser.Export.Data.Types.WinClient; 
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "16.0.0.0")]
     public class CodeBehindWizardInitializationTemplate : BaseTransformation<CodeBehindExport<WizardInitializationExport>>

@@ -34,6 +34,6 @@ namespace SolveLix.CodeCruiser.Export.Templates
 		/// <summary>
 		///     <inheritdoc cref="IPlatform.PlatformType" />
 		/// </summary>
-		public PlatformTypes PlatformType => PlatformTypes.Windows;
+		public PlatformTypes PlatformType => PlatformTypes.Code;
 	}
 }
