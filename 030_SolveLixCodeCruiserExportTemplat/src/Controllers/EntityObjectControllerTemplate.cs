@@ -66,7 +66,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers
                 Write("    /// <summary>\r\n    /// Create <see cref=\"");
                 Write(ToStringHelper.ToStringWithCulture(ScriptObject.EntityName));
                 Write("\"/> object\r\n    /// </summary>\r\n    [HttpPost]\r\n    public async global::System.Threading.Tasks.Task<IActionResult> Post()\r\n    {\r\n        ");
-                Write(ToStringHelper.ToStringWithCulture(Context.Security.GetInternalForbiddenResult(ScriptObject.Security, SecurityPermission.Write)));
+                Write(ToStringHelper.ToStringWithCulture(Context.Security.GetInternalForbiddenResult(ScriptObject.Security, SecurityPermission.Create)));
                 Write("\r\n        _webApiActionService.SetCurrentAction(DomainActions.Object.");
                 Write(ToStringHelper.ToStringWithCulture(domainActionsObjectName));
                 Write(".Create);\r\n        return await InternalPostAsync(");

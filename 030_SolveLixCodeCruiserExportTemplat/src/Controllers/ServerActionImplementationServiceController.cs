@@ -166,7 +166,7 @@ this.Write("    \t{\r\n        ");
             #line hidden
             
             #line 50 "..\Transformation\Templates\Transformation\Controllers\ServerActionImplementationServiceController.tt"
-            this.Write(this.ToStringHelper.ToStringWithCulture((object)Context.Security.ThrowInternalForbiddenException(controllerMethod.Data, SecurityPermission.Manage)));
+            this.Write(this.ToStringHelper.ToStringWithCulture((object)Context.Security.ThrowInternalForbiddenException(controllerMethod.Data, SecurityPermission.Execute)));
             
             #line default
             #line hidden

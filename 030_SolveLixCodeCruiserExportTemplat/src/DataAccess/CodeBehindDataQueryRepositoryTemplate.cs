@@ -54,7 +54,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
             var usedServices = (export.GetUsedServices(Context) ?? Array.Empty<UsedService>()).Where(s => s is not null).OrderBy(s => s.VariableName).ToArray();
 
             var variables = new ExpressionVariablesExport(null, null);
-            var filter = export.HasFilter ? ExpressionExtensions.GetExpression(ExpressionContextFactories.CSharp, query?.Filter, Context, query is not null ? Links.PropertyMemberLinks(query, "o.") : null, null, out variables) : null;
+            var filter = export.HasFilter ? SolveLix.CodeCruiser.Export.Data.Common.Expressions.ExpressionExtensions.GetExpression(ExpressionContextFactories.CSharp, query?.Filter, Context, query is not null ? Links.PropertyMemberLinks(query, "o.") : null, null, out variables) : null;
             var applyFilter = export.HasFilter && !string.IsNullOrWhiteSpace(filter);
             
             PrintUsings(
@@ -85,7 +85,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
             this.Write(", IApiDbContext>\r\n    {\r\n        /// <summary>\r\n        /// Ctor\r\n        /// </summary>\r\n        protected ");
             this.Write(this.ToStringHelper.ToStringWithCulture(className));
             this.Write("(");
-            this.PrintConstructorDependencyParameters(usedServices, addPrependComma: true);
+            this.PrintConstructorDependencyParameters(usedServices, printTypes: true);
             this.Write(") \r\n\t\t    : base(context)\r\n        {\r\n");
             this.PrintClrConstructorInitDependencies(usedServices, "            ");
             this.Write("        }\r\n\r\n");

@@ -45,7 +45,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
             this.Write(">\r\n    {\r\n        /// <summary>\r\n        /// Ctor\r\n        /// </summary>\r\n        protected ");
             this.Write(this.ToStringHelper.ToStringWithCulture(Context.ClassName));
             this.Write("(");
-            this.PrintConstructorDependencyParameters(usedServices, addPrependComma: true);
+            this.PrintConstructorDependencyParameters(usedServices, printTypes: true);
             this.Write(") \r\n        {\r\n");
             this.PrintClrConstructorInitDependencies(usedServices, "            ");
             this.Write("\r\n        }\r\n\r\n");

@@ -41,9 +41,9 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
                     "");
             this.Write(this.ToStringHelper.ToStringWithCulture(Context.ClassName));
             this.Write("(\r\n            //--  custom dependencies\r\n            //-- /custom dependencies\r\n            ");
-            this.PrintConstructorDependencyParameters(usedServices, addPrependComma: true);
+            this.PrintConstructorDependencyParameters(usedServices, printTypes: true);
             this.Write(") \r\n            : base(");
-            this.PrintConstructorDependencyParameters(usedServices, addPrependComma: false);
+            this.PrintConstructorDependencyParameters(usedServices, printTypes: false);
             this.Write(")\r\n        {\r\n        }\r\n    }\r\n}");
             return this.GenerationEnvironment.ToString();
         }

@@ -19,7 +19,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
             this.PrintUsings(new[] {"BusinessFramework.Contracts.GuiSettings.Actions", "BusinessFramework.Contracts.GuiSettings.Fields", 
                                 "BusinessFramework.Contracts.GuiSettings.Json", "BusinessFramework.Contracts.GuiSettings.MainMenu", "BusinessFramework.Contracts.GuiSettings.Screens",
                                 "BusinessFramework.WebAPI.Common.Request", "BusinessFramework.WebAPI.Contracts.Security", "BusinessFramework.WebAPI.GuiSettingsControllers",
-                                this.Context.Application + ".Contracts", this.Context.Application + ".WebAPI.Contracts", this.Context.Application + ".WebAPI.Controllers.Properties"});
+                                this.Context.ApplicationName + ".Contracts", this.Context.ApplicationName + ".WebAPI.Contracts", this.Context.ApplicationName + ".WebAPI.Controllers.Properties"});
             
             #line 20 "MainMenuSettingsControllerTemplate.t4"
  WriteLine(""); 

@@ -430,12 +430,12 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
                 if(field.EntityProperty.IsPrivate())
                     continue;
 
-                var isEnabledField = field.EntityProperty.IsEnabled(SecurityPermission.View);
+                var isEnabledField = field.EntityProperty.IsEnabled(SecurityPermission.Read);
 
                 if (isEnabledField)
                 {
                     this.Write("        if (Security.Authorize(");
-                    this.Write(this.ToStringHelper.ToStringWithCulture(Context.Security.GetPermissionsSplitByComma(field.EntityProperty, SecurityPermission.View)));
+                    this.Write(this.ToStringHelper.ToStringWithCulture(Context.Security.GetPermissionsSplitByComma(field.EntityProperty, SecurityPermission.Read)));
                     this.Write("))\r\n        {\r\n");
                     this.PushIndent("    ");
                 }

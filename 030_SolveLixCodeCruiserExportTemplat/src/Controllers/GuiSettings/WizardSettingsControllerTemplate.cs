@@ -70,7 +70,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
                     Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.GetEditorsMethodName(item)));
                     Write("(context),\r\n");
                     break;
-                case WizardItemType.Group:
+                case WizardItemType.PageGroup:
                     Write("                Description = ");
                     Write(this.ToStringHelper.ToStringWithCulture(Context.Resources.GetResource(item, "Desc")));
                     Write(",\r\n                Items = ");

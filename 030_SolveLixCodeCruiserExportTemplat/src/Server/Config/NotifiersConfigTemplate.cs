@@ -42,7 +42,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Server.Config
                 }
                 this.Write("\r\n    </emailNotifiers>\r\n");
             }
-            if (ScriptObject.Has(NotifierType.SMS))
+            if (ScriptObject.Has(NotifierType.Sms))
             {
                 this.Write("\r\n    <smsNotifiers>\r\n\r\n");
                 foreach (NotifiersConfigExport.NotifierConfigExport<SmsNotifierSettings> storage in ScriptObject.Sms)

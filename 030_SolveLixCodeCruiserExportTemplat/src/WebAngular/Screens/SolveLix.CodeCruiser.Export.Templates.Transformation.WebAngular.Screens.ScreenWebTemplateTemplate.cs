@@ -69,9 +69,9 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Screen
                         new Attribute("class", "ui-page"),
                         new Attribute("context-state", "contextState"),
                         new Attribute("blocks", "blocks"));
-                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.Grid:
+                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.GridLayout:
                         return new Node("<!--grid-layout-->") { SkipNode = true };
-                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.Layout:
+                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.TabLayout:
                         return new Node("cc-section-tabs",
                                         new Attribute("class", "ui-tabs"),
                                         Attribute.GetName(item.CodeName));
@@ -79,23 +79,23 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Screen
                         return new Node("cc-section-tab", 
                                         new Attribute("class", "ui-tab"), 
                                         Attribute.GetName(item.CodeName));
-                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.Block:
+                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.BlockRegion:
                         string blockNodeName;
                         switch (((SolveLix.CodeCruiser.Data.Screens.BlockRegion) item).ScreenBlock.Type)
                         {
-                            case ScreenBlockType.List:
+                            case ScreenBlockType.Grid:
                                 blockNodeName = "cc-list-panel";
                                 break;
                             case ScreenBlockType.Details:
                                 blockNodeName = "cc-detail-panel";
                                 break;
-                            case ScreenBlockType.Grid:
+                            case ScreenBlockType.Dashboard:
                                 blockNodeName = "cc-dashboard-panel";
                                 break;
-                            case ScreenBlockType.Freeform:
+                            case ScreenBlockType.Chart:
                                 blockNodeName = "cc-dashboard-panel";
                                 break;
-                            case ScreenBlockType.Undefined:
+                            case ScreenBlockType.None:
                                 throw new ArgumentOutOfRangeException();
                             default:
                                 throw new ArgumentOutOfRangeException();
@@ -103,14 +103,14 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Screen
                         return new Node(blockNodeName, 
                                         new Attribute("class", "ui-panel"),
                                         Attribute.GetName(item.CodeName)) { IsContainerNode = false};
-                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.Split:
+                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.SplitContainer:
                         return new Node("cc-split-layout", 
                             new Attribute("class", "ui-split"), 
                             Attribute.GetName(item.CodeName));
-                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.Primary:
+                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.SplitPanel1:
                         return new Node("cc-split-pane", 
                             new Attribute("area", "primary"));
-                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.Secondary:
+                    case SolveLix.CodeCruiser.Data.Contracts.Screens.ScreenItemType.SplitPanel2:
                         return new Node("cc-split-pane",
                             new Attribute("area", "secondary"));
                     default:

@@ -44,7 +44,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
                     "rotected ");
             this.Write(this.ToStringHelper.ToStringWithCulture(Context.ClassName));
             this.Write("(");
-            this.Write(this.ToStringHelper.ToStringWithCulture(inputs.GetDependenciesParams()));
+            this.Write(this.ToStringHelper.ToStringWithCulture(UsageHelper.GetDependenciesParams(inputs)));
             this.Write(")\r\n        {\r\n");
  // Each constructor parameter is stored in a protected property of the same service, so the
  // parameter list and the assignments must stay in the same order as inputs.

@@ -113,7 +113,7 @@ public class CodeBehindWizardPresenterTemplate : SolveLix.CodeCruiser.Export.Dat
         foreach(SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient.WizardPageLegacy page in data.Parent.GetAllPages()) {
             List<SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient.Export.DesignerControl> pageControls = page.GetDesigner().Controls
                             .Where((SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient.Export.DesignerControl c) => !c.IsLabelControl &&
-                                c.BindingMember.Type == SolveLix.CodeCruiser.Data.Contracts.Wizards.BindingMemberType.Parameter).ToList();
+                                c.BindingMember.Type == SolveLix.CodeCruiser.Data.Contracts.Wizards.BindingMemberType.WizardParameter).ToList();
             if (pageControls.Count > 0) {
                 this.Write("            Wizard.");
                 this.Write(this.ToStringHelper.ToStringWithCulture(page.CodeName));

@@ -361,7 +361,7 @@ foreach(UsedService serv in this.ScriptObject.UsedServices){
             
                         // List children select the master's active item; other child blocks are
                         // only told to reload.
-                        if(blockToRaise.Type == ScreenDataBlockViewModelType.List){
+                        if(blockToRaise.Type == ScreenDataBlockViewModelType.MultiItems){
             
             this.Write("                    ");
             
@@ -455,7 +455,7 @@ foreach(UsedService serv in this.ScriptObject.UsedServices){
             
          // Only action and custom service actions ask their service for a can-execute result; all
          // other action types fall through to true.
-         if(act.Action.ActionType == SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType.ActionService || act.Action.ActionType == SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType.CustomService){
+         if(act.Action.ActionType == SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType.CustomServer || act.Action.ActionType == SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType.CustomClient){
                 // The cast relies on these two action types always being exported as
                 // ICustomActionExport.
                 var ap = (ICustomActionExport)act.Action;

@@ -12,7 +12,7 @@ public class ChangeStatusScreenActionTemplate : BaseTransformation<ScreenViewMod
     {
         #line 12 "ChangeStatusScreenActionTemplate.tt"
  base.Write("\r\n    var keys = "+   this.ToStringHelper.ToStringWithCulture(ScriptObject.ParentDataBlock.PropertyName) );
- base.Write(".SelectedItems.Select(obj => "+  this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Common.Screens.WinClientExportExtensions.GetWinClientEntityKey( ScriptObject.Action, Context.TypesManager, "obj.")) );
+ base.Write(".SelectedItems.Select(obj => "+  this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Common.Screens.Actions.WinClientExportExtensions.GetWinClientEntityKey( ScriptObject.Action, Context.TypesManager, "obj.")) );
  base.Write(").ToArray();\r\n    var statusOptions = "+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetStatusOptionsLiteralForClr()) );
  base.Write(";\r\n    if (statusOptions.Length == 0)\r\n    {\r\n        return false;\r\n    }\r\n\r\n    " +
         "object selectedStatus;\r\n    using (var form = new System.Windows.Forms.Form())\r\n    {\r\n " +

@@ -44,7 +44,7 @@ if (ScriptObject.Action.HasDefaults)
     foreach (var @default in ScriptObject.Action.Defaults)
     {
 
-        if (@default.InputValueType != InputValueType.NonUsed)
+        if (@default.InputValueType != InputValueType.DefaultValue)
         {
 
 #line default
@@ -52,7 +52,7 @@ if (ScriptObject.Action.HasDefaults)
       this.Write("    entity.");
       this.Write( this.ToStringHelper.ToStringWithCulture(@default.Name) );
       this.Write(" = ");
-      this.Write( this.ToStringHelper.ToStringWithCulture(Templates.Transformation.WindowsClient.Common.Screens.WinClientExportExtensions.GetHandledValue(@default)) );
+      this.Write( this.ToStringHelper.ToStringWithCulture(Templates.Transformation.WindowsClient.Common.Screens.Actions.WinClientExportExtensions.GetHandledValue(@default)) );
       this.Write(";\r\n");
 #line 34 "CreateNewWizardScreenActionTemplate.tt"
 }
@@ -80,7 +80,7 @@ if (ScriptObject.Action.HasParameters)
 #line 40 "CreateNewWizardScreenActionTemplate.tt"
     foreach (var parameter in ScriptObject.Action.Parameters)
     {
-        if (parameter.InputValueType != InputValueType.NonUsed)
+        if (parameter.InputValueType != InputValueType.DefaultValue)
         {
 
 #line default
@@ -88,7 +88,7 @@ if (ScriptObject.Action.HasParameters)
       this.Write("        parameters.");
       this.Write( this.ToStringHelper.ToStringWithCulture(parameter.Name) );
       this.Write(" = ");
-      this.Write( this.ToStringHelper.ToStringWithCulture(Templates.Transformation.WindowsClient.Common.Screens.WinClientExportExtensions.GetHandledValue(parameter)) );
+      this.Write( this.ToStringHelper.ToStringWithCulture(Templates.Transformation.WindowsClient.Common.Screens.Actions.WinClientExportExtensions.GetHandledValue(parameter)) );
       this.Write(";\r\n");
 #line 44 "CreateNewWizardScreenActionTemplate.tt"
         }        

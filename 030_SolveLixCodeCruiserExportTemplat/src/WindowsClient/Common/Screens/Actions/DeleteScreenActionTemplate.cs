@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Com
       this.Write("\r\n    var keys = ");
       this.Write( this.ToStringHelper.ToStringWithCulture(ScriptObject.ParentDataBlock.PropertyName) );
       this.Write(".SelectedItems.Select(obj => ");
-      this.Write( this.ToStringHelper.ToStringWithCulture(Templates.Transformation.WindowsClient.Common.Screens.WinClientExportExtensions.GetWinClientEntityKey( ScriptObject.Action, Context.TypesManager, "obj.")) );
+      this.Write( this.ToStringHelper.ToStringWithCulture(Templates.Transformation.WindowsClient.Common.Screens.Actions.WinClientExportExtensions.GetWinClientEntityKey( ScriptObject.Action, Context.TypesManager, "obj.")) );
       this.Write(").ToArray();\r\n    \r\n    var result = EntityManagementService.Delete<");
       this.Write( this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.EntityClassName) );
       this.Write(", ");

@@ -12,7 +12,7 @@ public class EditWizardScreenActionTemplate : BaseTransformation<ScreenViewModel
     public override string TransformText()
     {
         #line 13 "EditWizardScreenActionTemplate.tt"
- base.Write("\r\n    var key = "+  this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Common.Screens.WinClientExportExtensions.GetWinClientEntityKey( ScriptObject.Action, Context.TypesManager, null )) );
+ base.Write("\r\n    var key = "+  this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Common.Screens.Actions.WinClientExportExtensions.GetWinClientEntityKey( ScriptObject.Action, Context.TypesManager, null )) );
  base.Write(";\r\n    var result = EntityManagementService.Edit(DomainWizards."+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.Wizard.CodeName) );
  base.Write(", key"+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.HasParameters ? $", {ScriptObject.DoMethodName}_SetParameters" : string.Empty) );
  base.Write(");\r\n    if (result.SaveToServerComplete)\r\n    {\r\n        "+  this.ToStringHelper.ToStringWithCulture(ScriptObject.ParentDataBlock.PropertyName) );
@@ -28,14 +28,14 @@ public class EditWizardScreenActionTemplate : BaseTransformation<ScreenViewModel
         #line 21 "EditWizardScreenActionTemplate.tt"
     foreach (var parameter in ScriptObject.Action.Parameters)
     {
-        if (parameter.InputValueType != InputValueType.NonUsed)
+        if (parameter.InputValueType != InputValueType.DefaultValue)
         {
 
         #line default
         #line hidden
         #line 25 "EditWizardScreenActionTemplate.tt"
  base.Write("        parameters."+  this.ToStringHelper.ToStringWithCulture(parameter.Name) );
- base.Write(" = "+  this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Common.Screens.WinClientExportExtensions.GetHandledValue(parameter)) );
+ base.Write(" = "+  this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Common.Screens.Actions.WinClientExportExtensions.GetHandledValue(parameter)) );
  base.Write(";\r\n");
         #line 26 "EditWizardScreenActionTemplate.tt"
         }
