@@ -371,7 +371,7 @@ namespace SolveLix.CodeCruiser.Compare
                             index,
                             settings =>
                             {
-                                var theobj = new DataObjectIndex(settings);
+                                var theobj = new DataObjectIndex(settings) { IsObjectKey = settings.IsObjectKey };
                                 if (!solutionObj.Indexes.Add(theobj))
                                 {
                                     throw new ArgumentOutOfRangeException(nameof(settings));
@@ -456,6 +456,7 @@ namespace SolveLix.CodeCruiser.Compare
                         var messages = new List<string>();
                         
                         Relation relObj;
+                        string relName;
                         {
                             // Entity
                             var childEntity = (DataObject) childEntityPair.SolutionTarget.Model;
@@ -533,7 +534,7 @@ namespace SolveLix.CodeCruiser.Compare
                                         
                                         messages.Add("Entity: " + r.ParentEntity.TraceName + ". Nav property: " + r.NavigationToChildProperty.TraceName + " removed.");
                                     }
-                                }, out var relName);
+                                }, out relName);
                         }
                         
                         // A relation created above already received its fields. Only an existing,
