@@ -34,7 +34,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 			// receives the InOut parameters.
 			if (this.ScriptObject.Data.Implementation.IsConfirmMessageHasPlaceHolders()) {
 			this.Write("        confirmationMessage = this.stringFormat.format(confirmationMessage, [");
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.In)));
+			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Message)));
 			this.Write("])\r\n");
 			}
 			// The service call runs only after the confirmation promise resolves, so a declined
@@ -44,7 +44,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 			this.Write(".");
 			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.CustomActionName));
 			this.Write("(");
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.InOut)));
+			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Action)));
 			this.Write(");\r\n        });\r\n");
 			} else {
 			// Without confirmation, the service is called directly, and its promise is returned
@@ -54,7 +54,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 			this.Write(".");
 			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.CustomActionName));
 			this.Write("(");
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.InOut)));
+			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Action)));
 			this.Write(");\r\n");
 			}
 			this.Write("\r\n        \r\n    }\r\n\r\n");

@@ -31,7 +31,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 			// InOut parameters.
 			if (this.ScriptObject.Data.Implementation.IsConfirmMessageHasPlaceHolders()) {
 			this.Write("\t\tconfirmationMessage = this.stringFormat.format(confirmationMessage, [");
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.In)));
+			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Message)));
 			this.Write("])\r\n");
 			}
 			// The refresh is chained inside the confirmation promise, so a declined prompt neither
@@ -41,7 +41,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 			this.Write(".");
 			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.CustomActionName));
 			this.Write("(");
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.InOut)));
+			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Action)));
 			this.Write(").then(result => {\r\n\t\t\t\tcontextState.refresh([ ");
 			// The refresh list holds only the owner's CodeName in single quotes. The result is
 			// passed through so callers still receive the service value.
@@ -53,7 +53,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 			this.Write(".");
 			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.CustomActionName));
 			this.Write("(");
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.InOut)));
+			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Action)));
 			// Without confirmation, the same refresh-then-return chain runs directly on the
 			// service promise.
 			this.Write(").then(result => {\r\n\t\t\tcontextState.refresh([ ");

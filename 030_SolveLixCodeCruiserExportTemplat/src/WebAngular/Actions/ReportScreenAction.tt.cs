@@ -71,7 +71,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
             this.Write("\t\tconfirmationMessage = this.stringFormat.format(confirmationMessage, [");
             
             #line 12 "D:\Dev\CodeCruiser_Legacy_Master\Visual Studio Projects\Export\Templates\Transformation\WebAngular\Actions\ReportScreenAction.tt"
-      this.Write(this.ToStringHelper.ToStringWithCulture(((SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete.CustomActionExport<SolveLix.CodeCruiser.Data.Actions.ReportAction>)base.ScriptObject).GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.MessageStringFormatPlaceHolders)));
+      this.Write(this.ToStringHelper.ToStringWithCulture(((SolveLix.CodeCruiser.Export.Data.Actions.Service.Concrete.CustomActionExport<SolveLix.CodeCruiser.Data.Actions.ReportAction>)base.ScriptObject).GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Message)));
             
             #line default
             #line hidden
@@ -100,7 +100,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
             this.Write("(");
             
             #line 14 "D:\Dev\CodeCruiser_Legacy_Master\Visual Studio Projects\Export\Templates\Transformation\WebAngular\Actions\ReportScreenAction.tt"
-                                                                                 this.Write(this.ToStringHelper.ToStringWithCulture(base.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.MessageParameters)));
+                                                                                 this.Write(this.ToStringHelper.ToStringWithCulture(base.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Message)));
             
             #line default
             #line hidden
@@ -128,7 +128,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
             this.Write("(");
             
             #line 17 "D:\Dev\CodeCruiser_Legacy_Master\Visual Studio Projects\Export\Templates\Transformation\WebAngular\Actions\ReportScreenAction.tt"
-                                                                                 this.Write(this.ToStringHelper.ToStringWithCulture(base.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.MessageParameters)));
+                                                                                 this.Write(this.ToStringHelper.ToStringWithCulture(base.ScriptObject.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Message)));
             
             #line default
             #line hidden

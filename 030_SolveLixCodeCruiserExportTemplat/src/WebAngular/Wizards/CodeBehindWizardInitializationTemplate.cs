@@ -43,7 +43,7 @@ var additionalDependencies = string.IsNullOrWhiteSpace(usedDependencies) ? "" : 
 			this.Write("entity){\r\n");
 		// Only entity-linked inputs are assigned defaults here, in name order. GetValue receives
 		// null, so each value is emitted without an instance context.
-		foreach(var input in ((WizardInitializationExport)(ScriptObject.Data)).Inputs.Get(LinkType.Entity).OrderBy(d=>d.Name))
+		foreach(var input in ((WizardInitializationExport)(ScriptObject.Data)).Inputs.Get(LinkType.WizardDefault).OrderBy(d=>d.Name))
 		{
 
 
@@ -62,7 +62,7 @@ if(((WizardInitializationExport)(ScriptObject.Data)).Wizard.HasParameters)
 	{
 
 			this.Write("\r\n    getParameters()\r\n    {\r\n        const result = {};\r\n");
-		foreach(var input in ((WizardInitializationExport)(ScriptObject.Data)).Inputs.Get(LinkType.Parameters).OrderBy(i=>i.Name))
+		foreach(var input in ((WizardInitializationExport)(ScriptObject.Data)).Inputs.Get(LinkType.WizardParameter).OrderBy(i=>i.Name))
 		{
 
 			this.Write("        result.");

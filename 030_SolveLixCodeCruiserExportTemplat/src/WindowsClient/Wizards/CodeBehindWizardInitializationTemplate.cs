@@ -71,7 +71,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
             this.Write(" entity)\r\n        {\r\n");
 			// Inputs linked to the model become assignments on the entity, written as each input's
 			// generated value expression.
-			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.OfModel)) {
+			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.WizardDefault)) {
             this.Write("            entity.");
             this.Write(this.ToStringHelper.ToStringWithCulture(input.Name));
             this.Write(" = ");
@@ -88,7 +88,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
             this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Data.Wizard.ParametersCodeName));
             this.Write("();\r\n\r\n");
 			// Inputs linked to parameters are assigned to a freshly created parameters object.
-			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.OfParameters)) {
+			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.WizardParameter)) {
             this.Write("            result.");
             this.Write(this.ToStringHelper.ToStringWithCulture(input.Name));
             this.Write(" = ");

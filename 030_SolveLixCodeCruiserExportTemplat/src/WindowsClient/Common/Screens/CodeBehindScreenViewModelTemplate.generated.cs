@@ -459,11 +459,11 @@ foreach(UsedService serv in this.ScriptObject.UsedServices){
                 // The cast relies on these two action types always being exported as
                 // ICustomActionExport.
                 var ap = (ICustomActionExport)act.Action;
-                var parameters = ap.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.CanExecuteInputCondition);
+                var parameters = ap.GetParameters(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Clause);
 
                 // Only inputs flagged for the can-execute condition are copied into locals,
                 // matching the parameter list passed to the service.
-                this.PrintInputsToLocalVariables(ap.Inputs.Where(i => i.Usage.HasFlag(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.CanExecuteInputCondition)), "           ");
+                this.PrintInputsToLocalVariables(ap.Inputs.Where(i => i.Usage.HasFlag(SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations.ActionParameterUsingType.Clause)), "           ");
             
             this.Write("           \r\n           return ");
             

@@ -16,7 +16,7 @@ public class CustomServerScreenActionTemplate : BaseTransformation<ScreenViewMod
     public override string TransformText()
     {
         #line 24 "CustomServerScreenActionTemplate.tt"
- ActionTemplatesExtensions.PrintInputsToLocalVariables(this, ScriptObject.Action.Inputs.Where(i => i.Usage.HasFlag(ActionParameterUsingType.Send) || i.Usage.HasFlag(ActionParameterUsingType.DialogInteraction)), "    "); 
+ ActionTemplatesExtensions.PrintInputsToLocalVariables(this, ScriptObject.Action.Inputs.Where(i => i.Usage.HasFlag(ActionParameterUsingType.Action) || i.Usage.HasFlag(ActionParameterUsingType.Message)), "    "); 
         #line default
         #line hidden
         if (ScriptObject.Action.HasConfirmation) {
@@ -25,7 +25,7 @@ public class CustomServerScreenActionTemplate : BaseTransformation<ScreenViewMod
         #line 28 "CustomServerScreenActionTemplate.tt"
  base.Write("."+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.Data.Implementation.GetConfirmMessageMethodName()) );
         #line 28 "CustomServerScreenActionTemplate.tt"
- base.Write("("+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.DialogInteraction)) );
+ base.Write("("+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Message)) );
         #line 28 "CustomServerScreenActionTemplate.tt"
  base.Write(");\r\n    if (!MessageBoxService.ShowConfirmation(confirmationMessage, command.Title))" +
         "\r\n    {\r\n        return "  );
@@ -40,13 +40,13 @@ public class CustomServerScreenActionTemplate : BaseTransformation<ScreenViewMod
         #line 34 "CustomServerScreenActionTemplate.tt"
  base.Write("."+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.Data.Implementation.GetWaitMessageMethodName()) );
         #line 34 "CustomServerScreenActionTemplate.tt"
- base.Write("("+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.DialogInteraction)) );
+ base.Write("("+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Message)) );
         #line 34 "CustomServerScreenActionTemplate.tt"
  base.Write(");\r\n\r\n    return ServerActionRunService.Run(() => "+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.CustomService.PropertyName) );
         #line 36 "CustomServerScreenActionTemplate.tt"
  base.Write("."+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.CustomActionName) );
         #line 36 "CustomServerScreenActionTemplate.tt"
- base.Write("("+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Send)) );
+ base.Write("("+  this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Action)) );
         #line 36 "CustomServerScreenActionTemplate.tt"
  base.Write("), waitMessage, command.Title);\r\n}");
         #line default

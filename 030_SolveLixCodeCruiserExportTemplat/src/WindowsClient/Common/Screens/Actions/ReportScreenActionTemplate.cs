@@ -25,7 +25,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Com
 		public override string TransformText()
 		{						
 			#line 14 "ReportScreenActionTemplate.cs"
- this.PrintInputsToLocalVariables(ScriptObject.Action.Inputs.Where(i=> i.Usage.HasFlag(ActionParameterUsingType.Internal) || i.Usage.HasFlag(ActionParameterUsingType.Input)), "    ");
+ this.PrintInputsToLocalVariables(ScriptObject.Action.Inputs.Where(i=> i.Usage.HasFlag(ActionParameterUsingType.Message) || i.Usage.HasFlag(ActionParameterUsingType.Action)), "    ");
 
             #line default
             #line hidden
@@ -52,7 +52,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Com
             this.Write("(");
             
             #line 16 "ReportScreenActionTemplate.cs"
- this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Internal)));
+ this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Message)));
             
             #line default
             #line hidden
@@ -88,7 +88,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Com
             this.Write("(");
             
             #line 21 "ReportScreenActionTemplate.cs"
- this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Internal)));
+ this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Message)));
             
             #line default
             #line hidden
@@ -109,7 +109,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Com
             this.Write("(");
             
             #line 23 "ReportScreenActionTemplate.cs"
- this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Input)));
+ this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Action.GetParameters(ActionParameterUsingType.Action)));
             
             #line default
             #line hidden
