@@ -9,7 +9,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
     using SolveLix.CodeCruiser.Export.Data; 
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates; 
     using SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs; 
-    using SolveLix.CodeCruiser.Export.Data.Types.WinClient; 
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "16.0.0.0")]
     public class CodeBehindWizardInitializationTemplate : BaseTransformation<CodeBehindExport<WizardInitializationExport>>
@@ -45,7 +44,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
                     "rotected ");
             this.Write(this.ToStringHelper.ToStringWithCulture(Context.ClassName));
             this.Write("(");
-            this.Write(this.ToStringHelper.ToStringWithCulture(inputs.GetDependenciesParams()));
+            this.Write(this.ToStringHelper.ToStringWithCulture(UsageHelper.GetDependenciesParams(inputs)));
             this.Write(")\r\n        {\r\n");
  // Each constructor parameter is stored in a protected property of the same service, so the
  // parameter list and the assignments must stay in the same order as inputs.
@@ -72,7 +71,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
             this.Write(" entity)\r\n        {\r\n");
 			// Inputs linked to the model become assignments on the entity, written as each input's
 			// generated value expression.
-			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.OfModel)) {
+			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.WizardDefault)) {
             this.Write("            entity.");
             this.Write(this.ToStringHelper.ToStringWithCulture(input.Name));
             this.Write(" = ");
@@ -89,7 +88,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
             this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Data.Wizard.ParametersCodeName));
             this.Write("();\r\n\r\n");
 			// Inputs linked to parameters are assigned to a freshly created parameters object.
-			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.OfParameters)) {
+			foreach(InputDeclaration input in ScriptObject.Data.Inputs.Get(LinkType.WizardParameter)) {
             this.Write("            result.");
             this.Write(this.ToStringHelper.ToStringWithCulture(input.Name));
             this.Write(" = ");
