@@ -26,7 +26,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Domain;
-    using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ExternalSourceDataObjects;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.FileStorages;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Formatting;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Notifiers;

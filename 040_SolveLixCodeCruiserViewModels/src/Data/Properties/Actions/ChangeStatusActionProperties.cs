@@ -14,7 +14,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions;
     using SolveLix.CodeCruiser.ViewModels.Properties;
     using SolveLix.Data.Contracts;
-    using SolveLix.Data.Contracts.EditorAttributes;
     using SolveLix.DatatypeSystem.Contracts;
     using SolveLix.ViewModels.EditorAttributes;
     using SolveLix.ViewModels.TreeView.Properties;

@@ -5,7 +5,6 @@ using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ActionImplementations;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Contracts.EditorAttributes;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;

@@ -4,7 +4,6 @@ using SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Contracts.EditorAttributes;
 using System.ComponentModel.DataAnnotations;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions

@@ -4,7 +4,6 @@ using PropertyResources = SolveLix.CodeCruiser.ViewModels.Properties.Resources;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.QueryResults;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
@@ -14,11 +13,8 @@ using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataCommands;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.DialogViewModels;
 using SolveLix.Common.Resources;
 using SolveLix.ViewModels.Services;
-using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries.Common;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects
 {

@@ -10,7 +10,6 @@ using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.EntityFields;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.Common;
 using SolveLix.Common.Resources;

@@ -1,6 +1,5 @@
 using SolveLix.CodeCruiser.Data.Types;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Types;
-using SolveLix.CodeCruiser.ViewModels.Data.Properties.ValidationRules;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.ViewModels.TreeView;
 

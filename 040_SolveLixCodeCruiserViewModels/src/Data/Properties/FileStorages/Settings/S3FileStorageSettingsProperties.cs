@@ -1,6 +1,5 @@
 using SolveLix.CodeCruiser.Data.FileStorages.Settings;
 using SolveLix.CodeCruiser.ViewModels.Properties;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.FileStorages.Settings;
 using System.ComponentModel.DataAnnotations;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.FileStorages.Settings;

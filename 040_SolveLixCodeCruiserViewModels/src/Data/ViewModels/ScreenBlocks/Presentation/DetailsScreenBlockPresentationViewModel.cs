@@ -8,13 +8,11 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Details;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Types;
 using SolveLix.Data.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.Controls;
-using Telerik.Windows.Data;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Presentation
 {
