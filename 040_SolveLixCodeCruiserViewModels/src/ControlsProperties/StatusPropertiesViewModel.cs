@@ -59,12 +59,12 @@ namespace SolveLix.CodeCruiser.ViewModels.ControlsProperties {
 		public bool IsStatusInfoEditable => false;
 
 		[ReadOnly(true)]
-		[GUITextBox(Mode = BindingMode.Source, IsEnabledBinding = nameof(IsStatusInfoEditable))]
+		[GUITextBox(Mode = BindingMode.OneWay, IsEnabledBinding = nameof(IsStatusInfoEditable))]
 		[Display(ResourceType = typeof(DisplayResources), Name = "StatusControlEnum", Description = "StatusControlEnumDesc", GroupName = "Basic", Order = 2)]
 		public string StatusEnumDisplayName => ResolveStatusEnum()?.Name ?? string.Empty;
 
 		[ReadOnly(true)]
-		[GUITextBox(Mode = BindingMode.Source, IsEnabledBinding = nameof(IsStatusInfoEditable))]
+		[GUITextBox(Mode = BindingMode.OneWay, IsEnabledBinding = nameof(IsStatusInfoEditable))]
 		[Display(ResourceType = typeof(DisplayResources), Name = "StatusControlMembers", Description = "StatusControlMembersDesc", GroupName = "Basic", Order = 3)]
 		public string StatusMembersSummary {
 			get {

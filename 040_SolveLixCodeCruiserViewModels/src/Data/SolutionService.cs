@@ -719,7 +719,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
             return true;
         }
 
-        private void SaveSolution(string? solutionPath = null, SerializationType type = SerializationType.Zip, string? migrationPath = null)
+        private void SaveSolution(string? solutionPath = null, SerializationType type = SerializationType.None, string? migrationPath = null)
         {
             // The audit-log DataObject is added before every save, so saved projects always
             // include it.

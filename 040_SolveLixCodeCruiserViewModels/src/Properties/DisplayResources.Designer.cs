@@ -214,6 +214,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ValueFormat => ResourceManager.GetString("ValueFormat", Culture);
         public static string ValueFormatDesc => ResourceManager.GetString("ValueFormatDesc", Culture);
         public static string ValueMember => ResourceManager.GetString("ValueMember", Culture);
+        public static string Wizard => ResourceManager.GetString("Wizard", Culture);
         public static string WrapDataInGridCell => ResourceManager.GetString("WrapDataInGridCell", Culture);
         public static string WrapDataInGridCellDesc => ResourceManager.GetString("WrapDataInGridCellDesc", Culture);
     }

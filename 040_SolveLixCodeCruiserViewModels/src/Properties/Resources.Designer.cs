@@ -12,6 +12,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
 
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
+        public static string ActionTypeName => ResourceManager.GetString("ActionTypeName", Culture);
+        public static string ActionTypePluralName => ResourceManager.GetString("ActionTypePluralName", Culture);
         public static string ActionsFolder => ResourceManager.GetString("ActionsFolder", Culture);
         public static string Appearance => ResourceManager.GetString("Appearance", Culture);
         public static string AttachedGridProperties => ResourceManager.GetString("AttachedGridProperties", Culture);

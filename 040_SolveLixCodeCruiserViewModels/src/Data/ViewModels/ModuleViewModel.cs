@@ -42,6 +42,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
     using Contexts;
     using Notifiers;
     using SolveLix.Common;
+    using SolveLix.Common.Collections;
+    using Resources = SolveLix.CodeCruiser.ViewModels.Properties.Resources;
     using SolveLix.CodeCruiser.Services.Contracts.Settings;
     using SolveLix.DatatypeSystem;
     using SolveLix.Data.Contracts;

@@ -1,8 +1,6 @@
 using System;
 using SolveLix.ViewModels.TreeView.Context;
-using Commands = SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups.Commands;
-using Explorer = SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups.Explorer;
-using Misc = SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups.Misc;
+using static SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
 
 namespace SolveLix.CodeCruiser.ViewModels.TreeView.Context
 {

@@ -39,7 +39,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
             new ControlPropertiesService();
 
         [GUITreeViewModelComboBox(
-            ItemsSourceBinding = nameof(ActionViewModel.DataObjects),
+            ItemsSourceBinding = nameof(DataObjects),
             IsEnabledBinding = "IsUserDefined")]
         [Display(Name = "ActionEntity", GroupName = "Basic", ResourceType = typeof(DisplayResources), Order = 1)]
         public TreeItemKey Entity

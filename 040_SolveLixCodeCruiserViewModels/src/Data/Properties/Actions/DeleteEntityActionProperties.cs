@@ -13,7 +13,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
     /// </summary>
     public sealed class DeleteEntityActionProperties : ActionBaseProperties<DeleteEntityAction, DeleteEntityActionViewModel>
     {
-        [GUITreeViewModelComboBox(ItemsSourceBinding = nameof(ActionViewModel.DataObjects), IsEnabledBinding = "IsUserDefined")]
+        [GUITreeViewModelComboBox(ItemsSourceBinding = nameof(DataObjects), IsEnabledBinding = "IsUserDefined")]
         [Display(Name = "ActionEntity", GroupName = "Basic", ResourceType = typeof(DisplayResources), Order = 1)]
         public TreeItemKey Entity
         {

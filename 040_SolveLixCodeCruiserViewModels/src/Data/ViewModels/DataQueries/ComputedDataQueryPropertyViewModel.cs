@@ -5,6 +5,7 @@ using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Properties;
+using SolveLix.Data.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;

@@ -1,3 +1,4 @@
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.Data.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.TreeView;

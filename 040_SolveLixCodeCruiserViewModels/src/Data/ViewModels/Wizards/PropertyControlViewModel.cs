@@ -7,6 +7,7 @@ using SolveLix.CodeCruiser.ViewModels.ControlsProperties;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Properties;
+using SolveLix.Data.Contracts;
 using SolveLix.ViewModels.TreeView;
 using SolveLix.ViewModels.TreeView.Attributes;
 

@@ -1,6 +1,7 @@
 using SolveLix.CodeCruiser.Data.Notifiers.Settings;
 using SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Properties;
+using SolveLix.ViewModels.EditorAttributes;
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics;
 

@@ -6,7 +6,7 @@ using SolveLix.Common.Resources;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
+using static SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security;
 using SolveLix.CodeCruiser.ViewModels.Properties;
