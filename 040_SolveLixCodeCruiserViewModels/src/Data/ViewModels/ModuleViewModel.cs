@@ -26,7 +26,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Domain;
-    using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ExternalSourceDataObjects;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.FileStorages;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Formatting;
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Notifiers;
@@ -43,6 +42,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
     using Contexts;
     using Notifiers;
     using SolveLix.Common;
+    using SolveLix.Common.Collections;
+    using Resources = SolveLix.CodeCruiser.ViewModels.Properties.Resources;
     using SolveLix.CodeCruiser.Services.Contracts.Settings;
     using SolveLix.DatatypeSystem;
     using SolveLix.Data.Contracts;

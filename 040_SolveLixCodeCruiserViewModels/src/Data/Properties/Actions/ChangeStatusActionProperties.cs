@@ -14,7 +14,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
     using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions;
     using SolveLix.CodeCruiser.ViewModels.Properties;
     using SolveLix.Data.Contracts;
-    using SolveLix.Data.Contracts.EditorAttributes;
     using SolveLix.DatatypeSystem.Contracts;
     using SolveLix.ViewModels.EditorAttributes;
     using SolveLix.ViewModels.TreeView.Properties;
@@ -40,7 +39,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
             new ControlPropertiesService();
 
         [GUITreeViewModelComboBox(
-            ItemsSourceBinding = nameof(ActionViewModel.DataObjects),
+            ItemsSourceBinding = nameof(DataObjects),
             IsEnabledBinding = "IsUserDefined")]
         [Display(Name = "ActionEntity", GroupName = "Basic", ResourceType = typeof(DisplayResources), Order = 1)]
         public TreeItemKey Entity

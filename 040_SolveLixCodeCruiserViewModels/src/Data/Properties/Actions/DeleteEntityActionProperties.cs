@@ -4,7 +4,6 @@ using SolveLix.CodeCruiser.ViewModels.Contracts.EditorAttributes;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Data.Contracts;
-using SolveLix.Data.Contracts.EditorAttributes;
 using System.ComponentModel.DataAnnotations;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
@@ -14,7 +13,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
     /// </summary>
     public sealed class DeleteEntityActionProperties : ActionBaseProperties<DeleteEntityAction, DeleteEntityActionViewModel>
     {
-        [GUITreeViewModelComboBox(ItemsSourceBinding = nameof(ActionViewModel.DataObjects), IsEnabledBinding = "IsUserDefined")]
+        [GUITreeViewModelComboBox(ItemsSourceBinding = nameof(DataObjects), IsEnabledBinding = "IsUserDefined")]
         [Display(Name = "ActionEntity", GroupName = "Basic", ResourceType = typeof(DisplayResources), Order = 1)]
         public TreeItemKey Entity
         {
