@@ -8,7 +8,6 @@ using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.DataObjects;
-using SolveLix.CodeCruiser.Data.Extensions;
 using SolveLix.CodeCruiser.Data.Legacy.Controls;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
@@ -24,7 +23,6 @@ using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Actions.Base;
 using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Relations;
-using SolveLix.CodeCruiser.Data.Wizards.Pages;
 using System.Diagnostics.CodeAnalysis;
 using System;
 

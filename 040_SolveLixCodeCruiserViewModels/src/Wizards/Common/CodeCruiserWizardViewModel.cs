@@ -41,7 +41,7 @@ public class CodeCruiserWizardViewModel<TPage, TContext, TChangedEventArgs> : Wi
 		}
 
 		_result = complete switch {
-			WizardNavigation.Finish => DialogResult.OK,
+			WizardNavigation.OK => DialogResult.OK,
 			WizardNavigation.Cancel => DialogResult.Cancel,
 			_ => throw new ArgumentOutOfRangeException(nameof(complete), complete, null)
 		};

@@ -2,20 +2,15 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Compare.Contracts;
-using SolveLix.CodeCruiser.Data.ObjectStore;
-using SolveLix.CodeCruiser.Data.Resources;
 using SolveLix.CodeCruiser.Database.Contracts;
 using SolveLix.CodeCruiser.ExportModule.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts;
-using SolveLix.CodeCruiser.Services.Validation.Managers;
 using SolveLix.CodeCruiser.ViewModels.Services.Localization;
-using SolveLix.CodeCruiser.ViewModels.Services.Taskbar;
 using SolveLix.Common.Monads;
 using SolveLix.Data;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.ViewModels.Wizards;
-using DataImportExport = SolveLix.CodeCruiser.Data.ImportExport;
 
 namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import
 {
@@ -32,7 +27,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import
         private Result<string> _aiInputFilePath;
 
         public ImportWizardContext(ImportWizardMode mode,
-                                   Data.Solution originalSolution,
+                                   CodeCruiser.Data.Solution originalSolution,
                                    IDatabasePlatformSwitcher databasePlatformSwitcher,
                                    IOriginDatabaseSwitcher originDatabaseSwitcher,
                                    ILocalizationService localizationService,
@@ -190,9 +185,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import
             }
         }
 
-        private Data.Solution OriginalSolution { get; }
+        private CodeCruiser.Data.Solution OriginalSolution { get; }
 
-        public Data.Solution ResultSolution { get; private set; }
+        public CodeCruiser.Data.Solution ResultSolution { get; private set; }
 
         public IImportManager ImportManager { get; private set; }
 
@@ -214,7 +209,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import
 
             ResultSolution = OriginalSolution == null
                                  ? CreateNewSolution()
-                                 : (Data.Solution)SolutionManager.Load(OriginalSolution.SolutionPath, OriginalSolution.SerializationType);
+                                 : (CodeCruiser.Data.Solution)SolutionManager.Load(OriginalSolution.SolutionPath, OriginalSolution.SerializationType);
         }
 
         public void ReloadResultSolution()
@@ -228,12 +223,12 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import
             var type = ResultSolution.SerializationType;
 
             ResultSolution.Dispose();
-            ResultSolution = (Data.Solution)SolutionManager.Load(path, type);
+            ResultSolution = (CodeCruiser.Data.Solution)SolutionManager.Load(path, type);
         }
 
-        private Data.Solution CreateNewSolution()
+        private CodeCruiser.Data.Solution CreateNewSolution()
         {
-            var result = (Data.Solution)SolutionManager.CreateNewSolution(SolutionName,
+            var result = (CodeCruiser.Data.Solution)SolutionManager.CreateNewSolution(SolutionName,
                                                                           DatabaseConnectionSettings);
 
             result.Module.Name = ModuleName;
@@ -246,7 +241,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import
             return result;
         }
 
-        public Data.Solution GetResult()
+        public CodeCruiser.Data.Solution GetResult()
         {
             //protect against being closed before calling InitializeImport (which should not happen)
             if (ResultSolution == null)

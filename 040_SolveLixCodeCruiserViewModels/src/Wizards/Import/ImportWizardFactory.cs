@@ -13,13 +13,13 @@ public sealed class ImportWizardFactory : IImportWizardFactory
     /// <summary>
     /// Creates a new instance of <see cref="ImportWizardFactory"/>.
     /// </summary>
-    public ImportWizardFactory(IImportWizardContextFactory contextFactory, IImportWizardPageFactory pageFactory)
+    public ImportWizardFactory(CodeCruiser.ViewModels.IImportWizardContextFactory contextFactory, IImportWizardPageFactory pageFactory)
     {
         ContextFactory = contextFactory;
         PageFactory = pageFactory;
     }
 
-    private IImportWizardContextFactory ContextFactory { get; set; }
+    private CodeCruiser.ViewModels.IImportWizardContextFactory ContextFactory { get; set; }
     private IImportWizardPageFactory PageFactory { get; set; }
 
     /// <summary>

@@ -16,7 +16,7 @@ public sealed class ImportWizardViewModel : CodeCruiserWizardViewModel<ImportWiz
     /// Import mode uses the plain wizard layout, create mode the step-by-step layout.
     /// </summary>
     internal ImportWizardViewModel(string header, ImportWizardContext context, IReadOnlyCollection<ImportWizardPageViewModel> pages)
-        : base(header, context, pages, context.Mode == ImportWizardMode.Import ? WizardConfiguration.Wizard : WizardConfiguration.WizardStepByStep)
+        : base(header, context, pages, context.Mode == ImportWizardMode.Import ? WizardConfiguration.None : WizardConfiguration.StepByStep)
     {
     }
 

@@ -14,7 +14,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
     /// </summary>
     [ResolveFactory(ResolveDependencyLifetime.ResolveDependencyScoped)]
     [ResolveDependency(typeof(ImportProcessPageViewModel), typeof(ImportProcessPageViewModel))]
-    [ResolveDependency(typeof(ImportProcessPageViewModel), typeof(IImportWizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
+    [ResolveDependency(typeof(ImportProcessPageViewModel), typeof(SolveLix.ViewModels.Wizards.WizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
     public sealed class ImportProcessPageViewModel : ImportWizardPageViewModel
     {
         #region Private properties
@@ -47,7 +47,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         {
             // The import runs only when this page is reached by a Previous navigation; other
             // directions just show the page.
-            if (direction == WizardNavigation.Previous)
+            if (direction == WizardNavigation.Back)
             {
                 Run();
             }

@@ -6,9 +6,7 @@ using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Services.Sql;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Commands;
 using SolveLix.Database.Contracts;
-using SolveLix.Database.Contracts.KeyValueCatalog;
 using SolveLix.ViewModels.Logging;
 using SolveLix.ViewModels.Wizards;
 
@@ -19,7 +17,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
     /// </summary>
     [ResolveFactory(ResolveDependencyLifetime.ResolveDependencyScoped)]
     [ResolveDependency(typeof(LoadAndCompareProcessPageViewModel), typeof(LoadAndCompareProcessPageViewModel))]
-    [ResolveDependency(typeof(LoadAndCompareProcessPageViewModel), typeof(IImportWizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
+    [ResolveDependency(typeof(LoadAndCompareProcessPageViewModel), typeof(SolveLix.ViewModels.Wizards.WizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
     public sealed class LoadAndCompareProcessPageViewModel : ImportWizardPageViewModel
     {
         #region Private properties
@@ -58,7 +56,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         {
             // Loading starts only on a Previous navigation, the same as on the import process
             // page.
-            if (direction == WizardNavigation.Previous)
+            if (direction == WizardNavigation.Back)
             {
                 Run();
             }

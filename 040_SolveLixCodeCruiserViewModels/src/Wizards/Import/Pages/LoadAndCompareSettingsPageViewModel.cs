@@ -2,9 +2,7 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Services.Contracts.Configuration;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Commands;
 using SolveLix.Database.Contracts;
-using SolveLix.Database.Contracts.KeyValueCatalog;
 using SolveLix.ViewModels.Wizards;
 
 namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
@@ -14,7 +12,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
     /// </summary>
     [ResolveFactory(ResolveDependencyLifetime.ResolveDependencyScoped)]
     [ResolveDependency(typeof(LoadAndCompareSettingsPageViewModel), typeof(LoadAndCompareSettingsPageViewModel))]
-    [ResolveDependency(typeof(LoadAndCompareSettingsPageViewModel), typeof(IImportWizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
+    [ResolveDependency(typeof(LoadAndCompareSettingsPageViewModel), typeof(SolveLix.ViewModels.Wizards.WizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
     public sealed class LoadAndCompareSettingsPageViewModel : ImportWizardPageViewModel
     {
         #region Private properties
@@ -46,7 +44,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         /// <param name="direction"></param>
         public override void Shown(WizardNavigation direction)
         {
-            if (direction == WizardNavigation.Previous || direction == WizardNavigation.Next)
+            if (direction == WizardNavigation.Back || direction == WizardNavigation.Next)
             {
                 // Import is initialized on both Previous and Next arrival, so
                 // ImportManager.Settings exists before the bound properties below read it.

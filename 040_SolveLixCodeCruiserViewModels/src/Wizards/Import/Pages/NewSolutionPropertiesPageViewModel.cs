@@ -5,11 +5,7 @@ using System.Net.Http;
 using System.Runtime.CompilerServices;
 using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Database.Management;
-using SolveLix.CodeCruiser.ViewModels.Contracts.Services;
-using SolveLix.CodeCruiser.ViewModels.Datatypes;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Commands;
 using SolveLix.Database.Contracts;
-using SolveLix.Database.Contracts.KeyValueCatalog;
 using SolveLix.ViewModels.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Services.Localization;
 
@@ -20,7 +16,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
     /// </summary>
     [ResolveFactory(ResolveDependencyLifetime.ResolveDependencyScoped)]
     [ResolveDependency(typeof(NewSolutionPropertiesPageViewModel), typeof(NewSolutionPropertiesPageViewModel))]
-    [ResolveDependency(typeof(NewSolutionPropertiesPageViewModel), typeof(IImportWizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
+    [ResolveDependency(typeof(NewSolutionPropertiesPageViewModel), typeof(SolveLix.ViewModels.Wizards.WizardPageViewModel<string, ImportWizardContext, ImportWizardContextChangedEventArgs>))]
     public sealed class NewSolutionPropertiesPageViewModel : ImportWizardPageViewModel
     {
         #region Private properties
@@ -30,6 +26,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         private ILocalizationService LocalizationService { get; }
 
         #endregion
+
+        public NewSolutionPropertiesPageViewModel(IDatabaseViewModelSwitcher databaseViewModelSwitcher, ILocalizationService localizationService)
+            : base("NewSolutionProperties", Resources.NewSolutionPropertiesPage_Caption, Resources.NewSolutionPropertiesPage_Description, true, ImportWizardType.Classic)
+        {
+            DatabaseViewModelSwitcher = databaseViewModelSwitcher;
+            LocalizationService = localizationService;
+        }
 
         #region ImportWizardPageViewModel implementation
 

@@ -135,7 +135,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         {
             // Runs only on forward navigation; coming back to this page does not start generation
             // again.
-            if (direction == WizardNavigation.Forward)
+            if (direction == WizardNavigation.Next)
             {
                 Run();
             }
@@ -167,7 +167,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
             // discarded.
             _ = Context.GetResult();
 
-            Context.ResultSolution.Save(Context.SelectedProjectDirectory, SerializationType.Full, null);
+            Context.ResultSolution.Save(Context.SelectedProjectDirectory, SerializationType.YamlProject, null);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
 
 
 		public PoweredByAiSolutionPropertiesPageViewModel(ICommandFactory commandFactory, IOpenDialogService openDialogService, AiServiceOptions aiServiceOptions)
-			: base("PoweredByAiProperties", Resources.PoweredByAiSolutionPropertiesPage_Caption, Resources.PoweredByAiSolutionPropertiesPage_Description, wizardSelector: ImportWizardType.PoweredByAI)
+			: base("PoweredByAiProperties", Resources.PoweredByAiSolutionPropertiesPage_Caption, Resources.PoweredByAiSolutionPropertiesPage_Description, wizardType: ImportWizardType.PoweredByAI)
 		{
 			BrowseFileCommand = commandFactory.CreateCommand("BrowseFile", BrowseFile, CanBrowseFile);
 			SelectDirectoryCommand = commandFactory.CreateCommand("SelectProjectDirectory", SelectDirectory, CanSelectDirectory);

@@ -19,6 +19,12 @@ public sealed class SelectObjectsPageViewModel : ImportWizardPageViewModel {
 	private AppOptions _appSettings;
 	private SelectedObjectsOverviewViewModel? _overview;
 
+	public SelectObjectsPageViewModel(IDatabaseViewModelSwitcher databaseViewModelSwitcher, AppOptions appSettings)
+		: base("SelectObjects", Resources.SelectObjectsPage_Caption, Resources.SelectObjectsPage_Description, true, ImportWizardType.Classic) {
+		_databaseViewModelSwitcher = databaseViewModelSwitcher;
+		_appSettings = appSettings;
+	}
+
 	private IDatabaseViewModelManager Manager { get; set; }
 
 	private ImportPairViewModel[] ComparedObjectsViewModels { get; set; }

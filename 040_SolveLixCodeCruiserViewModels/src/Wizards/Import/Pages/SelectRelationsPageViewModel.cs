@@ -20,7 +20,7 @@ public sealed class SelectRelationsPageViewModel : ImportWizardPageViewModel
 
 	public SelectRelationsPageViewModel(IDatabaseViewModelSwitcher databaseViewModelSwitcher, AppOptions appSettings)
 		: base("SelectRelations", Resources.SelectRelationsPage_Caption, Resources.SelectRelationsPage_Description,
-			true, wizardSelector:ImportWizardType.Classic)
+			true, wizardType:ImportWizardType.Classic)
 	{
 		DatabaseViewModelSwitcher = databaseViewModelSwitcher;
 		AppSettings = appSettings;
