@@ -23,7 +23,6 @@ using SolveLix.CodeCruiser.Data.Types;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
 using SolveLix.CodeCruiser.Services.Validation.Properties;
-using SolveLix.CodeCruiser.ViewModels.Contracts.ErrorHandling;
 using SolveLix.Data.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
 
@@ -283,7 +282,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Build
 
         private void Check(Wizard wizard, IWizardPage page)
         {
-            BasicValidation(page, p => GetObjectName("Wizard page", wizard, p));
+            BasicValidation((WizardPage)page, p => GetObjectName("Wizard page", wizard, p));
         }
 
         private void Check(Wizard wizard, PropertyControl control)
@@ -386,9 +385,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Build
         /// </summary>
         private void BasicValidation<T>(T data, Func<T, string> logMessage) where T : class, ITreeItemModel
         {
-            var structuralProblems = ValidationService.Validate(data, ValidationType.Structure);
-            var logicalProblems = ValidationService.Validate(data, ValidationType.Logic);
-            var generationProblems = ValidationService.Validate(data, ValidationType.Generation);
+            var structuralProblems = ValidationService.Validate(data, ValidationType.Error);
+            var logicalProblems = ValidationService.Validate(data, ValidationType.Warning);
+            var generationProblems = ValidationService.Validate(data, ValidationType.Info);
             foreach (var problem in structuralProblems)
             {
                 Logger.Add(LogSeverity.Error, logMessage(data), problem.PropertyName, problem.ErrorMessage, data);

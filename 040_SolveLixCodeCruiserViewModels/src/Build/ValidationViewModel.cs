@@ -234,7 +234,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Build
             // When the tree key resolves to nothing the current selection is left unchanged.
             if (resolved != null)
             {
-                SelectedItemService.ChangeSelectedItem(new SelectedItemEventArgs(resolved));
+                SelectedItemService.ChangeSelectedItem(new SelectedItemEventArgs(resolved, false, null));
             }
         }
     }

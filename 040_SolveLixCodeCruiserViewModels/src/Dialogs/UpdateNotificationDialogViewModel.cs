@@ -17,6 +17,15 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
 
         private bool Mandatory { get; }
 
+        public UpdateNotificationDialogViewModel(IUpdateInfo? updateInfo, ICodeCruiserDialogCommands commands, IConfigurationService configurationService, bool mandatory)
+            : base(ResolveCommands(updateInfo, commands, mandatory), ResolveDefaultCommand(updateInfo, commands, mandatory), ResolveCancelCommand(updateInfo, commands, mandatory))
+        {
+            UpdateInfo = updateInfo;
+            ConfigurationService = configurationService;
+            Mandatory = mandatory;
+            _showChangeLogCommand = commands.ShowChangeLog;
+        }
+
         /// <summary>
         /// With no update info, or nothing newer, only Ok is offered. A mandatory update leaves out
         /// RemindLater, so the user can only read the change log or download.

@@ -182,7 +182,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Export
 		/// <summary>
 		/// True for YAML projects
 		/// </summary>
-		public bool IsYamlProject => Solution.SerializationType == SerializationType.YAML;
+		public bool IsYamlProject => Solution.SerializationType == SerializationType.YamlProject;
 
 		/// <summary>
 		/// Export path and custom code sections are only for binary solutions

@@ -70,7 +70,7 @@ public class ThemeService : IThemeService
     private static VisualStudio2013Palette.ColorVariation GetColorVariation(ThemeSelector selector)
         => selector switch
         {
-            ThemeSelector.Light => VisualStudio2013Palette.ColorVariation.Light,
+            ThemeSelector.White => VisualStudio2013Palette.ColorVariation.Light,
             ThemeSelector.Blue => VisualStudio2013Palette.ColorVariation.Blue,
             _ => VisualStudio2013Palette.ColorVariation.Dark
         };
