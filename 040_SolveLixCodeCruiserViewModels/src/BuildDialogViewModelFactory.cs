@@ -34,7 +34,9 @@ namespace SolveLix.CodeCruiser.ViewModels
                 _provider.GetRequiredService<ValidationViewModel>(),
                 _provider.GetRequiredService<IWindowsService>(),
                 _provider.GetRequiredService<IExportAndBuildViewModelFactory>(),
-                _provider.GetRequiredService<ILogger<BuildDialogViewModel>>()));
+                _provider.GetRequiredService<ILogger<BuildDialogViewModel>>(),
+                _provider.GetRequiredService<CodeCruiser.Services.Contracts.Export.IExportModuleManager>(),
+                _provider.GetRequiredService<Data.Settings.ISolutionExportSettingsService>()));
         }
     }
 }
