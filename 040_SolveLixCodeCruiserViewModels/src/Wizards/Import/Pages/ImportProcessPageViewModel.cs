@@ -45,9 +45,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         /// <param name="direction"></param>
         public override void Shown(WizardNavigation direction)
         {
-            // The import runs only when this page is reached by a Previous navigation; other
-            // directions just show the page.
-            if (direction == WizardNavigation.Back)
+            // The import runs only when this page is reached moving forward (064 passes the
+            // navigation used); going back to it just shows the page.
+            if (direction == WizardNavigation.Next)
             {
                 Run();
             }

@@ -54,9 +54,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         /// <param name="direction"></param>
         public override void Shown(WizardNavigation direction)
         {
-            // Loading starts only on a Previous navigation, the same as on the import process
-            // page.
-            if (direction == WizardNavigation.Back)
+            // Loading starts only when the page is reached moving forward, the same as on the
+            // import process page.
+            if (direction == WizardNavigation.Next)
             {
                 Run();
             }
