@@ -37,6 +37,7 @@ using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.Common;
 using SolveLix.Common.Logging;
 using Microsoft.Extensions.Logging;
+using ILogger = SolveLix.Common.Logging.ILogger;
 
 namespace SolveLix.CodeCruiser.Export.Services.Export
 {
