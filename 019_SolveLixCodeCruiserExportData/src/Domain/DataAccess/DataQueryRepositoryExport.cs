@@ -1,16 +1,10 @@
 using SolveLix.CodeCruiser.Data.Contracts.Common;
-using SolveLix.CodeCruiser.Data.Contracts.Context.Localization;
 using SolveLix.CodeCruiser.Data.Contracts.Contexts;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
-using SolveLix.CodeCruiser.Data.Contracts.DataObjects.Access;
-using SolveLix.CodeCruiser.Data.Contracts.DataObjects.Expressions;
 using SolveLix.CodeCruiser.Data.Contracts.DataQueries;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Contracts.Expressions.Services;
-using SolveLix.CodeCruiser.Data.Contracts.Expressions.Types;
-using SolveLix.CodeCruiser.Data.DataObjectsExtensions;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.Data.DataQueriesExtensions;
 using SolveLix.CodeCruiser.Export.Data.Common.Expressions;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
@@ -48,7 +42,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
         {
             var globalContexts = context?.GlobalContexts;
             var globalContextsList = (globalContexts?.Contexts ?? [])
-                .Where(c => c != null && c.CommonUsage.HasFlag(GlobalContextUsage.Usables));
+                .Where(c => c != null && c.CommonUsage.HasFlag(CommonUsageAreas.QueryRepository));
 
             // Property initialize expressions can only be resolved with a full transformation
             // context, so with any other context only the usable global contexts count.
@@ -146,7 +140,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
                 foreach (var nav in property.Path.NavigationPath)
                 {
                     i++;
-                    if (nav.FieldType == EntityFieldType.Navigation)
+                    if (nav.FieldType == EntityFieldType.NavigationParent)
                     {
                         // A step is named by joining the path properties up to and including it
                         // with "_", for example a path Order.Lines gives "Order_Lines".
