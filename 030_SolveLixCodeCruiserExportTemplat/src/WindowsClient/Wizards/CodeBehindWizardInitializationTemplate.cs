@@ -9,7 +9,6 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
     using SolveLix.CodeCruiser.Export.Data; 
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates; 
     using SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs; 
-    using SolveLix.CodeCruiser.Export.Data.Types.WinClient; 
     
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.TextTemplating", "16.0.0.0")]
     public class CodeBehindWizardInitializationTemplate : BaseTransformation<CodeBehindExport<WizardInitializationExport>>
@@ -45,7 +44,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Wiz
                     "rotected ");
             this.Write(this.ToStringHelper.ToStringWithCulture(Context.ClassName));
             this.Write("(");
-            this.Write(this.ToStringHelper.ToStringWithCulture(inputs.GetDependenciesParams()));
+            this.Write(this.ToStringHelper.ToStringWithCulture(UsageHelper.GetDependenciesParams(inputs)));
             this.Write(")\r\n        {\r\n");
  // Each constructor parameter is stored in a protected property of the same service, so the
  // parameter list and the assignments must stay in the same order as inputs.
