@@ -11,7 +11,6 @@ using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.Contracts.Formatting;
 using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Resources;
-using SolveLix.CodeCruiser.Data.Contracts.ScreenObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.ExternalSourceDataObjects;
