@@ -11,11 +11,9 @@ using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.Contracts.Formatting;
 using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Resources;
-using SolveLix.CodeCruiser.Data.Contracts.ScreenObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.ExternalSourceDataObjects;
-using SolveLix.CodeCruiser.Data.Scripts;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Export.Data;
@@ -30,13 +28,13 @@ using SolveLix.CodeCruiser.Export.Data.Domain;
 using SolveLix.CodeCruiser.Export.Data.Formatting;
 using SolveLix.CodeCruiser.Export.Data.Mcp;
 using SolveLix.CodeCruiser.Export.Data.Metadata;
-using SolveLix.CodeCruiser.Export.Data.Scripts;
 using SolveLix.CodeCruiser.Export.Data.Screens;
 using SolveLix.CodeCruiser.Export.Data.Security;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.Common;
 using SolveLix.Common.Logging;
 using Microsoft.Extensions.Logging;
+using ILogger = SolveLix.Common.Logging.ILogger;
 
 namespace SolveLix.CodeCruiser.Export.Services.Export
 {
