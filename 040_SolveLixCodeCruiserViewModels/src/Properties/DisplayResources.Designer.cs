@@ -28,6 +28,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string BaseType => ResourceManager.GetString("BaseType", Culture);
         public static string BaseTypeDesc => ResourceManager.GetString("BaseTypeDesc", Culture);
         public static string Basic => ResourceManager.GetString("Basic", Culture);
+        public static string CaseInsensitive => ResourceManager.GetString("CaseInsensitive", Culture);
         public static string CodeDefault => ResourceManager.GetString("CodeDefault", Culture);
         public static string CodeDefaultDesc => ResourceManager.GetString("CodeDefaultDesc", Culture);
         public static string CollapsingPanel => ResourceManager.GetString("CollapsingPanel", Culture);
@@ -47,6 +48,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ComboBoxTopDesc => ResourceManager.GetString("ComboBoxTopDesc", Culture);
         public static string ComboBox_UseFullEntity => ResourceManager.GetString("ComboBox_UseFullEntity", Culture);
         public static string ComboBox_UseFullEntityDesc => ResourceManager.GetString("ComboBox_UseFullEntityDesc", Culture);
+        public static string ConnectionSettings => ResourceManager.GetString("ConnectionSettings", Culture);
+        public static string ConnectionSettingsDesc => ResourceManager.GetString("ConnectionSettingsDesc", Culture);
+        public static string ConnectionString => ResourceManager.GetString("ConnectionString", Culture);
+        public static string ConnectionStringDesc => ResourceManager.GetString("ConnectionStringDesc", Culture);
         public static string CoreVersion => ResourceManager.GetString("CoreVersion", Culture);
         public static string CreatePermission => ResourceManager.GetString("CreatePermission", Culture);
         public static string CreatePermissionDesc => ResourceManager.GetString("CreatePermissionDesc", Culture);
@@ -126,7 +131,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string InheritedPermission => ResourceManager.GetString("InheritedPermission", Culture);
         public static string IsCollapsed => ResourceManager.GetString("IsCollapsed", Culture);
         public static string IsCollapsedDesc => ResourceManager.GetString("IsCollapsedDesc", Culture);
+        public static string IsEnabled => ResourceManager.GetString("IsEnabled", Culture);
         public static string IsEndLine => ResourceManager.GetString("IsEndLine", Culture);
+        public static string IsPrivate => ResourceManager.GetString("IsPrivate", Culture);
+        public static string IsPrivateDesc => ResourceManager.GetString("IsPrivateDesc", Culture);
         public static string IsRequired => ResourceManager.GetString("IsRequired", Culture);
         public static string IsRequiredDesc => ResourceManager.GetString("IsRequiredDesc", Culture);
         public static string IsStruct => ResourceManager.GetString("IsStruct", Culture);
@@ -160,11 +168,14 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string PanelsRatio => ResourceManager.GetString("PanelsRatio", Culture);
         public static string PanelsRatioDesc => ResourceManager.GetString("PanelsRatioDesc", Culture);
         public static string ParentPermission => ResourceManager.GetString("ParentPermission", Culture);
+        public static string Path => ResourceManager.GetString("Path", Culture);
+        public static string PathDesc => ResourceManager.GetString("PathDesc", Culture);
         public static string PrimaryEntity => ResourceManager.GetString("PrimaryEntity", Culture);
         public static string PrimaryEntityDesc => ResourceManager.GetString("PrimaryEntityDesc", Culture);
         public static string PrivatePermission => ResourceManager.GetString("PrivatePermission", Culture);
         public static string ReadPermission => ResourceManager.GetString("ReadPermission", Culture);
         public static string ReadPermissionDesc => ResourceManager.GetString("ReadPermissionDesc", Culture);
+        public static string RegexExpression => ResourceManager.GetString("RegexExpression", Culture);
         public static string RegexValidation => ResourceManager.GetString("RegexValidation", Culture);
         public static string RegexValidationDesc => ResourceManager.GetString("RegexValidationDesc", Culture);
         public static string ResourcesFileName => ResourceManager.GetString("ResourcesFileName", Culture);
@@ -189,6 +200,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ServiceDesc => ResourceManager.GetString("ServiceDesc", Culture);
         public static string Sorting => ResourceManager.GetString("Sorting", Culture);
         public static string SortingDesc => ResourceManager.GetString("SortingDesc", Culture);
+        public static string SortingOrder => ResourceManager.GetString("SortingOrder", Culture);
+        public static string SortingOrderDesc => ResourceManager.GetString("SortingOrderDesc", Culture);
         public static string Source => ResourceManager.GetString("Source", Culture);
         public static string SourceFilePath => ResourceManager.GetString("SourceFilePath", Culture);
         public static string SourceFilter => ResourceManager.GetString("SourceFilter", Culture);
@@ -211,6 +224,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string UpdatePermissionDesc => ResourceManager.GetString("UpdatePermissionDesc", Culture);
         public static string User => ResourceManager.GetString("User", Culture);
         public static string Validation => ResourceManager.GetString("Validation", Culture);
+        public static string ValidationCondition => ResourceManager.GetString("ValidationCondition", Culture);
+        public static string ValidationMessage => ResourceManager.GetString("ValidationMessage", Culture);
         public static string ValueFormat => ResourceManager.GetString("ValueFormat", Culture);
         public static string ValueFormatDesc => ResourceManager.GetString("ValueFormatDesc", Culture);
         public static string ValueMember => ResourceManager.GetString("ValueMember", Culture);
