@@ -12,6 +12,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
 
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
+        public static string AccessibilityCondition => ResourceManager.GetString("AccessibilityCondition", Culture);
+        public static string AccessibilityConditionDesc => ResourceManager.GetString("AccessibilityConditionDesc", Culture);
         public static string ActionEntity => ResourceManager.GetString("ActionEntity", Culture);
         public static string ActionStatusEnum => ResourceManager.GetString("ActionStatusEnum", Culture);
         public static string ActionStatusField => ResourceManager.GetString("ActionStatusField", Culture);
@@ -20,11 +22,17 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string AllowNegativeNumbersDesc => ResourceManager.GetString("AllowNegativeNumbersDesc", Culture);
         public static string AlwaysShowOriginValue => ResourceManager.GetString("AlwaysShowOriginValue", Culture);
         public static string AlwaysShowOriginValueDesc => ResourceManager.GetString("AlwaysShowOriginValueDesc", Culture);
+        public static string ApplicableCondition => ResourceManager.GetString("ApplicableCondition", Culture);
+        public static string ApplicableConditionDesc => ResourceManager.GetString("ApplicableConditionDesc", Culture);
         public static string AutoPermission => ResourceManager.GetString("AutoPermission", Culture);
         public static string AzureBlobFileStorageSettings_Connection => ResourceManager.GetString("AzureBlobFileStorageSettings_Connection", Culture);
         public static string AzureBlobFileStorageSettings_ConnectionDesc => ResourceManager.GetString("AzureBlobFileStorageSettings_ConnectionDesc", Culture);
         public static string AzureBlobFileStorageSettings_ContainerName => ResourceManager.GetString("AzureBlobFileStorageSettings_ContainerName", Culture);
         public static string AzureBlobFileStorageSettings_ContainerNameDesc => ResourceManager.GetString("AzureBlobFileStorageSettings_ContainerNameDesc", Culture);
+        public static string BannerDescription => ResourceManager.GetString("BannerDescription", Culture);
+        public static string BannerDescriptionDescription => ResourceManager.GetString("BannerDescriptionDescription", Culture);
+        public static string BannerTitle => ResourceManager.GetString("BannerTitle", Culture);
+        public static string BannerTitleDescription => ResourceManager.GetString("BannerTitleDescription", Culture);
         public static string BaseType => ResourceManager.GetString("BaseType", Culture);
         public static string BaseTypeDesc => ResourceManager.GetString("BaseTypeDesc", Culture);
         public static string Basic => ResourceManager.GetString("Basic", Culture);
@@ -52,6 +60,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ConnectionSettingsDesc => ResourceManager.GetString("ConnectionSettingsDesc", Culture);
         public static string ConnectionString => ResourceManager.GetString("ConnectionString", Culture);
         public static string ConnectionStringDesc => ResourceManager.GetString("ConnectionStringDesc", Culture);
+        public static string Control => ResourceManager.GetString("Control", Culture);
+        public static string ControlDesc => ResourceManager.GetString("ControlDesc", Culture);
+        public static string ControlMember => ResourceManager.GetString("ControlMember", Culture);
+        public static string ControlMemberDesc => ResourceManager.GetString("ControlMemberDesc", Culture);
+        public static string ControlProperties => ResourceManager.GetString("ControlProperties", Culture);
+        public static string ControlPropertiesDesc => ResourceManager.GetString("ControlPropertiesDesc", Culture);
+        public static string ControlPropertiesGroup => ResourceManager.GetString("ControlPropertiesGroup", Culture);
         public static string CoreVersion => ResourceManager.GetString("CoreVersion", Culture);
         public static string CreatePermission => ResourceManager.GetString("CreatePermission", Culture);
         public static string CreatePermissionDesc => ResourceManager.GetString("CreatePermissionDesc", Culture);
@@ -91,6 +106,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string DomainFieldTypeDesc => ResourceManager.GetString("DomainFieldTypeDesc", Culture);
         public static string EnabledPaging => ResourceManager.GetString("EnabledPaging", Culture);
         public static string EnabledPagingDesc => ResourceManager.GetString("EnabledPagingDesc", Culture);
+        public static string Entity => ResourceManager.GetString("Entity", Culture);
         public static string EntityImage => ResourceManager.GetString("EntityImage", Culture);
         public static string EntityImageDesc => ResourceManager.GetString("EntityImageDesc", Culture);
         public static string EnumValueColor => ResourceManager.GetString("EnumValueColor", Culture);
@@ -126,6 +142,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string HasCustomLayout => ResourceManager.GetString("HasCustomLayout", Culture);
         public static string HasQuickFilter => ResourceManager.GetString("HasQuickFilter", Culture);
         public static string HasQuickFilterDesc => ResourceManager.GetString("HasQuickFilterDesc", Culture);
+        public static string Hint => ResourceManager.GetString("Hint", Culture);
+        public static string HintDesc => ResourceManager.GetString("HintDesc", Culture);
         public static string Implementation => ResourceManager.GetString("Implementation", Culture);
         public static string ImplementationDesc => ResourceManager.GetString("ImplementationDesc", Culture);
         public static string InheritedPermission => ResourceManager.GetString("InheritedPermission", Culture);
@@ -133,6 +151,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string IsCollapsedDesc => ResourceManager.GetString("IsCollapsedDesc", Culture);
         public static string IsEnabled => ResourceManager.GetString("IsEnabled", Culture);
         public static string IsEndLine => ResourceManager.GetString("IsEndLine", Culture);
+        public static string IsEndLineDesc => ResourceManager.GetString("IsEndLineDesc", Culture);
         public static string IsPrivate => ResourceManager.GetString("IsPrivate", Culture);
         public static string IsPrivateDesc => ResourceManager.GetString("IsPrivateDesc", Culture);
         public static string IsRequired => ResourceManager.GetString("IsRequired", Culture);
@@ -144,7 +163,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ItemsOnPage => ResourceManager.GetString("ItemsOnPage", Culture);
         public static string ItemsOnPageDesc => ResourceManager.GetString("ItemsOnPageDesc", Culture);
         public static string LabelOnTop => ResourceManager.GetString("LabelOnTop", Culture);
+        public static string LabelPosition => ResourceManager.GetString("LabelPosition", Culture);
+        public static string LabelPositionDesc => ResourceManager.GetString("LabelPositionDesc", Culture);
         public static string LabelText => ResourceManager.GetString("LabelText", Culture);
+        public static string LabelTextDesc => ResourceManager.GetString("LabelTextDesc", Culture);
         public static string LineCount => ResourceManager.GetString("LineCount", Culture);
         public static string LinkLabelTitle => ResourceManager.GetString("LinkLabelTitle", Culture);
         public static string LinkLabelTitleDesc => ResourceManager.GetString("LinkLabelTitleDesc", Culture);
@@ -173,6 +195,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string PrimaryEntity => ResourceManager.GetString("PrimaryEntity", Culture);
         public static string PrimaryEntityDesc => ResourceManager.GetString("PrimaryEntityDesc", Culture);
         public static string PrivatePermission => ResourceManager.GetString("PrivatePermission", Culture);
+        public static string ReadOnly => ResourceManager.GetString("ReadOnly", Culture);
+        public static string ReadOnlyDesc => ResourceManager.GetString("ReadOnlyDesc", Culture);
         public static string ReadPermission => ResourceManager.GetString("ReadPermission", Culture);
         public static string ReadPermissionDesc => ResourceManager.GetString("ReadPermissionDesc", Culture);
         public static string RegexExpression => ResourceManager.GetString("RegexExpression", Culture);
@@ -209,6 +233,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string SourceLineNumber => ResourceManager.GetString("SourceLineNumber", Culture);
         public static string SplitContainerOrientation => ResourceManager.GetString("SplitContainerOrientation", Culture);
         public static string SplitContainerOrientationDesc => ResourceManager.GetString("SplitContainerOrientationDesc", Culture);
+        public static string Status => ResourceManager.GetString("Status", Culture);
         public static string StatusControlAction => ResourceManager.GetString("StatusControlAction", Culture);
         public static string StatusControlActionDesc => ResourceManager.GetString("StatusControlActionDesc", Culture);
         public static string StatusControlEnum => ResourceManager.GetString("StatusControlEnum", Culture);
@@ -218,18 +243,28 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string SupportedDataTypes => ResourceManager.GetString("SupportedDataTypes", Culture);
         public static string SupportedDataTypesDesc => ResourceManager.GetString("SupportedDataTypesDesc", Culture);
         public static string TabCaption => ResourceManager.GetString("TabCaption", Culture);
+        public static string Trigger => ResourceManager.GetString("Trigger", Culture);
         public static string Type => ResourceManager.GetString("Type", Culture);
         public static string TypeDesc => ResourceManager.GetString("TypeDesc", Culture);
         public static string UpdatePermission => ResourceManager.GetString("UpdatePermission", Culture);
         public static string UpdatePermissionDesc => ResourceManager.GetString("UpdatePermissionDesc", Culture);
         public static string User => ResourceManager.GetString("User", Culture);
+        public static string UserInterface => ResourceManager.GetString("UserInterface", Culture);
         public static string Validation => ResourceManager.GetString("Validation", Culture);
         public static string ValidationCondition => ResourceManager.GetString("ValidationCondition", Culture);
         public static string ValidationMessage => ResourceManager.GetString("ValidationMessage", Culture);
         public static string ValueFormat => ResourceManager.GetString("ValueFormat", Culture);
         public static string ValueFormatDesc => ResourceManager.GetString("ValueFormatDesc", Culture);
         public static string ValueMember => ResourceManager.GetString("ValueMember", Culture);
+        public static string VisibilityCondition => ResourceManager.GetString("VisibilityCondition", Culture);
+        public static string VisibilityConditionDesc => ResourceManager.GetString("VisibilityConditionDesc", Culture);
         public static string Wizard => ResourceManager.GetString("Wizard", Culture);
+        public static string WizardModel => ResourceManager.GetString("WizardModel", Culture);
+        public static string WizardModelDesc => ResourceManager.GetString("WizardModelDesc", Culture);
+        public static string WorkflowDescriptionDesc => ResourceManager.GetString("WorkflowDescriptionDesc", Culture);
+        public static string WorkflowEntityDesc => ResourceManager.GetString("WorkflowEntityDesc", Culture);
+        public static string WorkflowStatusDesc => ResourceManager.GetString("WorkflowStatusDesc", Culture);
+        public static string WorkflowTriggerDesc => ResourceManager.GetString("WorkflowTriggerDesc", Culture);
         public static string WrapDataInGridCell => ResourceManager.GetString("WrapDataInGridCell", Culture);
         public static string WrapDataInGridCellDesc => ResourceManager.GetString("WrapDataInGridCellDesc", Culture);
     }

@@ -12,11 +12,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
 
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
+        public static string ActionImplementationParameter => ResourceManager.GetString("ActionImplementationParameter", Culture);
         public static string ActionTypeName => ResourceManager.GetString("ActionTypeName", Culture);
         public static string ActionTypePluralName => ResourceManager.GetString("ActionTypePluralName", Culture);
         public static string ActionsFolder => ResourceManager.GetString("ActionsFolder", Culture);
         public static string Appearance => ResourceManager.GetString("Appearance", Culture);
         public static string AttachedGridProperties => ResourceManager.GetString("AttachedGridProperties", Culture);
+        public static string AzureConnection => ResourceManager.GetString("AzureConnection", Culture);
         public static string BlockRegion => ResourceManager.GetString("BlockRegion", Culture);
         public static string BlockRegionFieldTypeName => ResourceManager.GetString("BlockRegionFieldTypeName", Culture);
         public static string BlockRegionFieldTypePluralName => ResourceManager.GetString("BlockRegionFieldTypePluralName", Culture);
@@ -24,12 +26,16 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string BlockRegionTypeName => ResourceManager.GetString("BlockRegionTypeName", Culture);
         public static string BlockRegionTypePluralName => ResourceManager.GetString("BlockRegionTypePluralName", Culture);
         public static string BlockRegion_ScreenBlockProperties => ResourceManager.GetString("BlockRegion_ScreenBlockProperties", Culture);
+        public static string ChartScreenBlock => ResourceManager.GetString("ChartScreenBlock", Culture);
         public static string ClientActionServicesFolder => ResourceManager.GetString("ClientActionServicesFolder", Culture);
         public static string ClientContextsFolder => ResourceManager.GetString("ClientContextsFolder", Culture);
+        public static string ClientGlobalContext => ResourceManager.GetString("ClientGlobalContext", Culture);
         public static string ComputedDataSourceProperty => ResourceManager.GetString("ComputedDataSourceProperty", Culture);
         public static string Confirmation_BeforeCleanUp => ResourceManager.GetString("Confirmation_BeforeCleanUp", Culture);
         public static string Confirmation_CloseUnsavedSolution => ResourceManager.GetString("Confirmation_CloseUnsavedSolution", Culture);
         public static string ConnectionsFolder => ResourceManager.GetString("ConnectionsFolder", Culture);
+        public static string ContextProperty => ResourceManager.GetString("ContextProperty", Culture);
+        public static string Control => ResourceManager.GetString("Control", Culture);
         public static string ControlTypeName => ResourceManager.GetString("ControlTypeName", Culture);
         public static string ControlTypePluralName => ResourceManager.GetString("ControlTypePluralName", Culture);
         public static string CustomType => ResourceManager.GetString("CustomType", Culture);
@@ -46,6 +52,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string DataQueryTypeName => ResourceManager.GetString("DataQueryTypeName", Culture);
         public static string DataQueryTypePluralName => ResourceManager.GetString("DataQueryTypePluralName", Culture);
         public static string DataSourceFolder => ResourceManager.GetString("DataSourceFolder", Culture);
+        public static string DatabaseConnection => ResourceManager.GetString("DatabaseConnection", Culture);
         public static string DatabasePlatformSettingsPage_Caption => ResourceManager.GetString("DatabasePlatformSettingsPage_Caption", Culture);
         public static string DatabasePlatformSettingsPage_Description => ResourceManager.GetString("DatabasePlatformSettingsPage_Description", Culture);
         public static string DeleteDependencyItemMessage => ResourceManager.GetString("DeleteDependencyItemMessage", Culture);
@@ -116,6 +123,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ScreenTypePluralName => ResourceManager.GetString("ScreenTypePluralName", Culture);
         public static string ServerActionServicesFolder => ResourceManager.GetString("ServerActionServicesFolder", Culture);
         public static string ServerContextsFolder => ResourceManager.GetString("ServerContextsFolder", Culture);
+        public static string ServerGlobalContext => ResourceManager.GetString("ServerGlobalContext", Culture);
         public static string SimpleDataSourceProperty => ResourceManager.GetString("SimpleDataSourceProperty", Culture);
         public static string Solution => ResourceManager.GetString("Solution", Culture);
         public static string SolutionTypeName => ResourceManager.GetString("SolutionTypeName", Culture);
