@@ -36,24 +36,24 @@ namespace SolveLix.CodeCruiser.Export.Data.Types
 
             switch (descriptor.GetDataTypeClass())
             {
-                case DataTypeClasses.Undefined:
+                case DataTypeClasses.None:
                     break;
-                case DataTypeClasses.Directive:
+                case DataTypeClasses.Void:
                     break;
-                case DataTypeClasses.Context:
+                case DataTypeClasses.Object:
                     break;
                 case DataTypeClasses.Report:
                     break;
-                case DataTypeClasses.Guid:
+                case DataTypeClasses.PrimitiveNullable:
                 case DataTypeClasses.Primitive:
                     // Only Guid, DateTime, DateTimeOffset and TimeSpan map to "System"; every
                     // other primitive yields null, which is filtered out later.
                     yield return GetPrimitiveDataTypeNamespace((ClrDataType) descriptor.Type);
                     break;
                 case DataTypeClasses.Entity:
-                case DataTypeClasses.EntityResult:
-                case DataTypeClasses.EntityAction:
-                case DataTypeClasses.EntityListAction:
+                case DataTypeClasses.DataObject:
+                case DataTypeClasses.DataQuery:
+                case DataTypeClasses.ExternalSourceDataObject:
                     yield return Usings.Entities;
                     break;
                 case DataTypeClasses.FileData:
@@ -62,22 +62,22 @@ namespace SolveLix.CodeCruiser.Export.Data.Types
                 case DataTypeClasses.FileLink:
                     yield return Usings.FileLink;
                     break;
-                case DataTypeClasses.LegacyEnum:
+                case DataTypeClasses.EnumNullable:
                 case DataTypeClasses.Enum:
                     yield return Usings.EnumTypes;
                     break;
-                case DataTypeClasses.CustomType:
-                case DataTypeClasses.CustomTypeProp:
+                case DataTypeClasses.Custom:
+                case DataTypeClasses.CustomNullable:
                     yield return Usings.CustomTypes;
                     break;
-                case DataTypeClasses.EntityKeyPrim:
-                case DataTypeClasses.EntityKeyComp:
+                case DataTypeClasses.DataObjectKey:
+                case DataTypeClasses.DataQueryKey:
                 case DataTypeClasses.EntityKey:
-                case DataTypeClasses.EntityCritScaffold:
-                case DataTypeClasses.EntityCritCrud:
-                case DataTypeClasses.EntityScaffoldAction:
-                case DataTypeClasses.EntityScaffoldActionDefault:
-                case DataTypeClasses.EntityCrudActionDefault:
+                case DataTypeClasses.ExternalSourceDataObjectKey:
+                case DataTypeClasses.DataObjectKeyNullable:
+                case DataTypeClasses.DataQueryKeyNullable:
+                case DataTypeClasses.ExternalSourceDataObjectKeyNullable:
+                case DataTypeClasses.EntityKeyNullable:
                     // All these classes are cast to IEntityKeyDataType; a new class added here
                     // must implement it or the cast throws.
                     var keyType = (IEntityKeyDataType) descriptor.Type;
@@ -97,7 +97,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Types
                     foreach (var u in GetUsing(keyType.Entity.Key.Fields.First().GetDataType(Manager)))
                         yield return u;
                     break;
-                case DataTypeClasses.AdvType:
+                case DataTypeClasses.Advanced:
                     var advType = (AdvDataType) descriptor.Type;
                     // The open generic's namespace comes first, then each argument's, recursively;
                     // for example Task<Customer> gives "System.Threading.Tasks" plus the entities
