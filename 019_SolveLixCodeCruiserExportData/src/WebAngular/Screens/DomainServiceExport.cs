@@ -11,14 +11,14 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular.Screens
     [JavaScriptExportImportFormat]
     public class DomainServiceExport : NamedTextTransformExportData
     {
-        public List<(string ServiceName, string ModuleName, string FilePath)> GeneratedServices { get; private set; }
+        public List<(string DomainName, string ServiceName, string ClassName)> GeneratedServices { get; private set; }
 
         /// <summary>
-        /// Each tuple gives a generated service's name, module and file path for the template.
+        /// Each tuple gives a generated service's domain folder, file name and class name for the template.
         /// ModuleDependencies defaults to an empty string.
         /// </summary>
         public DomainServiceExport(
-            List<(string ServiceName, string ModuleName, string FilePath)> generatedServices,
+            List<(string DomainName, string ServiceName, string ClassName)> generatedServices,
             string serviceName,
             string moduleName,
             string moduleDependencies = "") : base(serviceName)
