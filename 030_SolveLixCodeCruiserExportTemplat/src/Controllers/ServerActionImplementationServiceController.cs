@@ -6,6 +6,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers
     using SolveLix.Common;
     using SolveLix.CodeCruiser.Data.Contracts.Security;
     using SolveLix.CodeCruiser.Data.Contracts.Types;
+    using SolveLix.CodeCruiser.Export.Data.ActionImplementations.Server;
     using SolveLix.CodeCruiser.Export.Data.Types;
     using SolveLix.CodeCruiser.Export.Templates.Transformation.ActionServices;
 

@@ -7,10 +7,7 @@ using SolveLix.Common;
 namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
 {
     using global::SolveLix.CodeCruiser.Data.DataObjects;
-    using global::SolveLix.CodeCruiser.Export.Data.Contracts.Domain.DataAccess;
-    using global::SolveLix.CodeCruiser.Export.Data.DataAccess;
     using global::SolveLix.CodeCruiser.Export.Data.Domain;
-    using global::SolveLix.CodeCruiser.Export.Data.Entry;
     
     
     /// <summary>

@@ -9,12 +9,9 @@ using SolveLix.CodeCruiser.Export.Data.FileStorage;
 namespace SolveLix.CodeCruiser.Export.Templates.Transformation.FileStorage
 {
     using global::SolveLix.CodeCruiser.Export.Data.Contracts.Transformation.Data;
-    using global::SolveLix.CodeCruiser.Export.Data.Domain.Constraints;
-    using global::SolveLix.CodeCruiser.Export.Data.Entry.Fields;
     using global::SolveLix.CodeCruiser.Export.Templates.Transformation;
     using global::Microsoft.Extensions.DependencyInjection;
     using global::SolveLix.CodeCruiser.Data.DataObjects;
-    using global::SolveLix.CodeCruiser.Export.Data.Entry;
     
     
     /// <summary>

@@ -5,14 +5,12 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
-using SolveLix.CodeCruiser.Data.Fields;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Export.Data;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.GuiSettings;
 using SolveLix.CodeCruiser.Export.Data.Security;
 using SolveLix.CodeCruiser.Export.Templates;
-using SolveLix.CodeCruiser.Export.Templates.Helpers;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
@@ -25,7 +23,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
     /// Template that generates the GUI screen settings controller
     /// </summary>
     [GeneratedCode("Microsoft.VisualStudio.TextTemplating", "16.0.0.0")]
-    public class ScreenSettingsControllerTemplate : BaseTransformation<GuiScreenSettingsControllerExport>
+    public partial class ScreenSettingsControllerTemplate : BaseTransformation<GuiScreenSettingsControllerExport>
     {
 #line 1 "ControllersSettingsTransformTemplate.ttinclude"
 

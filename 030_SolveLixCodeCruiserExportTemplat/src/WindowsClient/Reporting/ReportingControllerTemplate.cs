@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SolveLix.Common.Helpers;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
