@@ -50,7 +50,7 @@ namespace SolveLix.CodeCruiser.Export.Services
                 _provider.GetRequiredService<SolveLix.Database.Contracts.IDatabaseScriptSwitcher>(),
                 _provider.GetRequiredService<SolveLix.CodeCruiser.Export.Data.Contracts.Database.IDatabaseMappingSwitcher>(),
                 _provider.GetRequiredService<SolveLix.CodeCruiser.Export.Data.Contracts.Images.IDefaultImageCreator>(),
-                _provider.GetRequiredService<SolveLix.CodeCruiser.Services.Contracts.IRealExportManagerFactory>(),
+                _provider.GetRequiredService<SolveLix.CodeCruiser.Services.Contracts.Export.IRealExportManagerFactory>(),
                 _provider.GetRequiredService<IEnumerable<ITestDataAiFiller>>());
         }
     }
