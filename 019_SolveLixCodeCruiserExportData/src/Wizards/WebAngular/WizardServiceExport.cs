@@ -125,7 +125,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Wizards.WebAngular
 
         public string ValidationServiceName
         {
-            get { return WebClientNameHandler.Instance.VariableName(WebAngularValidationExportContext.CreateValidationServiceName(Wizard.Model)); }
+            get { return WebClientNameHandler.Instance.VariableName(WebAngularValidationExportContext.CreateValidationServiceName((IDataSource)Wizard.Model)); }
         }
 
         public IReadOnlyCollection<WizardEditorExport> Editors
