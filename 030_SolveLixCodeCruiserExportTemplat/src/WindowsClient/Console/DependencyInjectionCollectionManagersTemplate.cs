@@ -16,6 +16,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Con
     using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
     using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
     using SolveLix.CodeCruiser.Export.Data.Workflows;
+    using SolveLix.CodeCruiser.Export.Data.WinClient;
     using GEN = SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Console;
 
 
