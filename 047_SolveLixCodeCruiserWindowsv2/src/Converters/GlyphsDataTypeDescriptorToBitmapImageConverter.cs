@@ -1,6 +1,6 @@
 using System.Windows.Data;
 using System.Windows.Media;
-using SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
+using static SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Windows.Contracts.Images;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Data;
 using System.Windows.Media;
-using SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
+using static SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.Windows.Contracts.Images;
 

@@ -1,6 +1,6 @@
 using System.Windows.Media;
 using SolveLix.CodeCruiser.Data.Contracts.Types;
-using SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
+using static SolveLix.CodeCruiser.ViewModels.Contracts.ImageGroups;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Windows.Contracts.Images;
 using IValueConverter = System.Windows.Data.IValueConverter;

@@ -6,7 +6,7 @@ using SolveLix.Windows.Dialogs;
 
 namespace SolveLix.CodeCruiser.Windows.v2.Dialogs;
 
-public sealed class CodeCruiserWindowsServiceResources : WindowResources {
+public sealed class CodeCruiserWindowsServiceResources : SolveLix.Windows.Dialogs.WindowResources {
     public CodeCruiserWindowsServiceResources() : base(CreateResources) { }
 
     /// <summary>

@@ -23,6 +23,8 @@ using Telerik.Windows.Controls;
 using Telerik.Windows.Controls.Data.PropertyGrid;
 using Telerik.Windows.Controls.Input;
 using CheckBox = System.Windows.Controls.CheckBox;
+using BindingMode = System.Windows.Data.BindingMode;
+using ValueFormat = SolveLix.ViewModels.EditorAttributes.ValueFormat;
 
 namespace SolveLix.CodeCruiser.Windows.v2.Views
 {
@@ -347,7 +349,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views
 
         private static void InitRadNumericUpDown(GUINumericUpDownAttribute attr, AutoBindContext context, FrameworkElementFactory factory)
         {
-            factory.SetValue(RadNumericUpDown.ValueFormatProperty, attr.ValueFormat);
+            factory.SetValue(RadNumericUpDown.ValueFormatProperty, (Telerik.Windows.Controls.Input.ValueFormat)attr.ValueFormat);
             if (attr.HasMin)
             {
                 factory.SetValue(RadNumericUpDown.MinimumProperty, attr.Min);

@@ -31,7 +31,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Controls.DataFilter
         {
             if (permissions != null)
             {
-                return PermissionsExpressionLink.PackValueStr(permissions.Select(p => p.Value), UniqueIndexType.Name);
+                return PermissionsExpressionLink.PackValueStr(permissions.Select(p => p.Value), UniqueIndexType.UniqueName);
             }
 
             return null;
@@ -55,7 +55,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Controls.DataFilter
             }
 
             return value.Split(PermissionsExpressionLink.SeparatorArr, StringSplitOptions.RemoveEmptyEntries)
-                .Select(v => avaliablePermissions.FirstOrDefault(item => item.Value.GetUniqueIndex(UniqueIndexType.Name) == v))
+                .Select(v => avaliablePermissions.FirstOrDefault(item => item.Value.GetUniqueIndex(UniqueIndexType.UniqueName) == v))
                 .Where(item => !item.Equals(Default)).ToArray();
         }
 
