@@ -348,7 +348,7 @@ public class DataFilter : RadDataFilter
                     yield return new LinkComboBoxItem(link, LinkComboBoxItem.ParametersBrush);
                     break;
 
-                case ExpressionLinkType.GlobalContext:
+                case ExpressionLinkType.GlobalContextProperty:
                     {
                         GlobalContextPropertyExpressionLink glbContext = (GlobalContextPropertyExpressionLink)link;
                         yield return new LinkComboBoxItem(link, glbContext.Context is Data.Contexts.ServerGlobalContext ? LinkComboBoxItem.ServerGlobalContextBrush : LinkComboBoxItem.ClientGlobalContextBrush);
