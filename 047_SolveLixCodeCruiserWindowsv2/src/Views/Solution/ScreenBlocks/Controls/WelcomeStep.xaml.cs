@@ -1,8 +1,6 @@
 using System.Windows;
 using SolveLix.CodeCruiser.Services.Contracts;
-using SolveLix.Common.Extensions;
 using Microsoft.Extensions.DependencyInjection;
-using SolveLix.CodeCruiser.ViewModels.Contracts.Data.ViewModels;
 using ICSharpCode.AvalonEdit.Highlighting;
 
 namespace SolveLix.CodeCruiser.Windows.v2.Views.Solution.ScreenBlocks.Controls
