@@ -1,0 +1,35 @@
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Mcp;
+using SolveLix.CodeCruiser.Mcp.Authoring;
+using SolveLix.CodeCruiser.Services.Contracts.Mcp;
+
+namespace SolveLix.CodeCruiser;
+
+/// <summary>
+/// The application's own registrations; AddDependencies calls this after every module.
+/// </summary>
+internal static class CodeCruiserDependencyExtensions
+{
+    public static void AddCodeCruiserDependencies(this IServiceCollection services)
+    {
+        // appsettings.json ships beside the executable.
+        var configuration = new ConfigurationBuilder()
+            .SetBasePath(AppContext.BaseDirectory)
+            .AddJsonFile("appsettings.json", optional: true)
+            .Build();
+        services.AddSingleton<IConfiguration>(configuration);
+        services.AddLogging();
+
+        services.TryAddSingleton(new McpStartupContext());
+        services.AddSingleton(configuration.GetSection("Mcp").Get<McpOptions>() ?? new McpOptions());
+        services.AddSingleton<IMcpRuntimeStatus, McpRuntimeStatus>();
+        services.AddSingleton<IProjectMutationGate, ProjectMutationGate>();
+        services.AddSingleton<CodeCruiserMcpToolRegistry>();
+        services.AddSingleton<McpToolExecutor>();
+        services.AddSingleton<CodeCruiserMcpJsonRpcHandler>();
+        services.AddSingleton<CodeCruiserMcpHost>();
+        services.AddSingleton<IMcpHostStarter>(sp => sp.GetRequiredService<CodeCruiserMcpHost>());
+    }
+}

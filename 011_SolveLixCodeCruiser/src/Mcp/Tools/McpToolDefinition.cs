@@ -1,0 +1,49 @@
+using System.Text.Json;
+
+namespace SolveLix.CodeCruiser.Mcp.Tools;
+
+/// <summary>
+/// A tool as tools/list shows it: name, description and the JSON Schema of its arguments.
+/// </summary>
+internal sealed record McpToolDefinition(string Name, string Description, string InputSchema);
+
+/// <summary>
+/// A set of tools; Invoke runs the named one.
+/// </summary>
+internal interface IMcpToolGroup
+{
+    IEnumerable<McpToolDefinition> GetDefinitions();
+
+    object? Invoke(string toolName, JsonElement arguments);
+}
+
+/// <summary>
+/// Readers of tool arguments.
+/// </summary>
+internal static class McpJsonArguments
+{
+    /// <summary>Missing or null arguments become an empty object.</summary>
+    public static JsonElement EnsureObject(JsonElement arguments) =>
+        arguments.ValueKind == JsonValueKind.Object ? arguments : JsonDocument.Parse("{}").RootElement;
+
+    public static string GetRequiredString(JsonElement args, string name)
+    {
+        var value = GetOptionalString(args, name);
+        if (string.IsNullOrWhiteSpace(value))
+        {
+            throw new McpToolException("InvalidArguments", $"'{name}' is required.");
+        }
+
+        return value;
+    }
+
+    public static string? GetOptionalString(JsonElement args, string name) =>
+        args.ValueKind == JsonValueKind.Object && args.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.String
+            ? value.GetString()
+            : null;
+
+    public static bool GetBool(JsonElement args, string name, bool defaultValue) =>
+        args.ValueKind == JsonValueKind.Object && args.TryGetProperty(name, out var value) && value.ValueKind is JsonValueKind.True or JsonValueKind.False
+            ? value.GetBoolean()
+            : defaultValue;
+}
