@@ -36,12 +36,12 @@ namespace SolveLix.CodeCruiser
         /// </summary>
         public bool ShowDeleteConfirmation() => true;
         public DialogResult ShowMessage(string message, string title = null, string description = null, string imageName = null,
-            MessageBoxButtons buttons = MessageBoxButtons.Ok) => DialogResult.OK;
+            MessageBoxButtons buttons = MessageBoxButtons.OK) => DialogResult.OK;
         /// <summary>
         /// Both overloads report OK whatever buttons are offered.
         /// </summary>
         public DialogResult ShowMessage(string message, string title = null, string description = null, MessageBoxIcon icon = MessageBoxIcon.None,
-            MessageBoxButtons buttons = MessageBoxButtons.Ok) => DialogResult.OK;
+            MessageBoxButtons buttons = MessageBoxButtons.OK) => DialogResult.OK;
     }
 
     internal sealed class CodeCruiserAppSettingsService : Common.BaseAppSettingsService, ICodeCruiserAppSettingsService

@@ -26,4 +26,14 @@ internal sealed class McpOptions
     public bool RequireUserConfirmationBeforeSave { get; set; }
 
     public int ReviewDialogDebounceMilliseconds { get; set; } = 500;
+
+    /// <summary>How staged changes are finalized when review is on.</summary>
+    public McpReviewMode ReviewMode { get; set; }
+
+    /// <summary>A write with dryRun false must also send confirmed true.</summary>
+    public bool RequireDryRunForBatch { get; set; } = true;
+
+    public bool AutoBackupBeforeMutation { get; set; } = true;
+
+    public bool SaveOnlyWhenValid { get; set; }
 }

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Threading;
 
 using SolveLix.CodeCruiser.Data;
-using SolveLix.CodeCruiser.McpServer.Windows;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.ViewModels.Data;

@@ -280,7 +280,7 @@ internal static class McpDatabaseFieldMapper
         return null;
     }
 
-    private static SystemTypeDescriptor FindPostgreSqlDescriptor(
+    private static SolveLix.Database.PostgreSQL.Types.SystemTypeDescriptor FindPostgreSqlDescriptor(
         Guid dataTypeGuid,
         int length,
         byte? precision,
