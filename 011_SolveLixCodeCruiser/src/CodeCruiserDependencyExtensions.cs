@@ -1,9 +1,12 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Authoring;
+using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
+using SolveLix.CodeCruiser.ViewModels.Data;
 
 namespace SolveLix.CodeCruiser;
 
@@ -31,5 +34,10 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<CodeCruiserMcpJsonRpcHandler>();
         services.AddSingleton<CodeCruiserMcpHost>();
         services.AddSingleton<IMcpHostStarter>(sp => sp.GetRequiredService<CodeCruiserMcpHost>());
+
+        // The export modules that Configure accepted are registered under IExportModule.
+        services.AddSingleton<ExportModuleManager>();
+        services.AddSingleton<IExportModuleManager>(sp => sp.GetRequiredService<ExportModuleManager>());
+        services.AddSingleton<ISolutionObserver>(sp => sp.GetRequiredService<ExportModuleManager>());
     }
 }

@@ -100,7 +100,7 @@ internal static class McpDatabaseFieldMapper
 
     private static DataTypeHandle ResolveDatabaseDataTypeHandle(IDataTypeManager typesManager, Guid specialType, bool nullable)
     {
-        var handle = typesManager.GetHandle(specialType, nullable: nullable);
+        var handle = typesManager.GetHandle(specialType, isNullable: nullable);
         var descriptor = typesManager.GetDataTypeDescriptor(handle);
         var type = descriptor.Type;
         // Enums and file links are stored as their base data type, and file data as a byte array;
@@ -114,12 +114,12 @@ internal static class McpDatabaseFieldMapper
                 throw new McpToolException("MissingBaseDataType", $"Type '{descriptor.DisplayName}' has no database base type.", new { typeId = specialType });
             }
 
-            return typesManager.GetHandle(baseDataTypeKey, nullable: nullable);
+            return typesManager.GetHandle(baseDataTypeKey, isNullable: nullable);
         }
 
         if (specialType == DataTypeGuids.FileData)
         {
-            return typesManager.GetHandle(DataTypeGuids.ByteArray, nullable: nullable);
+            return typesManager.GetHandle(DataTypeGuids.ByteArray, isNullable: nullable);
         }
 
         return handle;

@@ -60,7 +60,7 @@ internal sealed class HeadlessViewModelSolutionService
 
     public SolutionUpdateKind UpdateKind
     {
-        get { return SolutionUpdateKind.Undefined; }
+        get { return SolutionUpdateKind.Full; }
     }
 
     /// <summary>
