@@ -202,7 +202,7 @@ namespace SolveLix.CodeCruiser.Mcp.Authoring
 
 			try
 			{
-				if (decision == McpMutationReviewDecision.Save)
+				if (decision == McpMutationReviewDecision.Approved)
 					pendingMutationFinalizer.Value.CommitPendingChanges(staging, "mcp_user_confirmed");
 				else
 					DiscardPendingChangesCore();
@@ -295,18 +295,18 @@ namespace SolveLix.CodeCruiser.Mcp.Authoring
 			// With review disabled, or with nothing pending, callers proceed as if the user had
 			// confirmed.
 			if (!IsEnabled || !session.IsActive)
-				return McpMutationReviewDecision.Save;
+				return McpMutationReviewDecision.Approved;
 
 			var dispatcher = System.Windows.Application.Current?.Dispatcher;
 
 			if (dispatcher is null)
-				return McpMutationReviewDecision.Save;
+				return McpMutationReviewDecision.Approved;
 
 			if (dispatcher.CheckAccess())
 				return RequestUserReviewCore();
 
 			// This stays Discard if the Invoke call throws before the delegate assigns a value.
-			var decision = McpMutationReviewDecision.Discard;
+			var decision = McpMutationReviewDecision.Rejected;
 
 			dispatcher.Invoke(() => decision = RequestUserReviewCore(), System.Windows.Threading.DispatcherPriority.Normal);
 
@@ -332,10 +332,10 @@ namespace SolveLix.CodeCruiser.Mcp.Authoring
 					dialog.CommitEditsToSnapshot(snapshot);
 					ApplyReviewedChanges(snapshot);
 
-					return McpMutationReviewDecision.Save;
+					return McpMutationReviewDecision.Approved;
 				}
 
-				return McpMutationReviewDecision.Discard;
+				return McpMutationReviewDecision.Rejected;
 			}
 			finally
 			{

@@ -63,7 +63,7 @@ internal sealed class NullMcpMutationReviewService : IMcpMutationReviewService
     }
 
     public McpMutationReviewDecision RequestUserReview()
-        => McpMutationReviewDecision.Save;
+        => McpMutationReviewDecision.Approved;
 
     public void ApplyReviewedChanges(McpMutationReviewSnapshot snapshot)
     {
