@@ -5,7 +5,8 @@ namespace SolveLix.CodeCruiser.Mcp;
 /// </summary>
 internal sealed class McpOptions
 {
-    public bool Enabled { get; set; } = true;
+    /// <summary>Off unless appsettings.json turns it on (Mcp:Enabled).</summary>
+    public bool Enabled { get; set; }
 
     /// <summary>Listener address; its path is the only path answered.</summary>
     public string Endpoint { get; set; } = "http://127.0.0.1:5077/mcp";
