@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using SolveLix.Common.Logging;
-using SolveLix.Common.Text;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Services.Contracts.Maintaince;
 using SolveLix.DatatypeSystem;
 using SolveLix.DatatypeSystem.Contracts;
-using SolveLix.DatatypeSystem.String;
 using SolveLix.CodeCruiser.Data.Relations;
 using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Base;
@@ -22,7 +20,7 @@ using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Contexts;
 using SolveLix.CodeCruiser.Data.Contracts.DataFilter;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
-using SolveLix.CodeCruiser.Data.Contracts.Expressions.Links;
+using SolveLix.CodeCruiser.Data.Contracts.Expressions;
 using SolveLix.CodeCruiser.Data.Contracts.Formatting;
 using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
@@ -31,13 +29,11 @@ using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.Data.Expressions.Links;
 using SolveLix.CodeCruiser.Data.Formatting;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Security;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.Data.Contracts;
-using SolveLix.DatatypeSystem.Contracts.DataType;
 using ActionType = SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType;
 
 namespace SolveLix.CodeCruiser.Services
@@ -118,7 +114,7 @@ namespace SolveLix.CodeCruiser.Services
 
                 if (filter != null)
                 {
-                    var memberHandler = LinkHandlers.GlobalContexts(LinkHandlers.Permissions(LinkHandlers.PropertyMemberLinks(query,"o."),module.GlobalPermissions.Permissions),module.ServerContexts);
+                    var memberHandler = Links.GlobalContexts(Links.Permissions(Links.PropertyMemberLinks(query,"o."),module.GlobalPermissions),module.ServerContexts);
 
                     bool isWholeCleared;
                     // Members are cleared when their resolved link is an AsIsExpressionLink,
@@ -396,7 +392,7 @@ namespace SolveLix.CodeCruiser.Services
         static string ChangeConstantTypes(string filter, IReadOnlyCollection<IEntityField> changedFields, Func<object, object> constantConvert)
         {
             var f = filter.FromXmlString();
-            var links = LinkHandlers.GetPropertyMemberLinks(changedFields);
+            var links = Links.GetPropertyMemberLinks(changedFields);
             bool changed = false;
             if (f != null)
             {

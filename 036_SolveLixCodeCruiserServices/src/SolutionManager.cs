@@ -60,7 +60,7 @@ namespace SolveLix.CodeCruiser.Services
             BinarySolution solution;
             switch (type)
             {
-                case Contract.SerializationType.UiJson:
+                case Contract.SerializationType.Json:
                     solution = JsonProjectSerialization.SolutionSerializationJsonProject.Load(SerializationContext, solutionPath);
                     break;
                 case Contract.SerializationType.Binary:

@@ -51,7 +51,7 @@ namespace SolveLix.CodeCruiser.Services.Update
             }
 
             var remoteVersion = _versionService.GetComponents()
-                .FirstOrDefault(component => component.Type == Versions.Contracts.ProductComponentType.CodeCruiser)?.Version;
+                .FirstOrDefault(component => component.Type == Versions.Contracts.ProductComponentType.Designer)?.Version;
 
             if (remoteVersion == null)
             {

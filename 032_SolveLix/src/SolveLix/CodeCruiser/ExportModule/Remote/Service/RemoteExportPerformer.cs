@@ -305,7 +305,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 			// This lets the server check the plan without the files being uploaded at this point.
 			var validatedTask = CreateBuildTaskForTariffValidation(this._buildTask);
 			var result = this.BuildTaskActionService.ValidateBuildTask(validatedTask);
-			if (result.Type != DomainActionResultType.Ok)
+			if (result.Type != DomainActionResultType.Success)
 			{
 				string message = string.IsNullOrWhiteSpace(result.Message)
 					? "Tariff validation failed."
