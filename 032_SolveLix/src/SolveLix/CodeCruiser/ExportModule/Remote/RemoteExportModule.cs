@@ -9,7 +9,6 @@ using SolveLix.CodeCruiser.ExportModule.Contracts;
 using SolveLix.Common;
 using SolveLix.Common.Logging;
 using SolveLix.Common.Progress;
-using SolveLix.CodeCruiser.Data.Solutions;
 using SolveLix.CodeCruiser.ExportModule.Remote.Services;
 using SolveLix.CodeCruiser.ExportModule.Remote.Service;
 using SolveLix.CodeCruiser.Export.Data.Services;

@@ -9,7 +9,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
     /// <summary>
     /// Logger that discards every event; the trace passed in is kept but never written to.
     /// </summary>
-    internal class RemoteExportTraceLogger : ILogger
+    internal class RemoteExportTraceLogger : BusinessFramework.Contracts.ILogger
     {
         private readonly ITrace _trace;
 
