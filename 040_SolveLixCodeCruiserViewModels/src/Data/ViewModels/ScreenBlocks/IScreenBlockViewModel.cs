@@ -14,5 +14,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks
     public interface IScreenBlockViewModel : ITreeItemViewModel, ITreeItemKeyHolder, INotifyPropertyChanged, IMovableChildrenContainer, ISystem
     {
         IScreenBlockProperties Properties { get; }
+
+        /// <summary>
+        /// Whether the block's properties are valid (raised by its properties as "IsValid").
+        /// </summary>
+        bool IsValid { get; }
     }
 }

@@ -31,6 +31,8 @@ public abstract class ScreenBlockViewModel<TModel, TModelProperties, TViewModel>
 
 	IScreenBlockProperties IScreenBlockViewModel.Properties => Properties;
 
+	public bool IsValid => Properties.IsValid;
+
 	#endregion
 
 	/// <summary>
