@@ -8,10 +8,16 @@ namespace SolveLix.CodeCruiser.Data.ScreenBlocks
     /// </summary>
     public interface IChartLikeScreenBlock : IScreenBlock
     {
+        string DisplayName { get; }
+
         ChartTypes ChartType { get; set; }
 
         ChartScreenBlockSeries CategorySeries { get; }
 
         AdvList<ChartScreenBlockSeries> Series { get; }
+
+        bool ShowLegend { get; }
+
+        bool ShowTable { get; }
     }
 }

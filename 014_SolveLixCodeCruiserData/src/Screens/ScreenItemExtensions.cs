@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
+using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
+using SolveLix.CodeCruiser.Data.Contracts.Security;
+using SolveLix.CodeCruiser.Data.ScreenBlocks;
 
 namespace SolveLix.CodeCruiser.Data.Screens
 {
@@ -37,6 +40,30 @@ namespace SolveLix.CodeCruiser.Data.Screens
         public static IEnumerable<BlockRegion> GetBlockRegions(this Screen screen)
         {
             return screen.Children.Recursive().OfType<BlockRegion>();
+        }
+
+        /// <summary>
+        /// Block regions that are no child of a block relation.
+        /// </summary>
+        public static IEnumerable<BlockRegion> GetRoots(this Screen screen)
+        {
+            return screen.GetBlockRegions().Where(r => !screen.BlockRelations.Any(b => b.Child == r));
+        }
+
+        /// <summary>
+        /// The distinct entities of the root regions' data sources.
+        /// </summary>
+        public static IEntity[] GetRootEntities(this Screen screen)
+        {
+            return screen.GetRoots().Select(r => r.ScreenBlock?.DataSource?.Entity).Where(e => e != null).Distinct().ToArray();
+        }
+
+        /// <summary>
+        /// The permissions of each root region's block.
+        /// </summary>
+        public static IReadOnlyCollection<IReadOnlyCollection<Permission>> GetRootBlockPermissions(this Screen screen)
+        {
+            return screen.GetRoots().Select(r => r.ScreenBlock).OfType<ScreenBlock>().Select(b => (IReadOnlyCollection<Permission>)b.GetPermissions().ToArray()).ToArray();
         }
     }
 }

@@ -35,6 +35,8 @@ namespace SolveLix.CodeCruiser.Data.Screens
             Orientation = origin.Orientation;
             FixedPanel = origin.FixedPanel;
             CollapsingPanel = origin.CollapsingPanel;
+            PanelsRatio = origin.PanelsRatio;
+            IsCollapsed = origin.IsCollapsed;
         }
 
         [JsonIgnore]
@@ -45,6 +47,13 @@ namespace SolveLix.CodeCruiser.Data.Screens
         public SplitContainerPanel FixedPanel { get; set; }
 
         public SplitContainerPanel CollapsingPanel { get; set; }
+
+        /// <summary>
+        /// Share of the first panel, 0 to 1.
+        /// </summary>
+        public double PanelsRatio { get; set; } = 0.5;
+
+        public bool IsCollapsed { get; set; }
 
         [JsonPropertyName("panel1")]
         [JsonPropertyOrder(30)]

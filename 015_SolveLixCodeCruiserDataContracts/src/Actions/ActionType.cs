@@ -34,5 +34,9 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions
         /// Runs a wizard method; only this type links wizard method results.
         /// </summary>
         Execute = 9,
+        /// <summary>
+        /// Groups other actions; it has no client service method of its own.
+        /// </summary>
+        Composite = 10,
     }
 }

@@ -13,6 +13,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Resources
 
         Image48 = 48,
 
-        Unknown = 0
+        Unknown = 0,
+
+        /// <summary>
+        /// The image kept at its own size.
+        /// </summary>
+        Native = 1
     }
 }

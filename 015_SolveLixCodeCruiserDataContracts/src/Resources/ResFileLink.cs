@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Text.Json.Serialization;
 using SolveLix.CodeCruiser.Data.Contracts.Serialization.Resources;
 
@@ -19,6 +20,13 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Resources
         }
 
         public string File { get; }
+
+        /// <summary>
+        /// File name without folder and extension.
+        /// </summary>
+        public string GetFileName() => Path.GetFileNameWithoutExtension(File);
+
+        public string GetFileExtension() => Path.GetExtension(File);
 
         public bool Equals(ResFileLink other) => other is not null && string.Equals(File, other.File, StringComparison.OrdinalIgnoreCase);
 

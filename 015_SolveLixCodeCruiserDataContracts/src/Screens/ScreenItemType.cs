@@ -20,6 +20,10 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Screens
 
         BlockRegion = 16,
 
+        Region = 32,
+
+        Group = 64,
+
         SplitContainer = 1024,
 
         SplitPanel1 = 128,

@@ -15,6 +15,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Security
 
         Private,
 
-        FromParent
+        FromParent,
+
+        /// <summary>
+        /// The permission does not apply to the object; such objects are left out of permission lists.
+        /// </summary>
+        NotApplicable
     }
 }

@@ -19,6 +19,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Security
 
         Delete,
 
-        Execute
+        Execute,
+
+        /// <summary>
+        /// Defined by the solution at run time; generated code refers to it by its constant name.
+        /// </summary>
+        Dynamic
     }
 }

@@ -56,6 +56,11 @@ namespace SolveLix.Common.Transformation
             _endsWithNewline = true;
         }
 
+        public void WriteLine(string format, params object[] args)
+        {
+            WriteLine(string.Format(CultureInfo.CurrentCulture, format, args));
+        }
+
         /// <summary>
         /// Writes each text on a line of its own.
         /// </summary>

@@ -123,19 +123,19 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 				yield break;
 			}
 
-			if (CanAddCUDAction(export, SecurityPermission.Insert))
+			if (CanAddCUDAction(export, SecurityPermission.Create))
 			{
 				// The display name reads like "<create label> 'Customer'" for an entity shown as
 				// Customer.
-				yield return new CUDActionExport(export.CodeName, new CUDAction(SysObjectType.CUDCreate, export.GuidCreateAction, "Create", string.Format("{0} '{1}'", Module.CommonResources.WizardCreateNewActionName, export.DisplayName), export.IsSystem), objectKeys.GetNextId());
+				yield return new CUDActionExport(export.CodeName, new CUDAction(SysObjectType.CreateAction, export.GuidCreateAction, "Create", string.Format("{0} '{1}'", Module.CommonResources.WizardCreateNewActionName, export.DisplayName), export.IsSystem), objectKeys.GetNextId());
 			}
 			if (CanAddCUDAction(export, SecurityPermission.Update))
 			{
-				yield return new CUDActionExport(export.CodeName, new CUDAction(SysObjectType.CUDUpdate, export.GuidUpdateAction, "Update", string.Format("{0} '{1}'", Module.CommonResources.WizardEditActionName, export.DisplayName), export.IsSystem), objectKeys.GetNextId());
+				yield return new CUDActionExport(export.CodeName, new CUDAction(SysObjectType.UpdateAction, export.GuidUpdateAction, "Update", string.Format("{0} '{1}'", Module.CommonResources.WizardEditActionName, export.DisplayName), export.IsSystem), objectKeys.GetNextId());
 			}
 			if (CanAddCUDAction(export, SecurityPermission.Delete))
 			{
-				yield return new CUDActionExport(export.CodeName, new CUDAction(SysObjectType.CUDDelete, export.GuidDeleteAction, "Delete", string.Format("{0} '{1}'", Module.CommonResources.DeleteActionName, export.DisplayName), export.IsSystem), objectKeys.GetNextId());
+				yield return new CUDActionExport(export.CodeName, new CUDAction(SysObjectType.DeleteAction, export.GuidDeleteAction, "Delete", string.Format("{0} '{1}'", Module.CommonResources.DeleteActionName, export.DisplayName), export.IsSystem), objectKeys.GetNextId());
 			}
 		}
 

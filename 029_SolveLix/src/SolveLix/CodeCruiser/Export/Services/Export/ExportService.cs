@@ -469,7 +469,7 @@ public sealed class ExportService : IExportService
         }
         catch (Exception exception)
         {
-            Trace.WriteLine(exception.ExceptionToString());
+            Trace.WriteLine(BusinessFramework.Contracts.Utils.StringHelper.ExceptionToString(exception));
             throw;
         }
         finally
@@ -1394,7 +1394,7 @@ public sealed class ExportService : IExportService
             var folderName = entity.IsSystem ? "System" : string.Empty;
             solution.ApplyData(new EntityControllerExport(entity), @"Api", folderName);
             // ReSharper disable once PossibleNullReferenceException
-            if (entity.IsPrivate(SecurityPermission.ExecuteRead) == false)
+            if (entity.IsPrivate(SecurityPermission.Read) == false)
             {
                 solution.ApplyData(new EntityODataControllerExport(entity), "OData", folderName);
             }
@@ -1591,7 +1591,7 @@ public sealed class ExportService : IExportService
         // the init script comes out in a stable order across exports.
         var domainInitScriptExport = new DomainInitializationScriptExport(
             context.DomainVersion,
-            context.GetSysObjects(includeSystemEntities: true, includeDataSources: true).OrderBy(o => o.ObjectId)
+            context.GetSysObjects(includePrivate: true, recursive: true).OrderBy(o => o.ObjectId)
                 .ThenBy(o => o.ParentId).ToList(),
             context.Security.Permissions.OrderBy(p => p.Id).ThenBy(p => p.ObjectId).ToList(),
             context.Module.AdminLogin, context.Module.AdminPassword, context.Module.GetAdminPasswordHash(),
