@@ -10,6 +10,11 @@ namespace SolveLix.Common
         /// </summary>
         public static List<T> NullIfEmpty<T>(this List<T> list) => list == null || list.Count == 0 ? null : list;
 
+        public static void AddRange<T>(this ICollection<T> target, IEnumerable<T> items)
+        {
+            foreach (var item in items) target.Add(item);
+        }
+
         /// <summary>
         /// Runs action on every item right away and returns the items, so a chain can go on.
         /// </summary>
