@@ -17,7 +17,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations
         /// <summary>
         /// includePrivate is only stored here; it does not filter anything in this class.
         /// </summary>
-        public ActionImplementationServiceInterfaceExport(IActionImplementationServiceExport service, bool includePrivate)
+        public ActionImplementationServiceInterfaceExport(IActionImplementationServiceExport service, bool includePrivate = false)
             : base($"I{service.Name}")
         {
             Service = service;

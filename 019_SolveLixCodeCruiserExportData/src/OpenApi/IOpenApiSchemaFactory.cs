@@ -9,7 +9,7 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
 	/// </summary>
 	public interface IOpenApiSchemaFactory
 	{
-		OpenApiSchema Create(string title, string description, string pattern, bool readOnly, bool writeOnly);
-		OpenApiSchema CreateReference(string title, string description, string pattern, bool readOnly, bool writeOnly);
+		OpenApiSchema Create(string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false);
+		OpenApiSchema CreateReference(string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false);
 	}
 }

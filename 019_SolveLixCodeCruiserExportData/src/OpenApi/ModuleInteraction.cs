@@ -74,7 +74,7 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
             return _exportContext.Module.ServerActionServices
                 .SelectMany(q => q.Implementations)
                 .Where(action => action is { } secured && !secured.Security.IsAllPrivate(
-                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.ExecutePublic));
+                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.Execute));
         }
 
         public IEnumerable<IEntity> GetPublicEntities()
@@ -85,10 +85,39 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
                 .OrderBy(table => table.Name)
                 .Union(_exportContext.Module.DataQueries.OrderBy(query => query.Name))
                 .Where(t => !t.Security.IsAllPrivate(
-                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.ExecuteRead,
-                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.ExecuteUpdate,
-                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.ExecuteCreate));
+                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.Read,
+                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.Update,
+                    SolveLix.CodeCruiser.Data.Contracts.Security.SecurityPermission.Create));
         }
+
+        /// <summary>
+        /// The handle, its item type when it is a collection, and the types a custom type is built of
+        /// (base type and properties); a custom type already being walked is not walked again.
+        /// </summary>
+        public IEnumerable<DataTypeHandle> GetDataTypeHandlesRecursive(DataTypeHandle dataTypeHandle)
+        {
+            if (dataTypeHandle.IsEmpty || !_walking.Add(dataTypeHandle))
+                return Enumerable.Empty<DataTypeHandle>();
+            try
+            {
+                var handles = new List<DataTypeHandle> { dataTypeHandle };
+                if (dataTypeHandle.IsCollection)
+                    handles.AddRange(GetDataTypeHandlesRecursive(dataTypeHandle.AsNotCollection()));
+                else if (GetDataType(dataTypeHandle.Guid) is CustomDataType custom)
+                {
+                    if (custom.BaseDataTypeKey.HasValue)
+                        handles.AddRange(GetDataTypeHandlesRecursive(new DataTypeHandle(custom.BaseDataTypeKey.Value)));
+                    handles.AddRange(custom.Custom.Values.SelectMany(CollectionUnwrappedDataTypeHandleRecursive));
+                }
+                return handles;
+            }
+            finally
+            {
+                _walking.Remove(dataTypeHandle);
+            }
+        }
+
+        private readonly HashSet<DataTypeHandle> _walking = new();
 
         private IEnumerable<DataTypeHandle> CollectionUnwrappedDataTypeHandleRecursive(ICustomTypeProperty customTypeProperty)
         {

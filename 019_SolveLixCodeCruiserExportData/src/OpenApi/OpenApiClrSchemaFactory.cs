@@ -17,4 +17,17 @@ internal sealed class OpenApiClrSchemaFactory : IOpenApiSchemaFactory
         _clrDataType = clrDataType;
         _dataTypeHandle = dataTypeHandle;
     }
+
+    /// <summary>
+    /// A CLR type has no component of its own, so its reference is the inline schema.
+    /// </summary>
+    public OpenApiSchema Create(string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false)
+    {
+        return _clrDataType.ClrType.ToOpenApiSchema(title, description, nullable: _dataTypeHandle.IsNullable, collection: _dataTypeHandle.IsCollection, pattern: pattern, readOnly: readOnly, writeOnly: writeOnly);
+    }
+
+    public OpenApiSchema CreateReference(string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false)
+    {
+        return Create(title, description, pattern, readOnly, writeOnly);
+    }
 }

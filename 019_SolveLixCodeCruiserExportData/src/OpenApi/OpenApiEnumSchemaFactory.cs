@@ -20,4 +20,13 @@ internal sealed class OpenApiEnumSchemaFactory : OpenApiSchemaFactory
     protected override string DataTypeName => _enumDataType.Enum.Name;
 
     protected override string DataTypeDescription => _enumDataType.Enum.Description;
+
+    /// <summary>
+    /// The enum's base CLR type restricted to the constant values of its members.
+    /// </summary>
+    protected override OpenApiSchema CreateSchema()
+    {
+        var baseType = (ModuleInteraction.GetDataType(_enumDataType.Enum.BaseDataTypeKey) as ClrDataType)?.ClrType ?? typeof(string);
+        return baseType.ToOpenApiSchema(DataTypeName, DataTypeDescription, nullable: DataTypeHandle.IsNullable, values: _enumDataType.Enum.Values.Select(value => value.ConstantValue).ToList());
+    }
 }

@@ -32,6 +32,14 @@ internal abstract class OpenApiSchemaFactory : IOpenApiSchemaFactory
         return ModelFactory.OpenApi.CreateSchemaReference(DataTypeName.ToReferenceId(DataTypeHandle), title, description.ToNull(), pattern, readOnly, writeOnly);
     }
 
+    /// <summary>
+    /// A collection handle gives an array of references to its item type; otherwise the type's own schema.
+    /// </summary>
+    public OpenApiSchema Create(string title, string description, string? pattern = null, bool readOnly = false, bool writeOnly = false)
+    {
+        return DataTypeHandle.IsCollection ? CreateCollectionSchema(title ?? DataTypeName, description ?? DataTypeDescription) : CreateSchema();
+    }
+
     private OpenApiSchema CreateCollectionSchema(string title, string description)
     {
         return new OpenApiSchema

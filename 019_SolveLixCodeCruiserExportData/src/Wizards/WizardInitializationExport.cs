@@ -30,5 +30,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Wizards
 		public Wizard Wizard { get; }
 
 		public InputDeclarations Inputs { get; }
+
+		public string GetCodeBehindFileName() => JsCodeBehindExportHelpers.GetCodeBehindFileName(this);
 	}
 }

@@ -40,6 +40,10 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular.Actions
 
         public string RouteName => Data.RouteName;
 
+        public string GetCodeBehindClassName() => JsCodeBehindExportHelpers.GetCodeBehindClassName(this);
+
+        public string GetImportCodeBehindStatement() => JsCodeBehindExportHelpers.GetImportCodeBehindStatement(this);
+
         public override bool IsMethodHasImplementation(IActionImplementationMethodExport method) => method.Type == ActionImplementationMethodType.Action;
 
         public override IEnumerable<ActionImplementationMethodExport<ServerActionImplementation, ServerActionImplementationExport>> GetMethods(ServerActionImplementationExport implementation, IExportDataTypeManager typesManager, bool includePrivate)
