@@ -20,7 +20,7 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
 		/// A CLR type is mapped to an OpenAPI type; values, when given, restrict the parameter to
 		/// that list, and nonNegative bars values below zero.
 		/// </summary>
-		OpenApiParameter CreateParameter(string name, string description, Type type, ParameterLocation parameterLocation, bool required = false, bool? uniqueItems = null, bool nonNegative = false, IEnumerable<string> values = null);
+		OpenApiParameter CreateParameter(string name, string description, Type type, ParameterLocation parameterLocation = ParameterLocation.Query, bool isRequired = false, bool? uniqueItems = null, bool nonNegative = false, IEnumerable<string> acceptedValues = null);
 		/// <summary>
 		/// Use this overload when a schema is already built, such as a reference.
 		/// </summary>
@@ -40,6 +40,6 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
 		/// <summary>
 		/// Title and description sit beside the reference so a property can carry its own text.
 		/// </summary>
-		OpenApiSchema CreateSchemaReference(string referenceId, string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false);
+		OpenApiSchema CreateSchemaReference(string referenceId, string title = null, string description = null, string pattern = null, bool readOnly = false, bool writeOnly = false);
 	}
 }

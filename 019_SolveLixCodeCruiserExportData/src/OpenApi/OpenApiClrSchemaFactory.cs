@@ -23,7 +23,7 @@ internal sealed class OpenApiClrSchemaFactory : IOpenApiSchemaFactory
     /// </summary>
     public OpenApiSchema Create(string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false)
     {
-        return _clrDataType.ClrType.ToOpenApiSchema(title, description, nullable: _dataTypeHandle.IsNullable, collection: _dataTypeHandle.IsCollection, pattern: pattern, readOnly: readOnly, writeOnly: writeOnly);
+        return _clrDataType.ClrType.ToOpenApiSchema(title, description, isNullable: _dataTypeHandle.IsNullable, collection: _dataTypeHandle.IsCollection, pattern: pattern, isReadOnly: readOnly, writeOnly: writeOnly);
     }
 
     public OpenApiSchema CreateReference(string title, string description, string pattern = null, bool readOnly = false, bool writeOnly = false)

@@ -43,7 +43,7 @@ internal sealed class OpenApiEntityOperationFactory : IOpenApiOperationFactory
     private (string, OperationType, OpenApiOperation) CreateGet()
     {
         // A Read restriction hides both the list operation and the get-by-key operation.
-        if (_entity.IsPrivate(SecurityPermission.Read))
+        if (_entity.IsPrivate(SecurityPermission.Read) == true)
             return default;
 
         var operation = new OpenApiOperation
@@ -91,7 +91,7 @@ internal sealed class OpenApiEntityOperationFactory : IOpenApiOperationFactory
 
     private (string, OperationType, OpenApiOperation) CreateGetByKey()
     {
-        if (_entity.IsPrivate(SecurityPermission.Read))
+        if (_entity.IsPrivate(SecurityPermission.Read) == true)
             return default;
 
         var operation = new OpenApiOperation
@@ -124,7 +124,7 @@ internal sealed class OpenApiEntityOperationFactory : IOpenApiOperationFactory
 
     private (string, OperationType, OpenApiOperation) CreatePost()
     {
-        if (_entity.IsPrivate(SecurityPermission.Create))
+        if (_entity.IsPrivate(SecurityPermission.Create) == true)
             return default;
 
         var operation = new OpenApiOperation
@@ -179,7 +179,7 @@ internal sealed class OpenApiEntityOperationFactory : IOpenApiOperationFactory
     private (string, OperationType, OpenApiOperation) CreateDelete()
     {
         // Delete takes only the key parameter and has no request body.
-        if (_entity.IsPrivate(SecurityPermission.Delete))
+        if (_entity.IsPrivate(SecurityPermission.Delete) == true)
             return default;
 
         var operation = new OpenApiOperation

@@ -27,6 +27,6 @@ internal sealed class OpenApiEnumSchemaFactory : OpenApiSchemaFactory
     protected override OpenApiSchema CreateSchema()
     {
         var baseType = (ModuleInteraction.GetDataType(_enumDataType.Enum.BaseDataTypeKey) as ClrDataType)?.ClrType ?? typeof(string);
-        return baseType.ToOpenApiSchema(DataTypeName, DataTypeDescription, nullable: DataTypeHandle.IsNullable, values: _enumDataType.Enum.Values.Select(value => value.ConstantValue).ToList());
+        return baseType.ToOpenApiSchema(DataTypeName, DataTypeDescription, isNullable: DataTypeHandle.IsNullable, values: _enumDataType.Enum.Values.Select(value => value.ConstantValue).ToList());
     }
 }

@@ -46,14 +46,14 @@ internal sealed class OpenApiModelFactory : IOpenApiModelFactory
     }
 
     public OpenApiParameter CreateParameter(string name, string description, Type type,
-        ParameterLocation parameterLocation,
-        bool required = false, bool? uniqueItems = null, bool nonNegative = false, IEnumerable<string> values = null)
+        ParameterLocation parameterLocation = ParameterLocation.Query,
+        bool isRequired = false, bool? uniqueItems = null, bool nonNegative = false, IEnumerable<string> acceptedValues = null)
     {
         // Only uniqueItems, nonNegative and values are passed through; the other schema options
         // are given fixed null or false arguments.
         return CreateParameter(name, description, type.ToOpenApiSchema(null, null, null, false, false, uniqueItems,
-                nonNegative, null, false, false, values),
-            parameterLocation, required);
+                nonNegative, null, false, false, acceptedValues),
+            parameterLocation, isRequired);
     }
 
     public IEnumerable<(string, OpenApiPathItem)> CreatePathItems(
@@ -96,7 +96,7 @@ internal sealed class OpenApiModelFactory : IOpenApiModelFactory
         return new OpenApiResponse {Reference = CreateReference(ReferenceType.Response, referenceId)};
     }
 
-    public OpenApiSchema CreateSchemaReference(string referenceId, string title, string description,
+    public OpenApiSchema CreateSchemaReference(string referenceId, string title = null, string description = null,
         string pattern = null, bool readOnly = false, bool writeOnly = false)
     {
         // With no extra attributes the bare reference is returned as is.

@@ -180,20 +180,20 @@ internal static class OpenApiExtensions
     public static OpenApiSchema? ToOpenApiSchema
         (this Type value,
          string? title,
-         string? description,
+         string? description = null,
          string? format = null,
-         bool nullable = false,
+         bool isNullable = false,
          bool collection = false,
          bool? uniqueItems = null,
          bool nonNegative = false,
          string? pattern = null,
-         bool readOnly = false,
+         bool isReadOnly = false,
          bool writeOnly = false,
          IEnumerable<string>? values = null)
     {
         // A null type gives null instead of throwing; unsupported types still throw from Create.
         if (value == null) return null;
-        var mapper = OpenApiClrSchemaDescriptor.Create(value, title, description, format, nullable, collection, uniqueItems, nonNegative, pattern, readOnly, writeOnly, values);
+        var mapper = OpenApiClrSchemaDescriptor.Create(value, title, description, format, isNullable, collection, uniqueItems, nonNegative, pattern, isReadOnly, writeOnly, values);
         return mapper.ToSchema();
     }
 }
