@@ -61,15 +61,5 @@ namespace SolveLix.Common
             }
             return !b.MoveNext();
         }
-
-        /// <summary>
-        /// The rest of the stream as a new array.
-        /// </summary>
-        public static byte[] ToArray(this System.IO.Stream stream)
-        {
-            using var copy = new System.IO.MemoryStream();
-            stream.CopyTo(copy);
-            return copy.ToArray();
-        }
 }
 }

@@ -120,5 +120,15 @@ namespace SolveLix.Common
             if (destination.CanSeek) destination.Seek(0, SeekOrigin.End);
             source.CopyTo(destination);
         }
+
+        /// <summary>
+        /// The rest of the stream as a new array.
+        /// </summary>
+        public static byte[] ToArray(this Stream stream)
+        {
+            using var copy = new MemoryStream();
+            stream.CopyTo(copy);
+            return copy.ToArray();
+        }
     }
 }

@@ -13,16 +13,6 @@ using System.Windows.Shapes;
 
 namespace Telerik.Windows.Controls
 {
-    public static class ParentOfTypeExtensions
-    {
-        /// <summary>The visual ancestors of the element, nearest first.</summary>
-        public static System.Collections.Generic.IEnumerable<DependencyObject> GetParents(this DependencyObject element)
-        {
-            for (var parent = VisualTreeHelper.GetParent(element); parent != null; parent = VisualTreeHelper.GetParent(parent))
-                yield return parent;
-        }
-    }
-
     public class RadButton : Button
     {
     }

@@ -114,14 +114,14 @@ namespace Telerik.Windows.Controls
         }
 
         /// <summary>The nearest visual ancestor of type T, or null.</summary>
-        public static T ParentOfType<T>(this DependencyObject element) where T : DependencyObject
+        public static T ParentOfType<T>(this DependencyObject element) where T : DependencyObject =>
+            element.GetParents().OfType<T>().FirstOrDefault();
+
+        /// <summary>The visual ancestors of the element, nearest first.</summary>
+        public static IEnumerable<DependencyObject> GetParents(this DependencyObject element)
         {
             for (var parent = VisualTreeHelper.GetParent(element); parent != null; parent = VisualTreeHelper.GetParent(parent))
-            {
-                if (parent is T match) return match;
-            }
-
-            return null;
+                yield return parent;
         }
     }
 }
