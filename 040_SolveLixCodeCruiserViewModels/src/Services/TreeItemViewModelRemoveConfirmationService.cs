@@ -121,7 +121,7 @@ public sealed class TreeItemViewModelRemoveConfirmationService : ITreeItemViewMo
         return items;
     }
 
-    private IEnumerable<ITreeItemViewModel> ConfirmDependencyItems(KeyValuePair<ITreeItemViewModel, ViewModelManager.IDependenciesItem>[] items)
+    private IEnumerable<ITreeItemViewModel> ConfirmDependencyItems(KeyValuePair<ITreeItemViewModel, SolveLix.ViewModels.TreeView.ViewModelManager.IDependenciesItem>[] items)
     {
         // Ordered by type, then name, so dialogs come in a stable sequence; each answer affects
         // only its own item.

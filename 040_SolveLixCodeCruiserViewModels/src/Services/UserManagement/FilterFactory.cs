@@ -25,7 +25,7 @@ internal sealed class FilterFactory : IFilterComponentFactory
         }
         return new Filter
         {
-            Member = property.ToLink(LinkType.Dynamic, Links.Runtime),
+            Member = property.ToLink(LinkType.Field, Links.Runtime),
             Operator = _descriptor.Operator,
             Value = _descriptor.Value
         };

@@ -8,7 +8,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
     /// </summary>
     internal sealed class PermissionDescriptor : IPermissionDescriptor
     {
-        public PermissionDescriptor(string name, string description, IEnumerable<string> entities)
+        public PermissionDescriptor(string name, string description, params IEnumerable<string> entities)
         {
             Name = name;
             Description = description;

@@ -37,7 +37,7 @@ internal sealed class PermissionFactory : IPermissionFactory
             {
                 // Grants all four rights (read, write, create, delete) on each listed data source.
                 securityObject.SetPermission(SecurityPermission.Read, permission);
-                securityObject.SetPermission(SecurityPermission.Write, permission);
+                securityObject.SetPermission(SecurityPermission.Update, permission);
                 securityObject.SetPermission(SecurityPermission.Create, permission);
                 securityObject.SetPermission(SecurityPermission.Delete, permission);
             }

@@ -23,11 +23,11 @@ internal sealed class ScreenBlockCreateActionFactory : ScreenBlockActionFactory
     /// </summary>
     public override IActionItem Create(BlockRegion blockRegion, Func<string, IEntity?> entityProvider, Func<string, Wizard?> wizardProvider)
     {
-        var result = new WizardAction(ActionType.Create)
+        var result = new WizardAction(ActionType.WizardCreateNew)
         {
             DisplayName = "Add new",
             Name = "CreateNew1",
-            Position = ActionPosition.Start,
+            Position = ActionPosition.Toolbar,
             Wizard = wizardProvider.Invoke(_descriptor.Wizard)
         };
         // No region link here, so every input is cleared.
@@ -55,18 +55,18 @@ internal sealed class ScreenBlockCreateActionFactory : ScreenBlockActionFactory
         }
         // A data-query property is replaced by its underlying object property when it has one, so
         // the link targets the stored field.
-        field = (field as DataQueryProperty)?.DataObjectProperty ?? field;
+        field = (field as PathDataQueryProperty)?.DataObjectProperty ?? field;
 
         var toMember = dataEntityFieldProvider.Invoke(_descriptor.To);
         if (toMember is null)
         {
             throw new Exception("The '" + _descriptor.To + "' field of the '" + detailsBlockRegion.Name + "' block region was not found");
         }
-        toMember = (toMember as DataQueryProperty)?.DataObjectProperty ?? toMember;
+        toMember = (toMember as PathDataQueryProperty)?.DataObjectProperty ?? toMember;
 
         // The member is read-linked on the details field; its value comes from the data region's
         // field.
-        member = new PropertyInputMember(field, LinkType.Read);
+        member = new PropertyInputMember(field, LinkType.Field);
         value = new RegionLinkInputValue(dataBlockRegion, toMember);
     }
 }

@@ -28,7 +28,7 @@ internal sealed class ScreenBlockDeleteActionFactory : ScreenBlockActionFactory
             DisplayName = "Delete",
             Entity = entityProvider.Invoke(_descriptor.DataSource),
             Name = "Delete1",
-            Position = ActionPosition.End
+            Position = ActionPosition.Toolbar
         };
         // Links the input named From to the region's field; all other inputs are cleared.
         UpdateInputs(result, blockRegion, field);

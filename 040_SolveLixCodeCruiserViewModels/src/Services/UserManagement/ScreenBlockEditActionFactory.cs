@@ -32,11 +32,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
 
             // Every action built here gets the fixed name "Edit1", so two of them on one block
             // region share a name.
-            var action = new WizardAction(SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType.WizardAction)
+            var action = new WizardAction(SolveLix.CodeCruiser.Data.Contracts.Actions.ActionType.WizardEdit)
             {
                 DisplayName = "Edit",
                 Name = "Edit1",
-                Position = ActionPosition.ContextMenu,
+                Position = ActionPosition.Context,
                 Wizard = wizardProvider(_descriptor.Wizard)
             };
 

@@ -37,7 +37,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                 DataSource = dataSource,
                 Inline = true,
                 Name = "Inline grid",
-                SourceFilter = (_descriptor.FilterSet?.Factory.Create(dataSource.Fields)).ToXmlString()
+                SourceFilter = ((FilterSet)_descriptor.FilterSet?.Factory.Create(dataSource.Fields)).ToXmlString()
             };
 
             foreach (var propertyDescriptor in _descriptor.Properties)

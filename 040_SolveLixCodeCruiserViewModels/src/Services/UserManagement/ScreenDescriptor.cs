@@ -14,7 +14,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
             string name,
             string displayName,
             string tabName,
-            IEnumerable<IScreenBlockRelationDescriptor> blockRelations)
+            params IEnumerable<IScreenBlockRelationDescriptor> blockRelations)
         {
             Data = data;
             Details = details;

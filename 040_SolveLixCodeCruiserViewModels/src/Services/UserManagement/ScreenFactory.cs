@@ -35,7 +35,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                 Name = _descriptor.Name
             };
 
-            var split = (SplitContainer)screen.Content.AddItem(ScreenItemType.SplitCotnainerPanel);
+            var split = (SplitContainer)screen.Content.AddItem(ScreenItemType.SplitContainer);
             split.Orientation = SplitContainerOrientation.Horizontal;
             // Panel2 holds the details tab, so it keeps its size on resize and is the one that
             // collapses.

@@ -72,8 +72,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                 new FilterSetDescriptior(FilterCompositionLogicalOperator.And,
                     new[]
                     {
-                        new FilterDescriptor("SysRole_IsOwnByUser", FilterOperator.EqualTo, false),
-                        new FilterDescriptor("SysRole_OwnerUserID", FilterOperator.EqualTo, -1)
+                        new FilterDescriptor("SysRole_IsOwnByUser", FilterOperator.IsEqualTo, false),
+                        new FilterDescriptor("SysRole_OwnerUserID", FilterOperator.IsEqualTo, -1)
                     }));
             // User-role query rooted at SysUserRole, pulling role name, description and ownership
             // flag through navigation.
@@ -90,8 +90,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                 new FilterSetDescriptior(FilterCompositionLogicalOperator.And,
                     new[]
                     {
-                        new FilterDescriptor("SysRole_IsOwnByUser", FilterOperator.EqualTo, false),
-                        new FilterDescriptor("RoleId", FilterOperator.EqualTo, -2)
+                        new FilterDescriptor("SysRole_IsOwnByUser", FilterOperator.IsEqualTo, false),
+                        new FilterDescriptor("RoleId", FilterOperator.IsEqualTo, -2)
                     }));
         }
 
@@ -199,8 +199,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                     new FilterSetDescriptior(FilterCompositionLogicalOperator.And,
                         new[]
                         {
-                            new FilterDescriptor("IsOwnByUser", FilterOperator.EqualTo, false),
-                            new FilterDescriptor("OwnerUserID", FilterOperator.EqualTo, -1)
+                            new FilterDescriptor("IsOwnByUser", FilterOperator.IsEqualTo, false),
+                            new FilterDescriptor("OwnerUserID", FilterOperator.IsEqualTo, -1)
                         })),
                 new ScreenBlockDescriptor(RolePermissionDataQueryName,
                     new[]

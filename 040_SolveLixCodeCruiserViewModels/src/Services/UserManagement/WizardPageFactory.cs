@@ -4,6 +4,8 @@ using System;
 
 namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
 {
+    using Data = SolveLix.CodeCruiser.Data;
+
     /// <summary>
     /// Builds one step page of a wizard from its page descriptor; every control on the page comes
     /// from its own descriptor's factory.

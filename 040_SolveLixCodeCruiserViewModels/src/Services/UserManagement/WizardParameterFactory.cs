@@ -2,6 +2,8 @@ using SolveLix.CodeCruiser.Services;
 
 namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
 {
+    using Data = SolveLix.CodeCruiser.Data;
+
     /// <summary>
     /// Turns a parameter descriptor into a wizard parameter carrying only its name.
     /// </summary>

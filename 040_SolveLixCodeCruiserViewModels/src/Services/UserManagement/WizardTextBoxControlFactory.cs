@@ -6,6 +6,8 @@ using System.Linq;
 
 namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
 {
+    using Data = SolveLix.CodeCruiser.Data;
+
     /// <summary>
     /// Builds a single-line text box bound to a member of the wizard's model or to one of its
     /// parameters.

@@ -1,5 +1,9 @@
+using SolveLix.CodeCruiser.Data.Contracts.DataFilter;
+
 namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement.ModelFactory
 {
+    using Data = SolveLix.CodeCruiser.Data;
+
     /// <summary>
     /// Represents a data queries factory.
     /// </summary>
@@ -52,7 +56,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement.ModelFactory
 
             // The filter is built over the properties already collected, so it must follow the
             // loop; with no filter set, null is passed to ToXmlString.
-            dataQuery.Filter = (_descriptor.FilterSet?.Factory.Create(dataQuery.Properties)).ToXmlString();
+            dataQuery.Filter = ((FilterSet)_descriptor.FilterSet?.Factory.Create(dataQuery.Properties)).ToXmlString();
 
             return dataQuery;
         }
