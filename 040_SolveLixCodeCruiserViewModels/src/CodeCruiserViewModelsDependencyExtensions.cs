@@ -27,26 +27,29 @@ using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Formatting;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Explanations;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Snapshots;
 using SolveLix.CodeCruiser.ViewModels.Dialogs;
 using SolveLix.CodeCruiser.Windows.Contracts.Services;
 using SolveLix.CodeCruiser.ViewModels.Services;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
 using SolveLix.CodeCruiser.ViewModels.Wizards.Import;
 using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Sources;
-using SolveLix.CodeCruiser.ViewModels.Wizards.LoadAndCompare;
-using SolveLix.CodeCruiser.ViewModels.Wizards.LoadAndCompare.Pages;
-using SolveLix.CodeCruiser.ViewModels.Services.Validation;
 using SolveLix.CodeCruiser.Windows.Contracts.Views;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Common;
-using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Debugging;
-using SolveLix.CodeCruiser.ViewModels.Debugging;
-using SolveLix.Common.Services;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.Services;
 using SolveLix.ViewModels.TreeView;
+using SolveLix.CodeCruiser.ViewModels.Common;
+using SolveLix.CodeCruiser.ViewModels.Data.Settings;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PropertyControlsGenerator;
+using SolveLix.CodeCruiser.ViewModels.Panes;
+using SolveLix.CodeCruiser.ViewModels.Services.ExceptionJournal;
+using SolveLix.CodeCruiser.ViewModels.Services.Import;
+using SolveLix.CodeCruiser.ViewModels.Services.Localization;
+using SolveLix.CodeCruiser.ViewModels.TreeView.Context;
+using SolveLix.CodeCruiser.Services.Contracts.AiChat;
+using SolveLix.Services.Contracts.ExceptionJournal;
+using SolveLix.ViewModels.TreeView.Context;
+using System;
 
 namespace SolveLix.CodeCruiser.ViewModels
 {
@@ -248,6 +251,47 @@ namespace SolveLix.CodeCruiser.ViewModels
             services.Add(new ServiceDescriptor(typeof(IWorkflowAreaViewModelFactory), typeof(WorkflowAreaViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<WorkflowDefinitionViewModel>), typeof(WorkflowDefinitionViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(IWorkflowDesignerAreaFactory), typeof(WorkflowDesignerAreaFactory), ServiceLifetime.Transient)); 
+
+            // The workspace and what it shows: one solution map, which is also the resolver every
+            // service looks tree items up in, and the panes that follow the solution and the selection.
+            services.AddSingleton(p => p.GetRequiredService<ITreeViewModelFactory<SolutionMapViewModel>>().Create());
+            services.AddSingleton<ITreeItemViewModelResolver>(p => p.GetRequiredService<SolutionMapViewModel>());
+            services.AddSingleton<SolutionService>();
+            services.AddSingleton<WorkspaceViewModel>();
+            services.AddSingleton<IWorkspaceViewModel>(p => p.GetRequiredService<WorkspaceViewModel>());
+            services.AddSingleton<PropertiesExplorerViewModel>();
+            services.AddSingleton<DependenciesExplorerViewModel>();
+            services.AddSingleton<DocumentPanesViewModel>();
+            services.AddTransient<PlanUsageDialogViewModel>();
+            services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<SolutionMapViewModel>());
+            services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<PropertiesExplorerViewModel>());
+            services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<DependenciesExplorerViewModel>());
+            services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<DocumentPanesViewModel>());
+            // The map and the two explorers are added as observers by the workspace itself.
+            services.AddSingleton<ISolutionObserver>(p => p.GetRequiredService<DocumentPanesViewModel>());
+            services.AddSingleton<ISolutionObserver>(p => p.GetRequiredService<CodeCruiserSelectedItemManager>());
+            services.AddSingleton<SolutionExportSettingsService>();
+            services.AddSingleton<ISolutionExportSettingsService>(p => p.GetRequiredService<SolutionExportSettingsService>());
+            services.AddSingleton<ISolutionObserver>(p => p.GetRequiredService<SolutionExportSettingsService>());
+            services.AddSingleton<ISolutionLayoutService, SolutionLayoutService>();
+            services.AddSingleton<IAddChildrenService, SolutionAddChildrenService>();
+            services.AddSingleton<IWizardGenerator, WizardGenerator>();
+            services.AddSingleton<ITreeContextCommandProvider, CommonTreeContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, ModuleTreeAiContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, EntityTreeAiContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, QueryTreeAiContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, ScreenTreeAiContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, WizardTreeAiContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, WorkflowTreeAiContextCommandProvider>();
+            services.AddSingleton<ITreeContextCommandProvider, AgentTreeAiContextCommandProvider>();
+            services.AddSingleton<IAiChatPromptLauncher, AiChatPromptLauncher>();
+            services.AddSingleton(p => new Lazy<IAiChatViewModel>(() => p.GetRequiredService<WorkspaceViewModel>().AiChat));
+            services.AddSingleton<IImportService, ImportService>();
+            services.AddSingleton<IImportWizardFactory, ImportWizardFactory>();
+            services.AddSingleton<ILocalizationService, LocalizationService>();
+            services.AddSingleton<ExceptionJournalService>();
+            services.AddSingleton<IExceptionJournalService>(p => p.GetRequiredService<ExceptionJournalService>());
+            services.AddSingleton<IExceptionLogService>(p => p.GetRequiredService<ExceptionJournalService>());
         }
     }
 }

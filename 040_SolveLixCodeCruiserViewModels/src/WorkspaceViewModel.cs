@@ -6,7 +6,6 @@ using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.Services.Contracts;
 using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels;
-using SolveLix.ViewModels.TreeView;
 
 namespace SolveLix.CodeCruiser.ViewModels
 {
@@ -21,7 +20,7 @@ namespace SolveLix.CodeCruiser.ViewModels
         private readonly Lazy<AiChatViewModel> _aiChat;
 
         public WorkspaceViewModel(SolutionService solutionService,
-                                  ITreeViewModelFactory<SolutionMapViewModel> solutionMapFactory,
+                                  SolutionMapViewModel documentMap,
                                   PropertiesExplorerViewModel propertiesExplorer,
                                   DependenciesExplorerViewModel dependenciesExplorer,
                                   ValidationViewModel validation,
@@ -30,7 +29,7 @@ namespace SolveLix.CodeCruiser.ViewModels
                                   ISignInService signInService)
         {
             SolutionService = solutionService;
-            DocumentMapManager = solutionMapFactory.Create();
+            DocumentMapManager = documentMap;
             PropertiesExplorer = propertiesExplorer;
             DependenciesExplorer = dependenciesExplorer;
             Validation = validation;
