@@ -20,6 +20,12 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular.Actions.Service.Concrete
         }
 
         public override ActionType ActionType => ActionType.CustomClient;
+
+        /// <summary>
+        /// The translation key of the action's confirmation message.
+        /// </summary>
+        public string GetConfirmationMessageFormat(ITransformationContext context)
+            => context.Resources.GetResourceName(Implementation, ResourcesPostfixes.CustomAction.ConfirmationMessage);
     }
 
     /// <summary>
@@ -36,6 +42,12 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular.Actions.Service.Concrete
         public IActionOwner Owner { get; }
 
         public override ActionType ActionType => ActionType.CustomServer;
+
+        /// <summary>
+        /// The translation key of the action's confirmation message.
+        /// </summary>
+        public string GetConfirmationMessageFormat(ITransformationContext context)
+            => context.Resources.GetResourceName(Implementation, ResourcesPostfixes.CustomAction.ConfirmationMessage);
     }
 
     /// <summary>
@@ -49,16 +61,11 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular.Actions.Service.Concrete
         }
 
         public override ActionType ActionType => ActionType.Report;
-    }
 
-    public static class CustomActionExportExtensions
-    {
         /// <summary>
         /// The translation key of the action's confirmation message.
         /// </summary>
-        public static string GetConfirmationMessageFormat(this ICustomActionExport action, ITransformationContext context)
-        {
-            return context.Resources.GetResourceName(action.Implementation, ResourcesPostfixes.CustomAction.ConfirmationMessage);
-        }
+        public string GetConfirmationMessageFormat(ITransformationContext context)
+            => context.Resources.GetResourceName(Implementation, ResourcesPostfixes.CustomAction.ConfirmationMessage);
     }
 }
