@@ -3,6 +3,7 @@ using SolveLix.CodeCruiser.Services;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Configuration;
 using SolveLix.CodeCruiser.Services.Contracts.Common;
+using SolveLix.CodeCruiser.Services.Contracts.Maintaince;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.Services.Update;
 using SolveLix.Services.Contracts;
@@ -15,6 +16,7 @@ namespace SolveLix.CodeCruiser.Services
         {
             services.Add(new ServiceDescriptor(typeof(DomainSynchronizationService), typeof(DomainSynchronizationService), ServiceLifetime.Singleton));
             services.Add(new ServiceDescriptor(typeof(ISolutionManager), typeof(SolutionManager), ServiceLifetime.Singleton));
+            services.AddSingleton<ISolutionCleanupService, SolutionCleanupService>();
             services.AddSingleton<ISettingsService, SettingsService>();
             services.AddSingleton<IRunProcessService, RunProcessService>();
             // The "AppUpdater" section of the host's configuration; without it the defaults apply.

@@ -1,0 +1,53 @@
+using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Relations;
+using SolveLix.CodeCruiser.Data.Serialization;
+using SolveLix.CodeCruiser.Data.Serialization.Binary;
+using SolveLix.CodeCruiser.Database.Contracts;
+using SolveLix.CodeCruiser.Database.PostgreSQL;
+using SolveLix.CodeCruiser.Services;
+using SolveLix.Common.Logging;
+using SolveLix.Database;
+using SolveLix.Database.PostgreSQL;
+using SolveLix.Database.PostgreSQL.Objects;
+
+namespace CodeCruiser.Tests.Services;
+
+public class SolutionCleanupTests
+{
+    private sealed class Lines : ITrace
+    {
+        public readonly List<string> All = [];
+        public void Write(string message) => All.Add(message);
+        public void WriteLine(string message = null) => All.Add(message);
+    }
+
+    [Fact]
+    public void CleanUpDropsRelationFieldsWithoutParentAndTracesThem()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        using var provider = services.BuildServiceProvider();
+        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
+        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
+        Solution.InitModuleByDefault(solution.Module);
+        var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
+        var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
+        var customerId = (PlainDataObjectProperty)order.CreatePlainProperty("CustomerId");
+        order.Properties.Add(customerId);
+        solution.Module.DataObjects.AddRange([customer, order]);
+        var relation = new Relation(order) { Name = "OrderCustomer", ParentEntity = customer, ChildEntity = order };
+        relation.Fields.Add(new RelationField { ChildField = customerId });
+        order.Relations.Add(relation);
+        var trace = new Lines();
+
+        new SolutionCleanupService().CleanUp(solution, trace);
+
+        Assert.Empty(relation.Fields);
+        Assert.Contains("Invalid relation field 'CustomerId'. Relation 'OrderCustomer'", trace.All);
+    }
+}
