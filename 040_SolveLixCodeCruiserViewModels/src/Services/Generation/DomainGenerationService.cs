@@ -22,6 +22,7 @@ using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Actions.Base;
 using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
+using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.Relations;
 using System.Diagnostics.CodeAnalysis;
 using System;
@@ -508,7 +509,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			var dataObjects = module.GetAllDataObjects().ToList();
 			foreach (IDataObject modelo in dataObjects)
 			{
-				if (modelo.DomainType == DomainEntityType.None || modelo.IsSystem)
+				if (modelo.DomainType == DomainEntityType.Unknown || modelo.IsSystem)
 				{
 					continue;
 				}
@@ -565,7 +566,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 				{
 					// A wizard that fails to build is skipped and not added, and the loop moves on
 					// to the next object.
-					if (modelo.DomainType == DomainEntityType.None || modelo.IsSystem)
+					if (modelo.DomainType == DomainEntityType.Unknown || modelo.IsSystem)
 					{
 						continue;
 					}
@@ -615,7 +616,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			var model = wizard.Model as IDataObject;
 			// The old step pages are already gone by the time this check returns, so a wizard
 			// whose model is not a usable domain object ends up with no step pages.
-			if (model == null || model.DomainType == DomainEntityType.None || model.IsSystem)
+			if (model == null || model.DomainType == DomainEntityType.Unknown || model.IsSystem)
 				return;
 
 			var allDataObjects = module.GetAllDataObjects().ToList();
@@ -829,8 +830,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 				foreach (var dq in queries.Where(q => q.PrimaryEntity.DomainGroup != null
 					&& string.Equals(ImportedArtifactNaming.NormalizeGeneratedName(q.PrimaryEntity.DomainGroup!.Name, "ScreenGroup"), groupKey, StringComparison.OrdinalIgnoreCase)))
 				{
-					if (dq.PrimaryEntity.DomainType != DomainEntityType.RuntimeModel
-						&& dq.PrimaryEntity.DomainType != DomainEntityType.CompileTimeModel)
+					if (dq.PrimaryEntity.DomainType != DomainEntityType.Dictionary
+						&& dq.PrimaryEntity.DomainType != DomainEntityType.Entity)
 					{
 						continue;
 					}
@@ -843,7 +844,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 					var screenName = dq.PrimaryEntity.Name;
 					// Screen names are unique across the whole module, case-insensitive; the
 					// second check also covers screens added to this group earlier in the loop.
-					if (module.GetAllScreens().Any(s => string.Equals(s.Name, screenName, StringComparison.OrdinalIgnoreCase))
+					if (module.ScreenGroups.SelectMany(g => g.Screens).Any(s => string.Equals(s.Name, screenName, StringComparison.OrdinalIgnoreCase))
 						|| groupModel.Screens.Any(s => string.Equals(s.Name, screenName, StringComparison.OrdinalIgnoreCase)))
 					{
 						continue;
@@ -942,9 +943,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			List<SolveLix.CodeCruiser.Data.DataQueries.DataQuery> subEntities;
 			// Entities other than compile-time models get a split grid-and-details view when they
 			// have a large-text field or more than five text fields, and a plain grid otherwise.
-			if (dataQuery.PrimaryEntity.DomainType != DomainEntityType.CompileTimeModel)
+			if (dataQuery.PrimaryEntity.DomainType != DomainEntityType.Entity)
 			{
-				bool hasDescription = dataQuery.GetDomainFields().Any(prop => prop.DomainType == DomainFieldType.LargeText);
+				bool hasDescription = dataQuery.GetDomainFields().Any(prop => prop.DomainType == DomainFieldType.Text);
 				int number = dataQuery.GetDomainFields().Count(prop => prop.DomainType == DomainFieldType.Text);
 				if (hasDescription || number > 5)
 				{
@@ -972,7 +973,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 			// Create and Edit bind to the wizard named "<Entity>Wizard" by exact, case-sensitive
 			// name; the binding is null when no such wizard exists.
-			var createAction = new SolveLix.CodeCruiser.Data.Actions.WizardAction(ActionType.Create)
+			var createAction = new SolveLix.CodeCruiser.Data.Actions.WizardAction(ActionType.WizardCreateNew)
 			{
 				Name = "Create",
 				Wizard = module.Wizards.FirstOrDefault(w => w.Name == dataQuery.PrimaryEntity.Name + "Wizard")
@@ -982,7 +983,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 				Name = "Refresh",
 				DisplayName = "Refresh",
 			};
-			var editAction = new SolveLix.CodeCruiser.Data.Actions.WizardAction(ActionType.Edit)
+			var editAction = new SolveLix.CodeCruiser.Data.Actions.WizardAction(ActionType.WizardEdit)
 			{
 				Name = "Edit",
 				DisplayName = "Edit",
@@ -1057,7 +1058,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 		/// </summary>
 		private static bool IsRelatedDetailQuery(IDataSource dataQuery, DataQuery detailQuery)
 		{
-			if(detailQuery.DomainType == DomainEntityType.StandAlone && IsRelatedSubEntityQuery(dataQuery, detailQuery))
+			if(detailQuery.DomainType == DomainEntityType.SubEntity && IsRelatedSubEntityQuery(dataQuery, detailQuery))
 			{
 				return true;
 			}
@@ -1077,7 +1078,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 		private IScreenItem CreateSplitContainerWithTabs(IDataSource dataQuery, Module module, List<DataQuery> subEntities)
 		{
-			var hasDescription = dataQuery.GetDomainFields().Any(prop => prop.DomainType == DomainFieldType.LargeText);
+			var hasDescription = dataQuery.GetDomainFields().Any(prop => prop.DomainType == DomainFieldType.Text);
 
 			var splitContainerBlock = new SolveLix.CodeCruiser.Data.Screens.SplitContainer
 			{
@@ -1176,7 +1177,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 		private IScreenItem CreateSplitContainerBlock(SolveLix.CodeCruiser.Data.Screens.SplitContainer splitContainer, IDataSource dataQuery, Module module, bool hasSecondary)
 		{
-			if (dataQuery.PrimaryEntity.DomainType == DomainEntityType.None)
+			if (dataQuery.PrimaryEntity.DomainType == DomainEntityType.Unknown)
 			{
 				return splitContainer;
 			}
@@ -1240,7 +1241,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 					continue;
 				}
 
-				if ((prop.DomainType == DomainFieldType.Text || prop.DomainType == DomainFieldType.Numeric) && added < 12)
+				if ((prop.DomainType == DomainFieldType.Text || prop.DomainType == DomainFieldType.Number) && added < 12)
 				{
 					primaryScreenBlock.Properties.Add(new GridScreenBlockProperty
 					{
@@ -1263,7 +1264,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 					break;
 				}
 
-				if (prop.DomainType == DomainFieldType.LargeText && includedNames.Add(prop.Name))
+				if (prop.DomainType == DomainFieldType.Text && includedNames.Add(prop.Name))
 				{
 					primaryScreenBlock.Properties.Add(new GridScreenBlockProperty
 					{
@@ -1281,7 +1282,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			// of the details block, since the grid already shows them.
 			var includedNames = new HashSet<string>(
 				dataQuery.GetDomainFields()
-					.Where(p => p.DomainType is DomainFieldType.Text or DomainFieldType.Numeric)
+					.Where(p => p.DomainType is DomainFieldType.Text or DomainFieldType.Number)
 					.Take(5)
 					.Select(p => p.Name));
 
@@ -1294,7 +1295,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 				switch (prop.DomainType)
 				{
-					case DomainFieldType.Text or DomainFieldType.Numeric or DomainFieldType.LargeText:
+					case DomainFieldType.Text or DomainFieldType.Number:
 						{
 							var blockProperty = new DetailsScreenBlockProperty
 							{
@@ -1493,7 +1494,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 				properties = dataQuery.GetDomainFields().ToList();
 			}
 
-			var preferredCategory = properties.FirstOrDefault(p => p.DomainType == DomainFieldType.Numeric);
+			var preferredCategory = properties.FirstOrDefault(p => p.DomainType == DomainFieldType.Number);
 			if (preferredCategory is not null && !IsChartBinaryField(preferredCategory, typeManager))
 			{
 				return preferredCategory;

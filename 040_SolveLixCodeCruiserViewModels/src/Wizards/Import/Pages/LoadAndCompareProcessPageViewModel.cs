@@ -200,8 +200,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         /// <returns></returns>
         public override bool GoFurther(WizardNavigation direction)
         {
-            // Only forward navigation counts as going further from this page.
-            return direction == WizardNavigation.Next;
+            // The wizard skips a page that goes further: going back passes over this page and the
+            // settings before it, and going forward again reloads.
+            return direction == WizardNavigation.Back;
         }
 
         #endregion

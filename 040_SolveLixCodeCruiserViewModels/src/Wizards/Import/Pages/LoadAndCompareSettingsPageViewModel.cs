@@ -134,7 +134,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
         /// <returns></returns>
         public override bool GoFurther(WizardNavigation direction)
         {
-            return direction == WizardNavigation.Next;
+            return direction == WizardNavigation.Back;
         }
 
         #endregion
