@@ -374,17 +374,17 @@ namespace SolveLix.CodeCruiser.ViewModels.Services
         {
             // NameSuffix repeats the action type's name, and the Create New and Edit factories
             // below follow the same pattern.
-            return new WizardAction(ActionType.View) { NameSuffix = "View" };
+            return new WizardAction(ActionType.WizardView) { NameSuffix = "View" };
         }
 
         private static SolveLix.Data.Contracts.ITreeItemModel CreateCreateNewWizardAction(ITreeItemViewModel parent = null)
         {
-            return new WizardAction(ActionType.CreateNew) { NameSuffix = "CreateNew" };
+            return new WizardAction(ActionType.WizardCreateNew) { NameSuffix = "CreateNew" };
         }
 
         private static SolveLix.Data.Contracts.ITreeItemModel CreateEditWizardAction(ITreeItemViewModel parent = null)
         {
-            return new WizardAction(ActionType.Edit) { NameSuffix = "Edit" };
+            return new WizardAction(ActionType.WizardEdit) { NameSuffix = "Edit" };
         }
     }
 }
