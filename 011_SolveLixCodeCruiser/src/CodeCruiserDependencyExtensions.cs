@@ -1,9 +1,13 @@
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.AiChat;
 using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Authoring;
+using SolveLix.CodeCruiser.Services.Contracts.AiChat;
+using SolveLix.CodeCruiser.Services.Contracts.Configuration;
+using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.ViewModels.Data;
@@ -39,5 +43,21 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<ExportModuleManager>();
         services.AddSingleton<IExportModuleManager>(sp => sp.GetRequiredService<ExportModuleManager>());
         services.AddSingleton<ISolutionObserver>(sp => sp.GetRequiredService<ExportModuleManager>());
+
+        // The AI chat: the Ai section of appsettings.json, then the user's own settings file over it.
+        services.AddSingleton(sp =>
+        {
+            var options = configuration.GetSection("Ai").Get<AiServiceOptions>() ?? new AiServiceOptions();
+            AiSettingsFileStore.ApplyFromUserFile(options, sp.GetRequiredService<IEnvironmentService>().UserAppsettingsFilePath);
+            return options;
+        });
+        services.AddSingleton<AiProviderHttpClient>();
+        services.AddSingleton<IAiChatOrchestrator, AiChatOrchestrator>();
+        services.AddSingleton<IAiChatMutationCoordinator, AiChatMutationCoordinator>();
+        services.AddSingleton<IAiChatAttachmentTextExtractor, AiChatAttachmentTextExtractor>();
+        services.AddSingleton<IAiChatTranscriptionClient, AiChatWhisperTranscriptionClient>();
+        services.AddSingleton<IAiChatSpeechRecognizer, AiChatSpeechRecognizer>();
+        services.AddSingleton<IAiModelsCatalogClient, AiModelsCatalogClient>();
+        services.AddSingleton<IAiChatProjectLocationService, AiChatProjectLocationService>();
     }
 }
