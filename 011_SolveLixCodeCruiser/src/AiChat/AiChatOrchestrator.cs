@@ -31,9 +31,22 @@ internal sealed class AiChatOrchestrator : IAiChatOrchestrator
     public async Task<AiChatTurnResult> RunTurnAsync(IReadOnlyList<AiChatMessage> history, IProgress<string> progress, CancellationToken cancellationToken)
     {
         var messages = new List<object>();
-        if (!string.IsNullOrWhiteSpace(_options.SystemPrompt))
+        // The features ticked under "Customize" in the chat pane go along with the system prompt.
+        var features = new[]
+            {
+                ("audit", _options.GenerateAudit), ("dashboards", _options.GenerateDashboards), ("status enums", _options.GenerateStatusEnums),
+                ("charts", _options.GenerateCharts), ("enums", _options.GenerateEnums)
+            }
+            .Where(f => f.Item2).Select(f => f.Item1).ToArray();
+        var systemPrompt = string.Join(Environment.NewLine, new[]
+            {
+                _options.SystemPrompt,
+                features.Length > 0 ? "When generating a project or entities, also generate: " + string.Join(", ", features) + "." : null
+            }
+            .Where(line => !string.IsNullOrWhiteSpace(line)));
+        if (systemPrompt.Length > 0)
         {
-            messages.Add(new { role = "system", content = _options.SystemPrompt });
+            messages.Add(new { role = "system", content = systemPrompt });
         }
 
         messages.AddRange(AiChatContextBudget.BuildTrimmedHistory(history, _options));
