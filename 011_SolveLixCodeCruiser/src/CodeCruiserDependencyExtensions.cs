@@ -59,5 +59,6 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<IAiChatSpeechRecognizer, AiChatSpeechRecognizer>();
         services.AddSingleton<IAiModelsCatalogClient, AiModelsCatalogClient>();
         services.AddSingleton<IAiChatProjectLocationService, AiChatProjectLocationService>();
+        services.AddSingleton<ITestDataAiFiller, AiTestDataFiller>();
     }
 }
