@@ -70,6 +70,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string EnumTypeValueTypeName => ResourceManager.GetString("EnumTypeValueTypeName", Culture);
         public static string EnumTypeValueTypePluralName => ResourceManager.GetString("EnumTypeValueTypePluralName", Culture);
         public static string EnumTypesFolder => ResourceManager.GetString("EnumTypesFolder", Culture);
+        public static string ExtractCustomCodeConfirmCaption => ResourceManager.GetString("ExtractCustomCodeConfirmCaption", Culture);
+        public static string ExtractCustomCodeConfirmExportPathNotFound => ResourceManager.GetString("ExtractCustomCodeConfirmExportPathNotFound", Culture);
         public static string ExternalSourceDataObjectProperty => ResourceManager.GetString("ExternalSourceDataObjectProperty", Culture);
         public static string ExternalSourceEntityFolder => ResourceManager.GetString("ExternalSourceEntityFolder", Culture);
         public static string Fields => ResourceManager.GetString("Fields", Culture);
