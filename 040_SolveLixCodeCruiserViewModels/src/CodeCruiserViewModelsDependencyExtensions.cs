@@ -128,9 +128,9 @@ namespace SolveLix.CodeCruiser.ViewModels
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<DetailsScreenBlockViewModel>), typeof(DetailsScreenBlockViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<DomainEntityGroupViewModel>), typeof(DomainEntityGroupViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<DomainFieldGroupViewModel>), typeof(DomainFieldGroupViewModelFactory), ServiceLifetime.Transient)); 
-            // DomainGenerationService is registered by its concrete type only, so consumers must
-            // inject DomainGenerationService itself. No interface maps to it.
+            // One DomainGenerationService, taken by its concrete type (036) and by its interface (011 MCP).
             services.Add(new ServiceDescriptor(typeof(DomainGenerationService), typeof(DomainGenerationService), ServiceLifetime.Singleton)); 
+            services.AddSingleton<IDomainGenerationService>(p => p.GetRequiredService<DomainGenerationService>());
             services.Add(new ServiceDescriptor(typeof(IEnumTypeAreaViewModelFactory), typeof(EnumTypeAreaViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<EnumTypeValueViewModel>), typeof(EnumTypeValueViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<EnumTypeViewModel>), typeof(EnumTypeViewModelFactory), ServiceLifetime.Transient)); 
