@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.DatatypeSystem.Contracts;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Common
@@ -21,5 +23,23 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Common
                 yield return field.GetDataType(typesManager);
             }
         }
+
+        /// <summary>
+        /// Fields the generated API exposes: those not private.
+        /// </summary>
+        public static IEnumerable<IEntityField> GetAvailableFields(this IEntity entity) =>
+            entity.Fields.Where(field => !field.IsPrivate());
+
+        /// <summary>
+        /// Available fields whose Read permission is not private.
+        /// </summary>
+        public static IEnumerable<IEntityField> GetReadableFields(this IEntity entity) =>
+            entity.GetAvailableFields().Where(field => field.IsPrivate(SecurityPermission.Read) != true);
+
+        /// <summary>
+        /// Fields of the entity's key; none when it has no key.
+        /// </summary>
+        public static IEnumerable<IEntityField> GetKeyFields(this IEntity entity) =>
+            entity.Key?.Fields ?? Enumerable.Empty<IEntityField>();
     }
 }

@@ -151,7 +151,7 @@ internal sealed class OpenApiEntityOperationFactory : IOpenApiOperationFactory
 
     private (string, OperationType, OpenApiOperation) CreatePut()
     {
-        if (_entity.IsPrivate(SecurityPermission.Modify))
+        if (_entity.IsPrivate(SecurityPermission.Update) == true)
             return default;
 
         var operation = new OpenApiOperation

@@ -25,7 +25,7 @@ internal sealed class OpenApiEntitySchemaFactory : OpenApiSchemaFactory
 
     protected override string DataTypeName => _entityDataType.Entity.Name;
 
-    protected override string DataTypeDescription => _entityDataType.Entity.GetDescription();
+    protected override string DataTypeDescription => _entityDataType.Entity.Description;
 
     protected override OpenApiSchema CreateSchema()
     {
@@ -39,7 +39,7 @@ internal sealed class OpenApiEntitySchemaFactory : OpenApiSchemaFactory
             // so Required only names properties that exist.
             if (schema is not null)
             {
-                if (field.GetRequiredValidationRule().GetEffectiveEnabled())
+                if (field.RequiredValidationRule.GetEffectiveEnabled())
                     required.Add(field.Name);
 
                 properties[field.Name] = schema;
@@ -60,6 +60,6 @@ internal sealed class OpenApiEntitySchemaFactory : OpenApiSchemaFactory
     {
         return ModelFactory
           .CreateSchemaFactory(ModuleInteraction.GetDataTypeHandle(field))
-          .CreateReference(field.Name, (field as EntityField)?.Description, field.GetRegexValidationRule().GetEffectiveExpression(), field.IsAllPrivate(SecurityPermission.Modify), field.IsAllPrivate(SecurityPermission.Read));
+          .CreateReference(field.Name, (field as EntityField)?.Description, field.RegexValidationRule.GetEffectiveExpression(), field.Security.IsAllPrivate(SecurityPermission.Update), field.Security.IsAllPrivate(SecurityPermission.Read));
     }
 }

@@ -27,7 +27,7 @@ internal sealed class OpenApiModelFactory : IOpenApiModelFactory
             CrudOperationRequestParameter.Key.Value<string>(),
             string.Format(Messages.KeyParameterDescription,
                 string.Join(", ", entity.GetKeyFields().Select(field => field.Name))),
-            typeof(string).ToOpenApiSchema(entity.Name, entity.GetDescription()),
+            typeof(string).ToOpenApiSchema(entity.Name, entity.Description),
             ParameterLocation.Query,
             true);
     }

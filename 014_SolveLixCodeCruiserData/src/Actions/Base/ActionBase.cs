@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 using SolveLix.CodeCruiser.Data.Actions.Inputs;
@@ -9,6 +10,7 @@ using SolveLix.CodeCruiser.Data.Contracts.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Link;
+using SolveLix.CodeCruiser.Data.Contracts.Resources;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Contracts.Serialization;
 using SolveLix.Common;
@@ -27,6 +29,8 @@ namespace SolveLix.CodeCruiser.Data.Actions.Base
         private List<IInput> _inputs;
         [NonSerialized]
         private AdvList<IInput> _inputsList;
+        [OptionalField]
+        private ResImagePackLink _imageLink;
 
         protected ActionBase()
         {
@@ -35,6 +39,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Base
         protected ActionBase(ActionBase origin, ICloneContext context) : base(origin, context)
         {
             Shortcut = origin.Shortcut;
+            _imageLink = origin._imageLink;
             _inputs = origin._inputs?.Select(i => ((IContextCloneable<IInput>)i).Clone(context)).ToList();
         }
 
@@ -47,6 +52,21 @@ namespace SolveLix.CodeCruiser.Data.Actions.Base
 
         [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingDefault)]
         public ShortcutKey Shortcut { get; set; }
+
+        /// <summary>
+        /// Image of the action; the default links none and the export picks one by action type.
+        /// </summary>
+        [JsonIgnore]
+        public ResImagePackLink ImageLink { get => _imageLink ?? ResImagePackLink.Default; set => _imageLink = value; }
+
+        [JsonPropertyName("img")]
+        [JsonInclude]
+        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        internal ResImagePackLink ImageLinkForSerialization
+        {
+            get => ImageLink.IsDefault ? null : ImageLink;
+            set => ImageLink = value ?? ResImagePackLink.Default;
+        }
 
         [JsonIgnore]
         public AdvList<IInput> Inputs => _inputsList ??= new AdvList<IInput>(_inputs ??= []);
