@@ -1,3 +1,4 @@
+using System.Linq;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Common
@@ -16,6 +17,12 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Common
             }
             return res;
         }
+
+        /// <summary>
+        /// Like the above for a secured object; a permission it does not hold counts as not private.
+        /// </summary>
+        public static bool IsAllPrivate(this ISecured value, params SecurityPermission[] permissions) =>
+            permissions.All(permission => value.IsPrivate(permission) == true);
 
         /// <summary>
         /// With no permissions passed this returns false.

@@ -60,6 +60,6 @@ internal sealed class OpenApiEntitySchemaFactory : OpenApiSchemaFactory
     {
         return ModelFactory
           .CreateSchemaFactory(ModuleInteraction.GetDataTypeHandle(field))
-          .CreateReference(field.Name, (field as EntityField)?.Description, field.RegexValidationRule.GetEffectiveExpression(), field.Security.IsAllPrivate(SecurityPermission.Update), field.Security.IsAllPrivate(SecurityPermission.Read));
+          .CreateReference(field.Name, (field as EntityField)?.Description, field.RegexValidationRule.GetEffectiveExpression(), field.IsAllPrivate(SecurityPermission.Update), field.IsAllPrivate(SecurityPermission.Read));
     }
 }
