@@ -107,8 +107,8 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 
 			// These are set last because they read members built above; GetSysObjectsContext needs
 			// every entity list filled.
-			Configuration.Context.Security = Security;
-			Configuration.Context.GetGlobalContexts = GetGlobalContexts;
+			((InitializationExportContext)Configuration.Context).Security = Security;
+			((InitializationExportContext)Configuration.Context).GetGlobalContexts = GetGlobalContexts;
 			Configuration.Context.SysObjectsContext = GetSysObjectsContext();
 		}
 

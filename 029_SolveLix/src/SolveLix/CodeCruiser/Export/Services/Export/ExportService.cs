@@ -1200,7 +1200,7 @@ public sealed class ExportService : IExportService
         }
         solution.ApplyData(new JsMetadataKeysExport(context.GetMetadataKeys(false)), @"src\app\services");
 
-        solution.ApplyData(new AuditEntitiesTsExport(context.Module), @"src\app\services", compareFileExtention: true);
+        solution.ApplyData(new AuditEntitiesTsExport(context.Module), @"src\app\services");
 
         if (!context.Configuration.Options.Maintenance.PrepareTemplateOrigin)
         {
@@ -1505,7 +1505,7 @@ public sealed class ExportService : IExportService
 
         foreach (var r in AuditMapsCodegen.Emit(context.Module))
         {
-            solution.ApplyData(r, @"ChangeTracking", compareFileExtention: true);
+            solution.ApplyData(r, @"ChangeTracking");
         }
 
         var mappingManager = DatabaseMappingSwitcher.Get(context.Module.DefaultConnection.Settings.Platform);
@@ -1704,7 +1704,7 @@ public sealed class ExportService : IExportService
 
         foreach (var r in McpRegistryCodegen.Emit(context.Module))
         {
-            solution.ApplyData(r, @"Mcp/Generated", compareFileExtention: true);
+            solution.ApplyData(r, @"Mcp/Generated");
         }
 
         solution.ApplyData(
