@@ -12,6 +12,7 @@ using System.Threading;
 
 using IResourceManager = SolveLix.CodeCruiser.Data.Contracts.Resources.IResourceManager;
 using Size = System.Drawing.Size;
+using ImageFormat = System.Drawing.Imaging.ImageFormat;
 
 namespace SolveLix.CodeCruiser.ViewModels.Common {
 	/// <summary>
@@ -106,9 +107,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Common {
 		/// <returns>   The collection, or null if the group has none. </returns>
 		private Lazy<ObservableCollection<ResLinkImagePreview>> GetCollection(ResFileLink link) {
 			switch (ResourceGroupHelper.GetResourceGroupByFileExtension(link.File)) {
-				case ResourceGroup.Image:
+				case ResourceGroup.Images:
 					return _images;
-				case ResourceGroup.Icon:
+				case ResourceGroup.Icons:
 					return _icons;
 				default:
 					return null;

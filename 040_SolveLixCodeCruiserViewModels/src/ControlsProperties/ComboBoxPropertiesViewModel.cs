@@ -16,6 +16,7 @@ using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.ViewModels.Controls;
 using SolveLix.ViewModels.TreeView;
 using ComboBoxProperties = SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties.ComboBoxProperties;
@@ -294,7 +295,7 @@ namespace SolveLix.CodeCruiser.ViewModels.ControlsProperties
 
                 DataTypeHandle dataType = BindingMember.Member.GetDataType( TypesManager );
 
-                return DataSource.GetFields().Where( f => TypesManager.IsAssignableFrom( dataType, f.Model.GetDataType( TypesManager ) ) ).ToList();
+                return DataSource.GetFields().Where( f => TypesManager.IsAssignableFrom( dataType, f.Model.GetDataType( TypesManager ), true, false ) ).ToList();
             }
         }
 

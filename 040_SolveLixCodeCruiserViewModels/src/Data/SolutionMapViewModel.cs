@@ -52,7 +52,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
     /// </summary>
     [AsResolveFactoryService]
     public sealed class SolutionMapViewModel : BaseTreeViewModel, IDocumentMapViewModel,
-        ISolutionObserver, ISelectedItemObserver
+        ISolutionObserver, ISelectedItemObserver, ITreeItemViewModelResolver
     {
    private readonly ITreeItemViewModelRemoveConfirmationServiceFactory _treeItemViewModelRemoveConfirmationServiceF;
       private Solution _solution;

@@ -32,6 +32,7 @@ using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.Serialization;
 using Solution = SolveLix.CodeCruiser.Data.Solution;
 using SerializationType = SolveLix.CodeCruiser.Data.Contracts.Solution.SerializationType;
+using ConfirmationDialogViewModel = SolveLix.CodeCruiser.ViewModels.Dialogs.ConfirmationDialogViewModel;
 
 namespace SolveLix.CodeCruiser.ViewModels.Data
 {
@@ -199,7 +200,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
         {
             // The current state is written with the default Zip serialization and a null path
             // before importing, so the import reads what is on screen.
-            Value!.Save(null, SerializationType.Zip);
+            Value!.Save(null, SerializationType.None);
 
             var solution = ImportService.Import(Value);
             // If the import returns null, the old solution stays open and nothing changes.
@@ -509,7 +510,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
                 {
                     // Replaces the current solution without asking about unsaved changes, unlike
                     // OpenSolutionCore. The old value is disposed by SetValue.
-                    SetValue(SolutionManager.Load(solutionPath, type));
+                    SetValue((Solution)SolutionManager.Load(solutionPath, type));
                 }
                 catch (Exception e)
                 {
@@ -553,7 +554,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
 
             try
             {
-                SetValue(SolutionManager.Load(solutionFilePath, type));
+                SetValue((Solution)SolutionManager.Load(solutionFilePath, type));
             }
             catch (Exception e)
             {

@@ -36,7 +36,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
 
 			// Need to make a specific refresh for DataObject child if new type is an Enum
 
-			var newType=Solution.Module.TypesManager.GetDataType(newDataType);
+			var newType=Solution.Module.GetTypesManager().GetDataType(newDataType);
 			if (newType.IsEnum())
 			{
 				// The enum's node children are rebuilt in addition to applying the maintenance

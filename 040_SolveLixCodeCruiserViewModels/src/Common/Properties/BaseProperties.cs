@@ -73,6 +73,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Common.Properties
 		public ITreeModelMaintenanceService MaintenanceService { get { return this.Solution.MaintenanceService;  } }
 
 		/// <summary>
+		/// Refuses an edit: the property grid shows the message at the property.
+		/// </summary>
+		protected internal void ThrowsValidationException(string message) => throw new System.ComponentModel.DataAnnotations.ValidationException(message);
+
+		/// <summary>
 		/// Gets the <see cref="IDataTypeCollectionsManager"/>.
 		/// </summary>
 		[Browsable(false)]
@@ -106,7 +111,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Common.Properties
 				// result is not checked for null, so a view-model outside a solution fails on the
 				// first pack after the default.
 				var solution = this.ViewModel.GetParent<SolutionMapViewModel>(false);
-				foreach (var imagePack in solution.Solution.ResourceManager.Images.GetImagePacks())
+				foreach (var imagePack in ResImagePackLinkExtensions.GetImagePacks(solution.Solution.ResourceManager.Images))
 					yield return imagePack;
 			}
 		}
@@ -552,32 +557,20 @@ namespace SolveLix.CodeCruiser.ViewModels.Common.Properties
 			if (dataTypeDescriptor == null)
 				yield break;
 
-			var dataTypeClass = dataTypeDescriptor.GetDataTypeClass();
-			switch (dataTypeClass)
+			// Switched on the descriptor's type: the data type classes that carry an entity, enum or
+			// custom type are the ones whose Type is that data type.
+			switch (dataTypeDescriptor.Type)
 			{
-				// Entity, list, nullable and entity reference list types are all cast to
-				// IEntityDataType here, so each of these classes must have a Type that implements
-				// it or the cast throws an InvalidCastException while the sequence is being
-				// enumerated.
-				case DataTypeClasses.Entity:
-				case DataTypeClasses.List:
-				case DataTypeClasses.Nullable:
-				case DataTypeClasses.EntityReferenceList:
-					var entityType = (IEntityDataType)dataTypeDescriptor.Type;
+				// Entity, list, nullable and entity reference list types all carry an IEntityDataType.
+				case IEntityDataType entityType:
 					yield return entityType.Entity.TreeKey;
 					break;
-				// The descriptor's Type must be an EnumDataType for both enum classes; the key
-				// returned is the key of the enum itself, not of the data type.
-				case DataTypeClasses.Enum:
-				case DataTypeClasses.NullableEnum:
-					var enumType = (EnumDataType)dataTypeDescriptor.Type;
+				// The key returned is the key of the enum itself, not of the data type.
+				case EnumDataType enumType:
 					yield return enumType.Enum.TreeKey;
 					break;
-				// Both custom classes depend on the custom type definition, whose key comes from
-				// the CustomDataType cast.
-				case DataTypeClasses.Custom:
-				case DataTypeClasses.NullableCustom:
-					var customType = (CustomDataType)dataTypeDescriptor.Type;
+				// Custom types depend on the custom type definition.
+				case CustomDataType customType:
 					yield return customType.Custom.TreeKey;
 					break;
 				// Any other class, such as a plain built-in type, yields no dependency at all, and

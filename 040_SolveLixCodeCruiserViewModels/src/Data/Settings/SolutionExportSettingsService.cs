@@ -36,7 +36,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Settings
 
 			// Directory-serialized solutions also keep the export settings next to the solution,
 			// so these can travel with it; LoadSettings reads them back over the per-user copy.
-			if (SolutionServiceContext.Value.SerializationType == SerializationType.Directory)
+			if (SolutionServiceContext.Value.SerializationType == SerializationType.Json)
 			{
 				var workspaceSettings = WorkspaceExportSettings.FromSolutionExport(settings);
 				WorkspaceExportSettings.Serialize(SolutionServiceContext.Value.SolutionPath, workspaceSettings);
@@ -56,7 +56,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Settings
 			string filePath = GetFilePath();
 			var settings = SolutionExportSettings.Deserialize(filePath);
 
-			if (SolutionServiceContext.Value.SerializationType == SerializationType.Directory)
+			if (SolutionServiceContext.Value.SerializationType == SerializationType.Json)
 			{
 				// Workspace values win over the per-user file. ImportCustomCode is applied only
 				// when set, while custom code roots are always replaced, so a workspace file

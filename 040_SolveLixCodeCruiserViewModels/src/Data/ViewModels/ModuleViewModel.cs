@@ -226,7 +226,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
                                             .Union(globalContexts.Where(
                                                    c => !((ServerGlobalContext)c.Model).IsPrivate));
 
-            return globalContexts.OrderBy(o => o.Name);
+            return globalContexts.OrderBy(o => o.Model.Name);
         }
 
         public IEnumerable<IGlobalContext> GetGlobalContexts(bool forClient = false) => Model.GetGlobalContexts(forClient);
@@ -239,7 +239,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
             .OfType<ScreenGroupViewModel>()
             .SelectMany(g => g.Children.OfType<ScreenViewModel>())
             .OrderBy(o => o.Properties.Name)
-            ?? Array.Empty<ScreenViewModel>();
+            ?? Enumerable.Empty<ScreenViewModel>();
 
         public IEnumerable<WizardViewModel> GetWizards() => 
             (_wizardsFolderViewModel?.Children.Recursive().OfType<WizardViewModel>()
@@ -261,18 +261,18 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
         public IEnumerable<ValueFormattingViewModel> GetValueFormats()
         {
             return (_formatsFolder?.Children.Recursive().OfType<ValueFormattingViewModel>().OrderBy(o => o.Properties.Name)
-                    ?? Array.Empty<ValueFormattingViewModel>());
+                    ?? Enumerable.Empty<ValueFormattingViewModel>());
         }
 
         public IEnumerable<ControlViewModel> GetControls()
         {
             return (_controlsFolder?.Children.Recursive().OfType<ControlViewModel>().OrderBy(o => o.Properties.Name)
-                    ?? Array.Empty<ControlViewModel>());
+                    ?? Enumerable.Empty<ControlViewModel>());
         }
 
         public IEnumerable<NotifierViewModel> GetNotifiers()
             => _notifiersFolder?.Children.Recursive().OfType<NotifierViewModel>().OrderBy(o => o.Properties.Name)
-               ?? Array.Empty<NotifierViewModel>();
+               ?? Enumerable.Empty<NotifierViewModel>();
 
         private List<DomainEntityGroupViewModel> _domainEntityGroups;
         public IEnumerable<DomainEntityGroupViewModel> GetDomainEntityGroups()
@@ -281,7 +281,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
             // the module is replaced.
             return _domainEntityGroups ?? (_domainEntityGroups = (
                 from g in Model.DomainEntityGroups.Groups
-                select new DomainEntityGroupViewModel(g)).OrderBy(o => o.Properties.Name).ToList());
+                select new DomainEntityGroupViewModel((SolveLix.CodeCruiser.Data.Domain.DomainEntityGroup)g)).OrderBy(o => o.Properties.Name).ToList());
         }
 
         private List<DomainFieldGroupViewModel> _domainFieldGroups;
@@ -289,7 +289,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
         {
             return _domainFieldGroups ?? (_domainFieldGroups = (
                 from g in Model.DomainFieldGroups.Groups
-                select new DomainFieldGroupViewModel(g)).OrderBy(o => o.Properties.Name).ToList());
+                select new DomainFieldGroupViewModel((SolveLix.CodeCruiser.Data.Domain.DomainFieldGroup)g)).OrderBy(o => o.Properties.Name).ToList());
         }
 
         protected override IEnumerable<TypeFolderViewModel> GetTypeFolders()
@@ -830,7 +830,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
                 // The search is recursive, so blocks nested inside other blocks also get their
                 // fields refreshed.
                 foreach (var blockViewModel in screenViewModel.FindChildren<IScreenBlockWithFieldsViewModel>(
-                             recurrent: true))
+                             recursive: true))
                     blockViewModel.RefreshFields();
             }
         }

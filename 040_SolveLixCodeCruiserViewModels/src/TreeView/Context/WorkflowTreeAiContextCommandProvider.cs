@@ -47,7 +47,7 @@ public class WorkflowTreeAiContextCommandProvider : TreeAiActionCommandProviderB
                         item),
                     CreatePromptAction(
                         "Bind Agent",
-                        TreeAiActionKind.Copilot,
+                        TreeAiActionKind.Bind,
                         "workflow-agent",
                         "Bind an appropriate Digital Worker to human_task steps in Process {Name} using existing agents. Use cc_list_agents then cc_bind_step_agent.",
                         new[]

@@ -178,7 +178,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects
         {
             get
             {
-                return GetFileStorageKey(Model.FileStorage, selectDefaultIfNull: false);
+                return GetFileStorageKey(Model.FileStorage, withoutDefault: true);
             }
             set
             {
@@ -316,7 +316,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects
                 return;
             }
             var parentViewModel = ViewModel.GetParent<DataObjectViewModel>();
-            var validationResult = ViewModel.ExpressionProcessor.ValidateExpression(expression, parentViewModel.Model, GetGlobalContexts(), TypesManager, ExpressionType.SQL);
+            var validationResult = ViewModel.ExpressionProcessor.ValidateExpression(expression, parentViewModel.Model, GetGlobalContexts(), TypesManager, ExpressionType.StringConcatenation);
             if (!validationResult.IsSuccess)
             {
                 ThrowsValidationException(string.Join("\r\n", validationResult.Messages));

@@ -76,7 +76,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries
         }
 
         [Browsable(false)]
-        public bool IsPlainExpression => ExpressionType == ExpressionType.PlainExpression;
+        public bool IsPlainExpression => ExpressionType == ExpressionType.Plain;
 
         [Browsable(false)]
         public IEnumerable<DataTypeDescriptor> Types => TypesCollectionManager.ComputedDataQueryPropertyDataTypes;

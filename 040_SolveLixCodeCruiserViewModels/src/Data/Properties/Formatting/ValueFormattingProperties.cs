@@ -8,6 +8,7 @@ using SolveLix.CodeCruiser.ViewModels.Common.Properties;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Formatting;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.CodeCruiser.Data.Formatting;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.EditorAttributes;
@@ -91,7 +92,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Formatting
         public bool EditDataTypes => true;
 
         [Browsable(false)]
-        public IEnumerable<DataTypeDescriptor> DataTypes => TypesCollectionManager.GetSingle(DataTypeClasses.Singleton);
+        public IEnumerable<DataTypeDescriptor> DataTypes => TypesCollectionManager.GetSingle(DataTypeClasses.Primitive);
 
         /// <summary>
         /// Both lists are rebuilt from the model once the view model exists; supported goes first

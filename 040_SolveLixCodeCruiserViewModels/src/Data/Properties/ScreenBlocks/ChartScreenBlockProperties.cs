@@ -100,16 +100,16 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
                     return;
                 // A key that does not resolve clears the binding. Date grouping is reset to Values
                 // both on clear and for non-date fields, so only a date field can keep a grouping.
-                var field = ResolveEntityField(value);
-                if (field == null)
+                var @field = ResolveEntityField(value);
+                if (@field == null)
                 {
                     Model.CategorySeries.ClearEntityPropertyBinding();
                     Model.CategorySeries.DateGrouping = ChartDateGrouping.Values;
                 }
                 else
                 {
-                    Model.CategorySeries.EntityProperty = field;
-                    if (!IsDateMeasure(field))
+                    Model.CategorySeries.EntityProperty = @field;
+                    if (!IsDateMeasure(@field))
                         Model.CategorySeries.DateGrouping = ChartDateGrouping.Values;
                 }
                 OnPropertiesChanged(nameof(CategoryField), nameof(CategoryDisplayName), nameof(DateGrouping), nameof(Summary),

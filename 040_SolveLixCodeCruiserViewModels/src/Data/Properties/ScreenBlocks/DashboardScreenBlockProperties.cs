@@ -94,16 +94,16 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
 				// effect changes nothing. Clearing the field, or choosing a field that is not a
 				// date, resets DateGrouping because it only applies to date labels.
 				if (Equals(Model.CategorySeries.GetEffectiveEntityProperty(Model.DataSource).GetTreeKey(), value)) return;
-				var field = ResolveEntityField(value);
-				if (field is null)
+				var @field = ResolveEntityField(value);
+				if (@field is null)
 				{
 					Model.CategorySeries.ClearEntityPropertyBinding();
 					Model.CategorySeries.DateGrouping = ChartDateGrouping.None;
 				}
 				else
 				{
-					Model.CategorySeries.EntityProperty = field;
-					if (!IsDateMeasure(field)) Model.CategorySeries.DateGrouping = ChartDateGrouping.None;
+					Model.CategorySeries.EntityProperty = @field;
+					if (!IsDateMeasure(@field)) Model.CategorySeries.DateGrouping = ChartDateGrouping.None;
 				}
 
 				OnPropertiesChanged(nameof(CategoryField), nameof(CategoryDisplayName), nameof(DateGrouping), nameof(Summary), nameof(IsConfigured), nameof(NextStep));
@@ -209,9 +209,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
 			set
 			{
 				if (Equals(Model.PeriodDateSeries.GetEffectiveEntityProperty(Model.DataSource).GetTreeKey(), value)) return;
-				var field = ResolveEntityField(value);
-				if (field is null) Model.PeriodDateSeries.ClearEntityPropertyBinding();
-				else Model.PeriodDateSeries.EntityProperty = field;
+				var @field = ResolveEntityField(value);
+				if (@field is null) Model.PeriodDateSeries.ClearEntityPropertyBinding();
+				else Model.PeriodDateSeries.EntityProperty = @field;
 				OnPropertiesChanged(nameof(PeriodDateField), nameof(PeriodSummary), nameof(Summary), nameof(IsConfigured), nameof(NextStep));
 			}
 		}
@@ -264,8 +264,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
 			get
 			{
 				if (!Model.UseSharedPeriod) return "All available dates";
-				var field = Model.PeriodDateSeries.GetEffectiveEntityProperty(Model.DataSource);
-				return field is null ? "Shared period · choose a date field" : "Shared period · " + field.DisplayName;
+				var @field = Model.PeriodDateSeries.GetEffectiveEntityProperty(Model.DataSource);
+				return @field is null ? "Shared period · choose a date field" : "Shared period · " + @field.DisplayName;
 			}
 		}
 

@@ -8,6 +8,7 @@ using SolveLix.CodeCruiser.ViewModels.Common.Properties;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.Common.Data;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.EditorAttributes;

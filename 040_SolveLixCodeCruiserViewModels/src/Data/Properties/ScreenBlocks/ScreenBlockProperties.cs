@@ -60,6 +60,12 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
         protected virtual bool CalcIsValid() => Model.DataSource != null;
 
         /// <summary>
+        /// The data source field with the given key; null for no key or a key not in the source.
+        /// </summary>
+        protected IEntityField ResolveEntityField(TreeItemKey key) =>
+            key == null ? null : DataSourceFields.FirstOrDefault(field => field.TreeKey == key)?.Model;
+
+        /// <summary>
         /// Raises "DataSource" too: the block's view model refreshes its regions on that name.
         /// </summary>
         protected virtual void OnDataSourceChanged()
@@ -138,7 +144,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
         public TreeItemKey EntityFieldKey
         {
             get => Model.EntityProperty?.TreeKey;
-            set => EntityField = value == null ? null : ((IScreenBlockViewModel)ViewModel.Parent).Properties.DataSource?.Fields.FirstOrDefault(field => field.TreeKey == value);
+            set => EntityField = value == null ? null : ((IScreenBlockViewModel)ViewModel.Parent).Properties.DataSource?.Fields.FirstOrDefault(@field => @field.TreeKey == value);
         }
 
         [Browsable(false)]

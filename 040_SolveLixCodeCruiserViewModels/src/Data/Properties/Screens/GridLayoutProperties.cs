@@ -5,6 +5,7 @@ using SolveLix.CodeCruiser.ViewModels.Common.Properties;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.Common.Data;
 using SolveLix.ViewModels.EditorAttributes;
 using SolveLix.ViewModels.TreeView.Properties;

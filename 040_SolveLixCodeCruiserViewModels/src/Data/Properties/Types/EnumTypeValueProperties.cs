@@ -158,11 +158,11 @@ public sealed class EnumTypeValueProperties : BaseProperties<EnumTypeValue, Enum
 
 		public DataTypeHandle GetDataType(IDataTypeManager manager)
 		{
-			return _enumType.BaseDataTypeKey.GetRawHandle();
+			return DataTypeExtensions.GetRawHandle(_enumType.BaseDataTypeKey, false, false);
 		}
 		public SolveLix.CodeCruiser.Data.Contracts.Link.LinkType Type
 		{
-			get { return SolveLix.CodeCruiser.Data.Contracts.Link.LinkType.MemberLink; }
+			get { return SolveLix.CodeCruiser.Data.Contracts.Link.LinkType.None; }
 		}
 
 		public bool HasDefaultValue

@@ -43,7 +43,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Wizards
         public TreeItemKey Member
         {
             // Null when no member is bound or the binding has no member.
-            get => Model.Member?.Member?.TreeKey;
+            get => (Model.Member?.Member as ITreeItemModel)?.TreeKey;
             set
             {
                 // A key that matches no binding member clears the binding instead of throwing.

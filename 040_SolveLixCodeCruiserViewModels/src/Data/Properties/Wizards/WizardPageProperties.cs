@@ -22,7 +22,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Wizards
         /// Only predefined pages allow renaming; all other page types keep a fixed name.
         /// </summary>
         [System.ComponentModel.Browsable(false)]
-        public override bool CanEditName => Model.PageType == WizardPageType.PredefinedPage;
+        public override bool CanEditName => Model.PageType == WizardPageType.Step;
 
 
         /// <summary>

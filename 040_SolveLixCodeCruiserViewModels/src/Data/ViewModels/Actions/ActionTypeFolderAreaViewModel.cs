@@ -28,7 +28,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions
                      commandFactory: commandFactory,
                      windowsService: windowsService,
                      exceptionService: exceptionService,
-                     children: parent.Children)
+                     allItems: parent.Children)
         {
             AddChildrenService = addChildrenService;
             InputsViewModelFactory = inputsViewModelFactory;

@@ -112,12 +112,12 @@ public class DataObjectViewModel :
             var tabs = new TabsContentViewModel(Area, this);
 
             FieldsTab = tabs.AddTab<FieldsDataObjectTabViewModel>(
-                TabCaptions.Fields,
+                TabCaptions.Fields.GetLocalization(),
                 TabsFactory.CreateFields(this),
                 typeof(IDataObjectPropertyViewModel));
 
             RelationsTab = tabs.AddTab<RelationsDataObjectTabViewModel>(
-                TabCaptions.Relations,
+                TabCaptions.Relations.GetLocalization(),
                 TabsFactory.CreateRelations(this),
                 typeof(RelationViewModel));
 

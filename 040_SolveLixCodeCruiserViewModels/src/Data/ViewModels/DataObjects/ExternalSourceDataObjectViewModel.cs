@@ -112,7 +112,7 @@ public class ExternalSourceDataObjectViewModel :
             var tabs = new TabsContentViewModel(Area, this);
 
             FieldsTab = tabs.AddTab<FieldsDataObjectTabViewModel>(
-                TabCaptions.Fields,
+                TabCaptions.Fields.GetLocalization(),
                 TabsFactory.CreateFields(this),
                 typeof(IDataObjectPropertyViewModel));
 

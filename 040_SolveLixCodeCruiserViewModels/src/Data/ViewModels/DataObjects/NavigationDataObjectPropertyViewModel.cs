@@ -40,7 +40,7 @@ public abstract class NavigationDataObjectPropertyViewModel<T, TViewModel, TProp
         if (Model.DataObject?.IsCached == true)
         {
             // A cached target with ManyToOne gets the cached list icon.
-            if (Model.FieldType == EntityFieldType.ManyToOne)
+            if (Model.FieldType == EntityFieldType.NavigationChildCollection)
             {
                 IconName = "data-object-cache-list";
                 return;
@@ -48,7 +48,7 @@ public abstract class NavigationDataObjectPropertyViewModel<T, TViewModel, TProp
             IconName = "data-object-cache";
             return;
         }
-        if (Model.FieldType == EntityFieldType.ManyToOne)
+        if (Model.FieldType == EntityFieldType.NavigationChildCollection)
         {
             IconName = "data-object-list";
             return;
@@ -60,7 +60,7 @@ public abstract class NavigationDataObjectPropertyViewModel<T, TViewModel, TProp
     {
         // The relation-allow-zero glyph appears only on a OneToOne field whose Relation is not
         // null and allows zero or one child. Every other case uses the base glyph.
-        if (Model.FieldType == EntityFieldType.OneToOne && Model.Relation is { AllowZeroOrOneChildSide: true })
+        if (Model.FieldType == EntityFieldType.NavigationChildSingle && Model.Relation is { AllowZeroOrOneChildSide: true })
         {
             BottomGlyphIconName = "relation-allow-zero";
         }

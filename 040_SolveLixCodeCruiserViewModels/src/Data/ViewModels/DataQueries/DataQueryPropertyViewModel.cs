@@ -18,7 +18,7 @@ using PathDataQueryProperty = SolveLix.CodeCruiser.Data.DataQueries.PathDataQuer
 namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries
 {
     public abstract class DataQueryPropertyViewModel<T, TViewModel, TProperties>
-        : BaseTreeViewModel<T, TProperties>, IDataQueryPropertyViewModel
+        : BaseTreeViewModel<T, TProperties>, IDataQueryPropertyViewModel, IEntityFieldViewModel
         where T : DataQueryProperty
         where TViewModel : IDataQueryPropertyViewModel
         where TProperties : DataQueryPropertyProperties<T, TViewModel>, new()

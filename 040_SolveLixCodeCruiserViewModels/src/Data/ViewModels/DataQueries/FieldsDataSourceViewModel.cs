@@ -174,7 +174,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries
             // The new name is unique among the existing field names and is built from the
             // "Computed" base.
             computed.Properties.Name = NameHelper.GenerateUniqueName(AllItems.Select(p => p.Properties.Name), "Computed", false);
-            computed.Properties.ExpressionType = ExpressionType.DataSourceField;
+            computed.Properties.ExpressionType = ExpressionType.StringConcatenation;
             SelectedItem = computed;
             OnFieldsChanged();
         }

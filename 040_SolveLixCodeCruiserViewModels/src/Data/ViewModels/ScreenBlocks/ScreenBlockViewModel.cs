@@ -189,7 +189,7 @@ public abstract class ScreenBlockViewModel<TModel, TProperty, TModelProperties, 
 	public void RemoveFields(params IEntityField[] properties)
 	{
 		// The matches are copied first because RemoveChild changes Children during the loop.
-		foreach (var child in Children.OfType<IScreenBlockPropertyViewModel>().Where(child => properties.Contains(child.Properties.Model.EntityProperty)).ToArray())
+		foreach (var child in Children.OfType<IScreenBlockPropertyViewModel>().Where(child => properties.Contains(child.Properties.EntityField)).ToArray())
 			RemoveChild(child);
 	}
 

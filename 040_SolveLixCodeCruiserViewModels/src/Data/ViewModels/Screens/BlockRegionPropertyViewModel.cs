@@ -38,7 +38,7 @@ public sealed class BlockRegionPropertyViewModel : BaseTreeViewModel
             // Selection must live under a BlockRegionViewModel ancestor; without one this throws.
             // The region's highlight is recomputed before change notifications are raised, so
             // IsHighlighted reflects the new state.
-            GetParent<BlockRegionViewModel>(includeSelf: false)!.RecalcHighlight();
+            GetParent<BlockRegionViewModel>(startFromCurrent: false)!.RecalcHighlight();
             
             OnPropertyChanged(nameof(IsSelected));
             OnPropertyChanged(nameof(IsHighlighted));
@@ -85,7 +85,7 @@ public class BlockRegionFieldsFolderViewModel : TypeFolderViewModel
         IsActiveDocumentArea = false;
     }
 
-    private BlockRegionViewModel BlockRegion => GetParent<BlockRegionViewModel>(includeSelf: false)!;
+    private BlockRegionViewModel BlockRegion => GetParent<BlockRegionViewModel>(startFromCurrent: false)!;
 
     protected override void AfterRemoveChildViewModel(ITreeItemViewModel child)
     {

@@ -300,7 +300,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
             // When a block is attached its properties come first; otherwise the block entry is
             // placed last, after any debug-mode properties.
             var screenBlockDecorator = new PropertiesDecorator(ScreenBlockProperties,
-                Properties.ScreenBlockViewModel?.IconName ?? "screen-block", properties: () => Properties.ScreenBlockViewModel?.Properties);
+                Properties.ScreenBlockViewModel?.IconName ?? "screen-block", bottomGlyphIconName: null, content: () => Properties.ScreenBlockViewModel?.Properties);
             if (Properties.ScreenBlockViewModel != null)
             {
                 yield return screenBlockDecorator;

@@ -43,7 +43,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
             // The appearance comes from this grid's model for the given item, so placement is
             // edited per grid and per child.
             var vm = new GridAppearanceProperties(Properties.Model.GetItemAppearance(model));
-            yield return new PropertiesDecorator(AttachedGridProperties, IconName, properties: vm);
+            yield return new PropertiesDecorator(AttachedGridProperties, IconName, bottomGlyphIconName: null, content: vm);
         }
 
         #region Type naming

@@ -20,7 +20,7 @@ internal static class ScreenItemViewModelExtensions
             { ScreenItemType.Screen, typeof(ScreenViewModel) },
             { ScreenItemType.GridLayout, typeof(GridLayoutViewModel) },
             { ScreenItemType.TabLayout, typeof(TabLayoutViewModel) },
-            { ScreenItemType.TabPanel, typeof(TabViewModel) },
+            { ScreenItemType.Tab, typeof(TabViewModel) },
             { ScreenItemType.BlockRegion, typeof(BlockRegionViewModel) },
             { ScreenItemType.SplitContainer, typeof(SplitContainerViewModel) },
             { ScreenItemType.SplitPanel1, typeof(SplitPanel1ViewModel) },

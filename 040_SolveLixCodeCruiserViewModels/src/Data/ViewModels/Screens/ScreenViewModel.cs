@@ -60,10 +60,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
             {
                 var tabs = new TabsContentViewModel(_documentAreaViewModel, this);
                 // The presentation tab is added with a predicate that always returns true.
-                PresentationTab = tabs.AddTab(TabCaptions.Presentation, TabsFactory.CreatePresentation(this), _ => true);
-                ParametersTab = tabs.AddTab(TabCaptions.Parameters, TabsFactory.CreateParameters(this));
+                PresentationTab = tabs.AddTab(TabCaptions.Presentation.GetLocalization(), TabsFactory.CreatePresentation(this), _ => true);
+                ParametersTab = tabs.AddTab(TabCaptions.Parameters.GetLocalization(), TabsFactory.CreateParameters(this));
                 ParametersTab.IsVisible = true;
-                BlockRelationsTab = tabs.AddTab(TabCaptions.BlockRelations, TabsFactory.CreateBlockRelations(this));
+                BlockRelationsTab = tabs.AddTab(TabCaptions.BlockRelations.GetLocalization(), TabsFactory.CreateBlockRelations(this));
                 // InitTabs runs after all three tabs are added so it sees the complete set.
                 tabs.InitTabs();
 
@@ -235,7 +235,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
                 var childPrimaryEntityField = relation.Child.ScreenBlock.DataSource.PrimaryEntity.Fields.FirstOrDefault(f => f.Name == field.ChildField.Name);
                 if (childPrimaryEntityField is not null)
                 {
-                    var input = new Input(new PropertyInputMember(childPrimaryEntityField, LinkType.Parent), new RegionLinkInputValue(relation.Parent, field.ParentField), true);
+                    var input = new Input(new PropertyInputMember(childPrimaryEntityField, LinkType.WizardDefault), new RegionLinkInputValue(relation.Parent, field.ParentField), true);
                     AddInput(viewModel.Properties.FromBlock, input);
                 }
             }
@@ -247,7 +247,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
             {
                 // Deletes all Parent-linked inputs on the source block, matching what
                 // AddWizardDefaults creates.
-                DeleteInputs(viewModel.Properties.FromBlock.Model, input => input.Member.Type == LinkType.Parent);
+                DeleteInputs(viewModel.Properties.FromBlock.Model, input => input.Member.Type == LinkType.WizardDefault);
             }
         }
 

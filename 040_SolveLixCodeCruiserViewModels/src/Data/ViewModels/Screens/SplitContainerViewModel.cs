@@ -31,7 +31,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
         {
             // The default icon is the vertical one, so only the horizontal orientation needs an
             // override.
-            if (Properties.Orientation == SplitContainerOrientation.Horisontal)
+            if (Properties.Orientation == SplitContainerOrientation.Horizontal)
                 IconName = "split-container-horizontal";
             else
                 RestoreDefaultIcon();

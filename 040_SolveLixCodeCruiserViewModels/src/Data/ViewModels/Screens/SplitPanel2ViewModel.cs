@@ -25,7 +25,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
             // Takes its icon orientation from the parent container, so it assumes it always sits
             // under a SplitContainerViewModel.
             var parentViewModel = GetParent<SplitContainerViewModel>();
-            if (parentViewModel.Properties.Orientation == SplitContainerOrientation.Horisontal)
+            if (parentViewModel.Properties.Orientation == SplitContainerOrientation.Horizontal)
                 IconName = "split-panel2-horizontal";
             else
                 RestoreDefaultIcon();

@@ -15,13 +15,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security
             if (secured.IsPrivate())
                 return @"lock";
 
-            if (secured.Security.All(PermissionFunctionalType.NotAccessible, PermissionFunctionalType.WriteForeign))
+            if (secured.Security.All(PermissionFunctionalType.NotApplicable, PermissionFunctionalType.FromParent))
                 return null;
 
-            if (secured.Security.Any(PermissionFunctionalType.Default))
+            if (secured.Security.Any(PermissionFunctionalType.Inherited))
                 return @"inherited_security";
                 
-            if (secured.Security.Any(PermissionFunctionalType.Public, PermissionFunctionalType.WritePublic) && showShield)
+            if (secured.Security.Any(PermissionFunctionalType.Global) && showShield)
                 return @"shield";
 
             return null;

@@ -55,7 +55,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Types
         BaseTreeAreaViewModel<CustomType, CustomTypeProperties>, IWizardModel
     {
         public CustomTypeViewModel(CustomType model, ITypesAreaViewModelFactory areaFactory) :
-            base(model: model, documentAreaFactory: areaFactory.CreateCustomArea, _ => false)
+            base(model: model, areaFunc: areaFactory.CreateCustomArea, _ => false)
         {
         }
         public override string DefaultIconName => "data-type-custom";

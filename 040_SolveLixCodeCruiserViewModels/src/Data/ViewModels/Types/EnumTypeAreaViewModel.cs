@@ -28,7 +28,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Types
                      commandFactory: commandFactory,
                      windowsService: windowsService,
                      exceptionService: exceptionService,
-                     children: parent.Children
+                     allItems: parent.Children
                     )
         { }
 

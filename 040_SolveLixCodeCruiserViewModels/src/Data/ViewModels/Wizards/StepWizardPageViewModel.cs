@@ -62,7 +62,7 @@ public sealed class StepWizardPageViewModel : WizardPageViewModel<StepWizardPage
 
 		var bindingMember = propertyControl.Member;
 		// Needs a WizardViewModel ancestor; the members are materialized once and searched twice.
-		var allBindingMembers = GetParent<WizardViewModel>().GetBindingMembers().ToArray();
+		var allBindingMembers = GetParent<WizardViewModel>().GetBindingMembers(false).ToArray();
 		if (!allBindingMembers.Any(m => m.Model == bindingMember.Member))
 			{
 			var actualMember = allBindingMembers.FirstOrDefault(m => m.Model.Name == bindingMember.Member.Name && m.Model.DataTypeKey == bindingMember.Member.DataTypeKey);

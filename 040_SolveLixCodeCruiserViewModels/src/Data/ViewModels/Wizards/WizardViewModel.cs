@@ -130,9 +130,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards
                 {
                     TabsContentViewModel tabs = new TabsContentViewModel(Area, this);
 
-                    PagesTab = tabs.AddTab<Tabs.PagesWizardTabViewModel>(TabCaptions.Pages, TabsFactory.CreatePages(this), typeof(IWizardItemViewModel));
-                    ParametersTab = tabs.AddTab<Tabs.ParametersWizardTabViewModel>(TabCaptions.Parameters, TabsFactory.CreateParameters(this), typeof(WizardParameterViewModel));
-                    DefaultValuesTab = tabs.AddTab<Tabs.DefaultValuesWizardTabViewModel>(TabCaptions.DefaultValues, TabsFactory.CreateDefaultValues(this));
+                    PagesTab = tabs.AddTab<Tabs.PagesWizardTabViewModel>(TabCaptions.Pages.GetLocalization(), TabsFactory.CreatePages(this), typeof(IWizardItemViewModel));
+                    ParametersTab = tabs.AddTab<Tabs.ParametersWizardTabViewModel>(TabCaptions.Parameters.GetLocalization(), TabsFactory.CreateParameters(this), typeof(WizardParameterViewModel));
+                    DefaultValuesTab = tabs.AddTab<Tabs.DefaultValuesWizardTabViewModel>(TabCaptions.DefaultValues.GetLocalization(), TabsFactory.CreateDefaultValues(this));
 
                     tabs.InitTabs();
 

@@ -9,5 +9,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects.Relations
     /// </summary>
     public sealed class RelationProperties : BaseProperties<Relation, RelationViewModel>
     {
+        /// <summary>
+        /// Tells the bindings that the relation dialog changed the model: every property is reread.
+        /// </summary>
+        public void RaiseDataChanged() => OnPropertyChanged(string.Empty);
     }
 }

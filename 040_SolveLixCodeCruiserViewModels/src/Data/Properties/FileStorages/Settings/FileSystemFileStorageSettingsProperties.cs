@@ -43,7 +43,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.FileStorages.Settings
         {
             if (string.IsNullOrEmpty(expression)) return;
 
-            ExpressionValidationResult result = ViewModel.ExpressionProcessor.ValidateExpression(expression, null, FileStorageProperties.GetGlobalContexts(false), FileStorageProperties.TypesManager, ExpressionType.Text);
+            ExpressionValidationResult result = ViewModel.ExpressionProcessor.ValidateExpression(expression, null, FileStorageProperties.GetGlobalContexts(false), FileStorageProperties.TypesManager, ExpressionType.StringConcatenation);
             if (!result.IsSuccess)
             {
                 // Error messages are joined with CRLF, one per line.

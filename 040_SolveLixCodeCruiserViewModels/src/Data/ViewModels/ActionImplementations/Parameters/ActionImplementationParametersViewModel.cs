@@ -5,6 +5,7 @@ using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.Data;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.ExceptionJournal;
@@ -100,7 +101,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ActionImplementations.
 
 			// The new parameter was just added, so refresh all custom actions using the implementation.
 			Array.ForEach(
-				_solutionService.Value.Module.ScreenGroups.SelectMany(screenGroup => screenGroup.Screens)       // Screens
+				((SolveLix.CodeCruiser.Data.Module)_solutionService.Value.Module).ScreenGroups.SelectMany(screenGroup => screenGroup.Screens)       // Screens
 					.SelectMany(screen => screen.Children.Recursive())                                          // Screen items
 					.OfType<IActionOwner>()                                                                     // Action owners
 					.SelectMany(actionOwner => actionOwner.Actions)                                             // Actions

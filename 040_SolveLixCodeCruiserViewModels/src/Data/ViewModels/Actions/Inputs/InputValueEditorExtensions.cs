@@ -26,7 +26,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions.Inputs
 		{
 			switch (valueType)
 			{
-				case InputValueType.Default:
+				case InputValueType.DefaultValue:
 					return new DefaultValueInputValueEditor(input, typesManager);
 				case InputValueType.Constant:
 					return new ConstantInputValueEditor(input, typesManager);
@@ -39,7 +39,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions.Inputs
 						regionLinkEditor.Region = blockRegion;
 
 					return regionLinkEditor;
-				case InputValueType.GlobalContextLink:
+				case InputValueType.ContextLink:
 					return new GlobalContextLinkInputValueEditor(input, typesManager, contexts);
 				default:
 					// Any InputValueType without a case here throws, so a new kind needs its own

@@ -2,6 +2,7 @@ using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.Data.Contracts;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.ExceptionJournal;

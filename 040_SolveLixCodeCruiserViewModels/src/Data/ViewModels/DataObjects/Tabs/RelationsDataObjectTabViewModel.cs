@@ -6,6 +6,7 @@ using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs.Relations;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.ExceptionJournal;

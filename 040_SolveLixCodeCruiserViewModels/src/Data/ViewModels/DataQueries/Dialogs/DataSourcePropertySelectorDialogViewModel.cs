@@ -54,7 +54,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
             // reads ResultFields to set their initial check state.
             private set
             {
-                SetField(ref _dataQuery, value);
+                _dataQuery = value; OnPropertyChanged();
                 // Only path properties with a data-object property count; a null query leaves
                 // ResultFields null.
                 ResultFields = _dataQuery?.Properties.OfType<PathDataQueryProperty>().Where(p => p.DataObjectProperty != null).ToList();
@@ -70,7 +70,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
         public PropertyViewModel SelectedField
         {
             get => _selectedField;
-            set => SetField(ref _selectedField, value);
+            set { _selectedField = value; OnPropertyChanged(); }
         }
 
         public List<PathDataQueryProperty> ResultFields { get; private set; }
@@ -88,7 +88,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
         public DataObjectNode SelectedNode
         {
             get => _selectedNode;
-            set => SetField(ref _selectedNode, value);
+            set { _selectedNode = value; OnPropertyChanged(); }
         }
 
         #endregion
@@ -153,7 +153,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
                     {
                         return;
                     }
-                    SetField(ref _checked, value);
+                    _checked = value; OnPropertyChanged();
 
                     // The field is matched by a new property built from the path, so removal
                     // relies on PathDataQueryProperty equality, and RemoveAll drops every equal
@@ -197,7 +197,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
                 // Only the root starts expanded.
                 IsExpanded = parent == null;
 
-                JoinCommand = commandsFactory.CreateCommand(nameof(QueryCommands.QueryPropertyPathJoinCommand), ChangeJoin);
+                JoinCommand = commandsFactory.CreateCommand("QueryPropertyPathJoinCommand", ChangeJoin);
             }
 
             #endregion
@@ -348,7 +348,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
                 return DataObject.Children
                     .OfType<INavigationDataObjectPropertyViewModel>()
                     .Select(property =>
-                        new DataObjectNode(_commandsFactory, _parentModel, DataObject.Root.Resolve(property.Model.DataObject.TreeKey), this, property)
+                        new DataObjectNode(_commandsFactory, _parentModel, (IDataObjectViewModel)DataObject.Root.Resolve(property.Model.DataObject.TreeKey), this, property)
                     );
             }
 

@@ -4,6 +4,7 @@ using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens.Tabs.Relations;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens.Tabs.Dialogs;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.ExceptionJournal;
 using SolveLix.Services.Contracts.Windows;

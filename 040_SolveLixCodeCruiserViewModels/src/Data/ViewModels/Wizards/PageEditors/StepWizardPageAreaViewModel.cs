@@ -9,6 +9,7 @@ using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Common;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.ExceptionJournal;
 using SolveLix.Services.Contracts.Windows;
@@ -96,7 +97,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PageEditors
         {
             // Snapshots the list first because each Delete removes from AllItems; enumerating it
             // live would throw on modification.
-            foreach (var controlPropertyViewModel in AllItems.ToArray()) Delete(viewModel: controlPropertyViewModel);
+            foreach (var controlPropertyViewModel in AllItems.ToArray()) Delete(item: controlPropertyViewModel);
         }
 
         private void DoAddSelected()
@@ -130,8 +131,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PageEditors
             // The new control is built from the member's model and the types manager of that
             // member's own properties.
             return ControlSetHolder.CreateWizardProperty(controlPropertiesService: ControlPropertiesService,
-                                                         property: typedViewModel.Model,
-                                                         typesManager: typedViewModel.Properties.TypesManager);
+                                                         typedMember: typedViewModel.Model,
+                                                         typeManager: typedViewModel.Properties.TypesManager);
                                                         
         }
 

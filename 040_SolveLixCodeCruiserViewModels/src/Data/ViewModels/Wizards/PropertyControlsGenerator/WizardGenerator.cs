@@ -74,7 +74,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PropertyContro
 			// ToArray takes a snapshot first, because removing items from wizard.Items while
 			// enumerating it directly would break the loop. Step pages are kept, so new page
 			// numbers continue after them.
-			foreach (IWizardItem item in wizard.Items.Where(item => item.Type == WizardItemType.Separator || item.Type == WizardItemType.Page && ((WizardPage)item).PageType == WizardPageType.Completion).ToArray()) wizard.Items.Remove(item);
+			foreach (IWizardItem item in wizard.Items.Where(item => item.Type == WizardItemType.None || item.Type == WizardItemType.Page && ((WizardPage)item).PageType == WizardPageType.Finish).ToArray()) wizard.Items.Remove(item);
 
 			{
 				int offsetY = 0;

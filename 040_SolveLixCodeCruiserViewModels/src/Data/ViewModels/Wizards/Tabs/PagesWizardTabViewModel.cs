@@ -2,6 +2,7 @@ using VelveLia.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.ViewModels.TreeView;
 using System.Collections.Specialized;
 using System.Windows.Input;

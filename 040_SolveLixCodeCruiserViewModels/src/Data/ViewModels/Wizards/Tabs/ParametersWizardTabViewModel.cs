@@ -8,6 +8,7 @@ using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens;
 using SolveLix.CodeCruiser.ViewModels.Properties;
 using SolveLix.Common;
+using SolveLix.Common.Collections;
 using SolveLix.ViewModels.TreeView;
 using System;
 using System.Linq;

@@ -33,7 +33,6 @@ public sealed class RelationViewModel(Relation model) :
                 IconName = "data-object-relation-one-to-one";
                 break;
 
-            case RelationType.ManyToMany:
             default:
                 throw new ArgumentOutOfRangeException();
         }
