@@ -87,6 +87,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string DatabaseMappingDesc => ResourceManager.GetString("DatabaseMappingDesc", Culture);
         public static string DateTimeFormat => ResourceManager.GetString("DateTimeFormat", Culture);
         public static string DateTimeFormatDesc => ResourceManager.GetString("DateTimeFormatDesc", Culture);
+        public static string DefaultFileStorageItemName => ResourceManager.GetString("DefaultFileStorageItemName", Culture);
         public static string DefaultForDataTypes => ResourceManager.GetString("DefaultForDataTypes", Culture);
         public static string DefaultForDataTypesDesc => ResourceManager.GetString("DefaultForDataTypesDesc", Culture);
         public static string DeletePermission => ResourceManager.GetString("DeletePermission", Culture);

@@ -13,9 +13,16 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static global::System.Globalization.CultureInfo Culture { get; set; }
 
         public static string ActionImplementationParameter => ResourceManager.GetString("ActionImplementationParameter", Culture);
+        public static string ActionImplementationServiceTypeName => ResourceManager.GetString("ActionImplementationServiceTypeName", Culture);
+        public static string ActionImplementationServiceTypePluralName => ResourceManager.GetString("ActionImplementationServiceTypePluralName", Culture);
+        public static string ActionImplementationTypeName => ResourceManager.GetString("ActionImplementationTypeName", Culture);
+        public static string ActionImplementationTypePluralName => ResourceManager.GetString("ActionImplementationTypePluralName", Culture);
         public static string ActionTypeName => ResourceManager.GetString("ActionTypeName", Culture);
         public static string ActionTypePluralName => ResourceManager.GetString("ActionTypePluralName", Culture);
         public static string ActionsFolder => ResourceManager.GetString("ActionsFolder", Culture);
+        public static string AgentDefinition => ResourceManager.GetString("AgentDefinition", Culture);
+        public static string AgentDefinitionName => ResourceManager.GetString("AgentDefinitionName", Culture);
+        public static string AgentDefinitionPluralName => ResourceManager.GetString("AgentDefinitionPluralName", Culture);
         public static string Appearance => ResourceManager.GetString("Appearance", Culture);
         public static string AttachedGridProperties => ResourceManager.GetString("AttachedGridProperties", Culture);
         public static string AzureConnection => ResourceManager.GetString("AzureConnection", Culture);
@@ -27,6 +34,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string BlockRegionTypePluralName => ResourceManager.GetString("BlockRegionTypePluralName", Culture);
         public static string BlockRegion_ScreenBlockProperties => ResourceManager.GetString("BlockRegion_ScreenBlockProperties", Culture);
         public static string ChartScreenBlock => ResourceManager.GetString("ChartScreenBlock", Culture);
+        public static string ClientActionImplementation => ResourceManager.GetString("ClientActionImplementation", Culture);
+        public static string ClientActionImplementationService => ResourceManager.GetString("ClientActionImplementationService", Culture);
         public static string ClientActionServicesFolder => ResourceManager.GetString("ClientActionServicesFolder", Culture);
         public static string ClientContextsFolder => ResourceManager.GetString("ClientContextsFolder", Culture);
         public static string ClientGlobalContext => ResourceManager.GetString("ClientGlobalContext", Culture);
@@ -34,6 +43,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string Confirmation_BeforeCleanUp => ResourceManager.GetString("Confirmation_BeforeCleanUp", Culture);
         public static string Confirmation_CloseUnsavedSolution => ResourceManager.GetString("Confirmation_CloseUnsavedSolution", Culture);
         public static string ConnectionsFolder => ResourceManager.GetString("ConnectionsFolder", Culture);
+        public static string ConnectionTypeName => ResourceManager.GetString("ConnectionTypeName", Culture);
         public static string ContextProperty => ResourceManager.GetString("ContextProperty", Culture);
         public static string Control => ResourceManager.GetString("Control", Culture);
         public static string ControlTypeName => ResourceManager.GetString("ControlTypeName", Culture);
@@ -79,6 +89,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string FileStoragesFolder => ResourceManager.GetString("FileStoragesFolder", Culture);
         public static string FinishWizardPage => ResourceManager.GetString("FinishWizardPage", Culture);
         public static string FormatsFolder => ResourceManager.GetString("FormatsFolder", Culture);
+        public static string GlobalContextTypeName => ResourceManager.GetString("GlobalContextTypeName", Culture);
+        public static string GlobalContextTypePluralName => ResourceManager.GetString("GlobalContextTypePluralName", Culture);
         public static string GlobalPermission => ResourceManager.GetString("GlobalPermission", Culture);
         public static string GlobalPermission_SystemToolTip => ResourceManager.GetString("GlobalPermission_SystemToolTip", Culture);
         public static string GlobalPermission_ToolTip => ResourceManager.GetString("GlobalPermission_ToolTip", Culture);
@@ -101,6 +113,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string NotifierTypePluralName => ResourceManager.GetString("NotifierTypePluralName", Culture);
         public static string NotifiersFolder => ResourceManager.GetString("NotifiersFolder", Culture);
         public static string Parameter => ResourceManager.GetString("Parameter", Culture);
+        public static string ParameterTypeName => ResourceManager.GetString("ParameterTypeName", Culture);
         public static string ParameterTypePluralName => ResourceManager.GetString("ParameterTypePluralName", Culture);
         public static string PermissionTypeName => ResourceManager.GetString("PermissionTypeName", Culture);
         public static string PermissionTypePluralName => ResourceManager.GetString("PermissionTypePluralName", Culture);
@@ -121,6 +134,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string ScreenGroupTypePluralName => ResourceManager.GetString("ScreenGroupTypePluralName", Culture);
         public static string ScreenTypeName => ResourceManager.GetString("ScreenTypeName", Culture);
         public static string ScreenTypePluralName => ResourceManager.GetString("ScreenTypePluralName", Culture);
+        public static string ServerActionImplementation => ResourceManager.GetString("ServerActionImplementation", Culture);
+        public static string ServerActionImplementationService => ResourceManager.GetString("ServerActionImplementationService", Culture);
         public static string ServerActionServicesFolder => ResourceManager.GetString("ServerActionServicesFolder", Culture);
         public static string ServerContextsFolder => ResourceManager.GetString("ServerContextsFolder", Culture);
         public static string ServerGlobalContext => ResourceManager.GetString("ServerGlobalContext", Culture);
