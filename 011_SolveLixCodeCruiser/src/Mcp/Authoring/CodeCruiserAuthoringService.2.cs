@@ -2,18 +2,11 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.DataQueries;
-using SolveLix.CodeCruiser.Data.Contracts.Enums;
-using SolveLix.CodeCruiser.Data.Contracts.Script;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
-using SolveLix.CodeCruiser.Data.Contracts.Tree;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.Data.DataQueries.DataQueryLinks;
 using SolveLix.CodeCruiser.Data.Relations;
-using SolveLix.CodeCruiser.Data.Reports;
-using SolveLix.CodeCruiser.Data.Script;
-using SolveLix.CodeCruiser.Data.Script.DesignTimeParameters;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Services.Contracts;
@@ -75,9 +68,9 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         // entity. It is used only as a fallback, so repairs go to a different query whenever one
         // exists.
         var query = module.DataQueries.FirstOrDefault(q =>
-                q.PrimaryEntity?.Id == entity.Id &&
+                q.PrimaryEntity?.Guid == entity.Guid &&
                 !string.Equals(q.Name, "$Export_System_Refresh_Token_Select_One", StringComparison.OrdinalIgnoreCase)) ??
-            module.DataQueries.FirstOrDefault(q => q.PrimaryEntity?.Id == entity.Id);
+            module.DataQueries.FirstOrDefault(q => q.PrimaryEntity?.Guid == entity.Guid);
 
         if (query == null)
         {
@@ -160,9 +153,9 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             return;
         }
 
-        var relation = (Relation)parent.CreateRelation(child);
+        var relation = (Relation)((IDataObject)parent).CreateRelation(child);
         relation.ParentEntity = parent;
-        relation.Type = RelationType.Many;
+        relation.Type = RelationType.OneToMany;
         relation.Fields.Add(new RelationField
         {
             ParentField = parentField,
@@ -173,7 +166,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
         // Child tabs are added only for header-detail parents when navigation to the child was
         // requested. No tab is added if no screen is found for the parent.
-        if (definition.CreateNavToChild && parent.DomainType == Data.Contracts.Domain.DomainEntityType.HeaderDetail)
+        if (definition.CreateNavToChild && parent.DomainType == Data.Contracts.Domain.DomainEntityType.Entity)
         {
             var hostScreen = McpTreeFolderRepair.FindScreenForEntity(module, parent.Name);
             if (hostScreen != null)
@@ -188,7 +181,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         var field = (PlainDataObjectProperty)entity.CreatePlainProperty(fieldName);
         field.SpecialDataType = DatatypeSystem.Contracts.DataTypeGuids.Int;
         McpDatabaseFieldMapper.Apply(module, field);
-        field.DomainType = Data.Contracts.Domain.DomainFieldType.Common;
+        field.DomainType = Data.Contracts.Domain.DomainFieldType.Secondary;
         entity.Properties.Add(field);
         return field;
     }
@@ -201,12 +194,6 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     {
         foreignKey.Name = fieldName;
         foreignKey.SpecialDataType = parentField.SpecialDataType ?? DatatypeSystem.Contracts.DataTypeGuids.Int;
-        // A Short domain type is widened to Long before the database mapping is applied again.
-        if (foreignKey.DomainType == Data.Contracts.Domain.DomainFieldType.Short)
-        {
-            foreignKey.DomainType = Data.Contracts.Domain.DomainFieldType.Long;
-        }
-
         McpDatabaseFieldMapper.Apply(module, foreignKey);
     }
 
@@ -262,7 +249,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         Solution baseline;
         try
         {
-            baseline = (Solution)aru.Load(backupPath!);
+            baseline = (Solution)aru.Load(backupPath!, SerializationType.Json);
         }
         catch
         {
@@ -531,13 +518,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         try
         {
             RestoreBaselineModuleName(solution.Module);
-            // Report repair is skipped for the automatic AI-chat apply and runs for every other
-            // operation name.
-            var includeReportRemediation = !string.Equals(
-                operation,
-                "ai_chat_auto_apply",
-                StringComparison.OrdinalIgnoreCase);
-            RepairProjectArtifacts(solution.Module, repairReports: includeReportRemediation);
+            RepairProjectArtifacts(solution.Module);
             RemoveDuplicateNamedModuleArtifacts(solution.Module);
             // The loss check runs after repair and duplicate removal, so artifacts removed there
             // are counted too. It compares against the backup taken when the session started.
@@ -546,7 +527,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             // The session is completed only after a successful save. If the save throws, the draft
             // stays pending.
             arz.CompleteSession();
-            ScheduleReloadLiveProjectUi(savePath, expectedSolution: null);
+            ScheduleReloadLiveProjectUi(savePath);
             return McpResultFactory.Success(
                 operation,
                 false,

@@ -2,24 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
-using SolveLix.CodeCruiser.AiGeneration.Authoring;
-using SolveLix.CodeCruiser.AiGeneration.Imports;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Common;
-using SolveLix.CodeCruiser.Data.Contracts.CodeCruiserDataStructure;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
-using SolveLix.CodeCruiser.Data.Contracts.Role;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
-using SolveLix.CodeCruiser.Data.Projects;
-using SolveLix.CodeCruiser.Data.Resources;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.DatatypeSystem.Contracts;
-using SolveLix.DatatypeSystem.Contracts.Definitions;
 using SolveLix.Services.Contracts;
 using ContractsUiTypes = SolveLix.CodeCruiser.Data.Contracts.Common;
 using DataUiTypes = SolveLix.CodeCruiser.Data.Common;
@@ -76,7 +69,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     public void EnsureIncompleteStandardArtifacts(SolveLix.CodeCruiser.Data.Module module)
     {
         var dataEntities = module.DataObjects
-            .Where(entity => !entity.IsSystem && entity.DomainType != DomainEntityType.System);
+            .Where(entity => !entity.IsSystem);
 
         foreach (var entity in dataEntities)
         {
@@ -105,7 +98,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             : null;
 
         var dataEntities = module.DataObjects
-            .Where(entity => !entity.IsSystem && entity.DomainType != DomainEntityType.System &&
+            .Where(entity => !entity.IsSystem &&
                 (nameFilter is null || nameFilter.Contains(entity.Name)));
 
         foreach (var entity in dataEntities)
@@ -152,7 +145,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         SolveLix.CodeCruiser.Data.DataQueries.DataQuery query,
         string wizardName)
     {
-        if (entity.DomainType == DomainEntityType.System)
+        if (entity.IsSystem)
         {
             return false;
         }
@@ -174,7 +167,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             createdOrRepaired = true;
         }
 
-        if (entity.DomainType == DomainEntityType.Child)
+        if (entity.DomainType == DomainEntityType.SubEntity)
         {
             EnsureParentTabsForChildEntity(module, entity);
         }
@@ -305,9 +298,9 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         {
             // Only non-system entities that are marked with the System domain type are reset to
             // Data. Entities flagged IsSystem keep their domain type.
-            if (!entity.IsSystem && entity.DomainType == DomainEntityType.System)
+            if (!entity.IsSystem && entity.DomainType == DomainEntityType.Unknown)
             {
-                entity.DomainType = DomainEntityType.Data;
+                entity.DomainType = DomainEntityType.Entity;
             }
         }
 

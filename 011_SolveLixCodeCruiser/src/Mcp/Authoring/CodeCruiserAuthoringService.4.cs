@@ -7,9 +7,7 @@ using System.Windows.Threading;
 using System.Text.Json.Nodes;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.DataObjects;
-using SolveLix.CodeCruiser.Data.Reports;
 using SolveLix.CodeCruiser.Data.Screens;
-using SolveLix.CodeCruiser.Services.Common;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.Database.Contracts;
 using SolveLix.Data.Contracts;
@@ -17,26 +15,15 @@ using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
-using SolveLix.CodeCruiser.Data.Reports.Parameters;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
 using SolveLix.CodeCruiser.ViewModels.Data;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Screens.Editors.Applications;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Screens.Editors.Users;
-using SolveLix.CodeCruiser.Wizards.Screens.ModuleUsers.Applications.ManagementForm;
-using SolveLix.CodeCruiser.Wizards.Screens.ModuleUsers.Applications;
 using SolveLix.DatatypeSystem;
 using SolveLix.CodeCruiser.Data.Wizards;
-using SolveLix.CodeCruiser.Services.Contracts.Aggregates;
-using SolveLix.CodeCruiser.Data.DataQueries.Builder;
-using SolveLix.CodeCruiser.Data.DataObjects.Fields;
 using SolveLix.CodeCruiser.Data.Types;
-using SolveLix.CodeCruiser.Data.DataTypes.Enumerations.Values;
-using SolveLix.CodeCruiser.Data.Screens.Layout.Grid;
 using SolveLix.CodeCruiser.Data.Contracts.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.Common.Collections;
-using SolveLix.CodeCruiser.Data.Screens.Layout.Details;
-using SolveLix.CodeCruiser.Data.DataTypes.Vectors.Options;
+using DataObject = SolveLix.CodeCruiser.Data.DataObjects.DataObject;
 
 namespace SolveLix.CodeCruiser.Mcp.Authoring;
 
@@ -436,15 +423,15 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             Name = name,
             DisplayName = McpArtifactNamingRules.NormalizeUserDisplayName(displayName, name)
         };
-        var entityPropertyIndex = entity.CreatePlainProperty("Id");
+        var entityPropertyIndex = (PlainDataObjectProperty)entity.CreatePlainProperty("Id");
         entityPropertyIndex.SpecialDataType = DataTypeGuids.Int;
         entityPropertyIndex.RequiredValidationRule.IsEnabled = true;
-        entityPropertyIndex.DomainType = DomainFieldType.Index;
+        entityPropertyIndex.DomainType = DomainFieldType.PrimaryKey;
         entity.Properties.Add(entityPropertyIndex);
         // The Id property must be added to Properties before it is made the key.
-        entity.ChangeKey(entityPropertyIndex);
+        ((Data.Contracts.DataObjects.IDataObject)entity).ChangeKey(new Data.Contracts.DataObjects.IPlainDataObjectProperty[] { entityPropertyIndex });
 
-        var nameProp = entity.CreatePlainProperty("Name")!;
+        var nameProp = (PlainDataObjectProperty)entity.CreatePlainProperty("Name");
         nameProp.SpecialDataType = DataTypeGuids.String;
         nameProp.DisplayName = "Name";
         nameProp.DomainType = DomainFieldType.Text;
@@ -459,7 +446,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         // A new non-system entity with no domain type is classed as Data.
         if (!entity.IsSystem && entity.DomainType == DomainEntityType.Unknown)
         {
-            entity.DomainType = DomainEntityType.Data;
+            entity.DomainType = DomainEntityType.Entity;
         }
 
         module.DataObjects.Add(entity);

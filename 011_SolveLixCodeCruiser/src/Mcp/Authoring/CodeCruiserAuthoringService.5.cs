@@ -75,7 +75,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
         EnsureEnumForDatatype(module, datatype);
 
-        var field = entity.CreatePlainProperty(name);
+        var field = (PlainDataObjectProperty)entity.CreatePlainProperty(name);
         field.SpecialDataType = McpDataTypeResolver.Resolve(module, datatype);
         McpDatabaseFieldMapper.Apply(module, field);
         field.RequiredValidationRule.IsEnabled = required;
@@ -89,7 +89,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         }
         else if (field.DomainType == 0)
         {
-            field.DomainType = DomainFieldType.Integer;
+            field.DomainType = DomainFieldType.Secondary;
         }
 
         entity.Properties.Add(field);
@@ -151,15 +151,14 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
                 childEntity.Name,
                 "Id",
                 childFieldName,
-                null,
-                UseIdForeignKeyColumnDatatype: true);
+                true,
+                true);
         }
         else
         {
             McpEntityRelationAuthoring.EnsureRelationNavigationProperties(
                 childEntity.Relations.First(relation => relation.Fields.Any(
-                    field => string.Equals(field.ChildField?.Name, childFieldName, StringComparison.OrdinalIgnoreCase))),
-                useIdForeignKeyColumnDatatype: true);
+                    field => string.Equals(field.ChildField?.Name, childFieldName, StringComparison.OrdinalIgnoreCase))));
         }
 
         var result = childEntity.GetPlainProperties()
@@ -227,7 +226,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
         // An existing entity with this name is reused and always marked as a lookup, even if it
         // was created for some other purpose.
-        lookupEntity.DomainType = DomainEntityType.Lookup;
+        lookupEntity.DomainType = DomainEntityType.Dictionary;
         var normalizedChildFieldName = NormalizeLookupForeignKeyName(childFieldName, lookupEntity.Name);
 
         // A repeated request is idempotent: when the key field, the relation to the lookup and the
@@ -279,7 +278,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             ?? child.GetPlainProperties().First(field => string.Equals(field.Name, normalizedChildFieldName, StringComparison.OrdinalIgnoreCase));
 
         foreignKey.DisplayName = normalizedDisplayName;
-        foreignKey.DomainType = DomainFieldType.ShortString;
+        foreignKey.DomainType = DomainFieldType.Text;
         McpEntityRelationAuthoring.EnsureForeignKeyColumnNameMatchesProperty(foreignKey);
 
         EnsureLookupWizardControls(module, child, normalizedChildFieldName);
@@ -485,9 +484,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     private static void RemoveWizardControlsBoundToField(StepWizardPage page, string fieldName)
     {
         foreach (var control in page.Controls.Where(control =>
-                     string.Equals(control.BindingExpression, fieldName, StringComparison.OrdinalIgnoreCase)
-                     || (control.DataProvidingByPropertyName
-                         && string.Equals(control.DataMemberPath, fieldName, StringComparison.OrdinalIgnoreCase)))
+                     string.Equals(control.Member?.Name, fieldName, StringComparison.OrdinalIgnoreCase))
                 .ToArray())
         {
             page.Controls.Remove(control);

@@ -50,7 +50,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         var resolvedGroup = !string.IsNullOrWhiteSpace(groupName)
                             && !IncrementalScreenGroupResolver.IsGenericDefaultGroup(groupName)
             ? groupName
-            : entity is not null ? IncrementalScreenGroupResolver.ResolveScreenGroupForEntity(module, entity) : IncrementalScreenGroupResolver.ResolveEntityGroup(module, screenName, groupName);
+            : entity is not null ? IncrementalScreenGroupResolver.ResolveScreenGroupForEntity(module, entity) : IncrementalScreenGroupResolver.ResolveEntityGroup(module, screenName, groupName, null);
 
         var group = EnsureScreenGroup(module, resolvedGroup);
 
@@ -117,9 +117,9 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         // An entity with an Undefined domain type is reclassified as Logic when a wizard is built
         // on it. System entities are left untouched, and this runs even when the wizard already
         // exists.
-        if (!domainEntity.IsSystem && domainEntity.DomainType == SolveLix.CodeCruiser.Data.Contracts.Domain.DomainEntityType.Undefined)
+        if (!domainEntity.IsSystem && domainEntity.DomainType == SolveLix.CodeCruiser.Data.Contracts.Domain.DomainEntityType.Unknown)
         {
-            domainEntity.DomainType = SolveLix.CodeCruiser.Data.Contracts.Domain.DomainEntityType.Logic;
+            domainEntity.DomainType = SolveLix.CodeCruiser.Data.Contracts.Domain.DomainEntityType.Entity;
         }
 
         var existing = module.Wizards.FirstOrDefault(w => string.Equals(w.Name, wizardName, StringComparison.OrdinalIgnoreCase));
@@ -220,8 +220,8 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         // through the generated-name normalizer, and both fall back to "ScreenGroup". The result
         // must still pass the identifier check.
         var normalizedName = McpArtifactNamingRules.ContainsNonAsciiLetter(groupName)
-            ? McpArtifactNamingRules.ToAsciiTechnicalIdentifier(groupName, fallback: "ScreenGroup")
-            : ImportedArtifactNaming.NormalizeGeneratedName(groupName, fallback: "ScreenGroup");
+            ? McpArtifactNamingRules.ToAsciiTechnicalIdentifier(groupName, fallbackName: "ScreenGroup")
+            : ImportedArtifactNaming.NormalizeGeneratedName(groupName, fallbackName: "ScreenGroup");
         McpArtifactNamingRules.RequireAsciiIdentifier(normalizedName, "screenGroup.name");
 
         var displayName = McpArtifactNamingRules.NormalizeUserDisplayName(localizedCaption, normalizedName);
@@ -232,7 +232,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         var group = module.ScreenGroups.FirstOrDefault(g =>
             string.Equals(g.Name, normalizedName, StringComparison.OrdinalIgnoreCase)
             || string.Equals(g.Name, groupName, StringComparison.OrdinalIgnoreCase)
-            || string.Equals(ImportedArtifactNaming.NormalizeGeneratedName(g.Name, fallback: "ScreenGroup"), normalizedName, StringComparison.OrdinalIgnoreCase)
+            || string.Equals(ImportedArtifactNaming.NormalizeGeneratedName(g.Name, fallbackName: "ScreenGroup"), normalizedName, StringComparison.OrdinalIgnoreCase)
             || string.Equals(g.DisplayName, groupName, StringComparison.OrdinalIgnoreCase)
             || string.Equals(g.DisplayName, localizedCaption, StringComparison.OrdinalIgnoreCase)
             || string.Equals(g.DisplayName, displayName, StringComparison.OrdinalIgnoreCase));

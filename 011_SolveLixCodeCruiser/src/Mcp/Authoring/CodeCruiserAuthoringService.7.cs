@@ -5,15 +5,12 @@ using System.Reflection;
 using System.Text.Json;
 using System.Runtime.CompilerServices;
 
-using SolveLix.CodeCruiser.AiGeneration;
 using SolveLix.CodeCruiser.Compare;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Implementations;
-using SolveLix.CodeCruiser.Data.Actions.ServerActions;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Implementations;
-using SolveLix.CodeCruiser.Data.Contracts.Compare;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.DataObjects;
@@ -21,16 +18,11 @@ using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.CodeCruiser.Data.Relations;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Wizards;
-using SolveLix.CodeCruiser.Persistence;
 using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Validation;
-using SolveLix.CodeCruiser.Validation;
-using SolveLix.CodeCruiser.ViewModels.Dialogs.DataQueries;
-using SolveLix.CodeCruiser.ViewModels.Screens.DesignerSurfaces.MainDataContext;
-using SolveLix.CodeCruiser.ViewModels.Screens.DesignerSurfaces.ScreenBlocks;
-using SolveLix.CodeCruiser.ViewModels.Wizards.Execution.Events;
 using SolveLix.DatatypeSystem.Contracts;
+using Module = SolveLix.CodeCruiser.Data.Module;
 
 namespace SolveLix.CodeCruiser.Mcp.Authoring;
 
@@ -75,7 +67,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         var dataTypeName = McpDataTypeResolver.Resolve(module, dataType);
         var parameter = new ActionImplementationParameter(name,
             new DataTypeHandle(dataTypeName, false, false), payload)
-        { Usage = ActionParameterUsingType.Value };
+        { Usage = ActionParameterUsingType.Action };
         action.Parameters.Add(parameter);
         return parameter;
     }

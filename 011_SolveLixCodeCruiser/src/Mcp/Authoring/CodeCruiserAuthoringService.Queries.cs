@@ -7,7 +7,6 @@ using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.CodeCruiser.Data.Domain;
-using SolveLix.CodeCruiser.Data.MarkedUp;
 using SolveLix.CodeCruiser.Data.Relations;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Wizards;
@@ -293,7 +292,7 @@ internal sealed partial class CodeCruiserAuthoringService
 
         // A group matches by technical name or by either form of the display name. The match is
         // then renamed to the normalized name.
-        var group = module.DomainEntityGroups.Groups.FirstOrDefault(g =>
+        var group = module.DomainEntityGroups.Groups.OfType<DomainEntityGroup>().FirstOrDefault(g =>
             string.Equals(g.Name, groupName, StringComparison.OrdinalIgnoreCase) ||
             string.Equals(g.DisplayName, displayName, StringComparison.OrdinalIgnoreCase) ||
             string.Equals(g.DisplayName, localizedCaption, StringComparison.OrdinalIgnoreCase));
@@ -447,7 +446,7 @@ internal sealed partial class CodeCruiserAuthoringService
         {
             Name = fieldName,
             Expression = expression,
-            ExpressionType = Data.Contracts.Expressions.ExpressionType.Sql,
+            ExpressionType = Data.Contracts.Expressions.ExpressionType.Plain,
         };
         // The declared data type is resolved from the module. The expression text is stored as SQL
         // and is not validated here.

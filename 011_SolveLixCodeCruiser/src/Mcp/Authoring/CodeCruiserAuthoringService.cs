@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SolveLix.CodeCruiser.Data;
-using SolveLix.CodeCruiser.Data.Address;
 using SolveLix.CodeCruiser.Data.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Domain;
-using SolveLix.CodeCruiser.Data.Contracts.Messages;
 using SolveLix.CodeCruiser.Data.Contracts.Validation;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Screens;
@@ -105,7 +103,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
                         ParentEntity = parentEntityName,
                         ChildEntity = entity.Name,
                         ParentField = "Id",
-                        ChildField = McpEntityRelationAuthoring.NormalizeForeignKeyFieldName(parentEntityName),
+                        ChildField = McpEntityRelationAuthoring.NormalizeForeignKeyFieldName(parentEntityName, null),
                         CreateNavToParent = true,
                         CreateNavToChild = true
                     });
@@ -606,7 +604,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     private static void EnsureBatchEntityDisplayField(Data.Module module, DataObject entity)
     {
         // An existing Name-typed field is kept as it is. Nothing is reassigned.
-        if (entity.GetPlainProperties().Any(p => p.DomainType == DomainFieldType.Name))
+        if (entity.GetPlainProperties().Any(p => p.DomainType == DomainFieldType.DisplayName))
             return;
 
         var candidates = entity.GetPlainProperties()
@@ -624,7 +622,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
         if (displayCandidate is not null)
         {
-            displayCandidate.DomainType = DomainFieldType.Name;
+            displayCandidate.DomainType = DomainFieldType.DisplayName;
             return;
         }
 
@@ -641,7 +639,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         var synthesized = (PlainDataObjectProperty)entity.CreatePlainProperty("Name");
         synthesized.SpecialDataType = DataTypeGuids.String;
         synthesized.DisplayName = "Name";
-        synthesized.DomainType = DomainFieldType.Name;
+        synthesized.DomainType = DomainFieldType.DisplayName;
         synthesized.RequiredValidationRule.IsEnabled = true;
         McpDatabaseFieldMapper.Apply(module, synthesized);
         entity.Properties.Add(synthesized);

@@ -1,3 +1,6 @@
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.DataObjects;
+
 namespace SolveLix.CodeCruiser.Mcp.Authoring;
 
 /// <summary>
@@ -17,4 +20,20 @@ internal static class EntityReferenceFieldAuthoring
         !string.IsNullOrWhiteSpace(fieldName) &&
         !string.IsNullOrWhiteSpace(navigationPropertyName) &&
         string.Equals(fieldName.Trim(), navigationPropertyName.Trim(), StringComparison.OrdinalIgnoreCase);
+
+    /// <summary>A key field named like a navigation property of its entity gets the "Id" suffix.</summary>
+    public static void RepairModuleEntityReferenceFields(Module module)
+    {
+        foreach (var entity in module.DataObjects)
+        {
+            var navigationNames = entity.GetNavigationProperties().Select(n => n.Name).ToList();
+            foreach (var field in entity.Relations.SelectMany(r => r.Fields).Select(f => f.ChildField).OfType<PlainDataObjectProperty>())
+            {
+                if (navigationNames.Any(name => FieldNameConflictsWithNavigationProperty(field.Name, name)))
+                {
+                    field.Name = NormalizeForeignKeyFieldName(field.Name, null);
+                }
+            }
+        }
+    }
 }

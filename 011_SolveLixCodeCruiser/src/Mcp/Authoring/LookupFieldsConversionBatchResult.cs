@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
-using SolveLix.CodeCruiser.Data.Contracts.DesktopAssist.Commands;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.Relations;
 using SolveLix.CodeCruiser.Services.Contracts;

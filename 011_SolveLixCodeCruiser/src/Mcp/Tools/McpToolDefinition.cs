@@ -5,7 +5,21 @@ namespace SolveLix.CodeCruiser.Mcp.Tools;
 /// <summary>
 /// A tool as tools/list shows it: name, description and the JSON Schema of its arguments.
 /// </summary>
-internal sealed record McpToolDefinition(string Name, string Description, string InputSchema);
+internal sealed class McpToolDefinition
+{
+    public McpToolDefinition(string name, string description, string inputSchemaJson)
+    {
+        Name = name;
+        Description = description;
+        InputSchema = inputSchemaJson;
+    }
+
+    public string Name { get; }
+
+    public string Description { get; }
+
+    public string InputSchema { get; }
+}
 
 /// <summary>
 /// A set of tools; Invoke runs the named one.
@@ -46,4 +60,19 @@ internal static class McpJsonArguments
         args.ValueKind == JsonValueKind.Object && args.TryGetProperty(name, out var value) && value.ValueKind is JsonValueKind.True or JsonValueKind.False
             ? value.GetBoolean()
             : defaultValue;
+}
+
+/// <summary>
+/// The readers the artifact and screen tools use: a missing string is null, a missing flag false.
+/// </summary>
+internal static class McpJsonToolArguments
+{
+    /// <summary>The first of the names that is present; later names are accepted spellings of the first.</summary>
+    public static string? GetString(JsonElement args, params string[] names) =>
+        names.Select(name => McpJsonArguments.GetOptionalString(args, name)).FirstOrDefault(value => !string.IsNullOrWhiteSpace(value));
+
+    public static string GetRequired(JsonElement args, params string[] names) =>
+        GetString(args, names) ?? throw new McpToolException("InvalidArguments", $"'{names[0]}' is required.");
+
+    public static bool GetBool(JsonElement args, string name) => McpJsonArguments.GetBool(args, name, false);
 }

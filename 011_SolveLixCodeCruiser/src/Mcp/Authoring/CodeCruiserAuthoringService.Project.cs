@@ -1,0 +1,235 @@
+using System.IO;
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Contracts.Solution;
+using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
+using SolveLix.CodeCruiser.Services.Contracts;
+using SolveLix.CodeCruiser.Services.Contracts.Export;
+using SolveLix.CodeCruiser.Services.Contracts.Mcp;
+using SolveLix.CodeCruiser.Services.Contracts.Validation;
+using SolveLix.CodeCruiser.ViewModels.Data;
+using SolveLix.CodeCruiser.ViewModels.Services.Generation;
+using SolveLix.Common.Logging;
+using SolveLix.Data.Contracts;
+using SolveLix.Database.Contracts;
+
+namespace SolveLix.CodeCruiser.Mcp.Authoring;
+
+/// <summary>
+/// The project side of the authoring service: which project a call works on (the one open in
+/// Desktop, or one MCP loaded from disk itself), creating, saving, reloading, validating and
+/// exporting it.
+/// </summary>
+internal sealed partial class CodeCruiserAuthoringService
+{
+    private readonly IViewModelSolutionServiceContext arv;
+    private readonly ISolutionManager aru;
+    private readonly IDatabasePlatformSwitcher arw;
+    private readonly IDomainGenerationService arx;
+    private readonly IControlPropertiesService ary;
+    private readonly IMcpMutationReviewService arz;
+    private readonly IProjectMutationGate asc;
+    private readonly McpOptions asd;
+    private readonly IDomainGenerationService _crudAiTaskService;
+    private readonly IValidationService _validationService;
+    private readonly IExportModuleManager _exportModuleManager;
+
+    private Solution? _standaloneSolution;
+    private string? _standalonePath;
+
+    public CodeCruiserAuthoringService(
+        IViewModelSolutionServiceContext solutionService,
+        ISolutionManager solutionManager,
+        IDatabasePlatformSwitcher databasePlatformSwitcher,
+        IDomainGenerationService domainGenerationService,
+        IControlPropertiesService controlPropertiesService,
+        IMcpMutationReviewService mutationReviewService,
+        IProjectMutationGate mutationGate,
+        McpOptions options,
+        IValidationService validationService,
+        IExportModuleManager exportModuleManager)
+    {
+        arv = solutionService;
+        aru = solutionManager;
+        arw = databasePlatformSwitcher;
+        arx = domainGenerationService;
+        _crudAiTaskService = domainGenerationService;
+        ary = controlPropertiesService;
+        arz = mutationReviewService;
+        asc = mutationGate;
+        asd = options;
+        _validationService = validationService;
+        _exportModuleManager = exportModuleManager;
+    }
+
+    public IDomainGenerationService DomainGenerationService => arx;
+
+    /// <summary>
+    /// The project open in Desktop when no path is given or the path is its own; otherwise the
+    /// project MCP loaded from disk, loading it when the path names another one.
+    /// </summary>
+    public Solution EnsureProjectLoaded(string? projectPath)
+    {
+        var path = ResolveRequestedPath(projectPath);
+        if (arv.HasSolution && arv.Value is { } live && (path == null || IsSamePath(live.SolutionPath, path)))
+        {
+            return live;
+        }
+
+        if (_standaloneSolution != null && (path == null || IsSamePath(_standalonePath, path)))
+        {
+            return _standaloneSolution;
+        }
+
+        if (path == null)
+        {
+            throw new McpToolException("ProjectNotOpen", "No project is open. Open one in Desktop or pass projectPath.");
+        }
+
+        if (!Directory.Exists(path) && !File.Exists(path))
+        {
+            throw new McpToolException("ProjectNotFound", $"Project '{path}' was not found.", new { projectPath = path });
+        }
+
+        return ReloadFromDisk(path);
+    }
+
+    /// <summary>The staging solution of a pending review when there is one, else the loaded project.</summary>
+    public Solution GetEffectiveSolution(string? projectPath) => GetMutationTargetSolution(projectPath);
+
+    public Solution CreateProject(string projectPath, string? moduleName, string? solutionName, string? databasePlatform)
+    {
+        var path = ResolveRequestedPath(projectPath)!;
+        if (Directory.Exists(path) && Directory.EnumerateFileSystemEntries(path).Any() || File.Exists(path))
+        {
+            throw new McpToolException("ProjectAlreadyExists", $"'{path}' already exists.", new { projectPath = path });
+        }
+
+        var platform = string.IsNullOrWhiteSpace(databasePlatform)
+            ? arw.DefaultPlatform
+            : arw.AvaliablePlatforms.FirstOrDefault(p => string.Equals(p.Name, databasePlatform, StringComparison.OrdinalIgnoreCase))
+              ?? throw new McpToolException("UnknownDatabasePlatform", $"Database platform '{databasePlatform}' is not available.",
+                  new { available = arw.AvaliablePlatforms.Select(p => p.Name).ToArray() });
+
+        var name = string.IsNullOrWhiteSpace(solutionName) ? Path.GetFileNameWithoutExtension(path) : solutionName;
+        var solution = (Solution)aru.CreateNewSolution(name, arw.Get(platform).CreateConnectionSettings());
+        if (!string.IsNullOrWhiteSpace(moduleName))
+        {
+            solution.Module.Name = moduleName;
+        }
+
+        solution.Save(path, SerializationType.Json);
+        _standaloneSolution = solution;
+        _standalonePath = solution.SolutionPath;
+        if (arv is IViewModelSolutionService desktop)
+        {
+            desktop.Open(solution.SolutionPath);
+        }
+
+        return solution;
+    }
+
+    /// <summary>Saving past a pending review would write changes the user has not approved.</summary>
+    public void SaveProject(string? projectPath)
+    {
+        if (arz.HasPendingSession)
+        {
+            throw new McpToolException("ReviewPending", "MCP changes are waiting for review; approve or discard them in Desktop first.");
+        }
+
+        Save(EnsureProjectLoaded(projectPath));
+    }
+
+    public Solution ReloadProject(string? projectPath) => Reload(EnsureProjectLoaded(projectPath));
+
+    public ValidationReport Validate(Solution solution)
+    {
+        var report = new ValidationReport();
+        var module = solution.Module;
+        IEnumerable<ITreeItemModel> items = new ITreeItemModel[] { module }
+            .Concat(module.DataObjects)
+            .Concat(module.DataObjects.SelectMany(e => e.Properties))
+            .Concat(module.DataQueries)
+            .Concat(module.Wizards)
+            .Concat(module.ScreenGroups.SelectMany(g => g.Screens))
+            .Concat(module.Enums)
+            .Concat(module.CustomTypes);
+        foreach (var item in items)
+        {
+            foreach (var failure in _validationService.Validate(item, ValidationType.Error))
+            {
+                report.Errors.Add(new ValidationReportItem(item.Name, failure.PropertyName, failure.ErrorMessage));
+            }
+
+            foreach (var failure in _validationService.Validate(item, ValidationType.Warning))
+            {
+                report.Warnings.Add(new ValidationReportItem(item.Name, failure.PropertyName, failure.ErrorMessage));
+            }
+        }
+
+        return report;
+    }
+
+    /// <summary>Exports through the local export module, as the console export does.</summary>
+    public object Export(Solution solution, string exportPath)
+    {
+        _exportModuleManager.UpdateSolution(solution);
+        if (!_exportModuleManager.IsSingleModule)
+        {
+            _exportModuleManager.SetCurrentLocal();
+        }
+
+        var exportModule = _exportModuleManager.Current;
+        if (!exportModule.CheckPreRequirements(solution, out var message))
+        {
+            throw new McpToolException("ExportPrerequisitesFailed", message);
+        }
+
+        var settings = new SolutionExportSettings { ExportPath = exportPath };
+        var result = exportModule.Export(solution, settings, EmptyTrace.Instance, null, CancellationToken.None);
+        return new { exportPath, previewUrl = result?.PreviewUrl?.ToString() };
+    }
+
+    private void Save(Solution solution)
+    {
+        if (string.IsNullOrWhiteSpace(solution.SolutionPath))
+        {
+            throw new McpToolException("ProjectPathUnknown", "The project has no path to save to.");
+        }
+
+        solution.Save();
+    }
+
+    /// <summary>The project open in Desktop reloads there; one MCP loaded reloads from disk.</summary>
+    private Solution Reload(Solution solution) =>
+        arv.HasSolution && arv.Value == solution
+            ? ReloadLiveProjectUi(solution.SolutionPath)
+            : ReloadFromDisk(solution.SolutionPath);
+
+    private Solution ReloadFromDisk(string projectPath)
+    {
+        var type = Directory.Exists(projectPath) ? SerializationType.Json : SerializationType.Binary;
+        var solution = (Solution)aru.Load(projectPath, type);
+        _standaloneSolution = solution;
+        _standalonePath = solution.SolutionPath;
+        return solution;
+    }
+
+    private string? ResolveProjectPath(Solution solution) =>
+        !string.IsNullOrWhiteSpace(solution.SolutionPath) ? solution.SolutionPath : arz.TryGetSessionProjectPath() ?? _standalonePath;
+
+    /// <summary>A relative path is taken against the first of Mcp:AllowedProjectRoots.</summary>
+    private string? ResolveRequestedPath(string? projectPath)
+    {
+        if (string.IsNullOrWhiteSpace(projectPath))
+        {
+            return null;
+        }
+
+        var root = asd.AllowedProjectRoots.FirstOrDefault(r => !string.IsNullOrWhiteSpace(r));
+        return Path.GetFullPath(Path.IsPathRooted(projectPath) || root == null ? projectPath : Path.Combine(root, projectPath));
+    }
+
+    private static bool IsSamePath(string? left, string right) =>
+        !string.IsNullOrWhiteSpace(left)
+        && string.Equals(Path.GetFullPath(left).TrimEnd(Path.DirectorySeparatorChar), right.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase);
+}
