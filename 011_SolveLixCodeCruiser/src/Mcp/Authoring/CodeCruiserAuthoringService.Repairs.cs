@@ -1,6 +1,5 @@
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.DataObjects;
-using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.Data;
 
@@ -47,14 +46,10 @@ internal sealed partial class CodeCruiserAuthoringService
                 items.Add(tabs);
             }
 
-            var block = new GridScreenBlock { DataSource = query };
-            arx.PopulateTabScreenBlock(query, block);
-            var region = new BlockRegion { ScreenBlock = block, Name = query.Name + "Grid" };
-            arx.CreateScreenActions(module, query, region);
-            var tab = new Tab { Name = child.Name, Caption = child.DisplayName };
-            tab.Content.Children.Add(region);
-            tabs.Children.Add(tab);
-            added++;
+            if (ScreenLayoutAuthoring.TryAddChildGridTab(module, tabs, query, arx, child.Name))
+            {
+                added++;
+            }
         }
 
         if (added > 0)

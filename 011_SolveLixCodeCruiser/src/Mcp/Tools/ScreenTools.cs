@@ -669,7 +669,7 @@ internal sealed class ScreenTools : IMcpToolGroup
                     // Create maps to ActionType.Create and Edit maps to ActionType.Modify. The
                     // fixed names "Create" and "Edit" let UpsertStandardAction replace an earlier
                     // copy.
-                    UpsertStandardAction(region!, new WizardAction(actionType == "WizardCreateNew" ? ActionType.Create : ActionType.Modify)
+                    UpsertStandardAction(region!, new WizardAction(actionType == "WizardCreateNew" ? ActionType.WizardCreateNew : ActionType.WizardEdit)
                     {
                         Name = actionType == "WizardCreateNew" ? "Create" : "Edit",
                         Wizard = wiz
