@@ -305,7 +305,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 			// This lets the server check the plan without the files being uploaded at this point.
 			var validatedTask = CreateBuildTaskForTariffValidation(this._buildTask);
 			var result = this.BuildTaskActionService.ValidateBuildTask(validatedTask);
-			if (result.Type != DomainActionResultType.Success)
+			if (result.Type != ActionResultType.Success)
 			{
 				string message = string.IsNullOrWhiteSpace(result.Message)
 					? "Tariff validation failed."
@@ -491,14 +491,14 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 			}
 			if (name.IndexOf("mysql", StringComparison.OrdinalIgnoreCase) >= 0)
 			{
-				return SQLPlatformTypes.MySQL;
+				return SQLPlatformTypes.MySql;
 			}
 			if (name.IndexOf("oracle", StringComparison.OrdinalIgnoreCase) >= 0)
 			{
 				return SQLPlatformTypes.Oracle;
 			}
 
-			return SQLPlatformTypes.SQLServer;
+			return SQLPlatformTypes.MSSQL;
 		}
 
 		private (int UserId, int UserTariffId) ResolveActiveUserTariff()
@@ -613,7 +613,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 
 		private string GetPreviousExportSourcesRoot()
 		{
-			if (this._solution.SerializationType == SolveLix.CodeCruiser.Data.Contracts.Solution.SerializationType.YamlWorkspace)
+			if (this._solution.SerializationType == SolveLix.CodeCruiser.Data.Contracts.Solution.SerializationType.Json)
 			{
 				return Path.Combine(this._solution.SolutionPath, "src");
 			}
@@ -622,7 +622,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 
 		private string GetPreviousExportOriginRoot()
 		{
-			if (this._solution.SerializationType == SolveLix.CodeCruiser.Data.Contracts.Solution.SerializationType.YamlWorkspace)
+			if (this._solution.SerializationType == SolveLix.CodeCruiser.Data.Contracts.Solution.SerializationType.Json)
 			{
 				return Path.Combine(this._solution.SolutionPath, ".origin");
 			}
@@ -908,7 +908,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 			string sourcesSolution = Path.Combine(exportRoot, "Sources", this._solution.Module.Name + ".sln");
 			if (this._solutionExportSettings.OpenSolution && File.Exists(sourcesSolution))
 			{
-				FileHelper.OpenFile(sourcesSolution);
+				BusinessFramework.Contracts.Utils.IO.PathHelper.OpenFile(sourcesSolution);
 				startedApp = true;
 			}
 
@@ -920,7 +920,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 
 			if (Directory.Exists(exportRoot))
 			{
-				FileHelper.OpenFileFolder(exportRoot);
+				PathHelper.OpenFileFolder(exportRoot);
 			}
 		}
 
@@ -990,7 +990,7 @@ namespace SolveLix.CodeCruiser.ExportModule.Remote.Service
 
 		private void PromoteYamlWorkspaceOriginSnapshot()
 		{
-			if (this._solution.SerializationType != SerializationType.YamlWorkspace || string.IsNullOrWhiteSpace(this._solution.SolutionPath))
+			if (this._solution.SerializationType != SerializationType.Json || string.IsNullOrWhiteSpace(this._solution.SolutionPath))
 			{
 				return;
 			}
