@@ -7,6 +7,7 @@ using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Export;
 using SolveLix.CodeCruiser.Data.Contracts.Objects;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
+using SolveLix.CodeCruiser.Export.Data.Contracts.Attributes;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Domain;
 using SolveLix.Database.Contracts;
 using SolveLix.DatatypeSystem.Contracts;
@@ -17,6 +18,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain
     /// Export of an entity with its properties and CUD actions. The entity takes the next object
     /// id, its properties the following ids, then its CUD actions.
     /// </summary>
+    [SimpleManagedCodeExportImportFormat]
     public abstract class EntityExport<T, TProperty> : SysObjectExport<T>, IEntityExport<T>
         where T : IEntity, ISysObject
         where TProperty : IObjectPropertyExport

@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 using SolveLix.CodeCruiser.ExportModule.Contracts;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Database;
 using SolveLix.CodeCruiser.Export.Database.MSSQL;
@@ -20,9 +21,9 @@ namespace SolveLix.CodeCruiser.Export.ExportModule
     {
         public static void Configure(IServiceCollection services, bool isConsoleRun, LocalExportModuleOptions options)
         {
-            // All four mapping managers register under IDatabaseMappingManager, so resolving one
-            // returns the last (PostgreSQL) while resolving an enumerable returns all four in this
-            // order.
+            // All four mapping managers register under IDatabaseMappingManager, each once (the host
+            // may have added them already), so resolving one returns the last while resolving an
+            // enumerable returns all four.
             ConfigureDatabase(services);
             ConfigureLegacy(services);
             // Singleton because the provisioner holds no state; each Acquire builds its own
@@ -36,10 +37,10 @@ namespace SolveLix.CodeCruiser.Export.ExportModule
         {
             // Database //
             services.AddSingleton<IDatabaseMappingSwitcher, Data.Contracts.Database.DatabaseMappingSwitcher>();
-            services.AddSingleton<IDatabaseMappingManager, MSSQLMappingManager>();
-            services.AddSingleton<IDatabaseMappingManager, MySQLMappingManager>();
-            services.AddSingleton<IDatabaseMappingManager, OracleMappingManager>();
-            services.AddSingleton<IDatabaseMappingManager, PostgreSQLMappingManager>();
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, MSSQLMappingManager>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, MySQLMappingManager>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, OracleMappingManager>());
+            services.TryAddEnumerable(ServiceDescriptor.Singleton<IDatabaseMappingManager, PostgreSQLMappingManager>());
         }
 
         private static void ConfigureLegacy(IServiceCollection services)
