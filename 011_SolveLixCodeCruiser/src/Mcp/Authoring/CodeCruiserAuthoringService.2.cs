@@ -164,7 +164,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         child.Relations.Add(relation);
         McpEntityRelationAuthoring.EnsureRelationNavigationProperties(relation, definition.CreateNavToParent, definition.CreateNavToChild);
 
-        // Child tabs are added only for header-detail parents when navigation to the child was
+        // Child tabs are added only for Entity-type parents when navigation to the child was
         // requested. No tab is added if no screen is found for the parent.
         if (definition.CreateNavToChild && parent.DomainType == Data.Contracts.Domain.DomainEntityType.Entity)
         {

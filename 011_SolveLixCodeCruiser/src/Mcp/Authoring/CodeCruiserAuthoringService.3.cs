@@ -296,8 +296,8 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         RepairOrphanForeignKeyFields(module);
         foreach (var entity in module.DataObjects)
         {
-            // Only non-system entities that are marked with the System domain type are reset to
-            // Data. Entities flagged IsSystem keep their domain type.
+            // Only non-system entities with no domain type (Unknown) are set to Entity. Entities
+            // flagged IsSystem keep their domain type.
             if (!entity.IsSystem && entity.DomainType == DomainEntityType.Unknown)
             {
                 entity.DomainType = DomainEntityType.Entity;

@@ -81,13 +81,13 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         field.RequiredValidationRule.IsEnabled = required;
         field.DisplayName = McpArtifactNamingRules.NormalizeUserDisplayName(displayName, name);
 
-        // An unknown or missing domainType is ignored; Integer is used only when the field has no
+        // An unknown or missing domainType is ignored; Secondary is used only when the field has no
         // domain type yet.
         if (Enum.TryParse<DomainFieldType>(domainType ?? string.Empty, true, out var parsed))
         {
             field.DomainType = parsed;
         }
-        else if (field.DomainType == 0)
+        else if (field.DomainType == DomainFieldType.Unknown)
         {
             field.DomainType = DomainFieldType.Secondary;
         }

@@ -603,7 +603,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
     private static void EnsureBatchEntityDisplayField(Data.Module module, DataObject entity)
     {
-        // An existing Name-typed field is kept as it is. Nothing is reassigned.
+        // An existing DisplayName-typed field is kept as it is. Nothing is reassigned.
         if (entity.GetPlainProperties().Any(p => p.DomainType == DomainFieldType.DisplayName))
             return;
 
