@@ -60,9 +60,8 @@ public sealed class LocalExportTests : IDisposable
 
     public void Dispose() => _folder.Dispose();
 
-    private const string WaitsOnResxTemplate = "030 has no template for 019 ResourcesFileExport (.resx), so the export stops at the first project with resources (notes/needs.md, for tpl2)";
 
-    [Fact(Skip = WaitsOnResxTemplate)]
+    [Fact]
     public void ExportWritesTheEntityClassAndItsSql()
     {
         var trace = Export();
@@ -75,7 +74,7 @@ public sealed class LocalExportTests : IDisposable
         Assert.Contains("Email", File.ReadAllText(sql));
     }
 
-    [Fact(Skip = WaitsOnResxTemplate)]
+    [Fact]
     public void AnEditInTheExportIsKeptByTheNextExport()
     {
         Export();
