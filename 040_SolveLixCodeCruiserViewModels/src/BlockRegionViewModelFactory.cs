@@ -1,6 +1,7 @@
 using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions;
 using SolveLix.Data.Contracts;
 using SolveLix.ViewModels.Services;
 using SolveLix.ViewModels.TreeView;

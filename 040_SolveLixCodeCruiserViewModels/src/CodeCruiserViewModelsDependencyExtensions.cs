@@ -262,7 +262,6 @@ namespace SolveLix.CodeCruiser.ViewModels
             services.AddSingleton<PropertiesExplorerViewModel>();
             services.AddSingleton<DependenciesExplorerViewModel>();
             services.AddSingleton<DocumentPanesViewModel>();
-            services.AddTransient<PlanUsageDialogViewModel>();
             services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<SolutionMapViewModel>());
             services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<PropertiesExplorerViewModel>());
             services.AddSingleton<ISelectedItemObserver>(p => p.GetRequiredService<DependenciesExplorerViewModel>());

@@ -27,9 +27,9 @@ internal sealed class GlobalPermissionsAreaViewModelFactory : IGlobalPermissions
         /// Unlike the other areas, this one also receives the settings service; a missing
         /// registration throws InvalidOperationException here.
         /// </summary>
-        GlobalPermissionsAreaViewModel IGlobalPermissionsAreaViewModelFactory.Create(GlobalPermissionsViewModel parent)
+        GlobalPermissionsAreaViewModel IGlobalPermissionsAreaViewModelFactory.Create(BaseTreeViewModel parent)
         {
-            return new GlobalPermissionsAreaViewModel(parent,
+            return new GlobalPermissionsAreaViewModel((GlobalPermissionsViewModel)parent,
             _provider.GetRequiredService<ITreeViewModelFactory>(), _provider.GetRequiredService<ICommandFactory>(),
             _provider.GetRequiredService<IWindowsService>(), _provider.GetRequiredService<IExceptionLogService>(),
             _provider.GetRequiredService<ISettingsService>());

@@ -169,7 +169,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services
         {
             // The new property is created through the model of the nearest entity, so a property
             // node with no entity ancestor will fail here.
-            return parent.GetParent<DataObjectViewModel>(true).Model.CreatePlainProperty();
+            return parent.GetParent<DataObjectViewModel>(true).Model.CreatePlainProperty(null);
         }
 
         private SolveLix.Data.Contracts.ITreeItemModel CreateExternalSourceEntity(ITreeItemViewModel parent)
@@ -179,7 +179,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services
 
         private SolveLix.Data.Contracts.ITreeItemModel CreatePlainExternalSourceDataObjectProperty(ITreeItemViewModel parent)
         {
-            return parent.GetParent<ExternalSourceDataObjectViewModel>(true).Model.CreatePlainProperty();
+            return parent.GetParent<ExternalSourceDataObjectViewModel>(true).Model.CreatePlainProperty(null);
         }
 
         private SolveLix.Data.Contracts.ITreeItemModel CreateDatabaseConnection(ITreeItemViewModel parent)
@@ -200,11 +200,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Services
             // The cast assumes AddItem returns a SplitContainer for this item type. Anything else
             // throws InvalidCastException.
             var content = (SplitContainer)screen.Content.AddItem(ScreenItemType.SplitContainer);
-            content.Orientation = SplitContainerOrientation.HorizontalSplitLayout;
-            // Both panels are fixed and both can collapse. The top panel holds the grid and the
+            content.Orientation = SplitContainerOrientation.Horizontal;
+            // The bottom panel keeps its size and collapses. The top panel holds the grid and the
             // bottom panel holds a tab with the details block.
-            content.FixedPanel = SplitContainerPanel.Panel1AndPanel2;
-            content.CollapsingPanel = SplitContainerPanel.Panel1AndPanel2;
+            content.FixedPanel = SplitContainerPanel.Panel2;
+            content.CollapsingPanel = SplitContainerPanel.Panel2;
             content.Panel1.Content.Children.Add(CreateBlockRegion(CreateInlineGridScreenBlock));
             var tabs = (TabLayout)content.Panel2.Content.AddItem(ScreenItemType.TabLayout);
             tabs.Children.Add(CreateTab(CreateInlineDetailsScreenBlock));

@@ -1,0 +1,156 @@
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using Npgsql;
+using SolveLix.CodeCruiser.Compare;
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Data.Legacy;
+using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Database.Contracts;
+using SolveLix.CodeCruiser.Database.PostgreSQL;
+using SolveLix.CodeCruiser.Services;
+using SolveLix.CodeCruiser.Services.Contracts;
+using SolveLix.CodeCruiser.Services.Sql;
+using SolveLix.CodeCruiser.Translation;
+using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Contracts;
+using SolveLix.CodeCruiser.ViewModels.Database.PostgreSQL;
+using SolveLix.CodeCruiser.ViewModels.Services.Import;
+using SolveLix.CodeCruiser.ViewModels.Wizards.Import;
+using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages;
+using SolveLix.Common;
+using SolveLix.Compare;
+using SolveLix.Dapper;
+using SolveLix.Database;
+using SolveLix.Database.Contracts;
+using SolveLix.Database.PostgreSQL;
+using SolveLix.Services.Contracts.Commands;
+using SolveLix.Services.Contracts.Windows;
+using SolveLix.ViewModels;
+using SolveLix.ViewModels.Wizards;
+
+namespace CodeCruiser.Tests.ViewModels;
+
+/// <summary>
+/// The new-project wizard's pages in order, as the program registers them, against a live
+/// PostgreSQL database on 127.0.0.1:5432 (user postgres, password postgres).
+/// </summary>
+public sealed class ImportWizardTests : IDisposable
+{
+    private const string Server = "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres";
+    private readonly string _database = "cc_test_" + Guid.NewGuid().ToString("N");
+
+    public ImportWizardTests()
+    {
+        Execute("postgres", $"CREATE DATABASE {_database}");
+        // No foreign key: ticking relations happens in a desktop selection window.
+        Execute(_database, """
+            CREATE TABLE customers (id serial PRIMARY KEY, full_name varchar(50) NOT NULL);
+            CREATE TABLE order_lines (line_id serial PRIMARY KEY, amount numeric(10,2));
+            """);
+    }
+
+    public void Dispose() => Execute("postgres", $"DROP DATABASE IF EXISTS {_database} WITH (FORCE)");
+
+    private static void Execute(string database, string sql)
+    {
+        using var connection = new NpgsqlConnection($"{Server};Database={database};Pooling=false");
+        connection.Open();
+        using var command = new NpgsqlCommand(sql, connection);
+        command.ExecuteNonQuery();
+    }
+
+    private static IServiceProvider Services()
+    {
+        var services = new ServiceCollection();
+        services.AddCommonDependencies();
+        services.AddDapperDependencies();
+        services.AddDatabaseContractsDependencies();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDataContractsDependencies();
+        services.AddCodeCruiserDataDependencies();
+        services.AddCodeCruiserDataLegacyDependencies();
+        services.AddCompareDependencies();
+        services.AddCodeCruiserCompareDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserServicesContractsDependencies();
+        services.AddCodeCruiserServicesDependencies();
+        services.AddCodeCruiserServicesSqlDependencies();
+        services.AddCodeCruiserTranslationDependencies();
+        services.AddViewModelsDependencies();
+        services.AddCodeCruiserViewModelsContractsDependencies();
+        services.AddCodeCruiserViewModelsDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserViewModelsDependencies();
+        // The desktop's windows and commands (WPF) are not here.
+        services.AddSingleton<IWindowsService, Windows>();
+        services.AddSingleton<ICommandFactory, Commands>();
+        services.AddSingleton(Absent<IOpenDialogService>());
+        services.AddSingleton(Absent<IDomainImportService>());
+        services.AddSingleton(Absent<SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs.ICodeCruiserDialogCommands>());
+        services.AddSingleton(Absent<SolveLix.Services.Contracts.ISignInService>());
+        return services.BuildServiceProvider();
+    }
+
+    private static void Next(ImportWizardViewModel wizard) =>
+        Assert.True(SpinWait.SpinUntil(() => wizard.Navigate(WizardNavigation.Next), TimeSpan.FromMinutes(1)));
+
+    [Fact]
+    public void NewProject_PagesInOrder_MakeTheDatabaseTablesEntities()
+    {
+        var wizard = Services().GetRequiredService<IImportWizardFactory>().CreateSolutionWizard();
+
+        var properties = Assert.IsType<NewSolutionPropertiesPageViewModel>(wizard.CurrentPage.ViewModel);
+        properties.SolutionName = "Shop";
+        Next(wizard);
+        var connection = (PostgreSQLConnectionSettingsViewModel)Assert.IsType<DatabaseConnectionPageViewModel>(wizard.CurrentPage.ViewModel).ConnectionViewModel;
+        connection.Server = "127.0.0.1";
+        connection.UserName = "postgres";
+        connection.Password = "postgres";
+        connection.Database = _database;
+        while (wizard.CurrentPage.ViewModel is not ImportProcessPageViewModel)
+        {
+            if (wizard.CurrentPage.ViewModel is LoadAndCompareProcessPageViewModel process)
+            {
+                // The tables the user ticks in the selection dialog (a desktop window): all of them.
+                Assert.True(SpinWait.SpinUntil(() => process.CanLeave(WizardNavigation.Next), TimeSpan.FromMinutes(1)));
+                foreach (var pair in wizard.Context.ImportManager.ComparedObjects)
+                {
+                    pair.SyncProperties = true;
+                }
+            }
+            Next(wizard);
+        }
+        Assert.True(SpinWait.SpinUntil(() => wizard.Navigate(WizardNavigation.OK), TimeSpan.FromMinutes(1)));
+
+        var module = wizard.Context.GetResult().Module;
+        Assert.Equal("Shop", wizard.Context.GetResult().Name);
+        Assert.Equal(["Customer", "OrderLine"], module.DataObjects.Select(o => o.Name).Order());
+    }
+
+    /// <summary>
+    /// A desktop service the wizard takes but this run never calls.
+    /// </summary>
+    private static T Absent<T>() where T : class => DispatchProxy.Create<T, AbsentProxy>();
+
+    public class AbsentProxy : DispatchProxy
+    {
+        protected override object Invoke(MethodInfo method, object[] args) => throw new NotSupportedException(method.Name);
+    }
+
+    private sealed class Windows : IWindowsService
+    {
+        public DialogResult ShowDialog(object viewModel) => throw new NotSupportedException();
+        public bool ShowConfirm(string message, string caption) => throw new NotSupportedException(message);
+        public void ShowMessage(string message, string caption) { }
+        public void ShowWarning(string message, string caption) => throw new NotSupportedException(message);
+        public void ShowError(string message, string caption = null) => throw new InvalidOperationException(message);
+    }
+
+    private sealed class Commands : ICommandFactory
+    {
+        public ICustomCommand CreateCommand(string name, Action execute, Func<bool> canExecute = null, string image = null, object displayName = null) => null;
+        public ICustomCommand CreateCommand<T>(string name, Action<T> execute, Func<T, bool> canExecute = null) => null;
+    }
+}
