@@ -5,12 +5,15 @@ using SolveLix.CodeCruiser.AiChat;
 using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Authoring;
+using SolveLix.CodeCruiser.Mcp.Headless;
+using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.AiChat;
 using SolveLix.CodeCruiser.Services.Contracts.Configuration;
 using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.ViewModels.Data;
+using SolveLix.ViewModels.Services;
 
 namespace SolveLix.CodeCruiser;
 
@@ -38,6 +41,19 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<CodeCruiserMcpJsonRpcHandler>();
         services.AddSingleton<CodeCruiserMcpHost>();
         services.AddSingleton<IMcpHostStarter>(sp => sp.GetRequiredService<CodeCruiserMcpHost>());
+
+        // The authoring service works on the project open in Desktop; without the designer's
+        // solution service (console run) it works on projects it loads itself.
+        services.TryAddSingleton<IViewModelSolutionServiceContext, HeadlessViewModelSolutionService>();
+        services.TryAddSingleton<ISolutionService>(sp => sp.GetRequiredService<IViewModelSolutionServiceContext>());
+        services.TryAddSingleton<ITreeItemViewModelResolver, HeadlessTreeItemViewModelResolver>();
+        services.AddSingleton<McpPendingMutationSession>();
+        services.AddSingleton<IMcpMutationReviewService>(sp => sp.GetRequiredService<McpStartupContext>().IsConsoleRun
+            ? new NullMcpMutationReviewService()
+            : ActivatorUtilities.CreateInstance<McpMutationReviewService>(sp));
+        services.AddSingleton<CodeCruiserAuthoringService>();
+        services.AddSingleton<IMcpPendingMutationFinalizer>(sp => sp.GetRequiredService<CodeCruiserAuthoringService>());
+        services.AddSingleton(sp => new Lazy<IMcpPendingMutationFinalizer>(sp.GetRequiredService<IMcpPendingMutationFinalizer>));
 
         // The export modules that Configure accepted are registered under IExportModule.
         services.AddSingleton<ExportModuleManager>();

@@ -4,17 +4,52 @@ using System.Text;
 using System.Text.Json;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser;
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Database.Contracts;
+using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Mcp;
+using SolveLix.CodeCruiser.Services;
+using SolveLix.CodeCruiser.Services.Contracts;
+using SolveLix.CodeCruiser.Services.Validation;
+using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.Common;
+using SolveLix.Dapper;
+using SolveLix.Windows;
+using SolveLix.Data;
+using SolveLix.Data.Contracts;
+using SolveLix.Database;
+using SolveLix.Database.Contracts;
+using SolveLix.Database.PostgreSQL;
+using SolveLix.DatatypeSystem.Contracts;
 
 namespace CodeCruiser.Tests.Mcp;
 
 public class McpHostTests
 {
-    /// <summary>The services as Program builds them, with the endpoint moved to a free loopback port.</summary>
+    /// <summary>
+    /// The services as Program builds them for a run without the designer window (the parts the
+    /// MCP tools reach, the PostgreSQL engine), with the endpoint moved to a free loopback port.
+    /// </summary>
     private static (ServiceProvider Provider, string Endpoint) StartHost(Action<McpOptions> configure = null)
     {
         var services = new ServiceCollection();
-        services.AddSingleton(new McpStartupContext { IsConsoleRun = false });
+        services.AddSingleton(new McpStartupContext { IsConsoleRun = true });
+        services.AddDapperDependencies();
+        services.AddDatatypeSystemContractsDependencies();
+        services.AddDataContractsDependencies();
+        services.AddDataDependencies();
+        services.AddDatabaseContractsDependencies();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDataDependencies();
+        services.AddCodeCruiserDataContractsDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserServicesValidationDependencies();
+        services.AddCodeCruiserServicesContractsDependencies();
+        services.AddCommonDependencies();
+        services.AddWindowsDependencies();
         services.AddCodeCruiserDependencies();
         var provider = services.BuildServiceProvider();
 
@@ -38,6 +73,15 @@ public class McpHostTests
 
         Assert.Equal(McpRuntimeState.Started, status.State);
         return (provider, options.Endpoint);
+    }
+
+    /// <summary>Calls a tool and returns its structured result, checking whether the tool failed.</summary>
+    private static async Task<JsonElement> Call(HttpClient client, string endpoint, string tool, object arguments, bool isError = false)
+    {
+        var body = JsonSerializer.Serialize(new { jsonrpc = "2.0", id = 1, method = "tools/call", @params = new { name = tool, arguments } });
+        var result = JsonDocument.Parse(await (await Post(client, endpoint, body)).Content.ReadAsStringAsync()).RootElement.GetProperty("result");
+        Assert.True(isError == result.GetProperty("isError").GetBoolean(), result.GetRawText());
+        return result.GetProperty("structuredContent");
     }
 
     private static Task<HttpResponseMessage> Post(HttpClient client, string url, string body, string token = null)
@@ -88,5 +132,43 @@ public class McpHostTests
         Assert.Equal(HttpStatusCode.Unauthorized, (await Post(client, endpoint, ping, "wrong")).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await Post(client, endpoint, ping)).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await Post(client, endpoint, ping, "secret")).StatusCode);
+    }
+
+    [Fact(Skip = "the tool groups need ISolutionManager (036 AddCodeCruiserServicesDependencies) and IDomainGenerationService (040 AddCodeCruiserViewModelsDependencies), both NotYetCompiling: add the two calls to StartHost and the IMcpToolGroup registrations to AddCodeCruiserDependencies")]
+    public async Task ProjectIsCreatedOpenedValidatedAndChangedThroughTools()
+    {
+        using var folder = new TempFolder();
+        var (provider, endpoint) = StartHost(o => o.AllowedProjectRoots.Add(folder.Path));
+        using var _ = provider;
+        using var client = new HttpClient();
+
+        var list = JsonDocument.Parse(await (await Post(client, endpoint, "{\"jsonrpc\":\"2.0\",\"id\":1,\"method\":\"tools/list\"}")).Content.ReadAsStringAsync());
+        var tools = list.RootElement.GetProperty("result").GetProperty("tools").EnumerateArray().Select(t => t.GetProperty("name").GetString()).ToList();
+        Assert.Contains("cc_project_create", tools);
+        Assert.Contains("cc_create_query", tools);
+
+        var created = await Call(client, endpoint, "cc_project_create", new { projectPath = "Shop", moduleName = "Shop" });
+        var path = created.GetProperty("result").GetProperty("solutionPath").GetString();
+        Assert.StartsWith(folder.Path, path);
+        Assert.True(Directory.Exists(path));
+
+        var opened = await Call(client, endpoint, "cc_project_open", new { projectPath = path });
+        Assert.Equal("Shop", opened.GetProperty("result").GetProperty("moduleName").GetString());
+        var summary = await Call(client, endpoint, "cc_project_summary", new { projectPath = path });
+        var entities = summary.GetProperty("result").GetProperty("dataObjects").GetInt32();
+        var validation = await Call(client, endpoint, "cc_project_validate", new { projectPath = path });
+        Assert.True(validation.GetProperty("validation").GetProperty("isValid").GetBoolean(), validation.GetRawText());
+
+        // A dry run reports the state and changes nothing; the same call applied is saved, and
+        // the project read back from disk has it.
+        static bool McpEnabled(JsonElement result) => result.GetProperty("payload").GetProperty("mcpAppsettingsEnabled").GetBoolean();
+        var before = McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = false }));
+        Assert.Equal(before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before })));
+        var refused = await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before, dryRun = false }, isError: true);
+        Assert.Equal("DryRunRequired", refused.GetProperty("code").GetString());
+        Assert.Equal(!before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before, dryRun = false, confirmed = true })));
+        await Call(client, endpoint, "cc_project_reload", new { projectPath = path });
+        Assert.Equal(!before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path })));
+        Assert.Equal(entities, (await Call(client, endpoint, "cc_project_summary", new { projectPath = path })).GetProperty("result").GetProperty("dataObjects").GetInt32());
     }
 }
