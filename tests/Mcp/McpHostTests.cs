@@ -25,16 +25,13 @@ using SolveLix.DatatypeSystem.Contracts;
 
 namespace CodeCruiser.Tests.Mcp;
 
-public class McpHostTests
+/// <summary>
+/// The registrations of the parts the MCP tools reach, as Program makes them (PostgreSQL as the engine).
+/// </summary>
+internal static class McpTestServices
 {
-    /// <summary>
-    /// The services as Program builds them for a run without the designer window (the parts the
-    /// MCP tools reach, the PostgreSQL engine), with the endpoint moved to a free loopback port.
-    /// </summary>
-    private static (ServiceProvider Provider, string Endpoint) StartHost(Action<McpOptions> configure = null)
+    public static void AddPartsTheMcpToolsReach(this IServiceCollection services)
     {
-        var services = new ServiceCollection();
-        services.AddSingleton(new McpStartupContext { IsConsoleRun = true });
         services.AddDapperDependencies();
         services.AddDatatypeSystemContractsDependencies();
         services.AddDataContractsDependencies();
@@ -50,6 +47,20 @@ public class McpHostTests
         services.AddCodeCruiserServicesContractsDependencies();
         services.AddCommonDependencies();
         services.AddWindowsDependencies();
+    }
+}
+
+public class McpHostTests
+{
+    /// <summary>
+    /// The services as Program builds them for a run without the designer window, with the
+    /// endpoint moved to a free loopback port.
+    /// </summary>
+    private static (ServiceProvider Provider, string Endpoint) StartHost(Action<McpOptions> configure = null)
+    {
+        var services = new ServiceCollection();
+        services.AddSingleton(new McpStartupContext { IsConsoleRun = true });
+        services.AddPartsTheMcpToolsReach();
         services.AddCodeCruiserDependencies();
         var provider = services.BuildServiceProvider();
 
@@ -134,7 +145,7 @@ public class McpHostTests
         Assert.Equal(HttpStatusCode.OK, (await Post(client, endpoint, ping, "secret")).StatusCode);
     }
 
-    [Fact(Skip = "the tool groups need ISolutionManager (036 AddCodeCruiserServicesDependencies) and IDomainGenerationService (040 AddCodeCruiserViewModelsDependencies), both NotYetCompiling: add the two calls to StartHost and the IMcpToolGroup registrations to AddCodeCruiserDependencies")]
+    [Fact(Skip = "the tool groups need ISolutionManager (036 AddCodeCruiserServicesDependencies) and IDomainGenerationService (040 AddCodeCruiserViewModelsDependencies), both NotYetCompiling: add the two calls to AddPartsTheMcpToolsReach and the IMcpToolGroup registrations to AddCodeCruiserDependencies")]
     public async Task ProjectIsCreatedOpenedValidatedAndChangedThroughTools()
     {
         using var folder = new TempFolder();
