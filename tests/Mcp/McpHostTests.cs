@@ -26,12 +26,14 @@ using SolveLix.DatatypeSystem.Contracts;
 namespace CodeCruiser.Tests.Mcp;
 
 /// <summary>
-/// The registrations of the parts the MCP tools reach, as Program makes them (PostgreSQL as the engine).
+/// The registrations of the parts the MCP tools reach, as Program makes them for a run without the
+/// designer window (PostgreSQL as the engine).
 /// </summary>
 internal static class McpTestServices
 {
     public static void AddPartsTheMcpToolsReach(this IServiceCollection services)
     {
+        services.AddSingleton(new McpStartupContext { IsConsoleRun = true });
         services.AddDapperDependencies();
         services.AddDatatypeSystemContractsDependencies();
         services.AddDataContractsDependencies();
@@ -59,7 +61,6 @@ public class McpHostTests
     private static (ServiceProvider Provider, string Endpoint) StartHost(Action<McpOptions> configure = null)
     {
         var services = new ServiceCollection();
-        services.AddSingleton(new McpStartupContext { IsConsoleRun = true });
         services.AddPartsTheMcpToolsReach();
         services.AddCodeCruiserDependencies();
         var provider = services.BuildServiceProvider();
