@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
+using SolveLix.CodeCruiser.Data.Contracts.DataQueries;
+using SolveLix.CodeCruiser.Data.Contracts.ExternalSourceDataObjects;
 using SolveLix.DatatypeSystem.Contracts;
 
 namespace SolveLix.CodeCruiser.Data.Contracts.Types;
@@ -39,4 +41,35 @@ public static class DataTypeManagerExtensions
     /// null for a member of any other type.
     /// </summary>
     public static IEntity ResolveMemberTypeEntity(this IDataTypeManager manager, ITyped member) => (manager.GetDataType(member) as IEntityDataType)?.Entity;
+
+    /// <summary>
+    /// Class of the descriptor's type, told by the kind of the type and the handle's nullability.
+    /// </summary>
+    public static DataTypeClasses GetDataTypeClass(this DataTypeDescriptor descriptor)
+    {
+        var nullable = descriptor.Handle.IsNullable;
+        return descriptor.Type switch
+        {
+            VoidDataType => DataTypeClasses.Void,
+            ReportType => DataTypeClasses.Report,
+            AdvDataType => DataTypeClasses.Advanced,
+            FileDataType file => file.Guid == DataTypeGuids.FileLink ? DataTypeClasses.FileLink : DataTypeClasses.FileData,
+            ClrDataType clr => clr.Guid == DataTypeGuids.Object ? DataTypeClasses.Object : nullable ? DataTypeClasses.PrimitiveNullable : DataTypeClasses.Primitive,
+            EnumDataType => nullable ? DataTypeClasses.EnumNullable : DataTypeClasses.Enum,
+            CustomDataType => nullable ? DataTypeClasses.CustomNullable : DataTypeClasses.Custom,
+            IEntityKeyDataType key => key.Entity switch
+            {
+                IExternalSourceDataObject => nullable ? DataTypeClasses.ExternalSourceDataObjectKeyNullable : DataTypeClasses.ExternalSourceDataObjectKey,
+                IDataQuery => nullable ? DataTypeClasses.DataQueryKeyNullable : DataTypeClasses.DataQueryKey,
+                _ => nullable ? DataTypeClasses.DataObjectKeyNullable : DataTypeClasses.DataObjectKey
+            },
+            IEntityDataType entity => entity.Entity switch
+            {
+                IExternalSourceDataObject => DataTypeClasses.ExternalSourceDataObject,
+                IDataQuery => DataTypeClasses.DataQuery,
+                _ => DataTypeClasses.DataObject
+            },
+            _ => DataTypeClasses.None
+        };
+    }
 }

@@ -24,30 +24,27 @@ namespace SolveLix.CodeCruiser.Windows.v2.Converters
 		}
 
 		/// <summary>
-		/// Single and collection variants of a class share one icon. Unlisted classes return null,
+		/// Nullable and non-nullable variants of a class share one icon. Unlisted classes return null,
 		/// which is still passed to Types.GetFullName.
 		/// </summary>
 		private static string GetImage(DataTypeDescriptor descriptor)
 		{
 			switch (descriptor.GetDataTypeClass())
 			{
-				case DataTypeClasses.SystemSimple:
-				case DataTypeClasses.SystemComplex:
-				case DataTypeClasses.SimpleTypeSetup:
-				case DataTypeClasses.ComplexTypeSetup:
-				case DataTypeClasses.Structure:
+				case DataTypeClasses.Primitive:
+				case DataTypeClasses.PrimitiveNullable:
+				case DataTypeClasses.Object:
+				case DataTypeClasses.Advanced:
+				case DataTypeClasses.Void:
 					return "data-type-system";
 
-				case DataTypeClasses.Object:
-				case DataTypeClasses.ObjectCollection:
+				case DataTypeClasses.DataObject:
 					return "data-type-data-object";
 
-				case DataTypeClasses.ObjectExternalSource:
-				case DataTypeClasses.ObjectExternalSourceCollection:
+				case DataTypeClasses.ExternalSourceDataObject:
 					return "data-type-data-object-external-source";
 
-				case DataTypeClasses.Query:
-				case DataTypeClasses.QueryCollection:
+				case DataTypeClasses.DataQuery:
 					return "data-type-data-query";
 
 				case DataTypeClasses.FileData:
@@ -57,21 +54,22 @@ namespace SolveLix.CodeCruiser.Windows.v2.Converters
 					return "data-type-file-link";
 
 				case DataTypeClasses.Enum:
-				case DataTypeClasses.FixedList:
+				case DataTypeClasses.EnumNullable:
 					return "data-type-enum";
 
-				case DataTypeClasses.EntityKey:
-				case DataTypeClasses.EntityKeyCollection:
-				case DataTypeClasses.EntityKeyList:
-				// FixedListItem shares the entity-key icon, while FixedList shares the enum icon.
-				case DataTypeClasses.FixedListItem:
+				case DataTypeClasses.DataObjectKey:
+				case DataTypeClasses.DataQueryKey:
+				case DataTypeClasses.ExternalSourceDataObjectKey:
+				case DataTypeClasses.DataObjectKeyNullable:
+				case DataTypeClasses.DataQueryKeyNullable:
+				case DataTypeClasses.ExternalSourceDataObjectKeyNullable:
 					return "data-type-entity-key";
 
 				case DataTypeClasses.Report:
 					return "data-type-report";
 
-				case DataTypeClasses.Static:
-				case DataTypeClasses.StaticCollection:
+				case DataTypeClasses.Custom:
+				case DataTypeClasses.CustomNullable:
 					return "data-type-custom";
 
 				default:

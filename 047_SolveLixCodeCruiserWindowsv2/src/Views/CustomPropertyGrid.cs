@@ -461,6 +461,17 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views
             return GetCodeTemplate<T, TAttr>(attr, autobind, _ => dependencyProperty, initControl, readOnly, out template);
         }
 
+        /// <summary>
+        /// Builds the editor of type T when the attribute is a TAttr; otherwise gives no template.
+        /// </summary>
+        private bool GetCodeTemplate<T, TAttr>(GUIEditorAttribute attr, AutoBindContext autobind,
+            Func<TAttr, DependencyProperty> valuePropertyFunc, Action<TAttr, AutoBindContext, FrameworkElementFactory> initControl, bool readOnly,
+            out DataTemplate template) where T : FrameworkElement where TAttr : GUICodeEditorAttribute
+        {
+            template = attr is TAttr typedAttr ? CreateTemplate<T, TAttr>(typedAttr, autobind, valuePropertyFunc, readOnly, initControl) : null;
+            return template != null;
+        }
+
         private DataTemplate CreateTemplate<T, TAttr>(TAttr attr, AutoBindContext autobind, Func<TAttr, DependencyProperty> valuePropertyFunc, bool readOnly, Action<TAttr, AutoBindContext, FrameworkElementFactory> initControl = null) where T : FrameworkElement where TAttr : GUICodeEditorAttribute
         {
             // The value property is chosen per attribute, for example SelectedValue instead of

@@ -116,7 +116,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views.Solution.Screen
                 case SplitContainerPanel.Panel2:
                     view.Splitter.Direction = GridExpanderDirection.Down;
                     break;
-                case SplitContainerPanel.Both:
+                case SplitContainerPanel.None:
                     view.Splitter.Direction = GridExpanderDirection.Left;
                     break;
                 default:
