@@ -60,7 +60,7 @@ namespace SolveLix.CodeCruiser.Services
                 // Only non-system entities that are not plain data entities get a query named
                 // "<Entity>Query". An existing query with that name is kept and only topped up
                 // below.
-                if (item.DomainType != DomainEntityType.DataEntity && !item.IsSystem)
+                if (item.DomainType != DomainEntityType.Unknown && !item.IsSystem)
                 {
                     queryName = item.Name + "Query";
                     if (module.DataQueries.All(dq => dq.Name != queryName))
@@ -85,13 +85,13 @@ namespace SolveLix.CodeCruiser.Services
                             foreach (INavigationDataObjectProperty prop in item.GetNavigationProperties())
                             {
                                 var pt = prop.Relation.ParentEntity;
-                                if (pt?.DomainType == DomainEntityType.LookUpEntity
+                                if (pt?.DomainType == DomainEntityType.Dictionary
                                     && !pt.IsSystem)
                                 {
                                     // Only the first DisplayText field of the lookup parent is
                                     // used. A lookup without one contributes no column.
                                     IPlainDataObjectProperty prop1 = prop.Relation.ParentEntity.GetPlainProperties()
-                                        .FirstOrDefault(p => p.DomainType == DomainFieldType.DisplayText);
+                                        .FirstOrDefault(p => p.DomainType == DomainFieldType.DisplayName);
 
                                     if (prop1 != null)
                                     {
@@ -161,7 +161,7 @@ namespace SolveLix.CodeCruiser.Services
             {
                 // Wizards are matched only by the name "<Entity>Wizard". An existing wizard is
                 // never updated, so fields added to the entity later do not reach it.
-                if (dataObject.DomainType != DomainEntityType.DataEntity
+                if (dataObject.DomainType != DomainEntityType.Unknown
                     && !dataObject.IsSystem
                     && !module.Wizards.Any(wiz => wiz.Name == dataObject.Name + "Wizard"))
                 {
@@ -251,13 +251,13 @@ namespace SolveLix.CodeCruiser.Services
             foreach (DataQuery dataQuery in module.DataQueries.ToList())
             {
                 var dataSource = dataQuery.PrimaryEntity;
-                if (dataSource.DomainType != DomainEntityType.DataEntity
+                if (dataSource.DomainType != DomainEntityType.Unknown
                     && !dataSource.IsSystem)
                 {
                     // Screens are only generated for master and lookup entities; other non-data
                     // entities get a query and a wizard but no screen.
-                    if (dataSource.DomainType == DomainEntityType.MasterEntity
-                        || dataSource.DomainType == DomainEntityType.LookUpEntity)
+                    if (dataSource.DomainType == DomainEntityType.Entity
+                        || dataSource.DomainType == DomainEntityType.Dictionary)
                     {
                         string screenName = dataSource.Name;
                         string screenDisplayName = dataSource.DisplayName;
@@ -423,9 +423,9 @@ namespace SolveLix.CodeCruiser.Services
             // Add missing displayable columns from the DataQuery fields
             // Skip Id columns and technical/non-displayable fields
             foreach (var field in dataSource.GetDomainFields()
-                .Where(f => f.DomainType is DomainFieldType.Description or DomainFieldType.DisplayText))
+                .Where(f => f.DomainType is DomainFieldType.Primary or DomainFieldType.DisplayName))
             {
-                // Grids only gain Description and DisplayText fields whose names do not contain
+                // Grids only gain Primary and DisplayName fields whose names do not contain
                 // "Id". Existing columns are never removed or reordered, and a field is skipped
                 // when a column with the same property name is already present.
                 if (field.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) < 0
@@ -442,11 +442,11 @@ namespace SolveLix.CodeCruiser.Services
         private void SyncDetailsScreenBlock(DetailsScreenBlock detailsBlock, IDataSource dataSource)
         {
             // Add missing displayable fields from the DataQuery fields
-            // Only include actual column/property fields with DomainType == Default
+            // Only include actual column/property fields with DomainType == Secondary (the default)
             foreach (var field in dataSource.GetDomainFields()
-                .Where(f => f.DomainType == DomainFieldType.Default))
+                .Where(f => f.DomainType == DomainFieldType.Secondary))
             {
-                // Details blocks gain only Default-type fields without "Id" in their name. Each
+                // Details blocks gain only Secondary (default) fields without "Id" in their name. Each
                 // new field uses a stand-alone label appearance, and the layout is then rebuilt so
                 // the appended fields are placed.
                 if (field.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) < 0

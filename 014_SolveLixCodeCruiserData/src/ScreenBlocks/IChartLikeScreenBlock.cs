@@ -8,7 +8,7 @@ namespace SolveLix.CodeCruiser.Data.ScreenBlocks
     /// </summary>
     public interface IChartLikeScreenBlock : IScreenBlock
     {
-        string DisplayName { get; }
+        string DisplayName { get; set; }
 
         ChartTypes ChartType { get; set; }
 

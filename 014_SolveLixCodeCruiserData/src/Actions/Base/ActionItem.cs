@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using System.Text.Json.Serialization;
 using SolveLix.CodeCruiser.Data.Contracts.Actions;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
@@ -23,6 +24,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Base
         protected ActionItem(ActionItem origin, ICloneContext context) : base(origin)
         {
             _displayName = origin._displayName;
+            Description = origin.Description;
             Position = origin.Position;
             ToolbarAlligement = origin.ToolbarAlligement;
         }
@@ -42,6 +44,11 @@ namespace SolveLix.CodeCruiser.Data.Actions.Base
             get => string.IsNullOrEmpty(_displayName) ? Name : _displayName;
             set => _displayName = value == Name ? null : value;
         }
+
+        [JsonPropertyName("description")]
+        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        [field: OptionalField]
+        public string Description { get; set; }
 
         [JsonIgnore]
         public abstract WorkActionItemType Type { get; }
