@@ -169,6 +169,18 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
             return property?.GetFormat(manager);
         }
 
+        /// <summary>
+        /// A query can sort by a single-valued path to a plain value: not a collection, a file or an
+        /// object.
+        /// </summary>
+        public bool AllowSorting(IDataTypeManager manager)
+        {
+            if (IsSelectMany)
+                return false;
+            var dataType = GetDataType(manager);
+            return !dataType.IsEmpty && !dataType.IsCollection && !dataType.IsFileData() && !dataType.IsFileLink() && !dataType.IsObject();
+        }
+
         public void SetDefaultName()
         {
             // Path segments are joined with "_"; with no path the name becomes null.

@@ -63,6 +63,19 @@ namespace SolveLix.CodeCruiser.Data.Screens
 
         string IDisplayedObject.GetDefaultDisplayName() => Name;
 
+        /// <summary>
+        /// A copy for the tree's copy and paste: the group's settings and its screens, cloned in one
+        /// context so links between the screens point at the copies.
+        /// </summary>
+        public ScreenGroup Clone()
+        {
+            var context = new CloneContext();
+            var clone = new ScreenGroup { Name = Name, _displayName = _displayName, Description = Description, _color = (byte[])_color?.Clone() };
+            foreach (var screen in Screens)
+                clone.Screens.Add((Screen)screen.Clone(context));
+            return clone;
+        }
+
         void ICustomJsonSerializable<Module>.BeforeJsonSerialization(Module context)
         {
             foreach (ICustomJsonSerializable<Module> screen in Screens)

@@ -28,4 +28,9 @@ public sealed class WorkflowConditionRule : NotifyObject
 		get => _value;
 		set { _value = value; OnPropertyChanged(); }
 	}
+
+	/// <summary>
+	/// The rule as read in a condition's description, e.g. "a равно 1".
+	/// </summary>
+	public string Summary => $"{Member} {WorkflowConditionFormat.OperatorDisplayName(Operator)} {Value}".TrimEnd();
 }
