@@ -25,5 +25,17 @@ namespace SolveLix.Common
                 if (!used.Contains(candidate)) return candidate;
             }
         }
+
+        /// <summary>
+        /// The first index from 1 up that, added to the base name ("Step" gives "Step1"), makes a
+        /// name no existing name equals (ignoring case).
+        /// </summary>
+        public static int SearchUniqueIndex(IEnumerable<string> existingNames, string baseName)
+        {
+            var used = new HashSet<string>((existingNames ?? Enumerable.Empty<string>()).Where(n => n != null), StringComparer.OrdinalIgnoreCase);
+            var index = 1;
+            while (used.Contains(baseName + index)) index++;
+            return index;
+        }
     }
 }
