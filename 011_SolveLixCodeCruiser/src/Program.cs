@@ -1,7 +1,11 @@
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Export.Runner;
 using SolveLix.CodeCruiser.Mcp;
+using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Windows.v2.WpfSplashScreen.Helpers;
+using SolveLix.Common.CSharp;
 
 namespace SolveLix.CodeCruiser;
 
@@ -14,13 +18,21 @@ public static class Program
     [STAThread]
     public static int Main(string[] args)
     {
+        // Before anything loads Microsoft.Build (the build service, the change tracker's patchers).
+        MicrosoftBuildEngine.Prepare();
         var isConsoleRun = args.Any(a => a.StartsWith('-'));
         var splash = isConsoleRun ? null : SplashHelper.ShowSplashScreen();
 
         var services = new ServiceCollection();
         services.AddSingleton(new McpStartupContext { IsConsoleRun = isConsoleRun });
         services.AddDependencies();
+        // The export modules found beside the program register their services before the provider
+        // is built, and are initialized from it.
+        var configuration = (IConfiguration)services.Last(d => d.ServiceType == typeof(IConfiguration)).ImplementationInstance;
+        var exportModules = new ExportModuleManagerInit(services, new EnvironmentService());
+        exportModules.ConfigureModules(isConsoleRun, configuration.GetSection("ExportModules"));
         using var provider = services.BuildServiceProvider();
+        exportModules.InitializeModules(provider);
 
         if (isConsoleRun)
         {

@@ -16,7 +16,7 @@ public class RemoteExportTests
 {
     // The export module manager finds and configures the module as the program does; the
     // ExportModules:Remote:Url setting points it at the local stand-in.
-    [Fact(Skip = "until 032's RemoteExportModule compiles (waits on 033 Enumerations)")]
+    [Fact]
     public void RemoteExportChecksTheSignInOnTheConfiguredService()
     {
         CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
