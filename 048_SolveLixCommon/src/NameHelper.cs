@@ -14,7 +14,7 @@ namespace SolveLix.Common
         public static string GenerateUniqueName(this IEnumerable<string> existingNames, string name, bool tryNameFirst = true,
             Func<string, int, string> combine = null)
         {
-            var used = new HashSet<string>((existingNames ?? Enumerable.Empty<string>()).Where(n => n != null), StringComparer.OrdinalIgnoreCase);
+            var used = UsedNames(existingNames);
             name ??= string.Empty;
             if (tryNameFirst && !used.Contains(name)) return name;
 
@@ -32,10 +32,13 @@ namespace SolveLix.Common
         /// </summary>
         public static int SearchUniqueIndex(IEnumerable<string> existingNames, string baseName)
         {
-            var used = new HashSet<string>((existingNames ?? Enumerable.Empty<string>()).Where(n => n != null), StringComparer.OrdinalIgnoreCase);
+            var used = UsedNames(existingNames);
             var index = 1;
             while (used.Contains(baseName + index)) index++;
             return index;
         }
+
+        private static HashSet<string> UsedNames(IEnumerable<string> existingNames) =>
+            new HashSet<string>((existingNames ?? Enumerable.Empty<string>()).Where(n => n != null), StringComparer.OrdinalIgnoreCase);
     }
 }
