@@ -1,4 +1,4 @@
-using System.Reflection;
+using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
 using SolveLix.CodeCruiser.Compare;
@@ -86,13 +86,7 @@ public sealed class ImportWizardTests : IDisposable
         services.AddCodeCruiserViewModelsContractsDependencies();
         services.AddCodeCruiserViewModelsDatabasePostgreSQLDependencies();
         services.AddCodeCruiserViewModelsDependencies();
-        // The desktop's windows and commands (WPF) are not here.
-        services.AddSingleton<IWindowsService, Windows>();
-        services.AddSingleton<ICommandFactory, Commands>();
-        services.AddSingleton(Absent<IOpenDialogService>());
-        services.AddSingleton(Absent<IDomainImportService>());
-        services.AddSingleton(Absent<SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs.ICodeCruiserDialogCommands>());
-        services.AddSingleton(Absent<SolveLix.Services.Contracts.ISignInService>());
+        services.AddDesktopStandIns();
         return services.BuildServiceProvider();
     }
 
@@ -130,30 +124,5 @@ public sealed class ImportWizardTests : IDisposable
         var module = wizard.Context.GetResult().Module;
         Assert.Equal("Shop", wizard.Context.GetResult().Name);
         Assert.Equal(["Customer", "OrderLine"], module.DataObjects.Select(o => o.Name).Order());
-    }
-
-    /// <summary>
-    /// A desktop service the wizard takes but this run never calls.
-    /// </summary>
-    private static T Absent<T>() where T : class => DispatchProxy.Create<T, AbsentProxy>();
-
-    public class AbsentProxy : DispatchProxy
-    {
-        protected override object Invoke(MethodInfo method, object[] args) => throw new NotSupportedException(method.Name);
-    }
-
-    private sealed class Windows : IWindowsService
-    {
-        public DialogResult ShowDialog(object viewModel) => throw new NotSupportedException();
-        public bool ShowConfirm(string message, string caption) => throw new NotSupportedException(message);
-        public void ShowMessage(string message, string caption) { }
-        public void ShowWarning(string message, string caption) => throw new NotSupportedException(message);
-        public void ShowError(string message, string caption = null) => throw new InvalidOperationException(message);
-    }
-
-    private sealed class Commands : ICommandFactory
-    {
-        public ICustomCommand CreateCommand(string name, Action execute, Func<bool> canExecute = null, string image = null, object displayName = null) => null;
-        public ICustomCommand CreateCommand<T>(string name, Action<T> execute, Func<T, bool> canExecute = null) => null;
     }
 }

@@ -1,0 +1,52 @@
+using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
+using SolveLix.CodeCruiser.ViewModels.Services.Import;
+using SolveLix.Services.Contracts;
+using SolveLix.Services.Contracts.Commands;
+using SolveLix.Services.Contracts.Windows;
+
+namespace CodeCruiser.Tests.Desktop;
+
+/// <summary>
+/// The desktop's windows, dialogs and commands (WPF), which the view models take but a run
+/// without a window does not show.
+/// </summary>
+internal static class DesktopStandIns
+{
+    public static IServiceCollection AddDesktopStandIns(this IServiceCollection services)
+    {
+        services.AddSingleton<IWindowsService, Windows>();
+        services.AddSingleton<ICommandFactory, Commands>();
+        services.AddSingleton(Absent<IOpenDialogService>());
+        services.AddSingleton(Absent<IDomainImportService>());
+        services.AddSingleton(Absent<ICodeCruiserDialogCommands>());
+        services.AddSingleton(Absent<ISignInService>());
+        return services;
+    }
+
+    /// <summary>
+    /// A desktop service the view models take but this run never calls.
+    /// </summary>
+    public static T Absent<T>() where T : class => DispatchProxy.Create<T, AbsentProxy>();
+
+    public class AbsentProxy : DispatchProxy
+    {
+        protected override object Invoke(MethodInfo method, object[] args) => throw new NotSupportedException(method.Name);
+    }
+
+    private sealed class Windows : IWindowsService
+    {
+        public DialogResult ShowDialog(object viewModel) => throw new NotSupportedException();
+        public bool ShowConfirm(string message, string caption) => throw new NotSupportedException(message);
+        public void ShowMessage(string message, string caption) { }
+        public void ShowWarning(string message, string caption) => throw new NotSupportedException(message);
+        public void ShowError(string message, string caption = null) => throw new InvalidOperationException(message);
+    }
+
+    private sealed class Commands : ICommandFactory
+    {
+        public ICustomCommand CreateCommand(string name, Action execute, Func<bool> canExecute = null, string image = null, object displayName = null) => null;
+        public ICustomCommand CreateCommand<T>(string name, Action<T> execute, Func<T, bool> canExecute = null) => null;
+    }
+}
