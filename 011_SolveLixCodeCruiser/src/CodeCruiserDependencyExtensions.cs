@@ -6,6 +6,7 @@ using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Authoring;
 using SolveLix.CodeCruiser.Mcp.Headless;
+using SolveLix.CodeCruiser.Mcp.Tools;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.AiChat;
 using SolveLix.CodeCruiser.Services.Contracts.Configuration;
@@ -54,6 +55,12 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<CodeCruiserAuthoringService>();
         services.AddSingleton<IMcpPendingMutationFinalizer>(sp => sp.GetRequiredService<CodeCruiserAuthoringService>());
         services.AddSingleton(sp => new Lazy<IMcpPendingMutationFinalizer>(sp.GetRequiredService<IMcpPendingMutationFinalizer>));
+        services.AddSingleton<IMcpToolGroup, ProjectTools>();
+        services.AddSingleton<IMcpToolGroup, QueryTools>();
+        services.AddSingleton<IMcpToolGroup, ActionTools>();
+        services.AddSingleton<IMcpToolGroup, PermissionTools>();
+        services.AddSingleton<IMcpToolGroup, ScreenTools>();
+        services.AddSingleton<IMcpToolGroup, ArtifactTools>();
 
         // The export modules that Configure accepted are registered under IExportModule.
         services.AddSingleton<ExportModuleManager>();

@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
+using CodeCruiser.Tests.Mcp;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser;
 using SolveLix.CodeCruiser.Mcp.Tools;
@@ -65,6 +66,7 @@ public class AiChatOrchestratorTests
 
         var tools = new EntityTools();
         var services = new ServiceCollection();
+        services.AddPartsTheMcpToolsReach();
         services.AddCodeCruiserDependencies();
         services.AddSingleton<IMcpToolGroup>(tools);
         services.AddSingleton(new AiServiceOptions { ProviderProfileId = "custom", Endpoint = $"http://127.0.0.1:{port}/v1", Model = "test-model" });

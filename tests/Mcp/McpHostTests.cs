@@ -2,19 +2,24 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
+using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Data.Legacy;
 using SolveLix.CodeCruiser.Database.Contracts;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Mcp;
+using SolveLix.CodeCruiser.Mcp.Headless;
 using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Validation;
 using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.Common;
 using SolveLix.Dapper;
+using SolveLix.ViewModels;
+using SolveLix.ViewModels.Services;
 using SolveLix.Windows;
 using SolveLix.Data;
 using SolveLix.Data.Contracts;
@@ -49,6 +54,14 @@ internal static class McpTestServices
         services.AddCodeCruiserServicesContractsDependencies();
         services.AddCommonDependencies();
         services.AddWindowsDependencies();
+        services.AddCodeCruiserDataLegacyDependencies();
+        services.AddCodeCruiserServicesDependencies();
+        services.AddViewModelsDependencies();
+        services.AddCodeCruiserViewModelsDependencies();
+        services.AddDesktopStandIns();
+        // The designer's solution map builds its tree of WPF view models; without the window the
+        // tools look tree items up in the program's headless resolver.
+        services.AddSingleton<ITreeItemViewModelResolver, HeadlessTreeItemViewModelResolver>();
     }
 }
 
@@ -146,7 +159,7 @@ public class McpHostTests
         Assert.Equal(HttpStatusCode.OK, (await Post(client, endpoint, ping, "secret")).StatusCode);
     }
 
-    [Fact(Skip = "the tool groups need ISolutionManager (036 AddCodeCruiserServicesDependencies) and IDomainGenerationService (040 AddCodeCruiserViewModelsDependencies), both NotYetCompiling: add the two calls to AddPartsTheMcpToolsReach and the IMcpToolGroup registrations to AddCodeCruiserDependencies")]
+    [Fact]
     public async Task ProjectIsCreatedOpenedValidatedAndChangedThroughTools()
     {
         using var folder = new TempFolder();
