@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.ViewModels.Build;
 using SolveLix.CodeCruiser.ViewModels.Data;
@@ -257,6 +258,9 @@ namespace SolveLix.CodeCruiser.ViewModels
             services.AddSingleton(p => p.GetRequiredService<ITreeViewModelFactory<SolutionMapViewModel>>().Create());
             services.AddSingleton<ITreeItemViewModelResolver>(p => p.GetRequiredService<SolutionMapViewModel>());
             services.AddSingleton<SolutionService>();
+            services.AddSingleton<IViewModelSolutionService>(p => p.GetRequiredService<SolutionService>());
+            services.AddSingleton<IViewModelSolutionServiceContext>(p => p.GetRequiredService<SolutionService>());
+            services.AddSingleton<ISolutionService>(p => p.GetRequiredService<SolutionService>());
             services.AddSingleton<WorkspaceViewModel>();
             services.AddSingleton<IWorkspaceViewModel>(p => p.GetRequiredService<WorkspaceViewModel>());
             services.AddSingleton<PropertiesExplorerViewModel>();

@@ -16,6 +16,7 @@ using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Validation;
 using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.Common;
 using SolveLix.Dapper;
 using SolveLix.ViewModels;
@@ -59,9 +60,11 @@ internal static class McpTestServices
         services.AddViewModelsDependencies();
         services.AddCodeCruiserViewModelsDependencies();
         services.AddDesktopStandIns();
-        // The designer's solution map builds its tree of WPF view models; without the window the
-        // tools look tree items up in the program's headless resolver.
+        // The designer's solution service and solution map are WPF view models; without the window
+        // the tools work through the program's headless solution service and resolver.
         services.AddSingleton<ITreeItemViewModelResolver, HeadlessTreeItemViewModelResolver>();
+        services.AddSingleton<IViewModelSolutionServiceContext, HeadlessViewModelSolutionService>();
+        services.AddSingleton<ISolutionService>(sp => sp.GetRequiredService<IViewModelSolutionServiceContext>());
     }
 }
 
