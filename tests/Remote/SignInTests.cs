@@ -1,25 +1,56 @@
 using System.Globalization;
 using BusinessFramework.Client.Contracts.Connection;
+using CodeCruiser.Tests.Desktop;
+using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using RemoteService;
+using SolveLix.CodeCruiser.Export;
+using SolveLix.CodeCruiser.ExportModule.Remote.Services;
+using SolveLix.CodeCruiser.Services.Contracts.Environment;
+using SolveLix.CodeCruiser.Services.Contracts.Settings;
+using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.Services.Contracts;
 
 namespace CodeCruiser.Tests.Remote;
 
 public class SignInTests
 {
-    // The Remote module's server registrations (its DependencyInjectionConfig passes options.Url)
-    // against the local stand-in; the session authenticates as RemoteExportModule.CheckPreRequirements does.
-    [Theory]
-    [InlineData("secret", true)]
-    [InlineData("wrong", false)]
-    public void SignInChecksThePassword(string password, bool signedIn)
+    // The program's SettingsService reads SettingsMetadata (WPF-bound) when it is made, and no
+    // DispatchProxy of this interface loads without WPF; the calls checked here read no settings.
+    private sealed class NoSettings : ISettingsService
+    {
+        public SettingsMetadata Common => throw new NotSupportedException();
+        public SignInMetadata SignIn => throw new NotSupportedException();
+        public event EventHandler? SettingsChanged { add { } remove { } }
+        public void Save() => throw new NotSupportedException();
+        public T GetSettingsData<T>() where T : ISettingsData, new() => throw new NotSupportedException();
+        public void ResetToDefault<T>() where T : ISettingsData, new() => throw new NotSupportedException();
+        public void SaveSettings<T>(T settings) where T : ISettingsData => throw new NotSupportedException();
+    }
+
+    // The sign-in service the Remote module registers, on the session it holds, against the local
+    // stand-in. Its sign-in dialog and saved settings are WPF-bound and not called here.
+    [Fact]
+    public void TheTariffStatusReadsUnpaidUntilATariffIsGranted()
     {
         CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
-        using var host = RemoteServiceHost.Start(0, new RemoteServiceOptions { Login = "user", Password = "secret", Email = "user@example.org" });
+        using var host = RemoteServiceHost.Start(0, new RemoteServiceOptions { Login = "user", Password = "secret" });
+        var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["ExportModules:Remote:Url"] = host.Url }).Build();
         var services = new ServiceCollection();
         services.AddLogging();
-        SolveLix.CodeCruiser.Service.Client.ServerServices.DependencyInjectionConfig.Configure(services, _ => host.Url, _ => "client", _ => "secret", _ => 30, true);
-        using var scope = services.BuildServiceProvider().CreateScope();
-        Assert.Equal(signedIn, scope.ServiceProvider.GetRequiredService<ISession>().Authenticate("user", password, out _));
+        services.AddDesktopStandIns();
+        services.AddSingleton<ISettingsService, NoSettings>();
+        services.AddCodeCruiserViewModelsDependencies();
+        new ExportModuleManagerInit(services, new EnvironmentService()).ConfigureModules(true, configuration.GetSection("ExportModules"));
+        using var provider = services.BuildServiceProvider();
+        var signIn = (SignInService)provider.GetRequiredService<ISignInService>();
+        Assert.False(signIn.TryGetTariffStatus(out _));
+        Assert.True(provider.GetRequiredService<ISession>().Authenticate("user", "secret", out _));
+
+        Assert.True(signIn.TryGetTariffStatus(out var status));
+        Assert.False(status.CanExportRemote);
+        Assert.Equal(string.Empty, status.TariffName);
+        host.GrantTariff("Pro", 100);
+        Assert.True(signIn.TryGetTariffStatus(out status) && status.CanExportRemote);
     }
 }
