@@ -29,9 +29,6 @@ using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.Wizards;
 
-// The import wizard leaves its objects empty while another import runs in the same process at the same time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace CodeCruiser.Tests.ViewModels;
 
 /// <summary>

@@ -23,8 +23,8 @@ public sealed class ImportWizardViewModel : CodeCruiserWizardViewModel<ImportWiz
     protected override bool CanLeaveOK()
     {
         // OK is never allowed while the current page is a step-by-step page, whatever the base
-        // class says.
-        return !CurrentPage.ViewModel.StepByStepPage && base.CanLeaveOK();
+        // class says, nor while the page itself refuses to be left (its import still running).
+        return !CurrentPage.ViewModel.StepByStepPage && CurrentPage.ViewModel.CanLeave(WizardNavigation.OK) && base.CanLeaveOK();
     }
 
     protected override bool Close(WizardNavigation complete)
