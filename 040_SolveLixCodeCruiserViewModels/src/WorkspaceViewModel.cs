@@ -1,9 +1,15 @@
 using System;
+using System.Collections.Generic;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
+using SolveLix.CodeCruiser.Services.Contracts.Validation;
 using SolveLix.CodeCruiser.ViewModels.Build;
 using SolveLix.CodeCruiser.ViewModels.Common;
+using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data;
+using SolveLix.CodeCruiser.ViewModels.Data.Settings;
+using SolveLix.CodeCruiser.ViewModels.Dialogs;
 using SolveLix.Services.Contracts;
+using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels;
 
@@ -11,13 +17,21 @@ namespace SolveLix.CodeCruiser.ViewModels
 {
     /// <summary>
     /// The main window's DataContext: the solution, its tree, the property, dependency and
-    /// validation panes and the AI chat.
+    /// validation panes, the AI chat and the View and Build menus.
     /// </summary>
     public sealed class WorkspaceViewModel : NotifyObject, IWorkspaceViewModel
     {
         private readonly ISettingsService _settingsService;
         private readonly ISignInService _signInService;
         private readonly Lazy<AiChatViewModel> _aiChat;
+        private readonly IWindowsService _windowsService;
+        private readonly IValidationService _validationService;
+        private readonly IExportAndBuildViewModelFactory _exportFactory;
+        private readonly ISolutionExportSettingsService _exportSettingsService;
+        private readonly IExtractCustomCodeConfirmationDialogViewModelFactory _extractConfirmationFactory;
+        private readonly IExtractCustomCodeDialogViewModelFactory _extractFactory;
+        private readonly ISettingsViewModelFactory _settingsFactory;
+        private readonly ICodeCruiserDialogCommands _dialogCommands;
 
         public WorkspaceViewModel(SolutionService solutionService,
                                   SolutionMapViewModel documentMap,
@@ -26,7 +40,16 @@ namespace SolveLix.CodeCruiser.ViewModels
                                   ValidationViewModel validation,
                                   IAiChatViewModelFactory aiChatFactory,
                                   ISettingsService settingsService,
-                                  ISignInService signInService)
+                                  ISignInService signInService,
+                                  ICommandFactory commandFactory,
+                                  IWindowsService windowsService,
+                                  IValidationService validationService,
+                                  IExportAndBuildViewModelFactory exportFactory,
+                                  ISolutionExportSettingsService exportSettingsService,
+                                  IExtractCustomCodeConfirmationDialogViewModelFactory extractConfirmationFactory,
+                                  IExtractCustomCodeDialogViewModelFactory extractFactory,
+                                  ISettingsViewModelFactory settingsFactory,
+                                  ICodeCruiserDialogCommands dialogCommands)
         {
             SolutionService = solutionService;
             DocumentMapManager = documentMap;
@@ -37,6 +60,29 @@ namespace SolveLix.CodeCruiser.ViewModels
             _signInService = signInService;
             // The chat is built when its pane first asks for it.
             _aiChat = new Lazy<AiChatViewModel>(aiChatFactory.Create);
+
+            _windowsService = windowsService;
+            _validationService = validationService;
+            _exportFactory = exportFactory;
+            _exportSettingsService = exportSettingsService;
+            _extractConfirmationFactory = extractConfirmationFactory;
+            _extractFactory = extractFactory;
+            _settingsFactory = settingsFactory;
+            _dialogCommands = dialogCommands;
+
+            ViewMenu = new[]
+            {
+                commandFactory.CreateCommand(ConstHelper.MainMenuTools.SettingsCommand, () => _windowsService.ShowDialog(_settingsFactory.Create())),
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(_signInService, _dialogCommands)))
+            };
+            BuildMenu = new[]
+            {
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.Validate, Validate, () => SolutionService.HasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportLocal, () => Export(_exportFactory.CreateExportLocal()), () => SolutionService.HasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportRemote, () => Export(_exportFactory.CreateExportRemote()), () => SolutionService.HasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.Preview, () => Export(_exportFactory.CreatePreview()), () => SolutionService.HasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExtractCustomCode, ExtractCustomCode, () => SolutionService.HasSolution)
+            };
 
             solutionService.AddObserver(DocumentMapManager);
             solutionService.AddObserver(propertiesExplorer);
@@ -54,6 +100,16 @@ namespace SolveLix.CodeCruiser.ViewModels
         public ValidationViewModel Validation { get; }
 
         public AiChatViewModel AiChat => _aiChat.Value;
+
+        /// <summary>
+        /// Settings and plan and usage.
+        /// </summary>
+        public IReadOnlyList<ICustomCommand> ViewMenu { get; }
+
+        /// <summary>
+        /// Validate, export locally or remotely, preview, extract custom code.
+        /// </summary>
+        public IReadOnlyList<ICustomCommand> BuildMenu { get; }
 
         /// <summary>
         /// Set by the main window while it shows this workspace.
@@ -75,6 +131,41 @@ namespace SolveLix.CodeCruiser.ViewModels
         public void SaveSettings()
         {
             _settingsService.Save();
+        }
+
+        private void Validate()
+        {
+            new PreBuilderValidationLogic(_validationService, Validation, SolutionService.Value).Validate(false);
+        }
+
+        /// <summary>
+        /// The export dialog picks the module and its settings; its Export or Preview button runs
+        /// the build dialog on the open solution.
+        /// </summary>
+        private void Export(object exportDialog)
+        {
+            if (_windowsService.ShowDialog(exportDialog) != DialogResult.Yes)
+                return;
+
+            var build = _exportFactory.CreateBuild(SolutionService.Value);
+            _ = build.Start();
+            _windowsService.ShowDialog(build);
+        }
+
+        /// <summary>
+        /// Asks for the export and custom code folders (preset from the export settings), then
+        /// extracts the changes made in the export against its origin.
+        /// </summary>
+        private void ExtractCustomCode()
+        {
+            var settings = _exportSettingsService.LoadSettings();
+            var confirmation = _extractConfirmationFactory.Create(settings.ExportPath, settings.CustomCodePath);
+            if (_windowsService.ShowDialog(confirmation) != DialogResult.OK)
+                return;
+
+            var extract = _extractFactory.Create(confirmation.ExportPath, settings.OriginPath, confirmation.CustomCodePath);
+            extract.Start();
+            _windowsService.ShowDialog(extract);
         }
 
         private void OnSettingsChanged(object sender, EventArgs e)

@@ -20,6 +20,7 @@ namespace Telerik.Windows.Controls
 
     public class RadMenuItem : MenuItem
     {
+        protected override DependencyObject GetContainerForItemOverride() => new RadMenuItem();
     }
 
     /// <summary>The side of its RadDocking a split container is docked to.</summary>
