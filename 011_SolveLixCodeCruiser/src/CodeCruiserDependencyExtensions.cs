@@ -35,7 +35,9 @@ internal static class CodeCruiserDependencyExtensions
 
         services.TryAddSingleton(new McpStartupContext());
         services.AddSingleton(configuration.GetSection("Mcp").Get<McpOptions>() ?? new McpOptions());
-        services.AddSingleton<IMcpRuntimeStatus, McpRuntimeStatus>();
+        services.AddSingleton<McpRuntimeStatus>();
+        services.AddSingleton<IMcpRuntimeStatus>(sp => sp.GetRequiredService<McpRuntimeStatus>());
+        services.AddSingleton<IMcpConnectionDetailsProvider>(sp => sp.GetRequiredService<McpRuntimeStatus>());
         services.AddSingleton<IProjectMutationGate, ProjectMutationGate>();
         services.AddSingleton<CodeCruiserMcpToolRegistry>();
         services.AddSingleton<McpToolExecutor>();

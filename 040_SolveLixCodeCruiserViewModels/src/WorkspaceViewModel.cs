@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
 using SolveLix.CodeCruiser.ViewModels.Build;
@@ -32,6 +33,7 @@ namespace SolveLix.CodeCruiser.ViewModels
         private readonly IExtractCustomCodeDialogViewModelFactory _extractFactory;
         private readonly ISettingsViewModelFactory _settingsFactory;
         private readonly ICodeCruiserDialogCommands _dialogCommands;
+        private readonly IMcpConnectionDetailsProvider _mcpConnection;
 
         public WorkspaceViewModel(SolutionService solutionService,
                                   SolutionMapViewModel documentMap,
@@ -49,7 +51,8 @@ namespace SolveLix.CodeCruiser.ViewModels
                                   IExtractCustomCodeConfirmationDialogViewModelFactory extractConfirmationFactory,
                                   IExtractCustomCodeDialogViewModelFactory extractFactory,
                                   ISettingsViewModelFactory settingsFactory,
-                                  ICodeCruiserDialogCommands dialogCommands)
+                                  ICodeCruiserDialogCommands dialogCommands,
+                                  IMcpConnectionDetailsProvider mcpConnection)
         {
             SolutionService = solutionService;
             DocumentMapManager = documentMap;
@@ -69,11 +72,13 @@ namespace SolveLix.CodeCruiser.ViewModels
             _extractFactory = extractFactory;
             _settingsFactory = settingsFactory;
             _dialogCommands = dialogCommands;
+            _mcpConnection = mcpConnection;
 
             ViewMenu = new[]
             {
                 commandFactory.CreateCommand(ConstHelper.MainMenuTools.SettingsCommand, () => _windowsService.ShowDialog(_settingsFactory.Create())),
-                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(_signInService, _dialogCommands)))
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(_signInService, _dialogCommands))),
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.McpConnection, () => _windowsService.ShowDialog(new McpConnectionDialogViewModel(_dialogCommands, _mcpConnection.GetDetails())))
             };
             BuildMenu = new[]
             {
@@ -102,7 +107,7 @@ namespace SolveLix.CodeCruiser.ViewModels
         public AiChatViewModel AiChat => _aiChat.Value;
 
         /// <summary>
-        /// Settings and plan and usage.
+        /// Settings, plan and usage, MCP connection.
         /// </summary>
         public IReadOnlyList<ICustomCommand> ViewMenu { get; }
 

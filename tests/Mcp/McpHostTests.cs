@@ -14,6 +14,7 @@ using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Headless;
 using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
+using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.Services.Validation;
 using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data;
@@ -142,7 +143,12 @@ public class McpHostTests
         var list = await Post(client, endpoint, "{\"jsonrpc\":\"2.0\",\"id\":\"2\",\"method\":\"tools/list\"}");
         var listJson = JsonDocument.Parse(await list.Content.ReadAsStringAsync()).RootElement;
         Assert.Equal("2", listJson.GetProperty("id").GetString());
-        Assert.Equal(JsonValueKind.Array, listJson.GetProperty("result").GetProperty("tools").ValueKind);
+        var tools = listJson.GetProperty("result").GetProperty("tools");
+
+        // What the MCP connection dialog shows: the host's endpoint, state and tool count.
+        var details = provider.GetRequiredService<IMcpConnectionDetailsProvider>().GetDetails();
+        Assert.Equal((endpoint, "Started", tools.GetArrayLength()), (details.Endpoint, details.State, details.ToolCount));
+        Assert.Contains(endpoint, details.CursorConfigJson);
     }
 
     [Fact]

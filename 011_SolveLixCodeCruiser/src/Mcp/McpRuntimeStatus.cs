@@ -1,3 +1,6 @@
+using System.Text.Json;
+using SolveLix.CodeCruiser.Services.Contracts.Mcp;
+
 namespace SolveLix.CodeCruiser.Mcp;
 
 internal enum McpRuntimeState
@@ -24,9 +27,15 @@ internal interface IMcpRuntimeStatus
     void RecordToolError(string toolName, string message);
 }
 
-internal sealed class McpRuntimeStatus : IMcpRuntimeStatus
+/// <summary>
+/// Also the connection details that the MCP connection dialog shows.
+/// </summary>
+internal sealed class McpRuntimeStatus : IMcpRuntimeStatus, IMcpConnectionDetailsProvider
 {
+    private readonly McpOptions _options;
     private volatile McpRuntimeState _state;
+
+    public McpRuntimeStatus(McpOptions options) => _options = options;
 
     public McpRuntimeState State => _state;
 
@@ -52,4 +61,22 @@ internal sealed class McpRuntimeStatus : IMcpRuntimeStatus
     }
 
     public void RecordToolError(string toolName, string message) => LastError = toolName + ": " + message;
+
+    /// <summary>
+    /// The endpoint the host listens at (the configured one until it starts) and a client
+    /// configuration that points an MCP client at it.
+    /// </summary>
+    public McpConnectionDetails GetDetails()
+    {
+        var endpoint = Endpoint ?? _options.Endpoint;
+        return new McpConnectionDetails
+        {
+            Enabled = _options.Enabled,
+            Endpoint = endpoint,
+            State = State.ToString(),
+            StatusMessage = LastError,
+            ToolCount = ToolCount,
+            CursorConfigJson = JsonSerializer.Serialize(new { mcpServers = new { codecruiser = new { url = endpoint } } }, new JsonSerializerOptions { WriteIndented = true })
+        };
+    }
 }
