@@ -25,7 +25,8 @@ public abstract class SecurityObjectBase : ISecurityObject, IAdditionalDbMapping
             SecurityPermission.Update or SecurityPermission.Delete when
                 checkReadPermission && PrivatePermission.Instance.Equals(GetPermissionHolder(SecurityPermission.Read)?.Permission)
                 => PrivatePermission.Instance,
-            SecurityPermission.Access or SecurityPermission.Create or SecurityPermission.Read or SecurityPermission.Update or SecurityPermission.Delete or SecurityPermission.PrivateToggle =>
+            SecurityPermission.Access or SecurityPermission.Create or SecurityPermission.Read or SecurityPermission.Update or SecurityPermission.Delete or SecurityPermission.PrivateToggle
+                or SecurityPermission.Execute or SecurityPermission.List or SecurityPermission.Options or SecurityPermission.FullAccess or SecurityPermission.NoAccess =>
                 GetPermissionHolder(permission)?.Permission,
             _ => throw new ArgumentOutOfRangeException(nameof(permission), permission, null)
         };

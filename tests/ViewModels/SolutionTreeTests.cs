@@ -1,0 +1,128 @@
+using System.Reflection;
+using CodeCruiser.Tests.Desktop;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
+using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Contracts;
+using SolveLix.CodeCruiser.Data.Contracts.Solution;
+using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Legacy;
+using SolveLix.CodeCruiser.Database.Contracts;
+using SolveLix.CodeCruiser.Database.PostgreSQL;
+using SolveLix.CodeCruiser.Services;
+using SolveLix.CodeCruiser.Services.Contracts;
+using SolveLix.CodeCruiser.Services.Contracts.Settings;
+using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Contracts;
+using SolveLix.CodeCruiser.ViewModels.Data;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
+using SolveLix.CodeCruiser.ViewModels.Database.PostgreSQL;
+using SolveLix.Common;
+using SolveLix.Database;
+using SolveLix.Database.Contracts;
+using SolveLix.Database.PostgreSQL;
+using SolveLix.Database.PostgreSQL.Objects;
+using SolveLix.DatatypeSystem.Contracts;
+using SolveLix.ViewModels;
+using SolveLix.ViewModels.TreeView;
+
+namespace CodeCruiser.Tests.ViewModels;
+
+/// <summary>
+/// The project tree of an opened project, through the view models as the program registers them.
+/// </summary>
+public sealed class SolutionTreeTests
+{
+    private static IServiceProvider Services()
+    {
+        var services = new ServiceCollection();
+        // In the order the program (011) registers them: the CodeCruiser parts, then the shared libraries.
+        services.AddCodeCruiserDataDependencies();
+        services.AddCodeCruiserDataContractsDependencies();
+        services.AddCodeCruiserDataLegacyDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserServicesDependencies();
+        services.AddCodeCruiserServicesContractsDependencies();
+        services.AddCodeCruiserViewModelsDependencies();
+        services.AddCodeCruiserViewModelsContractsDependencies();
+        services.AddCodeCruiserViewModelsDatabasePostgreSQLDependencies();
+        services.AddCommonDependencies();
+        services.AddDatabaseContractsDependencies();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddViewModelsDependencies();
+        services.AddDesktopStandIns();
+        // The real one keeps the main window's state (WPF's WindowState) and cannot load here.
+        services.AddSingleton<ISettingsService, NoSettings>();
+        services.RemoveAll<ITreeViewModelFactoryModule>();
+        services.AddSingleton<ITreeViewModelFactoryModule, TreeModule>();
+        return services.BuildServiceProvider();
+    }
+
+    [Fact(Skip = "blocked by WPF: the map's Solution setter builds the module tree, whose resync reads ModuleViewModel.AdvancedMode, i.e. ISettingsService.Common, a SettingsMetadata holding WPF's WindowState (PresentationFramework), so that getter cannot compile here; with AdvancedMode read as false the test passes")]
+    public void OpenedProject_TreeShowsItsEntityAndField_RenameReachesTheModel()
+    {
+        using var folder = new TempFolder();
+        var services = Services();
+        var manager = services.GetRequiredService<ISolutionManager>();
+        var path = folder.Combine("Shop.project");
+        var settings = services.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings();
+        using (var created = (Solution)manager.CreateNewSolution("Shop", settings))
+        {
+            var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
+            var name = (PlainDataObjectProperty)customer.CreatePlainProperty("FullName");
+            ((PostgreSQLFieldSettings)name.DatabaseMapping).SqlType = "character varying";
+            customer.Properties.Add(name);
+            created.Module.DataObjects.Add(customer);
+            manager.Save(created, path, SerializationType.Json, null);
+        }
+
+        // What the solution service does once its open has reached the UI thread (a WPF
+        // dispatcher): load through the solution manager, then hand the project to the map, its observer.
+        var map = services.GetRequiredService<SolutionMapViewModel>();
+        using var solution = (Solution)manager.Load(path, SerializationType.Json);
+        map.Solution = solution;
+
+        var module = Assert.Single(map.Children.OfType<ModuleViewModel>());
+        var entity = Assert.Single(module.GetDatabaseDataObjects());
+        Assert.Equal("Customer", entity.DisplayName);
+        var field = Assert.Single(entity.Children.Recursive().OfType<PlainDataObjectPropertyViewModel>());
+        Assert.Equal("FullName", field.DisplayName);
+        Assert.Equal(DataTypeGuids.String, field.Properties.Type.Guid);
+        entity.DisplayName = "Client";
+        Assert.Equal("Client", Assert.Single(solution.Module.DataObjects, o => o.Guid == entity.Model.Guid).Name);
+    }
+
+    /// <summary>
+    /// 040's module pairs every tree view model of the assembly with its model, but reading all of
+    /// the assembly's types fails here: its dialogs take WPF's Cursor. This one pairs the types
+    /// that load (no tree view model is among those that don't), through the same helper.
+    /// </summary>
+    private sealed class TreeModule : ITreeViewModelFactoryModule
+    {
+        public void Register(ITreeViewModelFactoryRegistraction registraction) =>
+            TreeViewModelFactoryHelper.Register(new LoadableTypes(typeof(WorkspaceViewModel).Assembly), registraction);
+    }
+
+    private sealed class NoSettings : ISettingsService
+    {
+        public SettingsMetadata Common => throw new NotSupportedException();
+        public SignInMetadata SignIn => throw new NotSupportedException();
+        public event EventHandler SettingsChanged { add { } remove { } }
+        public void Save() => throw new NotSupportedException();
+        public T GetSettingsData<T>() where T : ISettingsData, new() => throw new NotSupportedException();
+        public void ResetToDefault<T>() where T : ISettingsData, new() => throw new NotSupportedException();
+        public void SaveSettings<T>(T settings) where T : ISettingsData => throw new NotSupportedException();
+    }
+
+    private sealed class LoadableTypes(Assembly assembly) : Assembly
+    {
+        public override Type[] GetTypes()
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.OfType<Type>().ToArray(); }
+        }
+    }
+}
