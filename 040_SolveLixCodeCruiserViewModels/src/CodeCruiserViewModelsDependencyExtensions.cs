@@ -2,6 +2,7 @@ using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.ViewModels.Build;
+using SolveLix.CodeCruiser.ViewModels.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ActionImplementations;
@@ -63,6 +64,10 @@ namespace SolveLix.CodeCruiser.ViewModels
         /// </summary>
         public static void AddCodeCruiserViewModelsDependencies(this IServiceCollection services)
         {               
+            // The tree's icons and their glyphs come from the explorer image groups.
+            BaseTreeViewModel.IconImageGroup = ImageGroups.Explorer;
+            BaseTreeViewModel.IconGlyphImageGroup = ImageGroups.ExplorerGlyphs;
+
             // Each ITreeViewModelFactory<T> closes the generic over one view-model type, so T must
             // match the view model that the factory builds. A consumer resolves the factory by the
             // exact closed type, with no lookup by base class.

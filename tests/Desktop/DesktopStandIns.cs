@@ -1,5 +1,6 @@
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Services.Import;
 using SolveLix.Services.Contracts;
@@ -33,6 +34,22 @@ internal static class DesktopStandIns
     public class AbsentProxy : DispatchProxy
     {
         protected override object Invoke(MethodInfo method, object[] args) => throw new NotSupportedException(method.Name);
+    }
+
+    /// <summary>
+    /// The program's settings service reads SettingsMetadata, which keeps the main window's state
+    /// (WPF's WindowState) and cannot load here, and no DispatchProxy of the interface loads
+    /// either; the calls a test makes read no settings.
+    /// </summary>
+    public sealed class NoSettings : ISettingsService
+    {
+        public SettingsMetadata Common => throw new NotSupportedException();
+        public SignInMetadata SignIn => throw new NotSupportedException();
+        public event EventHandler SettingsChanged { add { } remove { } }
+        public void Save() => throw new NotSupportedException();
+        public T GetSettingsData<T>() where T : ISettingsData, new() => throw new NotSupportedException();
+        public void ResetToDefault<T>() where T : ISettingsData, new() => throw new NotSupportedException();
+        public void SaveSettings<T>(T settings) where T : ISettingsData => throw new NotSupportedException();
     }
 
     private sealed class Windows : IWindowsService

@@ -15,19 +15,6 @@ namespace CodeCruiser.Tests.Remote;
 
 public class SignInTests
 {
-    // The program's SettingsService reads SettingsMetadata (WPF-bound) when it is made, and no
-    // DispatchProxy of this interface loads without WPF; the calls checked here read no settings.
-    private sealed class NoSettings : ISettingsService
-    {
-        public SettingsMetadata Common => throw new NotSupportedException();
-        public SignInMetadata SignIn => throw new NotSupportedException();
-        public event EventHandler? SettingsChanged { add { } remove { } }
-        public void Save() => throw new NotSupportedException();
-        public T GetSettingsData<T>() where T : ISettingsData, new() => throw new NotSupportedException();
-        public void ResetToDefault<T>() where T : ISettingsData, new() => throw new NotSupportedException();
-        public void SaveSettings<T>(T settings) where T : ISettingsData => throw new NotSupportedException();
-    }
-
     // The sign-in service the Remote module registers, on the session it holds, against the local
     // stand-in. Its sign-in dialog and saved settings are WPF-bound and not called here.
     [Fact]
@@ -39,7 +26,7 @@ public class SignInTests
         var services = new ServiceCollection();
         services.AddLogging();
         services.AddDesktopStandIns();
-        services.AddSingleton<ISettingsService, NoSettings>();
+        services.AddSingleton<ISettingsService, DesktopStandIns.NoSettings>();
         services.AddCodeCruiserViewModelsDependencies();
         new ExportModuleManagerInit(services, new EnvironmentService()).ConfigureModules(true, configuration.GetSection("ExportModules"));
         using var provider = services.BuildServiceProvider();

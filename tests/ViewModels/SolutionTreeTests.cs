@@ -54,8 +54,7 @@ public sealed class SolutionTreeTests
         services.AddDatabasePostgreSQLDependencies();
         services.AddViewModelsDependencies();
         services.AddDesktopStandIns();
-        // The real one keeps the main window's state (WPF's WindowState) and cannot load here.
-        services.AddSingleton<ISettingsService, NoSettings>();
+        services.AddSingleton<ISettingsService, DesktopStandIns.NoSettings>();
         services.RemoveAll<ITreeViewModelFactoryModule>();
         services.AddSingleton<ITreeViewModelFactoryModule, TreeModule>();
         return services.BuildServiceProvider();
@@ -104,17 +103,6 @@ public sealed class SolutionTreeTests
     {
         public void Register(ITreeViewModelFactoryRegistraction registraction) =>
             TreeViewModelFactoryHelper.Register(new LoadableTypes(typeof(WorkspaceViewModel).Assembly), registraction);
-    }
-
-    private sealed class NoSettings : ISettingsService
-    {
-        public SettingsMetadata Common => throw new NotSupportedException();
-        public SignInMetadata SignIn => throw new NotSupportedException();
-        public event EventHandler SettingsChanged { add { } remove { } }
-        public void Save() => throw new NotSupportedException();
-        public T GetSettingsData<T>() where T : ISettingsData, new() => throw new NotSupportedException();
-        public void ResetToDefault<T>() where T : ISettingsData, new() => throw new NotSupportedException();
-        public void SaveSettings<T>(T settings) where T : ISettingsData => throw new NotSupportedException();
     }
 
     private sealed class LoadableTypes(Assembly assembly) : Assembly
