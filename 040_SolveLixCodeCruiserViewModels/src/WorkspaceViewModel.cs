@@ -31,9 +31,6 @@ namespace SolveLix.CodeCruiser.ViewModels
         private readonly ISolutionExportSettingsService _exportSettingsService;
         private readonly IExtractCustomCodeConfirmationDialogViewModelFactory _extractConfirmationFactory;
         private readonly IExtractCustomCodeDialogViewModelFactory _extractFactory;
-        private readonly ISettingsViewModelFactory _settingsFactory;
-        private readonly ICodeCruiserDialogCommands _dialogCommands;
-        private readonly IMcpConnectionDetailsProvider _mcpConnection;
 
         public WorkspaceViewModel(SolutionService solutionService,
                                   SolutionMapViewModel documentMap,
@@ -70,23 +67,21 @@ namespace SolveLix.CodeCruiser.ViewModels
             _exportSettingsService = exportSettingsService;
             _extractConfirmationFactory = extractConfirmationFactory;
             _extractFactory = extractFactory;
-            _settingsFactory = settingsFactory;
-            _dialogCommands = dialogCommands;
-            _mcpConnection = mcpConnection;
 
             ViewMenu = new[]
             {
-                commandFactory.CreateCommand(ConstHelper.MainMenuTools.SettingsCommand, () => _windowsService.ShowDialog(_settingsFactory.Create())),
-                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(_signInService, _dialogCommands))),
-                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.McpConnection, () => _windowsService.ShowDialog(new McpConnectionDialogViewModel(_dialogCommands, _mcpConnection.GetDetails())))
+                commandFactory.CreateCommand(ConstHelper.MainMenuTools.SettingsCommand, () => _windowsService.ShowDialog(settingsFactory.Create())),
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(signInService, dialogCommands))),
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.McpConnection, () => _windowsService.ShowDialog(new McpConnectionDialogViewModel(dialogCommands, mcpConnection.GetDetails())))
             };
+            Func<bool> hasSolution = () => SolutionService.HasSolution;
             BuildMenu = new[]
             {
-                commandFactory.CreateCommand(ConstHelper.BuildCommands.Validate, Validate, () => SolutionService.HasSolution),
-                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportLocal, () => Export(_exportFactory.CreateExportLocal()), () => SolutionService.HasSolution),
-                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportRemote, () => Export(_exportFactory.CreateExportRemote()), () => SolutionService.HasSolution),
-                commandFactory.CreateCommand(ConstHelper.BuildCommands.Preview, () => Export(_exportFactory.CreatePreview()), () => SolutionService.HasSolution),
-                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExtractCustomCode, ExtractCustomCode, () => SolutionService.HasSolution)
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.Validate, Validate, hasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportLocal, () => Export(_exportFactory.CreateExportLocal()), hasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportRemote, () => Export(_exportFactory.CreateExportRemote()), hasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.Preview, () => Export(_exportFactory.CreatePreview()), hasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExtractCustomCode, ExtractCustomCode, hasSolution)
             };
 
             solutionService.AddObserver(DocumentMapManager);

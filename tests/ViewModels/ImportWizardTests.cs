@@ -1,32 +1,9 @@
-using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
 using Npgsql;
-using SolveLix.CodeCruiser.Compare;
-using SolveLix.CodeCruiser.Data;
-using SolveLix.CodeCruiser.Data.Contracts;
-using SolveLix.CodeCruiser.Data.Legacy;
-using SolveLix.CodeCruiser.Data.DataObjects;
-using SolveLix.CodeCruiser.Database.Contracts;
-using SolveLix.CodeCruiser.Database.PostgreSQL;
-using SolveLix.CodeCruiser.Services;
-using SolveLix.CodeCruiser.Services.Contracts;
-using SolveLix.CodeCruiser.Services.Sql;
-using SolveLix.CodeCruiser.Translation;
 using SolveLix.CodeCruiser.ViewModels;
-using SolveLix.CodeCruiser.ViewModels.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Database.PostgreSQL;
-using SolveLix.CodeCruiser.ViewModels.Services.Import;
 using SolveLix.CodeCruiser.ViewModels.Wizards.Import;
 using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages;
-using SolveLix.Common;
-using SolveLix.Compare;
-using SolveLix.Dapper;
-using SolveLix.Database;
-using SolveLix.Database.Contracts;
-using SolveLix.Database.PostgreSQL;
-using SolveLix.Services.Contracts.Commands;
-using SolveLix.Services.Contracts.Windows;
-using SolveLix.ViewModels;
 using SolveLix.ViewModels.Wizards;
 
 namespace CodeCruiser.Tests.ViewModels;
@@ -60,32 +37,7 @@ public sealed class ImportWizardTests : IDisposable
         command.ExecuteNonQuery();
     }
 
-    private static IServiceProvider Services()
-    {
-        var services = new ServiceCollection();
-        services.AddCommonDependencies();
-        services.AddDapperDependencies();
-        services.AddDatabaseContractsDependencies();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDataContractsDependencies();
-        services.AddCodeCruiserDataDependencies();
-        services.AddCodeCruiserDataLegacyDependencies();
-        services.AddCompareDependencies();
-        services.AddCodeCruiserCompareDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserServicesContractsDependencies();
-        services.AddCodeCruiserServicesDependencies();
-        services.AddCodeCruiserServicesSqlDependencies();
-        services.AddCodeCruiserTranslationDependencies();
-        services.AddViewModelsDependencies();
-        services.AddCodeCruiserViewModelsContractsDependencies();
-        services.AddCodeCruiserViewModelsDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserViewModelsDependencies();
-        services.AddDesktopStandIns();
-        return services.BuildServiceProvider();
-    }
+    private static IServiceProvider Services() => new ServiceCollection().AddViewModelParts().BuildServiceProvider();
 
     private static void Next(ImportWizardViewModel wizard) =>
         Assert.True(SpinWait.SpinUntil(() => wizard.Navigate(WizardNavigation.Next), TimeSpan.FromMinutes(1)));

@@ -3,28 +3,19 @@ using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using SolveLix.CodeCruiser.Data;
-using SolveLix.CodeCruiser.Data.Contracts;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
-using SolveLix.CodeCruiser.Data.Legacy;
-using SolveLix.CodeCruiser.Database.Contracts;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
-using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels;
-using SolveLix.CodeCruiser.ViewModels.Contracts;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
-using SolveLix.CodeCruiser.ViewModels.Database.PostgreSQL;
-using SolveLix.Common;
-using SolveLix.Database;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.DatatypeSystem.Contracts;
-using SolveLix.ViewModels;
 using SolveLix.ViewModels.TreeView;
 
 namespace CodeCruiser.Tests.ViewModels;
@@ -36,24 +27,7 @@ public sealed class SolutionTreeTests
 {
     private static IServiceProvider Services()
     {
-        var services = new ServiceCollection();
-        // In the order the program (011) registers them: the CodeCruiser parts, then the shared libraries.
-        services.AddCodeCruiserDataDependencies();
-        services.AddCodeCruiserDataContractsDependencies();
-        services.AddCodeCruiserDataLegacyDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserServicesDependencies();
-        services.AddCodeCruiserServicesContractsDependencies();
-        services.AddCodeCruiserViewModelsDependencies();
-        services.AddCodeCruiserViewModelsContractsDependencies();
-        services.AddCodeCruiserViewModelsDatabasePostgreSQLDependencies();
-        services.AddCommonDependencies();
-        services.AddDatabaseContractsDependencies();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddViewModelsDependencies();
-        services.AddDesktopStandIns();
+        var services = new ServiceCollection().AddViewModelParts();
         services.AddSingleton<ISettingsService, DesktopStandIns.NoSettings>();
         services.RemoveAll<ITreeViewModelFactoryModule>();
         services.AddSingleton<ITreeViewModelFactoryModule, TreeModule>();
