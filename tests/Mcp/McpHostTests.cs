@@ -2,32 +2,19 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
-using CodeCruiser.Tests.Desktop;
+using CodeCruiser.Tests.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser;
-using SolveLix.CodeCruiser.Data;
-using SolveLix.CodeCruiser.Data.Contracts;
-using SolveLix.CodeCruiser.Data.Legacy;
-using SolveLix.CodeCruiser.Database.Contracts;
-using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Headless;
-using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.Services.Validation;
-using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data;
-using SolveLix.Common;
-using SolveLix.Dapper;
-using SolveLix.ViewModels;
 using SolveLix.ViewModels.Services;
 using SolveLix.Windows;
 using SolveLix.Data;
 using SolveLix.Data.Contracts;
-using SolveLix.Database;
-using SolveLix.Database.Contracts;
-using SolveLix.Database.PostgreSQL;
 using SolveLix.DatatypeSystem.Contracts;
 
 namespace CodeCruiser.Tests.Mcp;
@@ -41,26 +28,12 @@ internal static class McpTestServices
     public static void AddPartsTheMcpToolsReach(this IServiceCollection services)
     {
         services.AddSingleton(new McpStartupContext { IsConsoleRun = true });
-        services.AddDapperDependencies();
+        services.AddViewModelParts();
         services.AddDatatypeSystemContractsDependencies();
         services.AddDataContractsDependencies();
         services.AddDataDependencies();
-        services.AddDatabaseContractsDependencies();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDataDependencies();
-        services.AddCodeCruiserDataContractsDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
         services.AddCodeCruiserServicesValidationDependencies();
-        services.AddCodeCruiserServicesContractsDependencies();
-        services.AddCommonDependencies();
         services.AddWindowsDependencies();
-        services.AddCodeCruiserDataLegacyDependencies();
-        services.AddCodeCruiserServicesDependencies();
-        services.AddViewModelsDependencies();
-        services.AddCodeCruiserViewModelsDependencies();
-        services.AddDesktopStandIns();
         // The designer's solution service and solution map are WPF view models; without the window
         // the tools work through the program's headless solution service and resolver.
         services.AddSingleton<ITreeItemViewModelResolver, HeadlessTreeItemViewModelResolver>();
