@@ -34,5 +34,11 @@ namespace SolveLix.Services.Contracts
         /// Charges the tokens of an AI generation; false when the charge could not be made.
         /// </summary>
         bool TryChargeDesktopGeneration(int totalEntityPropertyCount, int? buildTaskId, out DesktopGenerationChargeResult result);
+
+        /// <summary>
+        /// Registers the archive of an AI generation as the project's build task; false when the
+        /// server did not take it.
+        /// </summary>
+        bool TryRegisterDesktopGenerationArtifact(string archiveFilePath, string solutionName, out DesktopGenerationArtifactResult result);
     }
 }

@@ -2,7 +2,6 @@ using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
-using SolveLix.CodeCruiser.ViewModels.Services.Import;
 using SolveLix.Services.Contracts;
 using SolveLix.Services.Contracts.Commands;
 using SolveLix.Services.Contracts.Windows;
@@ -20,7 +19,6 @@ internal static class DesktopStandIns
         services.AddSingleton<IWindowsService, Windows>();
         services.AddSingleton<ICommandFactory, Commands>();
         services.AddSingleton(Absent<IOpenDialogService>());
-        services.AddSingleton(Absent<IDomainImportService>());
         services.AddSingleton(Absent<ICodeCruiserDialogCommands>());
         services.AddSingleton(Absent<ISignInService>());
         return services;

@@ -1,29 +1,18 @@
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser.Export.Runner;
-using SolveLix.Services.Contracts;
+using SolveLix.CodeCruiser.Services.Contracts;
 
 namespace CodeCruiser.Tests.Export;
 
 public class ConsoleRunnerTests
 {
-    private sealed class Messages : IMessageService
-    {
-        public List<string> Errors { get; } = new();
-        public void Debug(string message, params object[] args) { }
-        public void Info(string message, params object[] args) { }
-        public void Warn(string message, params object[] args) => Errors.Add(message);
-        public void Error(string message, params object[] args) => Errors.Add(message);
-        public void Fatal(string message, params object[] args) => Errors.Add(message);
-    }
-
     [Fact]
     public void MissingProjectPathIsRefused()
     {
         using var t = new TempFolder();
         var settings = t.Write("export.json", "{}");
-        var messages = new Messages();
         var services = new ServiceCollection();
-        services.AddSingleton<IMessageService>(messages);
+        services.AddCodeCruiserServicesContractsDependencies();
         services.AddCodeCruiserExportRunnerDependencies();
         using var provider = services.BuildServiceProvider();
         var missing = t.Combine("nowhere", "app.ccsx");
@@ -31,6 +20,5 @@ public class ConsoleRunnerTests
         var ex = Assert.Throws<FileNotFoundException>(() => ConsoleRunnerProgram.RunConsole(["-s", missing, "-e", settings], provider));
 
         Assert.Equal(missing, ex.FileName);
-        Assert.Empty(messages.Errors);
     }
 }

@@ -1,5 +1,6 @@
 using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.AiGeneration;
 using SolveLix.CodeCruiser.Compare;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts;
@@ -51,6 +52,7 @@ internal static class ViewModelParts
         services.AddCodeCruiserViewModelsContractsDependencies();
         services.AddCodeCruiserViewModelsDatabasePostgreSQLDependencies();
         services.AddCodeCruiserViewModelsDependencies();
+        services.AddCodeCruiserAiGenerationDependencies();
         services.AddDesktopStandIns();
         return services;
     }

@@ -1,7 +1,9 @@
 using SolveLix.CodeCruiser.Services.Contracts.Configuration;
 using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
+using SolveLix.CodeCruiser.Services.Contracts.Messages;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
+using SolveLix.Services.Contracts;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace SolveLix.CodeCruiser.Services.Contracts
@@ -18,6 +20,7 @@ namespace SolveLix.CodeCruiser.Services.Contracts
                 ServiceLifetime.Scoped));
             services.AddSingleton<IEnvironmentService, EnvironmentService>();
             services.AddSingleton<IConfigurationService, ConfigurationService>();
+            services.AddSingleton<IMessageService, TraceMessageService>();
             // Defaults; the application binds its appsettings over them by registering its own
             // instances after this call.
             services.AddSingleton<AppOptions>();
