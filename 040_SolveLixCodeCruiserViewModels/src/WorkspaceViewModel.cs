@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using SolveLix.CodeCruiser.Services.Contracts.Configuration;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
@@ -9,16 +10,19 @@ using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.Settings;
 using SolveLix.CodeCruiser.ViewModels.Dialogs;
+using SolveLix.CodeCruiser.ViewModels.Panes;
 using SolveLix.Services.Contracts;
 using SolveLix.Services.Contracts.Commands;
+using SolveLix.Services.Contracts.ExceptionJournal;
 using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels;
+using SolveLix.ViewModels.Dialogs;
 
 namespace SolveLix.CodeCruiser.ViewModels
 {
     /// <summary>
-    /// The main window's DataContext: the solution, its tree, the property, dependency and
-    /// validation panes, the AI chat and the View and Build menus.
+    /// The main window's DataContext: the solution, its tree, the document panes, the property,
+    /// dependency and validation panes, the AI chat and the File, Build, Tools and Help menus.
     /// </summary>
     public sealed class WorkspaceViewModel : NotifyObject, IWorkspaceViewModel
     {
@@ -49,10 +53,17 @@ namespace SolveLix.CodeCruiser.ViewModels
                                   IExtractCustomCodeDialogViewModelFactory extractFactory,
                                   ISettingsViewModelFactory settingsFactory,
                                   ICodeCruiserDialogCommands dialogCommands,
-                                  IMcpConnectionDetailsProvider mcpConnection)
+                                  IMcpConnectionDetailsProvider mcpConnection,
+                                  DocumentPanesViewModel documentPanes,
+                                  IExceptionJournalService exceptionJournal,
+                                  IVersionService versionService,
+                                  IConfigurationService configurationService,
+                                  ICheckForUpdatesService checkForUpdates,
+                                  ICheckForUpdatesDialogService checkForUpdatesDialog)
         {
             SolutionService = solutionService;
             DocumentMapManager = documentMap;
+            DocumentPanes = documentPanes;
             PropertiesExplorer = propertiesExplorer;
             DependenciesExplorer = dependenciesExplorer;
             Validation = validation;
@@ -68,11 +79,32 @@ namespace SolveLix.CodeCruiser.ViewModels
             _extractConfirmationFactory = extractConfirmationFactory;
             _extractFactory = extractFactory;
 
-            ViewMenu = new[]
+            // The solution's own commands; Exit closes the window, which asks to save first.
+            FileMenu = new[]
             {
-                commandFactory.CreateCommand(ConstHelper.MainMenuTools.SettingsCommand, () => _windowsService.ShowDialog(settingsFactory.Create())),
+                (ICustomCommand)solutionService.NewCommand,
+                (ICustomCommand)solutionService.OpenBinaryCommand,
+                (ICustomCommand)solutionService.OpenYamlProjectCommand,
+                (ICustomCommand)solutionService.OpenRecentCommand,
+                (ICustomCommand)solutionService.SaveCommand,
+                (ICustomCommand)solutionService.SaveAsBinaryCommand,
+                (ICustomCommand)solutionService.SaveAsYamlProjectCommand,
+                (ICustomCommand)solutionService.CloseCommand,
+                (ICustomCommand)solutionService.SynchronizeCommand,
+                (ICustomCommand)solutionService.CleanUpCommand,
+                commandFactory.CreateCommand(ConstHelper.MainMenuFile.LastExceptions, () => _windowsService.ShowDialog(exceptionJournal)),
+                commandFactory.CreateCommand(ConstHelper.MainMenuFile.ExitCommand, () => MainWindowService?.Close())
+            };
+            ToolsMenu = new[]
+            {
+                commandFactory.CreateCommand(ConstHelper.MainMenuTools.SettingsCommand, () => _windowsService.ShowDialog(settingsFactory.Create()))
+            };
+            HelpMenu = new[]
+            {
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.CheckForUpdates, () => CheckForUpdates(checkForUpdates, checkForUpdatesDialog)),
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.McpConnection, () => _windowsService.ShowDialog(new McpConnectionDialogViewModel(dialogCommands, mcpConnection.GetDetails()))),
                 commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(signInService, dialogCommands))),
-                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.McpConnection, () => _windowsService.ShowDialog(new McpConnectionDialogViewModel(dialogCommands, mcpConnection.GetDetails())))
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.About, () => _windowsService.ShowDialog(new AboutDialogViewModel(dialogCommands, versionService, configurationService.IsBeta)))
             };
             Func<bool> hasSolution = () => SolutionService.HasSolution;
             BuildMenu = new[]
@@ -81,7 +113,9 @@ namespace SolveLix.CodeCruiser.ViewModels
                 commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportLocal, () => Export(_exportFactory.CreateExportLocal()), hasSolution),
                 commandFactory.CreateCommand(ConstHelper.BuildCommands.ExportRemote, () => Export(_exportFactory.CreateExportRemote()), hasSolution),
                 commandFactory.CreateCommand(ConstHelper.BuildCommands.Preview, () => Export(_exportFactory.CreatePreview()), hasSolution),
-                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExtractCustomCode, ExtractCustomCode, hasSolution)
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.ExtractCustomCode, ExtractCustomCode, hasSolution),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.SignIn, () => signInService.SignIn(), () => !signInService.IsSignedIn),
+                commandFactory.CreateCommand(ConstHelper.BuildCommands.SignOut, signInService.SignOut, () => signInService.IsSignedIn)
             };
 
             solutionService.AddObserver(DocumentMapManager);
@@ -93,6 +127,11 @@ namespace SolveLix.CodeCruiser.ViewModels
 
         public SolutionMapViewModel DocumentMapManager { get; }
 
+        /// <summary>
+        /// The editor tabs of the document area.
+        /// </summary>
+        public DocumentPanesViewModel DocumentPanes { get; }
+
         public PropertiesExplorerViewModel PropertiesExplorer { get; }
 
         public DependenciesExplorerViewModel DependenciesExplorer { get; }
@@ -102,14 +141,25 @@ namespace SolveLix.CodeCruiser.ViewModels
         public AiChatViewModel AiChat => _aiChat.Value;
 
         /// <summary>
-        /// Settings, plan and usage, MCP connection.
+        /// New, open, open recent (its parameter is the path), save, save as, close, synchronize,
+        /// clean up, the exception journal, exit.
         /// </summary>
-        public IReadOnlyList<ICustomCommand> ViewMenu { get; }
+        public IReadOnlyList<ICustomCommand> FileMenu { get; }
 
         /// <summary>
-        /// Validate, export locally or remotely, preview, extract custom code.
+        /// Validate, export locally or remotely, preview, extract custom code, sign in and out.
         /// </summary>
         public IReadOnlyList<ICustomCommand> BuildMenu { get; }
+
+        /// <summary>
+        /// Settings.
+        /// </summary>
+        public IReadOnlyList<ICustomCommand> ToolsMenu { get; }
+
+        /// <summary>
+        /// Check for updates, MCP connection, plan and usage, about.
+        /// </summary>
+        public IReadOnlyList<ICustomCommand> HelpMenu { get; }
 
         /// <summary>
         /// Set by the main window while it shows this workspace.
@@ -133,9 +183,25 @@ namespace SolveLix.CodeCruiser.ViewModels
             _settingsService.Save();
         }
 
+        /// <summary>
+        /// A new run replaces the previous results, shown in the validation pane.
+        /// </summary>
         private void Validate()
         {
+            Validation.Init();
             new PreBuilderValidationLogic(_validationService, Validation, SolutionService.Value).Validate(false);
+            MainWindowService?.SelectValidationPane();
+        }
+
+        /// <summary>
+        /// The update prompt says whether a newer version is out; nothing shows when updates are
+        /// off or the check fails.
+        /// </summary>
+        private static void CheckForUpdates(ICheckForUpdatesService checkForUpdates, ICheckForUpdatesDialogService dialog)
+        {
+            var updateInfo = checkForUpdates.Check();
+            if (updateInfo != null)
+                dialog.Show(updateInfo);
         }
 
         /// <summary>

@@ -18,6 +18,16 @@ namespace SolveLix.Services.Contracts
         string Password { get; }
 
         /// <summary>
+        /// Asks for the credentials unless signed in; false when the user gives up.
+        /// </summary>
+        bool SignIn();
+
+        /// <summary>
+        /// Ends the session and forgets the saved password.
+        /// </summary>
+        void SignOut();
+
+        /// <summary>
         /// Signs in with the saved credentials on a background thread.
         /// </summary>
         void SignInAsync();

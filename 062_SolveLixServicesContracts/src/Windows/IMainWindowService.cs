@@ -11,5 +11,10 @@ namespace SolveLix.Services.Contracts.Windows
         void Show(object viewModel);
 
         void Close();
+
+        /// <summary>
+        /// Brings the validation pane forward.
+        /// </summary>
+        void SelectValidationPane();
     }
 }
