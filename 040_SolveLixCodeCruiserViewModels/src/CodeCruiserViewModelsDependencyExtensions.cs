@@ -207,6 +207,7 @@ namespace SolveLix.CodeCruiser.ViewModels
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<ServerActionImplementationViewModel>), typeof(ServerActionImplementationViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<ServerGlobalContextViewModel>), typeof(ServerGlobalContextViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ISettingsViewModelFactory), typeof(SettingsViewModelFactory), ServiceLifetime.Singleton)); 
+            services.Add(new ServiceDescriptor(typeof(Dialogs.Settings.ISettingsPanel), typeof(Dialogs.Settings.GeneralSettingsPanelViewModel), ServiceLifetime.Transient)); 
             // Unlike the other dialog factories, the sign-in dialog factory is transient. Each
             // resolution gives a new factory instance, and a singleton that injects it keeps the
             // first one it receives.

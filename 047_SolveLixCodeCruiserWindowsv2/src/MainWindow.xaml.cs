@@ -1,6 +1,7 @@
 using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Dialogs.Settings;
 using SolveLix.CodeCruiser.Windows.Contracts.Views;
 using SolveLix.Common;
@@ -216,6 +217,13 @@ namespace SolveLix.CodeCruiser.Windows.v2
             StartupTrace.Write("MainWindow: InitializeComponent");
             InitializeComponent();
             StartupTrace.Write("MainWindow: InitializeComponent done");
+
+            // Size, position and state follow the common settings, which are saved on close.
+            var position = new WindowPositionViewModel(_settingsService);
+            foreach (var (property, path) in new[] { (WidthProperty, "Width"), (HeightProperty, "Height"), (LeftProperty, "Left"), (TopProperty, "Top"), (WindowStateProperty, "WindowState") })
+            {
+                SetBinding(property, new Binding(path) { Source = position, Mode = BindingMode.TwoWay });
+            }
             _initialized = true;
         }
 

@@ -31,6 +31,12 @@ namespace SolveLix.Services.Contracts
         bool TryGetDashboardUrl(out string dashboardUrl);
 
         /// <summary>
+        /// The signed-in user's plan, balance and entitlements; false when not signed in or the
+        /// server gave no status.
+        /// </summary>
+        bool TryGetTariffStatus(out TariffStatus status);
+
+        /// <summary>
         /// Charges the tokens of an AI generation; false when the charge could not be made.
         /// </summary>
         bool TryChargeDesktopGeneration(int totalEntityPropertyCount, int? buildTaskId, out DesktopGenerationChargeResult result);

@@ -7,7 +7,8 @@ using SolveLix.ViewModels.Dialogs;
 namespace SolveLix.CodeCruiser.ViewModels.Dialogs
 {
     /// <summary>
-    /// Plan and usage dialog: Plan/Usage tabs and the upgrade checkout on the account dashboard.
+    /// Plan and usage dialog: Plan/Usage tabs with the account's plan and token balance, the
+    /// account dashboard and the upgrade checkout on it.
     /// </summary>
     public sealed class PlanUsageDialogViewModel : StandardDialogContentViewModel
     {
@@ -18,7 +19,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
             : base(commands, DialogButtons.Ok)
         {
             _signInService = signInService;
+            Status = new PlanUsageStatusViewModel(signInService);
         }
+
+        public PlanUsageStatusViewModel Status { get; }
 
         public bool IsPlanTabSelected => !_isUsageTabSelected;
 
@@ -34,13 +38,30 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
         /// </summary>
         public void OpenUpgradeCheckout(string plan)
         {
-            if (!_signInService.TryGetDashboardUrl(out var dashboardUrl) || string.IsNullOrWhiteSpace(dashboardUrl))
-            {
-                Trace.WriteLine("Unable to open account page. Please sign in and try again.");
-                return;
-            }
+            if (TryGetDashboardUrl(out var dashboardUrl))
+                Open(dashboardUrl + (dashboardUrl.Contains('#') ? "&" : "#") + "cc_plan=" + Uri.EscapeDataString(plan));
+        }
 
-            var url = dashboardUrl + (dashboardUrl.Contains('#') ? "&" : "#") + "cc_plan=" + Uri.EscapeDataString(plan);
+        /// <summary>
+        /// Opens the signed-in dashboard in the browser; nothing opens when not signed in.
+        /// </summary>
+        public void OpenDashboard()
+        {
+            if (TryGetDashboardUrl(out var dashboardUrl))
+                Open(dashboardUrl);
+        }
+
+        private bool TryGetDashboardUrl(out string dashboardUrl)
+        {
+            if (_signInService.TryGetDashboardUrl(out dashboardUrl) && !string.IsNullOrWhiteSpace(dashboardUrl))
+                return true;
+
+            Trace.WriteLine("Unable to open account page. Please sign in and try again.");
+            return false;
+        }
+
+        private static void Open(string url)
+        {
             try
             {
                 Process.Start(new ProcessStartInfo { FileName = url, UseShellExecute = true });

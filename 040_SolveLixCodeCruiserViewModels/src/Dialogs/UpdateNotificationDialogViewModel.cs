@@ -90,12 +90,12 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
 
         public override bool Pressed(IDialogCommand command)
         {
-            var changeLog = UpdateInfo?.ChangeLog.ToString(); 
+            var changeLog = UpdateInfo?.ChangeLog?.ToString();
             // The command is matched by instance, not by its Result. When there is no change-log
             // link, the press falls through to the base handling.
             if (ReferenceEquals(command, _showChangeLogCommand) && changeLog != null)
             {
-                Process.Start(changeLog);
+                Process.Start(new ProcessStartInfo(changeLog) { UseShellExecute = true });
                 return false;
             }
 

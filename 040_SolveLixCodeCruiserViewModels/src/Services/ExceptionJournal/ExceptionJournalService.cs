@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.Common.Collections;
@@ -69,8 +70,19 @@ public sealed class ExceptionJournalService : NotifyObject, IExceptionJournalSer
             sourceFilePath,
             sourceLineNumber);
         _logger.LogError(exception, "Exception occurred: '{Message}', at member: '{Member}', file: '{File}', line number: '{Line}'", exception.Message, memberName, sourceFilePath, sourceLineNumber);
-        // Raises a change notice for Data after every write, even though nothing is added to Index
-        // here.
+        var data = new ExceptionJournalData
+        {
+            Date             = DateTime.Now,
+            Message          = exception.Message,
+            MemberName       = memberName,
+            SourceFilePath   = sourceFilePath,
+            SourceLineNumber = sourceLineNumber,
+            User             = System.Environment.UserName,
+            Machine          = System.Environment.MachineName,
+            CoreVersion      = Assembly.GetEntryAssembly()?.GetName().Version
+        };
+        data.AddException(exception, MessageService);
+        Index.Add(data);
         OnPropertyChanged(nameof(Data));
         return exception;
     }

@@ -18,7 +18,7 @@ public partial class AboutView : BaseUserControl
 
     private void Changelog_RequestNavigate(object sender, RequestNavigateEventArgs e)
     {
-        // On .NET Framework this opens the URL in the default browser.
-        Process.Start(e.Uri.ToString());
+        // The shell opens the URL in the default browser.
+        Process.Start(new ProcessStartInfo(e.Uri.ToString()) { UseShellExecute = true });
     }
 }

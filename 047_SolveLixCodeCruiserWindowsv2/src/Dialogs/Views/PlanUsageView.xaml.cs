@@ -32,6 +32,14 @@ namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Views
             }
         }
 
+        private void OnDashboardClick(object sender, RoutedEventArgs e)
+        {
+            if (DataContext is PlanUsageDialogViewModel viewModel)
+            {
+                viewModel.OpenDashboard();
+            }
+        }
+
         /// <summary>
         /// Tag is bound to the data item of UpgradeButtonTemplate. Only a string item reaches the
         /// checkout; any other sender or item is silently ignored.
