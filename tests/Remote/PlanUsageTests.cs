@@ -1,3 +1,4 @@
+using System.Globalization;
 using BusinessFramework.Client.Contracts.Connection;
 using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.Configuration;
@@ -19,6 +20,7 @@ public class PlanUsageTests
     [Fact]
     public void PlanAndUsageShowTheUnpaidPlanOfTheService()
     {
+        CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
         using var host = RemoteServiceHost.Start(0, new RemoteServiceOptions { Login = "user", Password = "secret" });
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?> { ["ExportModules:Remote:Url"] = host.Url }).Build();
         var services = new ServiceCollection();
