@@ -13,7 +13,7 @@ using SolveLix.CodeCruiser.ViewModels.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Panes;
 using SolveLix.Services.Contracts;
 using SolveLix.Services.Contracts.Commands;
-using SolveLix.Services.Contracts.ExceptionJournal;
+using SolveLix.CodeCruiser.ViewModels.Services.ExceptionJournal;
 using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.Dialogs;
@@ -55,7 +55,7 @@ namespace SolveLix.CodeCruiser.ViewModels
                                   ICodeCruiserDialogCommands dialogCommands,
                                   IMcpConnectionDetailsProvider mcpConnection,
                                   DocumentPanesViewModel documentPanes,
-                                  IExceptionJournalService exceptionJournal,
+                                  ExceptionJournalService exceptionJournal,
                                   IVersionService versionService,
                                   IConfigurationService configurationService,
                                   ICheckForUpdatesService checkForUpdates,
@@ -92,7 +92,7 @@ namespace SolveLix.CodeCruiser.ViewModels
                 (ICustomCommand)solutionService.CloseCommand,
                 (ICustomCommand)solutionService.SynchronizeCommand,
                 (ICustomCommand)solutionService.CleanUpCommand,
-                commandFactory.CreateCommand(ConstHelper.MainMenuFile.LastExceptions, () => _windowsService.ShowDialog(exceptionJournal)),
+                commandFactory.CreateCommand(ConstHelper.MainMenuFile.LastExceptions, () => _windowsService.ShowDialog(new ExceptionJournalDialogViewModel(dialogCommands, exceptionJournal))),
                 commandFactory.CreateCommand(ConstHelper.MainMenuFile.ExitCommand, () => MainWindowService?.Close())
             };
             ToolsMenu = new[]
