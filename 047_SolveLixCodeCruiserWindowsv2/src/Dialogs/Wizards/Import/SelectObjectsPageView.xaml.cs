@@ -1,8 +1,10 @@
 using System.CodeDom.Compiler;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Import;
+using SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages;
 using SolveLix.CodeCruiser.Windows.v2.Controls;
 using SolveLix.Windows.Controls;
 using Telerik.Windows.Controls;
@@ -35,6 +37,8 @@ namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Wizards.Import
         public SelectObjectsPageView()
         {
             InitializeComponent();
+            // The view model, and with it the extra name columns, follows the page's overview.
+            SetBinding(ViewModelProperty, new Binding(nameof(SelectObjectsPageViewModel.Overview)));
         }
 
         private void RefreshColumns()

@@ -1,6 +1,7 @@
 using System.CodeDom.Compiler;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Import;
 using SolveLix.CodeCruiser.Windows.v2.Controls;
@@ -35,6 +36,8 @@ namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Wizards.Import.Dialogs
         public SelectedRelationsDialogView()
         {
             InitializeComponent();
+            // The view model, and with it the extra name columns, is the DataContext itself.
+            SetBinding(ViewModelProperty, new Binding());
         }
 
         private void Refresh()
