@@ -198,15 +198,29 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
 
         private void DoSynchronize()
         {
-            // The current state is written with the default Zip serialization and a null path
-            // before importing, so the import reads what is on screen.
-            Value!.Save(null, SerializationType.None);
+            // The wizard reads the project from its path. The current state is kept as a copy,
+            // under the project's name in a folder of its own, and the wizard reads that copy, so
+            // the import reads what is on screen while the project itself is written only by Save.
+            var copyPath = Path.Combine(Path.GetTempPath(), "CodeCruiser", Guid.NewGuid().ToString("N"), Path.GetFileName(Value!.SolutionPath));
+            Directory.CreateDirectory(Path.GetDirectoryName(copyPath)!);
+            using (var copy = SolutionSerialization.CreateForType(Value.GetSerialization().Context, Value.SerializationType, copyPath))
+            {
+                Value.GetSerialization().CopyResourcesTo(copy);
+                copy.Save(Value);
+            }
 
-            var solution = ImportService.Import(Value);
+            Solution? solution;
+            using (var current = (Solution)SolutionManager.Load(copyPath, Value.SerializationType))
+            {
+                solution = ImportService.Import(current);
+            }
+
             // If the import returns null, the old solution stays open and nothing changes.
             if (solution == null)
                 return;
 
+            // The result was loaded from the copy; it stands for the open project again.
+            solution.GetSerialization().SetSolutionPath(Value.SolutionPath);
             SetValue(solution);
         }
 
