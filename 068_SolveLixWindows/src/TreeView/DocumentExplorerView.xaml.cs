@@ -29,10 +29,21 @@ public partial class DocumentExplorerView : UserControl
         set => SetValue(ModelProperty, value);
     }
 
+    /// <summary>
+    /// The tree selects one item at a time; it is also the one item that Delete, Copy and Cut act
+    /// on (SelectedItems).
+    /// </summary>
     private void Tree_OnSelectedItemChanged(object sender, RoutedPropertyChangedEventArgs<object> e)
     {
-        if (Model != null && e.NewValue is ITreeItemViewModel item)
+        if (Model == null)
         {
+            return;
+        }
+
+        Model.SelectedItems.Clear();
+        if (e.NewValue is ITreeItemViewModel item)
+        {
+            Model.SelectedItems.Add(item);
             Model.SelectedItem = item;
         }
     }
