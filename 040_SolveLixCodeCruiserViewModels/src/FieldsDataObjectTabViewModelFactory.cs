@@ -29,6 +29,6 @@ internal sealed class FieldsDataObjectTabViewModelFactory : IFieldsDataObjectTab
         {
             return new FieldsDataObjectTabViewModel(parent, _provider.GetRequiredService<ITreeViewModelFactory>(),
                 _provider.GetRequiredService<ICommandFactory>(), _provider.GetRequiredService<IWindowsService>(),
-                _provider.GetRequiredService<IExceptionLogService>());
+                _provider.GetRequiredService<IExceptionLogService>(), _provider.GetRequiredService<IResourceManagerDialogViewModelFactory>());
         }
     }

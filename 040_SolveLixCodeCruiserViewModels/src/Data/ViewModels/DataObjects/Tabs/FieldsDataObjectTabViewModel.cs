@@ -25,7 +25,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs
                                             ITreeViewModelFactory treeItemViewModelFactory,
                                             ICommandFactory commandFactory,
                                             IWindowsService windowsService,
-                                            IExceptionLogService exceptionService)
+                                            IExceptionLogService exceptionService,
+                                            IResourceManagerDialogViewModelFactory resourceManagerDialogFactory)
             : base(parent,
                    treeItemViewModelFactory,
                    commandFactory,
@@ -35,10 +36,21 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs
                                                 model => model,
                                                 model => model is IDataObjectPropertyViewModel))
         {
+            ResourceManagerDialogFactory = resourceManagerDialogFactory;
             RegisterFieldsCommands(commandFactory);
         }
 
+        private IResourceManagerDialogViewModelFactory ResourceManagerDialogFactory { get; }
+
         public ICommand                        SetPrimaryKeyCommand     {
+                                                                            get;
+                                                                            private set;
+                                                                        }
+
+        /// <summary>
+        /// Opens the resource manager dialog: the solution's images and icons.
+        /// </summary>
+        public ICommand                        ResourcesManagerCommand  {
                                                                             get;
                                                                             private set;
                                                                         }
@@ -46,7 +58,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs
         private void RegisterFieldsCommands(ICommandFactory commandFactory)
         {
             SetPrimaryKeyCommand                      = commandFactory.CreateCommand(nameof(SetPrimaryKeyCommand), DoSetPrimaryKey, CanSetPrimaryKey);
+            ResourcesManagerCommand                   = commandFactory.CreateCommand(ConstHelper.FieldsCommands.ManageRes, DoManageResources);
         }
+
+        private void DoManageResources() => WindowsService.ShowDialog(ResourceManagerDialogFactory.Create());
 
         private void DoSetPrimaryKey()
         {
