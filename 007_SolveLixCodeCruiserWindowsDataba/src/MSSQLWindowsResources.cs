@@ -17,7 +17,7 @@ public sealed class MSSQLWindowsResources : WindowResources
     {
         yield return new ResourceDictionary
         {
-            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.MSSQL;component/MSSQLViewDictionary.xaml")
+            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.MSSQL;component/src/MSSQLViewDictionary.xaml")
         };
     }
 }

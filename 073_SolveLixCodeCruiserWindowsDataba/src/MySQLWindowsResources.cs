@@ -17,7 +17,7 @@ public sealed class MySQLWindowsResources : WindowResources
     {
         yield return new ResourceDictionary
         {
-            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.MySQL;component/MySQLViewDictionary.xaml")
+            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.MySQL;component/src/MySQLViewDictionary.xaml")
         };
     }
 }

@@ -17,7 +17,7 @@ public sealed class OracleWindowsResources : WindowResources
     {
         yield return new ResourceDictionary
         {
-            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.Oracle;component/OracleViewDictionary.xaml")
+            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.Oracle;component/src/OracleViewDictionary.xaml")
         };
     }
 }

@@ -17,7 +17,7 @@ public sealed class PostgreSQLWindowsResources : WindowResources
     {
         yield return new ResourceDictionary
         {
-            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.PostgreSQL;component/PostgreSQLViewDictionary.xaml")
+            Source = new Uri("pack://application:,,,/SolveLix.CodeCruiser.Windows.Database.PostgreSQL;component/src/PostgreSQLViewDictionary.xaml")
         };
     }
 }

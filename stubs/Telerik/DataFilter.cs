@@ -55,7 +55,7 @@ namespace Telerik.Windows.Controls
         {
         }
 
-        /// <summary>Called for each value editor made, once its DataContext is the condition.</summary>
+        /// <summary>Called for each value editor made, before its DataContext is the condition.</summary>
         protected virtual void OnEditorCreated(EditorCreatedEventArgs e)
         {
         }
@@ -158,9 +158,11 @@ namespace Telerik.Windows.Controls
             editorHost.Visibility = condition.Operator.IsUnaryOperator() ? Visibility.Collapsed : Visibility.Visible;
 
             var editor = EditorTemplateSelector?.SelectTemplate(definition, editorHost)?.LoadContent() as FrameworkElement ?? CreateDefaultEditor(definition.PropertyType);
+            // Told before the editor gets the condition, so what the handler sets is a default
+            // that the condition's own value then replaces, not a value written into it.
+            OnEditorCreated(new EditorCreatedEventArgs(definition, editor));
             editor.DataContext = condition;
             editorHost.Content = editor;
-            OnEditorCreated(new EditorCreatedEventArgs(definition, editor));
 
             if (definition.PropertyType == typeof(string))
             {

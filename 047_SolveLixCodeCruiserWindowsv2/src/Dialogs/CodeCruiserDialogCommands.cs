@@ -18,10 +18,10 @@ public sealed class CodeCruiserDialogCommands : DialogCommands, ICodeCruiserDial
             new KeyGesture(Key.V, ModifierKeys.Control, "Ctrl+V"));
         // SaveAs, CleanUp and the update and sign-in commands have no shortcut.
         SaveAs = factory.Create(DialogResult.None, "SaveAsCommand");
-        Discard = factory.Create(DialogResult.Cancel, "Discard",
+        Discard = factory.Create(DialogResult.Discard, "Discard",
             new KeyGesture(Key.D, ModifierKeys.Control, "Ctrl+D"));
-        // Preview, Export, Import, Close, CleanUp and SignIn all return DialogResult.Yes, so the
-        // result alone does not tell a caller which was chosen.
+        // Preview, Export, Import and CleanUp all return DialogResult.Yes, so the result alone
+        // does not tell a caller which was chosen.
         Preview = factory.Create(DialogResult.Yes, "PreviewCommand",
             new KeyGesture(Key.P, ModifierKeys.Control, "Ctrl+P"));
         Export = factory.Create(DialogResult.Yes, "ExportCommand",
@@ -35,14 +35,14 @@ public sealed class CodeCruiserDialogCommands : DialogCommands, ICodeCruiserDial
             new KeyGesture(Key.R, ModifierKeys.Control, "Ctrl+R"));
         Stop = factory.Create(DialogResult.None, "Stop",
             new KeyGesture(Key.S, ModifierKeys.Control, "Ctrl+S"));
-        Close = factory.Create(DialogResult.Yes, "Close",
+        Close = factory.Create(DialogResult.OK, "Close",
             new KeyGesture(Key.C, ModifierKeys.Control, "Ctrl+C"));
         CleanUp = factory.Create(DialogResult.Yes, "CleanUpCommand");
         ShowChangeLog = factory.Create(DialogResult.Ignore, "ShowChangeLogCommand");
         DownloadLatestVersion = factory.Create(DialogResult.OK, "DownloadLatestVersionCommand");
         RemindLater = factory.Create(DialogResult.Cancel, "RemindLaterCommand");
         OpenInBrowser = factory.Create(DialogResult.Ignore, "OpenInBrowserCommand");
-        SignIn = factory.Create(DialogResult.Yes, "SignInCommand");
+        SignIn = factory.Create(DialogResult.OK, "SignInCommand");
     }
 
     /// <summary>
