@@ -45,6 +45,36 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions
         public IInputsViewModelFactory InputsViewModelFactory { get; }
 
         /// <summary>
+        /// The inputs editor of the selected wizard action; null for other actions.
+        /// </summary>
+        public InputsViewModel Inputs
+        {
+            get;
+            private set
+            {
+                field = value;
+                OnPropertyChanged();
+            }
+        }
+
+        public override ITreeItemViewModel SelectedItem
+        {
+            get => base.SelectedItem;
+            set
+            {
+                base.SelectedItem = value;
+                Inputs = value is WizardActionViewModel action ? CreateInputs(action) : null;
+            }
+        }
+
+        private InputsViewModel CreateInputs(WizardActionViewModel action)
+        {
+            var inputs = InputsViewModelFactory.Create();
+            inputs.Initialize(action, () => action.Model.Inputs, false, () => action.Model.Wizard);
+            return inputs;
+        }
+
+        /// <summary>
         /// After a delete, selection goes to the first remaining action, or to the folder.
         /// </summary>
         protected override void ProcessSelectAfterDelete() => SelectedItem = AllItems.FirstOrDefault() ?? Parent;
