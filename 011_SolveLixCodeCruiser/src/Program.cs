@@ -36,8 +36,17 @@ public static class Program
 
         if (isConsoleRun)
         {
-            ConsoleRunnerProgram.RunConsole(args, provider);
-            return 0;
+            // A failed console export ends with its message and exit code 1.
+            try
+            {
+                ConsoleRunnerProgram.RunConsole(args, provider);
+                return 0;
+            }
+            catch (Exception exception)
+            {
+                Console.Error.WriteLine(exception.Message);
+                return 1;
+            }
         }
 
         var app = new App(provider, splash);

@@ -1,4 +1,5 @@
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Export.Runner;
 using SolveLix.Services.Contracts;
 
@@ -32,5 +33,22 @@ public class ConsoleRunnerTests
 
         Assert.Equal(missing, ex.FileName);
         Assert.Empty(messages.Errors);
+    }
+
+    // The console export as Program starts it (-m: the shipped settings give two modules).
+    [Fact]
+    public void ConsoleExportWritesTheEntitiesClassesAndTheirSql()
+    {
+        using var t = new TempFolder();
+        using var services = ExportProgram.Services();
+        var project = ExportProgram.SaveShop(services, t.Combine("Shop.project"));
+        var settings = t.Combine("export.json");
+        SolutionExportSettings.Serialize(settings, new SolutionExportSettings { ExportPath = t.Combine("export"), OriginPath = t.Combine("origin") });
+
+        ConsoleRunnerProgram.RunConsole(["-s", project, "-e", settings, "-m", "local"], services);
+
+        Assert.NotNull(ExportProgram.Find(t.Combine("export"), "Customer.cs", "class Customer"));
+        Assert.NotNull(ExportProgram.Find(t.Combine("export"), "SalesOrder.cs", "class SalesOrder"));
+        Assert.NotNull(ExportProgram.Find(t.Combine("export"), "*.sql", "'SalesOrder'"));
     }
 }

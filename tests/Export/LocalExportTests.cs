@@ -1,134 +1,150 @@
-using System.ComponentModel.Composition.Hosting;
-using System.Text;
+using CodeCruiser.Tests.Mcp;
+using DirectoryChangeTracker;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
-using SolveLix.CodeCruiser.Data.Serialization;
-using SolveLix.CodeCruiser.Data.Serialization.Binary;
-using SolveLix.CodeCruiser.Database.Contracts;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
+using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Export.Data;
+using SolveLix.CodeCruiser.Export.Data.Contracts;
+using SolveLix.CodeCruiser.Export.Data.Images;
+using SolveLix.CodeCruiser.Export.Data.Legacy;
 using SolveLix.CodeCruiser.Export.Database.PostgreSQL;
+using SolveLix.CodeCruiser.Export.Runner;
 using SolveLix.CodeCruiser.Export.Services;
+using SolveLix.CodeCruiser.Export.Templates;
 using SolveLix.CodeCruiser.ExportModule.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts;
-using SolveLix.Common.Logging;
-using SolveLix.Common.Progress;
-using SolveLix.Database;
+using SolveLix.CodeCruiser.Services.Contracts.Environment;
+using SolveLix.CodeCruiser.Services.Contracts.Export;
+using SolveLix.CodeCruiser.Services.CustomCode;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.DatatypeSystem.Contracts;
-using SolveLix.Services.Contracts.Windows;
+using SolveLix.ViewModels.Logging;
+using SolveLix.ViewModels.Progress;
+using TemplateBuilder;
 
 namespace CodeCruiser.Tests.Export;
 
 /// <summary>
-/// The local export module (found through MEF as the program finds it) exporting a PostgreSQL
-/// project with the solution template that ships beside the application.
+/// The services as Program builds them for a run without the designer window (the MCP tools' parts
+/// and the export's, PostgreSQL as the engine), with the export modules found beside it (appsettings.json: a Local and a Remote module), and a small PostgreSQL
+/// project with two entities saved as the designer saves it.
+/// </summary>
+internal static class ExportProgram
+{
+    public static ServiceProvider Services()
+    {
+        var services = new ServiceCollection();
+        services.AddPartsTheMcpToolsReach();
+        services.AddCodeCruiserExportDataDependencies();
+        services.AddCodeCruiserExportDataContractsDependencies();
+        services.AddCodeCruiserExportDataImagesDependencies();
+        services.AddCodeCruiserExportDataLegacyDependencies();
+        services.AddCodeCruiserExportDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserExportRunnerDependencies();
+        services.AddCodeCruiserExportServicesDependencies();
+        services.AddCodeCruiserExportTemplatesDependencies();
+        services.AddCodeCruiserExportModuleContractsDependencies();
+        services.AddCodeCruiserServicesCustomCodeDependencies();
+        services.AddDirectoryChangeTrackerDependencies();
+        services.AddTemplateBuilderDependencies();
+        services.AddCodeCruiserDependencies();
+        var configuration = (IConfiguration)services.Last(d => d.ServiceType == typeof(IConfiguration)).ImplementationInstance;
+        var modules = new ExportModuleManagerInit(services, new EnvironmentService());
+        modules.ConfigureModules(true, configuration.GetSection("ExportModules"));
+        var provider = services.BuildServiceProvider();
+        modules.InitializeModules(provider);
+        return provider;
+    }
+
+    public static string SaveShop(IServiceProvider services, string path)
+    {
+        var manager = services.GetRequiredService<ISolutionManager>();
+        var database = services.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform);
+        using var solution = (Solution)manager.CreateNewSolution("Shop", database.CreateConnectionSettings());
+        // As the new-project wizard sets it.
+        solution.Settings.DefaultCulture = "en-US";
+        foreach (var (name, field) in new[] { ("Customer", "Email"), ("SalesOrder", "OrderedOn") })
+        {
+            var entity = new DataObject(database.CreateDataObjectSettings()) { Name = name };
+            var id = (PlainDataObjectProperty)entity.CreatePlainProperty("Id");
+            id.SpecialDataType = DataTypeGuids.Int;
+            entity.Properties.Add(id);
+            ((IDataObject)entity).ChangeKey([id]);
+            var other = (PlainDataObjectProperty)entity.CreatePlainProperty(field);
+            other.SpecialDataType = name == "Customer" ? DataTypeGuids.String : DataTypeGuids.DateTime;
+            entity.Properties.Add(other);
+            solution.Module.DataObjects.Add(entity);
+        }
+
+        manager.Save(solution, path, SerializationType.Json, null);
+        return path;
+    }
+
+    /// <summary>The exported file matching the pattern that holds the text, or null.</summary>
+    public static string Find(string folder, string pattern, string text) =>
+        Directory.EnumerateFiles(folder, pattern, SearchOption.AllDirectories)
+            .FirstOrDefault(f => File.ReadAllText(f).Contains(text));
+}
+
+/// <summary>
+/// The local export as the Build dialog runs it: the program's export module manager, its current
+/// module set to Local, with the dialog's trace and progress.
 /// </summary>
 public sealed class LocalExportTests : IDisposable
 {
-    private sealed class NoDialogs : IWindowsService
-    {
-        public DialogResult ShowDialog(object viewModel) => throw new InvalidOperationException(viewModel.ToString());
-        public bool ShowConfirm(string message, string caption) => throw new InvalidOperationException(message);
-        public void ShowMessage(string message, string caption) => throw new InvalidOperationException(message);
-        public void ShowWarning(string message, string caption) => throw new InvalidOperationException(message);
-        public void ShowError(string message, string caption = null) => throw new InvalidOperationException(message);
-    }
-
-    private sealed class Trace : ITrace, IProgress
-    {
-        public StringBuilder Text { get; } = new();
-        public void Write(string message) => Text.Append(message);
-        public void WriteLine(string message = null) => Text.AppendLine(message);
-        public void Start(int? maximum) { }
-        public void Update(int value) { }
-        public void Update(string message) { }
-        public void Finish() { }
-    }
-
-    // The template's EF add-migration script (PowerShell) is not part of the shipped template.
-    private static readonly IConfiguration NoMigrationScript = new ConfigurationBuilder()
-        .AddInMemoryCollection(new Dictionary<string, string> { ["Diagnostics:RunEfAddMigrationAfterExport"] = "false" })
-        .Build();
-
     private readonly TempFolder _folder = new();
 
     public void Dispose() => _folder.Dispose();
 
-
     [Fact]
-    public void ExportWritesTheEntityClassAndItsSql()
+    public void ExportWritesTheEntitiesClassesAndTheirSql()
     {
-        var trace = Export();
+        var (result, log) = Export();
 
-        var entityClass = Find("Customer.cs", "class Customer");
-        Assert.True(entityClass != null, trace);
-        Assert.Contains("Email", File.ReadAllText(entityClass));
-        var sql = Find("*.sql", "Customer");
-        Assert.True(sql != null, trace);
-        Assert.Contains("Email", File.ReadAllText(sql));
+        Assert.True(result != null, log);
+        Assert.NotNull(ExportProgram.Find(_folder.Combine("export"), "Customer.cs", "class Customer"));
+        Assert.NotNull(ExportProgram.Find(_folder.Combine("export"), "SalesOrder.cs", "class SalesOrder"));
+        var sql = ExportProgram.Find(_folder.Combine("export"), "*.sql", "'SalesOrder'");
+        Assert.True(sql != null, log);
+        Assert.Contains("'Customer'", File.ReadAllText(sql));
     }
 
     [Fact]
     public void AnEditInTheExportIsKeptByTheNextExport()
     {
         Export();
-        var entityClass = Find("Customer.cs", "class Customer");
+        var entityClass = ExportProgram.Find(_folder.Combine("export"), "Customer.cs", "class Customer");
         File.WriteAllText(entityClass, File.ReadAllText(entityClass) + "// kept by hand\n");
 
-        var trace = Export();
+        var (_, log) = Export();
 
-        Assert.True(File.ReadAllText(entityClass).EndsWith("// kept by hand\n"), trace);
+        Assert.True(File.ReadAllText(entityClass).EndsWith("// kept by hand\n"), log);
     }
 
-    private string Find(string pattern, string text) =>
-        Directory.EnumerateFiles(_folder.Combine("export"), pattern, SearchOption.AllDirectories)
-            .FirstOrDefault(f => File.ReadAllText(f).Contains(text));
-
-    private string Export()
+    private (object Result, string Log) Export()
     {
-        var services = new ServiceCollection();
-        services.AddSingleton<IWindowsService, NoDialogs>();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDataDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserExportDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserExportDataDependencies();
-        services.AddCodeCruiserExportServicesDependencies();
-        services.AddCodeCruiserServicesContractsDependencies();
-        using var catalog = new DirectoryCatalog(AppContext.BaseDirectory, "SolveLix.CodeCruiser.*ExportModule*.dll");
-        using var container = new CompositionContainer(catalog);
-        var module = container.GetExportedValues<IExportModule>().Single(m => m.Key == "Local");
-        Assert.True(module.Configure(_folder.Combine("settings"), services, false, NoMigrationScript));
-        using var provider = services.BuildServiceProvider();
-        module.Initialize(provider);
+        using var services = ExportProgram.Services();
+        var path = _folder.Combine("Shop.project");
+        if (!Directory.Exists(path))
+        {
+            ExportProgram.SaveShop(services, path);
+        }
 
-        using var stream = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
-        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), stream);
-        Solution.InitModuleByDefault(solution.Module);
-        solution.Settings.DefaultCulture = "en-US";
-        var database = provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform);
-        Solution.InitDefaultConnection(solution.Module, database.CreateConnectionSettings());
-        var customer = new DataObject(database.CreateDataObjectSettings()) { Name = "Customer" };
-        var id = (PlainDataObjectProperty)customer.CreatePlainProperty("Id");
-        id.SpecialDataType = DataTypeGuids.Int;
-        customer.Properties.Add(id);
-        ((IDataObject)customer).ChangeKey([id]);
-        var email = (PlainDataObjectProperty)customer.CreatePlainProperty("Email");
-        email.SpecialDataType = DataTypeGuids.String;
-        customer.Properties.Add(email);
-        solution.Module.DataObjects.Add(customer);
-
-        var trace = new Trace();
-        module.LoadSettings(solution);
-        module.Export(solution, new SolutionExportSettings { ExportPath = _folder.Combine("export"), OriginPath = _folder.Combine("origin") }, trace, trace, CancellationToken.None);
-        return trace.Text.ToString();
+        using var solution = (Solution)services.GetRequiredService<ISolutionManager>().Load(path, SerializationType.Json);
+        var manager = services.GetRequiredService<IExportModuleManager>();
+        manager.UpdateSolution(solution);
+        manager.SetCurrentLocal();
+        Assert.True(manager.Current.CheckPreRequirements(solution, out var message), message);
+        var trace = new NotifedTrace();
+        var settings = new SolutionExportSettings { ExportPath = _folder.Combine("export"), OriginPath = _folder.Combine("origin") };
+        var result = manager.Current.Export(solution, settings, trace, new NotifedProgress(), CancellationToken.None);
+        return (result, trace.Builder.ToString());
     }
 }

@@ -69,6 +69,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
                 Trace.WriteLine($"{module.Name}: {_solution.Name}");
                 var settings = _exportSettingsService.LoadSettings();
                 Result = await Task.Run(() => module.Export(_solution, settings, Trace, Progress, CancellationToken.None));
+                // A module gives no result when its export failed; the log above says why.
+                if (Result == null)
+                {
+                    throw new InvalidOperationException("Export failed");
+                }
                 Trace.WriteLine("Completed");
             }
             catch (Exception ex)

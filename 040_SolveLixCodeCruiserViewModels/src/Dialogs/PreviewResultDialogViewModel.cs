@@ -46,9 +46,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
                 case DialogResult.Ok:
                     return true;
                 case DialogResult.Custom1:
-                    // On .NET Framework, Process.Start with a URL string goes through the shell,
-                    // so it opens the default browser.
-                    Process.Start(PreviewUrl);
+                    // Through the shell, so the URL opens in the default browser.
+                    Process.Start(new ProcessStartInfo(PreviewUrl) { UseShellExecute = true });
                     return false;
                 default:
                     throw new NotSupportedException();

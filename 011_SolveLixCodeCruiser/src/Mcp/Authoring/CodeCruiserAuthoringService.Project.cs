@@ -8,9 +8,10 @@ using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
-using SolveLix.Common.Logging;
 using SolveLix.Data.Contracts;
 using SolveLix.Database.Contracts;
+using SolveLix.ViewModels.Logging;
+using SolveLix.ViewModels.Progress;
 
 namespace SolveLix.CodeCruiser.Mcp.Authoring;
 
@@ -185,8 +186,10 @@ internal sealed partial class CodeCruiserAuthoringService
         }
 
         var settings = new SolutionExportSettings { ExportPath = exportPath };
-        var result = exportModule.Export(solution, settings, EmptyTrace.Instance, null, CancellationToken.None);
-        return new { exportPath, previewUrl = result?.PreviewUrl?.ToString() };
+        var trace = new NotifedTrace();
+        var result = exportModule.Export(solution, settings, trace, new NotifedProgress(), CancellationToken.None)
+            ?? throw new McpToolException("ExportFailed", "The export failed.", trace.Builder.ToString());
+        return new { exportPath, previewUrl = result.PreviewUrl?.ToString() };
     }
 
     private void Save(Solution solution)

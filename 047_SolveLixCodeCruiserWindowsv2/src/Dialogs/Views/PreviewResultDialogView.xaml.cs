@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Views
         {
             // Hands the link's URI to the shell, which opens it with the default handler for its
             // scheme.
-            Process.Start(e.Uri.ToString());
+            Process.Start(new ProcessStartInfo(e.Uri.ToString()) { UseShellExecute = true });
         }
     }
 }

@@ -28,7 +28,7 @@ namespace SolveLix.CodeCruiser.Export.Runner
     {
         /// <summary>
         /// Runs one export from command-line arguments. Parse failures return quietly; missing
-        /// paths, missing modules, bad credentials and failed prerequisites throw.
+        /// paths, missing modules, bad credentials, failed prerequisites and a failed export throw.
         /// </summary>
         public static void RunConsole(string[] args, IServiceProvider scope)
         {
@@ -135,12 +135,17 @@ namespace SolveLix.CodeCruiser.Export.Runner
                     throw new ApplicationException(message);
                 }
 
-                exportModule.Export(
+                // A module gives no result when its export failed; the trace holds why.
+                var result = exportModule.Export(
                     solution,
                     settings,
                     new ConsoleTrace(),
                     progress,
                     cancellationToken);
+                if (result == null)
+                {
+                    throw new ApplicationException("Export failed");
+                }
             }
             catch (Exception ex)
             {

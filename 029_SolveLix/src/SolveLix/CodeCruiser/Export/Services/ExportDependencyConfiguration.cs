@@ -94,16 +94,13 @@ namespace SolveLix.CodeCruiser.Export.Services
     /// </summary>
     public class StandardExportService : IStandardExportService
     {
-        private readonly IExportOptions _options;
         private readonly IDatabaseMappingSwitcher _databaseMappingSwitcher;
 
         public StandardExportService(
-            IExportOptions options,
             IExportRunnerService exportRunnerService,
             IInitializationExportContextFactory initializationExportContextFactory,
             IDatabaseMappingSwitcher databaseMappingSwitcher)
         {
-            _options = options;
             _databaseMappingSwitcher = databaseMappingSwitcher;
 
             ExportRunnerService = exportRunnerService;
@@ -116,9 +113,11 @@ namespace SolveLix.CodeCruiser.Export.Services
 
         /// <summary>
         /// The cancellation token is not checked here. It is passed on through the configuration's
-        /// Token property.
+        /// Token property. The options are the calling module's own (every module registers its
+        /// options as the container's one IExportOptions, so the container's can be another's).
         /// </summary>
-        public void Export(
+        public ExportResult Export(
+            IExportOptions options,
             SolveLix.Common.Logging.ITrace trace,
             SolveLix.Common.Progress.IProgress progress,
             SolveLix.CodeCruiser.Data.Solution solution, 
@@ -139,7 +138,7 @@ namespace SolveLix.CodeCruiser.Export.Services
                         platform,
                         sqlPlatform,
                         context,
-                        _options,
+                        options,
                         solutionExportSettings,
                         solution.Settings)
                     {
@@ -147,7 +146,7 @@ namespace SolveLix.CodeCruiser.Export.Services
                     };
 
             // The export runs synchronously on the caller's thread.
-            ExportRunnerService.Export(solution, configuration, trace, progress);
+            return ExportRunnerService.Export(solution, configuration, trace, progress);
         }
     }
 }

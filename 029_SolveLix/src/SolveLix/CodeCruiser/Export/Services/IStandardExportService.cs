@@ -2,6 +2,8 @@ using SolveLix.Common.Logging;
 using SolveLix.Common.Progress;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
+using SolveLix.CodeCruiser.ExportModule.Contracts;
+using SolveLix.CodeCruiser.Services.Contracts.Export;
 
 namespace SolveLix.CodeCruiser.Export.Services;
 
@@ -10,5 +12,5 @@ public interface IStandardExportService
     /// <summary>
     /// Cancellation is optional, and the default token never cancels.
     /// </summary>
-    void Export(ITrace trace, IProgress progress, Solution solution, SolutionExportSettings solutionExportSettings, CancellationToken cancellationToken = default);
+    ExportResult Export(IExportOptions options, ITrace trace, IProgress progress, Solution solution, SolutionExportSettings solutionExportSettings, CancellationToken cancellationToken = default);
 }

@@ -106,10 +106,11 @@ namespace SolveLix.CodeCruiser.Export.ExportModule.Local
                     : null)
                 {
                     // Export runs inside the session so the template root stays set until after it
-                    // returns, then the session restores it and cleans up.
+                    // returns, then the session restores it and cleans up. A failed or cancelled
+                    // export gives no result, as the remote module's does.
                     var exportService = scope.ServiceProvider.GetRequiredService<IStandardExportService>();
-                    exportService.Export(trace, progress, (CodeCruiser.Data.Solution)solution, settings, cancellationToken);
-                    return new LocalExportResult();
+                    var result = exportService.Export(Options, trace, progress, (CodeCruiser.Data.Solution)solution, settings, cancellationToken);
+                    return result.Success ? new LocalExportResult() : null;
                 }
             }
         }

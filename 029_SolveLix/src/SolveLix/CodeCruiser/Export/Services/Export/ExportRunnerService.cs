@@ -17,8 +17,20 @@ internal sealed class ExportRunnerService : IExportRunnerService
         _exportServiceFactory = exportServiceFactory;
     }
 
+    /// <summary>
+    /// Starts the caller's progress (the export only reports its steps' names, so no total) and
+    /// finishes it when the export ends.
+    /// </summary>
     public ExportResult Export(ISolution solution, ExportConfiguration configuration, ITrace trace, IProgress progress)
     {
-        return _exportServiceFactory.Create(trace, progress).Export(solution, configuration);
+        progress.Start(null);
+        try
+        {
+            return _exportServiceFactory.Create(trace, progress).Export(solution, configuration);
+        }
+        finally
+        {
+            progress.Finish();
+        }
     }
 }

@@ -156,7 +156,7 @@ public sealed class ExportService : IExportService
 
     /// <summary>
     /// Cancellation and any other failure both come back as Failed; only non-cancellation errors
-    /// are written to the console.
+    /// are written to the console and the trace.
     /// </summary>
     public ExportResult Export(ISolution solution, ExportConfiguration configuration)
     {
@@ -170,6 +170,7 @@ public sealed class ExportService : IExportService
         catch (Exception exception)
         {
             Console.WriteLine(exception);
+            Trace.WriteLine("Export error: " + exception.Message);
         }
 
         return ExportResult.Failed;
