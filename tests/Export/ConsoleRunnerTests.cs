@@ -23,13 +23,15 @@ public class ConsoleRunnerTests
         Assert.Equal(missing, ex.FileName);
     }
 
-    // The console export as Program starts it (-m: the shipped settings give two modules).
+    // The console export as Program starts it (-m: the shipped settings give two modules). The
+    // project has a name of its own: exports of one name started in the same millisecond (the
+    // local export tests run alongside) share a temporary folder.
     [Fact]
     public void ConsoleExportWritesTheEntitiesClassesAndTheirSql()
     {
         using var t = new TempFolder();
         using var services = ExportProgram.Services();
-        var project = ExportProgram.SaveShop(services, t.Combine("Shop.project"));
+        var project = ExportProgram.SaveShop(services, t.Combine("Orders.project"));
         var settings = t.Combine("export.json");
         SolutionExportSettings.Serialize(settings, new SolutionExportSettings { ExportPath = t.Combine("export"), OriginPath = t.Combine("origin") });
 
