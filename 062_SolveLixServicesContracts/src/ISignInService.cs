@@ -18,6 +18,16 @@ namespace SolveLix.Services.Contracts
         string Password { get; }
 
         /// <summary>
+        /// Asks for the credentials unless signed in; false when the user gives up.
+        /// </summary>
+        bool SignIn();
+
+        /// <summary>
+        /// Ends the session and forgets the saved password.
+        /// </summary>
+        void SignOut();
+
+        /// <summary>
         /// Signs in with the saved credentials on a background thread.
         /// </summary>
         void SignInAsync();
@@ -29,6 +39,12 @@ namespace SolveLix.Services.Contracts
         Task<HttpResponseMessage> SendAuthenticatedAsync(HttpRequestMessage request, CancellationToken cancellationToken = default);
 
         bool TryGetDashboardUrl(out string dashboardUrl);
+
+        /// <summary>
+        /// The signed-in user's plan, balance and entitlements; false when not signed in or the
+        /// server gave no status.
+        /// </summary>
+        bool TryGetTariffStatus(out TariffStatus status);
 
         /// <summary>
         /// Charges the tokens of an AI generation; false when the charge could not be made.
