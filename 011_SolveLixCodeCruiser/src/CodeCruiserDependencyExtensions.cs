@@ -63,6 +63,9 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<IMcpToolGroup, PermissionTools>();
         services.AddSingleton<IMcpToolGroup, ScreenTools>();
         services.AddSingleton<IMcpToolGroup, ArtifactTools>();
+        services.AddSingleton<IMcpToolGroup, EntityTools>();
+        services.AddSingleton<IMcpToolGroup, TypeTools>();
+        services.AddSingleton<IMcpToolGroup, WizardTools>();
 
         // The export modules that Configure accepted are registered under IExportModule.
         services.AddSingleton<ExportModuleManager>();

@@ -163,8 +163,10 @@ public class McpHostTests
         Assert.Equal("Shop", opened.GetProperty("result").GetProperty("moduleName").GetString());
         var summary = await Call(client, endpoint, "cc_project_summary", new { projectPath = path });
         var entities = summary.GetProperty("result").GetProperty("dataObjects").GetInt32();
-        var validation = await Call(client, endpoint, "cc_project_validate", new { projectPath = path });
-        Assert.True(validation.GetProperty("validation").GetProperty("isValid").GetBoolean(), validation.GetRawText());
+        // A project without entities is invalid: each item is validated as its own type.
+        var validation = (await Call(client, endpoint, "cc_project_validate", new { projectPath = path })).GetProperty("validation");
+        Assert.False(validation.GetProperty("isValid").GetBoolean());
+        Assert.Contains(validation.GetProperty("errors").EnumerateArray(), e => e.GetProperty("property").GetString() == "Entities");
 
         // A dry run reports the state and changes nothing; the same call applied is saved, and
         // the project read back from disk has it.
@@ -177,5 +179,13 @@ public class McpHostTests
         await Call(client, endpoint, "cc_project_reload", new { projectPath = path });
         Assert.Equal(!before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path })));
         Assert.Equal(entities, (await Call(client, endpoint, "cc_project_summary", new { projectPath = path })).GetProperty("result").GetProperty("dataObjects").GetInt32());
+
+        // A grid screen over a new entity's query is saved in a form that loads again.
+        await Call(client, endpoint, "cc_create_entity", new { projectPath = path, entityName = "Customer", dryRun = false, confirmed = true });
+        await Call(client, endpoint, "cc_create_query", new { projectPath = path, queryName = "CustomerList", sourceEntity = "Customer", dryRun = false, confirmed = true });
+        await Call(client, endpoint, "cc_create_grid_screen", new { projectPath = path, screenName = "Customers", queryName = "CustomerList", screenGroup = "Main", dryRun = false, confirmed = true });
+        await Call(client, endpoint, "cc_project_reload", new { projectPath = path });
+        var screen = (await Call(client, endpoint, "cc_describe_screen", new { projectPath = path, screenName = "Customers" })).GetProperty("payload");
+        Assert.Contains(screen.GetProperty("regions").EnumerateArray(), r => r.GetProperty("source").GetString() == "CustomerList");
     }
 }

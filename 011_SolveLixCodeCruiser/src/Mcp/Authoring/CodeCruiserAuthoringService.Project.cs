@@ -6,6 +6,7 @@ using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 using SolveLix.CodeCruiser.Services.Contracts.Validation;
+using SolveLix.CodeCruiser.Services.Validation.Properties;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
 using SolveLix.Common.Logging;
@@ -141,32 +142,43 @@ internal sealed partial class CodeCruiserAuthoringService
 
     public Solution ReloadProject(string? projectPath) => Reload(EnsureProjectLoaded(projectPath));
 
+    /// <summary>
+    /// The validation service picks a validator by the type it is called with, so each item is
+    /// validated as its own type, as the validation pane does; an item whose check throws is one
+    /// "inconsistent state" error, as there.
+    /// </summary>
     public ValidationReport Validate(Solution solution)
     {
         var report = new ValidationReport();
         var module = solution.Module;
-        IEnumerable<ITreeItemModel> items = new ITreeItemModel[] { module }
-            .Concat(module.DataObjects)
-            .Concat(module.DataObjects.SelectMany(e => e.Properties))
-            .Concat(module.DataQueries)
-            .Concat(module.Wizards)
-            .Concat(module.ScreenGroups.SelectMany(g => g.Screens))
-            .Concat(module.Enums)
-            .Concat(module.CustomTypes);
+        Check(report, new[] { module });
+        Check(report, module.DataObjects);
+        Check(report, module.DataObjects.SelectMany(e => e.GetPlainProperties()));
+        Check(report, module.DataObjects.SelectMany(e => e.GetNavigationProperties()));
+        Check(report, module.DataQueries);
+        Check(report, module.Wizards);
+        Check(report, module.ScreenGroups.SelectMany(g => g.Screens));
+        Check(report, module.Enums);
+        Check(report, module.CustomTypes);
+        return report;
+    }
+
+    private void Check<T>(ValidationReport report, IEnumerable<T> items) where T : class, ITreeItemModel
+    {
         foreach (var item in items)
         {
-            foreach (var failure in _validationService.Validate(item, ValidationType.Error))
+            try
             {
-                report.Errors.Add(new ValidationReportItem(item.Name, failure.PropertyName, failure.ErrorMessage));
+                var errors = _validationService.Validate(item, ValidationType.Error).ToList();
+                var warnings = _validationService.Validate(item, ValidationType.Warning).ToList();
+                report.Errors.AddRange(errors.Select(f => new ValidationReportItem(item.Name, f.PropertyName, f.ErrorMessage)));
+                report.Warnings.AddRange(warnings.Select(f => new ValidationReportItem(item.Name, f.PropertyName, f.ErrorMessage)));
             }
-
-            foreach (var failure in _validationService.Validate(item, ValidationType.Warning))
+            catch (Exception)
             {
-                report.Warnings.Add(new ValidationReportItem(item.Name, failure.PropertyName, failure.ErrorMessage));
+                report.Errors.Add(new ValidationReportItem(item.Name, null, ValidationMessageResources.Solution_InconsistentState));
             }
         }
-
-        return report;
     }
 
     /// <summary>Exports through the local export module, as the console export does.</summary>

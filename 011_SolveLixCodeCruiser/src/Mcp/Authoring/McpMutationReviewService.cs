@@ -251,8 +251,8 @@ namespace SolveLix.CodeCruiser.Mcp.Authoring
 			var fullPath = Path.GetFullPath(solution.SolutionPath);
 			// The file is loaded twice so that the baseline and the staging copy are independent
 			// object graphs. Edits to staging never show up in the baseline.
-			var baselineSolution = (Solution)solutionManager.Load(fullPath, SerializationType.Binary);
-			var stagingSolution = (Solution)solutionManager.Load(fullPath, SerializationType.Binary);
+			var baselineSolution = (Solution)solutionManager.Load(fullPath, solution.SerializationType);
+			var stagingSolution = (Solution)solutionManager.Load(fullPath, solution.SerializationType);
 
 			// Only the staging copy is normalized. The baseline keeps the on-disk form and is used
 			// for the preview diff and for the keys that protect existing items.

@@ -60,8 +60,9 @@ internal static class McpProjectBackup
     }
 
     /// <summary>
-    /// Copies the backed-up authoring files over the project's .project folder, overwriting files
-    /// of the same name. Does nothing when the backup or its authoring content is missing.
+    /// Gives the project's .project folder back as the backup holds it: files added since are
+    /// removed with the folder before the backup is copied in. Does nothing when the backup or
+    /// its authoring content is missing.
     /// </summary>
     public static void Restore(string backupPath, string projectPath)
     {
@@ -77,6 +78,11 @@ internal static class McpProjectBackup
         }
 
         var authoringPath = GetAuthoringDirectory(projectPath);
+        if (Directory.Exists(authoringPath))
+        {
+            Directory.Delete(authoringPath, true);
+        }
+
         Directory.CreateDirectory(Path.GetDirectoryName(authoringPath));
         SolveLix.Common.PathHelper.CopyDirectory(
             authoringBackup,

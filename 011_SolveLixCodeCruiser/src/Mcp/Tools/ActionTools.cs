@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text.Json;
 using SolveLix.CodeCruiser.Mcp.Authoring;
 using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Actions;
 using SolveLix.CodeCruiser.Data.Actions.Implementations;
 using SolveLix.CodeCruiser.Data.Contexts;
 
@@ -39,7 +40,8 @@ internal sealed class ActionTools : IMcpToolGroup
             new("cc_add_action_param", "Add action parameter.", "{ \"type\":\"object\", \"required\":[\"serviceName\",\"actionName\",\"paramName\",\"datatype\"], \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"serviceName\": {\"type\":\"string\"}, \"actionName\": {\"type\":\"string\"}, \"scope\": {\"type\":\"string\"}, \"paramName\": {\"type\":\"string\"}, \"datatype\": {\"type\":\"string\"}, \"payload\":{\"type\":\"boolean\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }"),
             new("cc_add_action_condition", "Set action canExec condition.", "{ \"type\":\"object\", \"required\":[\"serviceName\",\"actionName\",\"condition\"], \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"serviceName\": {\"type\":\"string\"}, \"actionName\": {\"type\":\"string\"}, \"scope\": {\"type\":\"string\"}, \"condition\": {\"type\":\"string\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }"),
             new("cc_create_action_context", "Create client/server context.", "{ \"type\":\"object\", \"required\":[\"contextName\",\"scope\"], \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"contextName\": {\"type\":\"string\"}, \"scope\": {\"type\":\"string\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }"),
-            new("cc_bind_action_to_screen", "Bind server action to screen as CustomServer action.", "{ \"type\":\"object\", \"required\":[\"screenName\",\"serviceName\",\"actionName\"], \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"screenName\": {\"type\":\"string\"}, \"serviceName\": {\"type\":\"string\"}, \"actionName\": {\"type\":\"string\"}, \"title\": {\"type\":\"string\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }")
+            new("cc_bind_action_to_screen", "Bind server action to screen as CustomServer action.", "{ \"type\":\"object\", \"required\":[\"screenName\",\"serviceName\",\"actionName\"], \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"screenName\": {\"type\":\"string\"}, \"serviceName\": {\"type\":\"string\"}, \"actionName\": {\"type\":\"string\"}, \"title\": {\"type\":\"string\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }"),
+            new("cc_list_actions_catalog", "List action codes (entity CRUD, status changes, server actions) for allowlists.", "{ \"type\":\"object\", \"properties\": { \"projectPath\": {\"type\":\"string\"} } }")
         ];
     }
 
@@ -60,6 +62,7 @@ internal sealed class ActionTools : IMcpToolGroup
             "cc_add_action_condition" => AddCondition(arguments),
             "cc_create_action_context" => CreateContext(arguments),
             "cc_bind_action_to_screen" => Bind(arguments),
+            "cc_list_actions_catalog" => ListCatalog(arguments),
             _ => throw new InvalidOperationException($"Unknown action tool '{toolName}'."),
         };
     }
@@ -73,6 +76,14 @@ internal sealed class ActionTools : IMcpToolGroup
             ? module.ClientActionServices.Select(s => new { service = s.Name, actions = s.Implementations.Select(a => a.Name).ToArray() })
             : module.ServerActionServices.Select(s => new { service = s.Name, actions = s.Implementations.Select(a => a.Name).ToArray() });
         return McpResultFactory.Success(client ? "cc_list_client_actions" : "cc_list_server_actions", false, data: items.ToArray());
+    }
+
+    private object ListCatalog(JsonElement args)
+    {
+        var module = _authoringService.GetModule(GetString(args, "projectPath"), out _);
+        return McpResultFactory.Success("cc_list_actions_catalog", false, data: ActionCatalogBuilder.Build(module)
+            .Select(e => new { code = e.Code, title = e.Title, kind = e.Kind.ToString(), entityName = e.EntityName })
+            .ToArray());
     }
 
     private object Describe(JsonElement args)

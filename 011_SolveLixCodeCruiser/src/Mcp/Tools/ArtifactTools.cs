@@ -22,6 +22,10 @@ internal sealed class ArtifactTools : IMcpToolGroup
             "cc_delete_artifacts",
             "Delete domain artifacts in one batch (screens, wizards, queries, entities). Use after listing project artifacts to resolve entityNames and/or keywords from the open project. Pass hint with the user's original request text (any language). Use dryRun=true to preview when scope is uncertain. Default applies deletion to staging (auto-saved at end of chat turn). Never deletes system artifacts.",
             "{ \"type\":\"object\", \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"entityNames\": {\"type\":\"array\", \"items\": {\"type\":\"string\"}}, \"keywords\": {\"type\":\"array\", \"items\": {\"type\":\"string\"}}, \"namePrefix\": {\"type\":\"string\"}, \"hint\": {\"type\":\"string\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }");
+        yield return new McpToolDefinition(
+            "cc_repair_project_artifacts",
+            "Repair project artifacts: tree folders, relations and foreign keys, duplicate fields and artifacts, empty wizards and screens, query fields, and the missing standard query, wizard and screen of each entity.",
+            "{ \"type\":\"object\", \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"dryRun\":{\"type\":\"boolean\"}, \"confirmed\":{\"type\":\"boolean\"} } }");
     }
 
     public object? Invoke(string toolName, JsonElement arguments)
@@ -32,6 +36,13 @@ internal sealed class ArtifactTools : IMcpToolGroup
         return toolName switch
         {
             "cc_delete_artifacts" => Delete(arguments),
+            "cc_repair_project_artifacts" => _authoringService.CommitMutation(
+                "cc_repair_project_artifacts",
+                McpJsonArguments.GetBool(arguments, "dryRun", defaultValue: true),
+                McpJsonToolArguments.GetBool(arguments, "confirmed"),
+                McpJsonToolArguments.GetString(arguments, "projectPath"),
+                module => _authoringService.RepairProjectArtifacts(module),
+                _ => new { repaired = true }),
             _ => throw new InvalidOperationException($"Unknown artifact tool '{toolName}'.")
         };
     }

@@ -3,14 +3,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using SolveLix.CodeCruiser.Mcp.Authoring;
+using SolveLix.CodeCruiser.Services.Contracts.Mcp;
 
 namespace SolveLix.CodeCruiser.Mcp.Tools;
 
 internal sealed class ProjectTools : IMcpToolGroup
 {
     private readonly CodeCruiserAuthoringService _authoringService;
+    private readonly IMcpMutationReviewService _reviewService;
 
-    public ProjectTools(CodeCruiserAuthoringService authoringService) => _authoringService = authoringService;
+    public ProjectTools(CodeCruiserAuthoringService authoringService, IMcpMutationReviewService reviewService)
+    {
+        _authoringService = authoringService;
+        _reviewService = reviewService;
+    }
 
     public IEnumerable<McpToolDefinition> GetDefinitions() =>
     [
@@ -24,6 +30,7 @@ internal sealed class ProjectTools : IMcpToolGroup
             "{ \"type\":\"object\", \"properties\": { \"projectPath\": {\"type\":\"string\"}, \"enabled\": {\"type\":\"boolean\", \"description\":\"When true, turn on exported MCP host (Mcp:Enabled) and fill registries.\"}, \"dryRun\": {\"type\":\"boolean\"}, \"confirmed\": {\"type\":\"boolean\"} } }"),
         new McpToolDefinition("cc_project_save", "Save live Desktop project to YAML. Blocked while MCP review session is pending — use review dialog OK instead.", "{ \"type\":\"object\", \"properties\": { \"projectPath\": { \"type\":\"string\" } } }"),
         new McpToolDefinition("cc_project_reload", "Reload and revalidate project.", "{ \"type\":\"object\", \"properties\": { \"projectPath\": { \"type\":\"string\" } } }"),
+        new McpToolDefinition("cc_mcp_show_pending_review", "Open the Desktop review of the MCP changes waiting in the draft (once, at the end of the steps).", "{ \"type\":\"object\", \"properties\": {} }"),
         new McpToolDefinition("cc_project_export", "Export project sources using active export module.", "{ \"type\":\"object\", \"required\": [\"exportPath\"], \"properties\": { \"projectPath\": { \"type\":\"string\" }, \"exportPath\": { \"type\":\"string\" } } }")
     ];
 
@@ -42,6 +49,7 @@ internal sealed class ProjectTools : IMcpToolGroup
         "cc_project_save" => Save(arguments),
         "cc_project_reload" => Reload(arguments),
         "cc_project_export" => Export(arguments),
+        "cc_mcp_show_pending_review" => ShowPendingReview(),
         _ => throw new InvalidOperationException($"Unknown project tool '{toolName}'.")
     };
 
@@ -176,6 +184,17 @@ internal sealed class ProjectTools : IMcpToolGroup
         var solution = _authoringService.EnsureProjectLoaded(path);
         var result = _authoringService.Export(solution, exportPath);
         return McpResultFactory.Success("cc_project_export", changeApplied: false, result: result);
+    }
+
+    private object ShowPendingReview()
+    {
+        if (!_reviewService.HasPendingSession)
+        {
+            return McpResultFactory.Error("NoPendingReview", "No MCP changes are waiting for review.");
+        }
+
+        _reviewService.ShowPendingReviewDialogNow();
+        return McpResultFactory.Success("cc_mcp_show_pending_review", changeApplied: false, result: new { reviewRequested = true });
     }
 
     private object SetProjectMcp(JsonElement args)

@@ -474,6 +474,7 @@ public sealed class SolutionSerializationJsonProject : SolutionSerialization
         options.Converters.Add(ActionItemJsonConverter.Instance);
         options.Converters.Add(new DataObjectPropertyJsonConverter());
         options.Converters.Add(new DataQueryPropertyJsonConverter());
+        options.Converters.Add(new InputValueJsonConverter());
         options.Converters.Add(new DetailsControlAppearanceContractJsonConverter());
         options.Converters.Add(new ScreenBlockContractJsonConverter());
         options.Converters.Add(new ScreenItemContractJsonConverter());
