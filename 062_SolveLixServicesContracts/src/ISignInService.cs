@@ -18,6 +18,16 @@ namespace SolveLix.Services.Contracts
         string Password { get; }
 
         /// <summary>
+        /// Asks for the credentials unless signed in; false when the user gives up.
+        /// </summary>
+        bool SignIn();
+
+        /// <summary>
+        /// Ends the session and forgets the saved password.
+        /// </summary>
+        void SignOut();
+
+        /// <summary>
         /// Signs in with the saved credentials on a background thread.
         /// </summary>
         void SignInAsync();
@@ -34,5 +44,11 @@ namespace SolveLix.Services.Contracts
         /// Charges the tokens of an AI generation; false when the charge could not be made.
         /// </summary>
         bool TryChargeDesktopGeneration(int totalEntityPropertyCount, int? buildTaskId, out DesktopGenerationChargeResult result);
+
+        /// <summary>
+        /// Registers the archive of an AI generation as the project's build task; false when the
+        /// server did not take it.
+        /// </summary>
+        bool TryRegisterDesktopGenerationArtifact(string archiveFilePath, string solutionName, out DesktopGenerationArtifactResult result);
     }
 }
