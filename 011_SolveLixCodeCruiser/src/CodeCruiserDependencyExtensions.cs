@@ -86,6 +86,7 @@ internal static class CodeCruiserDependencyExtensions
         services.AddSingleton<IAiChatTranscriptionClient, AiChatWhisperTranscriptionClient>();
         services.AddSingleton<IAiChatSpeechRecognizer, AiChatSpeechRecognizer>();
         services.AddSingleton<IAiModelsCatalogClient, AiModelsCatalogClient>();
+        services.AddSingleton<IAiSettingsStore, AiSettingsStore>();
         services.AddSingleton<IAiChatProjectLocationService, AiChatProjectLocationService>();
         services.AddSingleton<ITestDataAiFiller, AiTestDataFiller>();
     }

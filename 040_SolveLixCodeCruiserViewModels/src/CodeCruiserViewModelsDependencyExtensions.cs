@@ -83,6 +83,7 @@ namespace SolveLix.CodeCruiser.ViewModels
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<AgentDefinitionViewModel>), typeof(AgentDefinitionViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(IAgentDesignerAreaFactory), typeof(AgentDesignerAreaFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(IAiChatViewModelFactory), typeof(AiChatViewModelFactory), ServiceLifetime.Transient)); 
+            services.Add(new ServiceDescriptor(typeof(IAiModelsDialogViewModelFactory), typeof(AiModelsDialogViewModelFactory), ServiceLifetime.Singleton)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<AzureConnectionViewModel>), typeof(AzureConnectionViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<BlockRegionFieldsFolderViewModel>), typeof(BlockRegionFieldsFolderViewModelFactory), ServiceLifetime.Transient)); 
             services.Add(new ServiceDescriptor(typeof(ITreeViewModelFactory<BlockRegionPropertyViewModel>), typeof(BlockRegionPropertyViewModelFactory), ServiceLifetime.Transient)); 

@@ -52,6 +52,7 @@ namespace SolveLix.CodeCruiser.ViewModels
                                   IExtractCustomCodeConfirmationDialogViewModelFactory extractConfirmationFactory,
                                   IExtractCustomCodeDialogViewModelFactory extractFactory,
                                   ISettingsViewModelFactory settingsFactory,
+                                  IAiModelsDialogViewModelFactory aiModelsFactory,
                                   ICodeCruiserDialogCommands dialogCommands,
                                   IMcpConnectionDetailsProvider mcpConnection,
                                   DocumentPanesViewModel documentPanes,
@@ -104,6 +105,7 @@ namespace SolveLix.CodeCruiser.ViewModels
                 commandFactory.CreateCommand(ConstHelper.MainMenuHelp.CheckForUpdates, () => CheckForUpdates(checkForUpdates, checkForUpdatesDialog)),
                 commandFactory.CreateCommand(ConstHelper.MainMenuHelp.McpConnection, () => _windowsService.ShowDialog(new McpConnectionDialogViewModel(dialogCommands, mcpConnection.GetDetails()))),
                 commandFactory.CreateCommand(ConstHelper.MainMenuHelp.PlanUsage, () => _windowsService.ShowDialog(new PlanUsageDialogViewModel(signInService, dialogCommands))),
+                commandFactory.CreateCommand(ConstHelper.MainMenuHelp.Models, () => ShowModels(aiModelsFactory)),
                 commandFactory.CreateCommand(ConstHelper.MainMenuHelp.About, () => _windowsService.ShowDialog(new AboutDialogViewModel(dialogCommands, versionService, configurationService.IsBeta)))
             };
             Func<bool> hasSolution = () => SolutionService.HasSolution;
@@ -157,7 +159,7 @@ namespace SolveLix.CodeCruiser.ViewModels
         public IReadOnlyList<ICustomCommand> ToolsMenu { get; }
 
         /// <summary>
-        /// Check for updates, MCP connection, plan and usage, about.
+        /// Check for updates, MCP connection, plan and usage, AI models, about.
         /// </summary>
         public IReadOnlyList<ICustomCommand> HelpMenu { get; }
 
@@ -191,6 +193,16 @@ namespace SolveLix.CodeCruiser.ViewModels
             Validation.Init();
             new PreBuilderValidationLogic(_validationService, Validation, SolutionService.Value).Validate(false);
             MainWindowService?.SelectValidationPane();
+        }
+
+        /// <summary>
+        /// The provider's models load while the dialog shows.
+        /// </summary>
+        private void ShowModels(IAiModelsDialogViewModelFactory aiModelsFactory)
+        {
+            var dialog = aiModelsFactory.Create();
+            _ = dialog.LoadAsync();
+            _windowsService.ShowDialog(dialog);
         }
 
         /// <summary>

@@ -146,6 +146,35 @@ internal static class AiSettingsFileStore
 		}
 	}
 
+	/// <summary>
+	/// Writes the chosen model and the enabled models into the Ai section; the rest of the file is
+	/// kept. A blank model removes the key, so readers fall back to the appsettings default.
+	/// </summary>
+	public static void SaveModels(string userAppsettingsPath, string? model, IEnumerable<string> enabledModels)
+	{
+		try
+		{
+			var root = File.Exists(userAppsettingsPath)
+				? JsonNode.Parse(File.ReadAllText(userAppsettingsPath))?.AsObject() ?? new JsonObject()
+				: new JsonObject();
+			Directory.CreateDirectory(Path.GetDirectoryName(userAppsettingsPath)!);
+
+			var ai = root["Ai"] as JsonObject ?? new JsonObject();
+			if (string.IsNullOrWhiteSpace(model))
+				ai.Remove("Model");
+			else
+				ai["Model"] = model.Trim();
+			ai["EnabledModels"] = new JsonArray(enabledModels.Select(x => (JsonNode?)JsonValue.Create(x)).ToArray());
+
+			root["Ai"] = ai;
+			File.WriteAllText(userAppsettingsPath, root.ToJsonString());
+		}
+		catch
+		{
+			// optional
+		}
+	}
+
 	private static void ApplyBool(JsonObject obj, string propertyName, Action<bool> apply)
 	{
 		if (!obj.TryGetPropertyValue(propertyName, out var node) || node is null)

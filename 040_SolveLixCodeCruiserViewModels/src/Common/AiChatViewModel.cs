@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -26,6 +27,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Common
         private readonly IAiChatOrchestrator _orchestrator;
         private readonly IAiChatMutationCoordinator _mutationCoordinator;
         private readonly AiServiceOptions _options;
+        private readonly IAiChatAttachmentTextExtractor _attachmentTextExtractor;
+        private readonly IAiChatSpeechRecognizer _speechRecognizer;
+        private readonly IOpenDialogService _openDialogService;
         private readonly List<AiChatMessage> _history = new List<AiChatMessage>();
         private string _inputText;
         private bool _isProcessing;
@@ -48,7 +52,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Common
             _orchestrator = orchestrator;
             _mutationCoordinator = mutationCoordinator;
             _options = options;
+            _attachmentTextExtractor = attachmentTextExtractor;
+            _speechRecognizer = speechRecognizer;
+            _openDialogService = openDialogService;
             SendCommand = commandFactory.CreateCommand("Send", () => _ = SubmitPromptAsync(InputText), () => !IsProcessing && !string.IsNullOrWhiteSpace(InputText));
+            AttachCommand = commandFactory.CreateCommand("Attach", Attach, () => !IsProcessing);
+            RemoveAttachmentCommand = commandFactory.CreateCommand<string>("RemoveAttachment", path => Attachments.Remove(path));
+            VoiceCommand = commandFactory.CreateCommand("Voice", () => _ = RecognizeVoiceAsync(), () => !IsProcessing);
             GenerationFeatures = new[]
             {
                 Feature("Audit", () => options.GenerateAudit, v => options.GenerateAudit = v),
@@ -64,6 +74,52 @@ namespace SolveLix.CodeCruiser.ViewModels.Common
         public IReadOnlyList<AiModelToggleItemViewModel> GenerationFeatures { get; }
 
         public ICommand SendCommand { get; }
+
+        /// <summary>
+        /// Files sent with the next prompt: an image as a data URL, any other file as its text.
+        /// </summary>
+        public ObservableCollection<string> Attachments { get; } = new ObservableCollection<string>();
+
+        public ICommand AttachCommand { get; }
+
+        /// <summary>
+        /// Takes the attachment's path as its parameter.
+        /// </summary>
+        public ICommand RemoveAttachmentCommand { get; }
+
+        /// <summary>
+        /// A recording of the prompt is transcribed into the input box.
+        /// </summary>
+        public ICommand VoiceCommand { get; }
+
+        /// <summary>
+        /// The models enabled in the AI models dialog, and the one in use.
+        /// </summary>
+        public IReadOnlyList<string> AvailableModels =>
+            _options.EnabledModels.Concat(new[] { _options.Model })
+                .Where(model => !string.IsNullOrWhiteSpace(model))
+                .Distinct(StringComparer.OrdinalIgnoreCase)
+                .ToList();
+
+        /// <summary>
+        /// The model the next turns use.
+        /// </summary>
+        public string SelectedModel
+        {
+            get => _options.Model;
+            set { _options.Model = value; OnPropertyChanged(); }
+        }
+
+        private string _statusText;
+
+        /// <summary>
+        /// What went wrong with an attachment or a recording.
+        /// </summary>
+        public string StatusText
+        {
+            get => _statusText;
+            private set { _statusText = value; OnPropertyChanged(); }
+        }
 
         public string InputText
         {
@@ -85,8 +141,28 @@ namespace SolveLix.CodeCruiser.ViewModels.Common
             if (IsProcessing || string.IsNullOrWhiteSpace(prompt))
                 return;
 
+            // Each file goes with the prompt: an image as a part of its own, other text below it.
+            var message = new AiChatMessage { Role = AiChatRole.User, Content = prompt, Attachments = new List<AiChatAttachmentPayload>() };
+            try
+            {
+                foreach (var path in Attachments)
+                {
+                    var payload = ReadAttachment(path);
+                    message.Attachments.Add(payload);
+                    if (!payload.IsImage)
+                        message.Content += Environment.NewLine + Environment.NewLine + "[" + Path.GetFileName(path) + "]" + Environment.NewLine + payload.ExtractedText;
+                }
+            }
+            catch (Exception ex)
+            {
+                StatusText = ex.Message;
+                return;
+            }
+
             InputText = null;
-            _history.Add(new AiChatMessage { Role = AiChatRole.User, Content = prompt });
+            Attachments.Clear();
+            StatusText = null;
+            _history.Add(message);
             Messages.Add(new AiChatMessageViewModel(AiChatRole.User, prompt));
             var answer = new AiChatMessageViewModel(AiChatRole.Assistant, string.Empty);
             Messages.Add(answer);
@@ -107,6 +183,44 @@ namespace SolveLix.CodeCruiser.ViewModels.Common
             finally
             {
                 IsProcessing = false;
+            }
+        }
+
+        private void Attach()
+        {
+            var path = _openDialogService.OpenFile("Attach file", null, "All files (*.*)|*.*");
+            if (!string.IsNullOrEmpty(path) && !Attachments.Contains(path))
+                Attachments.Add(path);
+        }
+
+        private AiChatAttachmentPayload ReadAttachment(string path)
+        {
+            var extension = Path.GetExtension(path).TrimStart('.').ToLowerInvariant();
+            if (extension is "png" or "jpg" or "jpeg" or "gif" or "webp" or "bmp")
+            {
+                var mediaType = extension == "jpg" ? "jpeg" : extension;
+                return new AiChatAttachmentPayload { IsImage = true, ImageDataUrl = $"data:image/{mediaType};base64,{Convert.ToBase64String(File.ReadAllBytes(path))}" };
+            }
+
+            return new AiChatAttachmentPayload { ExtractedText = _attachmentTextExtractor.ExtractText(path) };
+        }
+
+        private async Task RecognizeVoiceAsync()
+        {
+            var path = _openDialogService.OpenFile("Voice recording", null, "Audio (*.wav;*.mp3;*.m4a;*.ogg;*.webm)|*.wav;*.mp3;*.m4a;*.ogg;*.webm");
+            if (string.IsNullOrEmpty(path))
+                return;
+
+            try
+            {
+                using var audio = File.OpenRead(path);
+                var text = await _speechRecognizer.RecognizeAsync(audio, CancellationToken.None);
+                InputText = string.IsNullOrWhiteSpace(InputText) ? text : InputText + " " + text;
+                StatusText = null;
+            }
+            catch (Exception ex)
+            {
+                StatusText = ex.Message;
             }
         }
 
