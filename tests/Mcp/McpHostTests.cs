@@ -6,6 +6,7 @@ using CodeCruiser.Tests.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser;
 using SolveLix.CodeCruiser.Mcp;
+using SolveLix.CodeCruiser.Mcp.Authoring;
 using SolveLix.CodeCruiser.Mcp.Headless;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
@@ -181,7 +182,8 @@ public class McpHostTests
         Assert.Equal(entities, (await Call(client, endpoint, "cc_project_summary", new { projectPath = path })).GetProperty("result").GetProperty("dataObjects").GetInt32());
 
         // A grid screen over a new entity's query is saved in a form that loads again.
-        await Call(client, endpoint, "cc_create_entity", new { projectPath = path, entityName = "Customer", dryRun = false, confirmed = true });
+        var authoring = provider.GetRequiredService<CodeCruiserAuthoringService>();
+        authoring.CommitMutation("entity", false, true, path, module => authoring.CreateEntity(module, "Customer", "Customer", null));
         await Call(client, endpoint, "cc_create_query", new { projectPath = path, queryName = "CustomerList", sourceEntity = "Customer", dryRun = false, confirmed = true });
         await Call(client, endpoint, "cc_create_grid_screen", new { projectPath = path, screenName = "Customers", queryName = "CustomerList", screenGroup = "Main", dryRun = false, confirmed = true });
         await Call(client, endpoint, "cc_project_reload", new { projectPath = path });

@@ -19,7 +19,6 @@ internal sealed class EntityTools : IMcpToolGroup
     public IEnumerable<McpToolDefinition> GetDefinitions() =>
     [
         new("cc_list_entities", "List entities with their fields.", """{ "type":"object", "properties": { "projectPath": {"type":"string"} } }"""),
-        new("cc_create_entity", "Create entity with Id and Name fields (an existing entity is returned unchanged).", """{ "type":"object", "required":["entityName"], "properties": { "projectPath": {"type":"string"}, "entityName": {"type":"string"}, "displayName": {"type":"string"}, "groupName": {"type":"string"}, "dryRun":{"type":"boolean"}, "confirmed":{"type":"boolean"} } }"""),
         new("cc_add_entity_field", "Add field to entity. datatype: CLR name (int32, string, boolean, datetimeoffset...), enum:EnumName, file:link, file:data or entity:EntityName for a relation.", """{ "type":"object", "required":["entityName","fieldName","datatype"], "properties": { "projectPath": {"type":"string"}, "entityName": {"type":"string"}, "fieldName": {"type":"string"}, "datatype": {"type":"string"}, "required": {"type":"boolean"}, "displayName": {"type":"string"}, "domainType": {"type":"string"}, "audit": {"type":"boolean"}, "dryRun":{"type":"boolean"}, "confirmed":{"type":"boolean"} } }"""),
         new("cc_create_relation", "Create relation parent (parentField, default Id) to child (childField foreign key) with navigation properties.", """{ "type":"object", "required":["parentEntity","childEntity","childField"], "properties": { "projectPath": {"type":"string"}, "parentEntity": {"type":"string"}, "childEntity": {"type":"string"}, "parentField": {"type":"string"}, "childField": {"type":"string"}, "dryRun":{"type":"boolean"}, "confirmed":{"type":"boolean"} } }"""),
         new("cc_ensure_missing_entity_artifacts", "Create the missing standard query (<Entity>Query), wizard (<Entity>Wizard) and screen of the given entities (all non-system entities when entityNames is empty), then repair project artifacts.", """{ "type":"object", "properties": { "projectPath": {"type":"string"}, "entityNames": {"type":"array", "items": {"type":"string"}}, "dryRun":{"type":"boolean"}, "confirmed":{"type":"boolean"} } }""")
@@ -31,7 +30,6 @@ internal sealed class EntityTools : IMcpToolGroup
         return toolName switch
         {
             "cc_list_entities" => List(arguments),
-            "cc_create_entity" => Create(arguments),
             "cc_add_entity_field" => AddField(arguments),
             "cc_create_relation" => CreateRelation(arguments),
             "cc_ensure_missing_entity_artifacts" => EnsureArtifacts(arguments),
@@ -49,16 +47,6 @@ internal sealed class EntityTools : IMcpToolGroup
             isSystem = e.IsSystem,
             fields = e.Properties.Select(p => p.Name).ToArray()
         }).ToArray());
-    }
-
-    private object Create(JsonElement args)
-    {
-        var entityName = McpJsonToolArguments.GetRequired(args, "entityName");
-        var displayName = McpJsonToolArguments.GetString(args, "displayName") ?? entityName;
-        var groupName = McpJsonToolArguments.GetString(args, "groupName");
-        return Commit("cc_create_entity", args,
-            module => _authoringService.CreateEntity(module, entityName, displayName, groupName),
-            _ => new { entityName });
     }
 
     private object AddField(JsonElement args)
