@@ -114,6 +114,8 @@ public sealed class LocalExportTests : IDisposable
         var sql = ExportProgram.Find(_folder.Combine("export"), "*.sql", "'SalesOrder'");
         Assert.True(sql != null, log);
         Assert.Contains("'Customer'", File.ReadAllText(sql));
+        // The resources (written as UTF-16) read as the XML they declare.
+        Assert.All(Directory.EnumerateFiles(_folder.Combine("export"), "*.resx", SearchOption.AllDirectories), f => System.Xml.Linq.XDocument.Load(f));
     }
 
     [Fact]
