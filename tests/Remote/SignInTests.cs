@@ -9,6 +9,7 @@ using SolveLix.CodeCruiser.ExportModule.Remote.Services;
 using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Dialogs;
 using SolveLix.Services.Contracts;
 
 namespace CodeCruiser.Tests.Remote;
@@ -18,7 +19,7 @@ public class SignInTests
     // The sign-in service the Remote module registers, on the session it holds, against the local
     // stand-in. Its sign-in dialog and saved settings are WPF-bound and not called here.
     [Fact]
-    public void TheTariffStatusReadsUnpaidUntilATariffIsGranted()
+    public void TheTariffStatusAndThePlanReadUnpaidUntilATariffIsGranted()
     {
         CultureInfo.CurrentUICulture = CultureInfo.CurrentCulture = new CultureInfo("en-US");
         using var host = RemoteServiceHost.Start(0, new RemoteServiceOptions { Login = "user", Password = "secret" });
@@ -37,6 +38,13 @@ public class SignInTests
         Assert.True(signIn.TryGetTariffStatus(out var status));
         Assert.False(status.CanExportRemote);
         Assert.Equal(string.Empty, status.TariffName);
+        // What the plan and usage dialog shows of it (the dialog itself, WPF's Cursor, can't load here).
+        var plan = new PlanUsageStatusViewModel(signIn);
+        Assert.True(plan.HasStatus);
+        Assert.False(plan.IsPaid);
+        Assert.Equal("No active plan", plan.PlanName);
+        Assert.Equal("0", plan.TokenBalanceText);
+        Assert.False(plan.HasAiSubscription || plan.CanExportRemote);
         host.GrantTariff("Pro", 100);
         Assert.True(signIn.TryGetTariffStatus(out status) && status.CanExportRemote);
     }

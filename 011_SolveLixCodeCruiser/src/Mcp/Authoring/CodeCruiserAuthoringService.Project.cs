@@ -1,7 +1,9 @@
 using System.IO;
+using System.Text.Json;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
+using SolveLix.CodeCruiser.Mcp.Tools;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
 using SolveLix.CodeCruiser.Services.Contracts.Mcp;
@@ -37,6 +39,19 @@ internal sealed partial class CodeCruiserAuthoringService
 
     private Solution? _standaloneSolution;
     private string? _standalonePath;
+
+    /// <summary>
+    /// CommitMutation with dryRun (true unless given), confirmed and projectPath read from a
+    /// tool's arguments.
+    /// </summary>
+    public object CommitMutation(string operation, JsonElement args, Action<Module> apply, Func<Module, object?> payload) =>
+        CommitMutation(
+            operation,
+            McpJsonArguments.GetBool(args, "dryRun", defaultValue: true),
+            McpJsonToolArguments.GetBool(args, "confirmed"),
+            McpJsonToolArguments.GetString(args, "projectPath"),
+            apply,
+            payload);
 
     public CodeCruiserAuthoringService(
         IViewModelSolutionServiceContext solutionService,

@@ -61,7 +61,7 @@ internal sealed class EntityTools : IMcpToolGroup
             ? auditValue.GetBoolean()
             : null;
         string? added = null;
-        return Commit("cc_add_entity_field", args,
+        return _authoringService.CommitMutation("cc_add_entity_field", args,
             module => added = _authoringService.AddEntityField(module, _authoringService.DescribeEntity(module, entityName), fieldName, datatype, required, null, displayName, domainType, audit).Name,
             _ => new { entityName, fieldName = added ?? fieldName });
     }
@@ -72,7 +72,7 @@ internal sealed class EntityTools : IMcpToolGroup
         var childEntity = McpJsonToolArguments.GetRequired(args, "childEntity");
         var childField = McpJsonToolArguments.GetRequired(args, "childField");
         var parentField = McpJsonToolArguments.GetString(args, "parentField") ?? "Id";
-        return Commit("cc_create_relation", args,
+        return _authoringService.CommitMutation("cc_create_relation", args,
             module => _authoringService.CreateRelation(module, parentEntity, childEntity, parentField, childField, true, true),
             _ => new { parentEntity, childEntity, parentField, childField });
     }
@@ -83,17 +83,8 @@ internal sealed class EntityTools : IMcpToolGroup
             ? names.EnumerateArray().Where(n => n.ValueKind == JsonValueKind.String).Select(n => n.GetString()!).ToArray()
             : Array.Empty<string>();
         var created = 0;
-        return Commit("cc_ensure_missing_entity_artifacts", args,
+        return _authoringService.CommitMutation("cc_ensure_missing_entity_artifacts", args,
             module => created = _authoringService.EnsureMissingStandardArtifacts(module, entityNames),
             _ => new { entityNames, created });
     }
-
-    private object Commit(string operation, JsonElement args, Action<Data.Module> apply, Func<Data.Module, object?> payload) =>
-        _authoringService.CommitMutation(
-            operation,
-            McpJsonArguments.GetBool(args, "dryRun", defaultValue: true),
-            McpJsonToolArguments.GetBool(args, "confirmed"),
-            McpJsonToolArguments.GetString(args, "projectPath"),
-            apply,
-            payload);
 }

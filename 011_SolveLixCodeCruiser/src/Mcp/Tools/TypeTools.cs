@@ -56,7 +56,7 @@ internal sealed class TypeTools : IMcpToolGroup
     {
         var enumName = McpJsonToolArguments.GetRequired(args, "enumName");
         var baseType = McpJsonToolArguments.GetString(args, "baseType") ?? "int";
-        return Commit("cc_create_enum", args, module => _authoringService.CreateEnum(module, enumName, baseType), _ => new { enumName });
+        return _authoringService.CommitMutation("cc_create_enum", args, module => _authoringService.CreateEnum(module, enumName, baseType), _ => new { enumName });
     }
 
     private object AddEnumMember(JsonElement args)
@@ -72,7 +72,7 @@ internal sealed class TypeTools : IMcpToolGroup
             }
             : null;
         var color = McpJsonToolArguments.GetString(args, "color") is { } hex ? Convert.FromHexString(hex.TrimStart('#')) : null;
-        return Commit("cc_add_enum_member", args,
+        return _authoringService.CommitMutation("cc_add_enum_member", args,
             module => _authoringService.AddEnumMember(FindEnum(module, enumName), memberName, value, color),
             _ => new { enumName, memberName });
     }
@@ -91,7 +91,7 @@ internal sealed class TypeTools : IMcpToolGroup
     {
         var typeName = McpJsonToolArguments.GetRequired(args, "typeName");
         var baseType = McpJsonToolArguments.GetString(args, "baseType");
-        return Commit("cc_create_custom_type", args, module => _authoringService.CreateCustomType(module, typeName, baseType), _ => new { typeName });
+        return _authoringService.CommitMutation("cc_create_custom_type", args, module => _authoringService.CreateCustomType(module, typeName, baseType), _ => new { typeName });
     }
 
     private object AddCustomTypeField(JsonElement args)
@@ -99,7 +99,7 @@ internal sealed class TypeTools : IMcpToolGroup
         var typeName = McpJsonToolArguments.GetRequired(args, "typeName");
         var fieldName = McpJsonToolArguments.GetRequired(args, "fieldName");
         var datatype = McpJsonToolArguments.GetRequired(args, "datatype");
-        return Commit("cc_add_custom_type_field", args,
+        return _authoringService.CommitMutation("cc_add_custom_type_field", args,
             module => _authoringService.AddCustomTypeField(module, FindCustomType(module, typeName), fieldName, datatype),
             _ => new { typeName, fieldName });
     }
@@ -111,13 +111,4 @@ internal sealed class TypeTools : IMcpToolGroup
     private static Data.Types.CustomType FindCustomType(Module module, string name) =>
         module.CustomTypes.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase))
         ?? throw new McpToolException("CustomTypeNotFound", $"Custom type '{name}' was not found.", new { name });
-
-    private object Commit(string operation, JsonElement args, Action<Module> apply, Func<Module, object?> payload) =>
-        _authoringService.CommitMutation(
-            operation,
-            McpJsonArguments.GetBool(args, "dryRun", defaultValue: true),
-            McpJsonToolArguments.GetBool(args, "confirmed"),
-            McpJsonToolArguments.GetString(args, "projectPath"),
-            apply,
-            payload);
 }
