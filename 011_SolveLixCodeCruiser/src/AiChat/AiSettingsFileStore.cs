@@ -112,7 +112,32 @@ internal static class AiSettingsFileStore
 		return null;
 	}
 
-	public static void SaveNewProjectRoot(string userAppsettingsPath, string folderPath)
+	public static void SaveNewProjectRoot(string userAppsettingsPath, string folderPath) =>
+		UpdateAiSection(userAppsettingsPath, ai =>
+		{
+			// A blank folder removes the key rather than storing whitespace, so readers fall back
+			// to their default.
+			if (string.IsNullOrWhiteSpace(folderPath))
+				ai.Remove("NewProjectRoot");
+			else
+				ai["NewProjectRoot"] = folderPath.Trim();
+		});
+
+	/// <summary>
+	/// Writes the chosen model and the enabled models into the Ai section; the rest of the file is
+	/// kept. A blank model removes the key, so readers fall back to the appsettings default.
+	/// </summary>
+	public static void SaveModels(string userAppsettingsPath, string? model, IEnumerable<string> enabledModels) =>
+		UpdateAiSection(userAppsettingsPath, ai =>
+		{
+			if (string.IsNullOrWhiteSpace(model))
+				ai.Remove("Model");
+			else
+				ai["Model"] = model.Trim();
+			ai["EnabledModels"] = new JsonArray(enabledModels.Select(x => (JsonNode?)JsonValue.Create(x)).ToArray());
+		});
+
+	private static void UpdateAiSection(string userAppsettingsPath, Action<JsonObject> update)
 	{
 		try
 		{
@@ -130,42 +155,7 @@ internal static class AiSettingsFileStore
 			}
 
 			var ai = root["Ai"] as JsonObject ?? new JsonObject();
-			// A blank folder removes the key rather than storing whitespace, so readers fall back
-			// to their default.
-			if (string.IsNullOrWhiteSpace(folderPath))
-				ai.Remove("NewProjectRoot");
-			else
-				ai["NewProjectRoot"] = folderPath.Trim();
-
-			root["Ai"] = ai;
-			File.WriteAllText(userAppsettingsPath, root.ToJsonString());
-		}
-		catch
-		{
-			// optional
-		}
-	}
-
-	/// <summary>
-	/// Writes the chosen model and the enabled models into the Ai section; the rest of the file is
-	/// kept. A blank model removes the key, so readers fall back to the appsettings default.
-	/// </summary>
-	public static void SaveModels(string userAppsettingsPath, string? model, IEnumerable<string> enabledModels)
-	{
-		try
-		{
-			var root = File.Exists(userAppsettingsPath)
-				? JsonNode.Parse(File.ReadAllText(userAppsettingsPath))?.AsObject() ?? new JsonObject()
-				: new JsonObject();
-			Directory.CreateDirectory(Path.GetDirectoryName(userAppsettingsPath)!);
-
-			var ai = root["Ai"] as JsonObject ?? new JsonObject();
-			if (string.IsNullOrWhiteSpace(model))
-				ai.Remove("Model");
-			else
-				ai["Model"] = model.Trim();
-			ai["EnabledModels"] = new JsonArray(enabledModels.Select(x => (JsonNode?)JsonValue.Create(x)).ToArray());
-
+			update(ai);
 			root["Ai"] = ai;
 			File.WriteAllText(userAppsettingsPath, root.ToJsonString());
 		}
