@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -5,6 +6,7 @@ using System.Text.Json;
 using CodeCruiser.Tests.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
 using SolveLix.CodeCruiser;
+using SolveLix.CodeCruiser.AiChat;
 using SolveLix.CodeCruiser.Mcp;
 using SolveLix.CodeCruiser.Mcp.Authoring;
 using SolveLix.CodeCruiser.Mcp.Headless;
@@ -170,13 +172,16 @@ public class McpHostTests
         Assert.Contains(validation.GetProperty("errors").EnumerateArray(), e => e.GetProperty("property").GetString() == "Entities");
 
         // A dry run reports the state and changes nothing; the same call applied is saved, and
-        // the project read back from disk has it.
+        // the project read back from disk has it. changeApplied tells the two apart.
         static bool McpEnabled(JsonElement result) => result.GetProperty("payload").GetProperty("mcpAppsettingsEnabled").GetBoolean();
+        static bool Applied(JsonElement result) => result.GetProperty("changeApplied").GetBoolean();
         var before = McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = false }));
-        Assert.Equal(before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before })));
+        var preview = await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before });
+        Assert.Equal((before, false), (McpEnabled(preview), Applied(preview)));
         var refused = await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before, dryRun = false }, isError: true);
         Assert.Equal("DryRunRequired", refused.GetProperty("code").GetString());
-        Assert.Equal(!before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before, dryRun = false, confirmed = true })));
+        var written = await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path, enabled = !before, dryRun = false, confirmed = true });
+        Assert.Equal((!before, true), (McpEnabled(written), Applied(written)));
         await Call(client, endpoint, "cc_project_reload", new { projectPath = path });
         Assert.Equal(!before, McpEnabled(await Call(client, endpoint, "cc_set_project_mcp", new { projectPath = path })));
         Assert.Equal(entities, (await Call(client, endpoint, "cc_project_summary", new { projectPath = path })).GetProperty("result").GetProperty("dataObjects").GetInt32());
@@ -184,6 +189,11 @@ public class McpHostTests
         // A grid screen over a new entity's query is saved in a form that loads again.
         var authoring = provider.GetRequiredService<CodeCruiserAuthoringService>();
         authoring.CommitMutation("entity", false, true, path, module => authoring.CreateEntity(module, "Customer", "Customer", null));
+        // With an entity and the common resources (which the designer's new project fills) the
+        // project is valid, and the AI chat hands the model its validation compacted as passed.
+        authoring.CommitMutation("resources", false, true, path, module => module.CommonResources.RestoreDefaults(CultureInfo.InvariantCulture));
+        var compacted = AiChatToolResponseCompactor.Compact(await Call(client, endpoint, "cc_project_validate", new { projectPath = path }));
+        Assert.True(compacted.GetProperty("validation").GetProperty("passed").GetBoolean(), compacted.GetRawText());
         await Call(client, endpoint, "cc_create_query", new { projectPath = path, queryName = "CustomerList", sourceEntity = "Customer", dryRun = false, confirmed = true });
         await Call(client, endpoint, "cc_create_grid_screen", new { projectPath = path, screenName = "Customers", queryName = "CustomerList", screenGroup = "Main", dryRun = false, confirmed = true });
         await Call(client, endpoint, "cc_project_reload", new { projectPath = path });

@@ -106,7 +106,7 @@ internal static class AiChatToolResponseCompactor
 
     /// <summary>
     /// Keeps pass/fail and full counts but at most 5 errors and 5 warnings. A missing or non-true
-    /// "passed" reads as false.
+    /// "isValid" reads as not passed.
     /// </summary>
     private static object? CompactValidation(JsonElement validation)
     {
@@ -115,7 +115,7 @@ internal static class AiChatToolResponseCompactor
             return CompactValue(validation);
         }
 
-        var passed = validation.TryGetProperty("passed", out var passedElement)
+        var passed = validation.TryGetProperty("isValid", out var passedElement)
                      && passedElement.ValueKind == JsonValueKind.True;
 
         var errors = validation.TryGetProperty("errors", out var errorsElement) && errorsElement.ValueKind == JsonValueKind.Array

@@ -407,7 +407,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
         if (dryRun)
         {
-            return McpResultFactory.Success(operation, true, null, null, BuildValidationPayload(Validate(solution)), null, payloadFactory?.Invoke(module));
+            return McpResultFactory.Success(operation, false, null, null, BuildValidationPayload(Validate(solution)), null, payloadFactory?.Invoke(module));
         }
 
         if (asd.RequireDryRunForBatch && !confirmed && !arz.IsEnabled)
@@ -483,7 +483,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             // disk.
             var reloaded = Reload(solution);
             var postSaveValidation = Validate(reloaded);
-            return McpResultFactory.Success(operation, false, null, null, BuildValidationPayload(postSaveValidation), backupPath, payloadFactory?.Invoke(reloaded.Module));
+            return McpResultFactory.Success(operation, true, null, null, BuildValidationPayload(postSaveValidation), backupPath, payloadFactory?.Invoke(reloaded.Module));
         }
         catch (Exception ex)
         {
@@ -530,7 +530,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             ScheduleReloadLiveProjectUi(savePath);
             return McpResultFactory.Success(
                 operation,
-                false,
+                true,
                 null,
                 null,
                 BuildValidationPayload(validation),
