@@ -1,4 +1,8 @@
 using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Actions.Inputs;
+using SolveLix.CodeCruiser.Data.Common.Inputs;
+using SolveLix.CodeCruiser.Data.Contexts;
+using SolveLix.CodeCruiser.Data.Contracts.Link;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
@@ -9,6 +13,7 @@ using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Serialization;
 using SolveLix.CodeCruiser.Data.Serialization.Binary;
 using SolveLix.CodeCruiser.Data.Serialization.JsonProject;
+using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.Common.Data;
 using SolveLix.Database.Contracts.Objects;
 using SolveLix.DatatypeSystem.Contracts;
@@ -20,7 +25,7 @@ public sealed class YamlProjectTests
     private readonly SolutionSerializationContext _context = new(null, null);
 
     [Fact]
-    public void SavedProjectOpensWithItsEntitiesRelationScreenAndPermission()
+    public void SavedProjectOpensWithItsEntitiesRelationScreenPermissionAndContextLinkedInput()
     {
         using var folder = new TempFolder();
         var root = folder.Combine("Shop");
@@ -48,6 +53,13 @@ public sealed class YamlProjectTests
             group.Screens.Add(screen);
             module.ScreenGroups.Add(group);
             module.GlobalPermissions.Permissions.Add(new UserGlobalPermission(Guid.NewGuid()) { Name = "ApproveOrders" });
+            // A wizard's default input takes the value of a global context property.
+            var session = new ClientGlobalContext { Name = "Session" };
+            session.Properties.Add(new GlobalContextProperty("UserName", new DataTypeHandle(DataTypeGuids.Int)));
+            module.ClientContexts.Add(session);
+            var wizard = new Wizard(customer) { Name = "NewCustomer" };
+            wizard.DefaultInputs.Add(new Input(new PropertyInputMember(Field(customer, "Name"), LinkType.Field), new GlobalContextLinkInputValue(session, session.Properties[0])));
+            module.Wizards.Add(wizard);
 
             solution.Save();
         }
@@ -71,6 +83,12 @@ public sealed class YamlProjectTests
         Assert.Same(loadedCustomer, loadedGrid.DataSource);
         Assert.Same(Field(loadedCustomer, "Name"), Assert.Single(loadedGrid.Properties).EntityProperty);
         Assert.Contains(loadedModule.GlobalPermissions.Permissions, p => p.Name == "ApproveOrders");
+        var loadedInput = Assert.Single(Assert.Single(loadedModule.Wizards).DefaultInputs);
+        var loadedSession = Assert.Single(loadedModule.ClientContexts);
+        var link = Assert.IsType<GlobalContextLinkInputValue>(loadedInput.Value);
+        Assert.Same(loadedSession, link.Context);
+        Assert.Same(Assert.Single(loadedSession.Properties), link.Property);
+        Assert.Equal("Name", loadedInput.Member.Name);
     }
 
     [Fact]
