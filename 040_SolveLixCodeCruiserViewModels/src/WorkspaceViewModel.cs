@@ -196,13 +196,16 @@ namespace SolveLix.CodeCruiser.ViewModels
         }
 
         /// <summary>
-        /// The provider's models load while the dialog shows.
+        /// The provider's models load while the dialog shows; a chat already open then reads the
+        /// settings the dialog saved.
         /// </summary>
         private void ShowModels(IAiModelsDialogViewModelFactory aiModelsFactory)
         {
             var dialog = aiModelsFactory.Create();
             _ = dialog.LoadAsync();
             _windowsService.ShowDialog(dialog);
+            if (_aiChat.IsValueCreated)
+                _aiChat.Value.ReloadModels();
         }
 
         /// <summary>

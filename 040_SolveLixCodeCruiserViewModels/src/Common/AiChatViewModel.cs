@@ -110,6 +110,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Common
             set { _options.Model = value; OnPropertyChanged(); }
         }
 
+        /// <summary>
+        /// The AI models dialog changed the settings the picker reads.
+        /// </summary>
+        public void ReloadModels() => OnPropertiesChanged(nameof(AvailableModels), nameof(SelectedModel));
+
         private string _statusText;
 
         /// <summary>
