@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -189,9 +188,8 @@ public class McpHostTests
         // A grid screen over a new entity's query is saved in a form that loads again.
         var authoring = provider.GetRequiredService<CodeCruiserAuthoringService>();
         authoring.CommitMutation("entity", false, true, path, module => authoring.CreateEntity(module, "Customer", "Customer", null));
-        // With an entity and the common resources (which the designer's new project fills) the
-        // project is valid, and the AI chat hands the model its validation compacted as passed.
-        authoring.CommitMutation("resources", false, true, path, module => module.CommonResources.RestoreDefaults(CultureInfo.InvariantCulture));
+        // With an entity the project is valid, and the AI chat hands the model its validation
+        // compacted as passed.
         var compacted = AiChatToolResponseCompactor.Compact(await Call(client, endpoint, "cc_project_validate", new { projectPath = path }));
         Assert.True(compacted.GetProperty("validation").GetProperty("passed").GetBoolean(), compacted.GetRawText());
         await Call(client, endpoint, "cc_create_query", new { projectPath = path, queryName = "CustomerList", sourceEntity = "Customer", dryRun = false, confirmed = true });

@@ -134,6 +134,8 @@ internal sealed partial class CodeCruiserAuthoringService
             solution.Module.Name = moduleName;
         }
 
+        // As the designer's new project, the common resources hold the defaults of the current culture.
+        solution.Module.CommonResources.RestoreDefaults(System.Globalization.CultureInfo.CurrentCulture);
         solution.Save(path, SerializationType.Json);
         _standaloneSolution = solution;
         _standalonePath = solution.SolutionPath;
