@@ -1,6 +1,6 @@
 namespace SolveLix.CodeCruiser.Windows.v2.Properties {
 
-    /// <summary>Strings of Resources.resx (dialog command texts, filter defaults).</summary>
+    /// <summary>Strings of Resources.resx (dialog command and menu item texts, filter defaults).</summary>
     internal class Resources {
 
         private static global::System.Resources.ResourceManager resourceMan;
