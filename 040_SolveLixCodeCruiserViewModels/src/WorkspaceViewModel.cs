@@ -238,10 +238,11 @@ namespace SolveLix.CodeCruiser.ViewModels
         {
             var settings = _exportSettingsService.LoadSettings();
             var confirmation = _extractConfirmationFactory.Create(settings.ExportPath, settings.CustomCodePath);
+            confirmation.OriginPath = settings.OriginPath;
             if (_windowsService.ShowDialog(confirmation) != DialogResult.OK)
                 return;
 
-            var extract = _extractFactory.Create(confirmation.ExportPath, settings.OriginPath, confirmation.CustomCodePath);
+            var extract = _extractFactory.Create(confirmation.ExportPath, confirmation.OriginPath, confirmation.CustomCodePath);
             extract.Start();
             _windowsService.ShowDialog(extract);
         }
