@@ -255,7 +255,11 @@ namespace Telerik.Windows.Controls
             Owner?.RaiseColumnWidthChanged(this);
         }
 
-        /// <summary>The DataGrid column; it reports its changes back, such as a width the user dragged.</summary>
+        /// <summary>
+        /// The DataGrid column; it reports its changes back, such as a width the user dragged. A cell
+        /// whose binding reads a bool shows a check box (ticked at once, unless the column is
+        /// read-only), any other cell text.
+        /// </summary>
         internal sealed class ShownColumn : DataGridTextColumn
         {
             internal Action<DependencyProperty> Changed;
@@ -264,6 +268,39 @@ namespace Telerik.Windows.Controls
             {
                 base.OnPropertyChanged(e);
                 Changed?.Invoke(e.Property);
+            }
+
+            protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) =>
+                IsBoolean(dataItem) ? CheckBoxCell() : base.GenerateElement(cell, dataItem);
+
+            protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem) =>
+                IsBoolean(dataItem) ? CheckBoxCell() : base.GenerateEditingElement(cell, dataItem);
+
+            private FrameworkElement CheckBoxCell()
+            {
+                var box = new CheckBox
+                {
+                    HorizontalAlignment = HorizontalAlignment.Center,
+                    VerticalAlignment = VerticalAlignment.Center,
+                    IsEnabled = !IsReadOnly && DataGridOwner?.IsReadOnly != true
+                };
+                if (Binding != null) BindingOperations.SetBinding(box, System.Windows.Controls.Primitives.ToggleButton.IsCheckedProperty, Binding);
+                return box;
+            }
+
+            /// <summary>Whether the binding's path, read on the row's item, ends in a bool.</summary>
+            private bool IsBoolean(object dataItem)
+            {
+                if (dataItem == null || !(Binding is Binding binding) || string.IsNullOrEmpty(binding.Path?.Path)) return false;
+                var type = dataItem.GetType();
+                foreach (var name in binding.Path.Path.Split('.'))
+                {
+                    var property = TypeDescriptor.GetProperties(type)[name];
+                    if (property == null) return false;
+                    type = property.PropertyType;
+                }
+
+                return type == typeof(bool) || type == typeof(bool?);
             }
         }
     }
