@@ -33,7 +33,8 @@ namespace SolveLix.CodeCruiser.ViewModels
             // The cast throws InvalidCastException for any model that is not a Module; the
             // services are resolved on each call.
             return new ModuleViewModel((Module)model, _provider.GetRequiredService<ILocalizationService>()
-                                                              , _provider.GetRequiredService<ISettingsService>());
+                                                              , _provider.GetRequiredService<ISettingsService>()
+                                                              , _provider.GetRequiredService<ISystemMapAreaViewModelFactory>());
         }
     }
 }

@@ -84,7 +84,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
 
         private readonly Lazy<GlobalPermissionsViewModel> _globalPermissions;
 
-        public ModuleViewModel(Module model, ILocalizationService localizationService, ISettingsService settingsService) : base(model)
+        /// <summary>
+        /// The module's document is its system map (what the steps of its workflows refer to).
+        /// </summary>
+        public ModuleViewModel(Module model, ILocalizationService localizationService, ISettingsService settingsService, ISystemMapAreaViewModelFactory systemMapAreaFactory)
+            : base(model, systemMapAreaFactory.Create)
         {
             _settingsService = settingsService;
             LocalizationService = localizationService;
