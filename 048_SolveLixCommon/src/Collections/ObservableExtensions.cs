@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 
 namespace SolveLix.Common.Collections
@@ -100,13 +101,24 @@ namespace SolveLix.Common.Collections
                         }
                         break;
                     case NotifyCollectionChangedAction.Move:
-                        if (_filter == null)
+                    {
+                        // The item takes the source place of the one it passed in the view (a
+                        // filtered view's indexes are not the source's); an observable source is
+                        // told of a move, as a tree item's children must be to move their models.
+                        var from = _source.IndexOf(_convertBack((TTarget)e.NewItems[0]));
+                        var to = _source.IndexOf(_convertBack(this[e.NewStartingIndex + (e.NewStartingIndex < e.OldStartingIndex ? 1 : -1)]));
+                        if (_source is ObservableCollection<TSource> observable)
                         {
-                            var item = _source[e.OldStartingIndex];
-                            _source.RemoveAt(e.OldStartingIndex);
-                            _source.Insert(e.NewStartingIndex, item);
+                            observable.Move(from, to);
+                        }
+                        else
+                        {
+                            var item = _source[from];
+                            _source.RemoveAt(from);
+                            _source.Insert(to, item);
                         }
                         break;
+                    }
                     case NotifyCollectionChangedAction.Reset:
                         // Clear on the view drops the shown items from the source.
                         for (var i = _source.Count - 1; i >= 0; i--)
