@@ -5,6 +5,7 @@ using Microsoft.Extensions.DependencyInjection.Extensions;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Workflows;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
@@ -12,6 +13,7 @@ using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.Database.PostgreSQL.Objects;
@@ -66,6 +68,22 @@ public sealed class SolutionTreeTests
         Assert.Equal(DataTypeGuids.String, field.Properties.Type.Guid);
         entity.DisplayName = "Client";
         Assert.Equal("Client", Assert.Single(solution.Module.DataObjects, o => o.Guid == entity.Model.Guid).Name);
+    }
+
+    [Fact]
+    public void ModuleDocument_IsTheSystemMapOfItsWorkflows()
+    {
+        var module = new SolveLix.CodeCruiser.Data.Module();
+        var workflow = new WorkflowDefinition { Name = "LeadIntake" };
+        workflow.Steps.Add(new WorkflowStep { Id = "triage", Type = WorkflowStepType.HumanTask, AgentRef = "TriageAgent", UiScreen = "LeadReview" });
+        module.Workflows.Add(workflow);
+
+        // What the document area shows for a module: its Area, through the module's DataTemplate.
+        var viewModel = Services().GetRequiredService<ITreeViewModelFactory<ModuleViewModel>>().Create(module);
+
+        var map = Assert.IsType<SystemMapAreaViewModel>(viewModel.Area);
+        Assert.Equal(new[] { ("LeadIntake", "triage", "agent", "TriageAgent"), ("LeadIntake", "triage", "screen", "LeadReview") },
+            map.Links.Select(l => (l.Workflow, l.StepId, l.Kind, l.Target)));
     }
 
     /// <summary>
