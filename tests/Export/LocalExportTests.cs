@@ -7,6 +7,7 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Serialization;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Export;
 using SolveLix.CodeCruiser.Export.Data;
@@ -63,6 +64,7 @@ internal static class ExportProgram
         return provider;
     }
 
+    /// <summary>Saved as a YAML project, or as a binary one when the path ends in .ccsx.</summary>
     public static string SaveShop(IServiceProvider services, string path)
     {
         var manager = services.GetRequiredService<ISolutionManager>();
@@ -83,7 +85,7 @@ internal static class ExportProgram
             solution.Module.DataObjects.Add(entity);
         }
 
-        manager.Save(solution, path, SerializationType.Json, null);
+        manager.Save(solution, path, SolutionSerialization.GetTypeFromSolutionPath(path), null);
         return path;
     }
 
@@ -95,7 +97,8 @@ internal static class ExportProgram
 
 /// <summary>
 /// The local export as the Build dialog runs it: the program's export module manager, its current
-/// module set to Local, with the dialog's trace and progress.
+/// module set to Local, with the dialog's trace and progress, on a binary project whose export
+/// settings hold the export folder alone (as Save As writes them).
 /// </summary>
 public sealed class LocalExportTests : IDisposable
 {
@@ -133,19 +136,19 @@ public sealed class LocalExportTests : IDisposable
     private (object Result, string Log) Export()
     {
         using var services = ExportProgram.Services();
-        var path = _folder.Combine("Shop.project");
+        var path = _folder.Combine("Shop.ccsx");
         if (!Directory.Exists(path))
         {
             ExportProgram.SaveShop(services, path);
         }
 
-        using var solution = (Solution)services.GetRequiredService<ISolutionManager>().Load(path, SerializationType.Json);
+        using var solution = (Solution)services.GetRequiredService<ISolutionManager>().Load(path, SerializationType.Binary);
         var manager = services.GetRequiredService<IExportModuleManager>();
         manager.UpdateSolution(solution);
         manager.SetCurrentLocal();
         Assert.True(manager.Current.CheckPreRequirements(solution, out var message), message);
         var trace = new NotifedTrace();
-        var settings = new SolutionExportSettings { ExportPath = _folder.Combine("export"), OriginPath = _folder.Combine("origin") };
+        var settings = new SolutionExportSettings { ExportPath = _folder.Combine("export") };
         var result = manager.Current.Export(solution, settings, trace, new NotifedProgress(), CancellationToken.None);
         return (result, trace.Builder.ToString());
     }

@@ -22,11 +22,20 @@ public sealed class SolutionExportSettings
 
     public string ExportPath { get; set; }
 
+    [JsonInclude, JsonPropertyName("originPath")]
+    private string _originPath;
+
     /// <summary>
     /// Folder that keeps the untouched output of the previous export, to tell custom changes from
-    /// generated code.
+    /// generated code; unless another is set, ".origin" in the export folder (the file keeps only
+    /// one that was set).
     /// </summary>
-    public string OriginPath { get; set; }
+    [JsonIgnore]
+    public string OriginPath
+    {
+        get => _originPath ?? (string.IsNullOrEmpty(ExportPath) ? null : Path.Combine(ExportPath, ".origin"));
+        set => _originPath = value;
+    }
 
     public bool ExportWindowsClient { get; set; }
 
