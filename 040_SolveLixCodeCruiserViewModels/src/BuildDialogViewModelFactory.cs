@@ -36,7 +36,8 @@ namespace SolveLix.CodeCruiser.ViewModels
                 _provider.GetRequiredService<IExportAndBuildViewModelFactory>(),
                 _provider.GetRequiredService<ILogger<BuildDialogViewModel>>(),
                 _provider.GetRequiredService<CodeCruiser.Services.Contracts.Export.IExportModuleManager>(),
-                _provider.GetRequiredService<Data.Settings.ISolutionExportSettingsService>()));
+                _provider.GetRequiredService<Data.Settings.ISolutionExportSettingsService>(),
+                _provider.GetRequiredService<SolveLix.Services.Contracts.ISignInService>()));
         }
     }
 }

@@ -47,6 +47,17 @@ namespace SolveLix.Services.Contracts
         bool TryGetTariffStatus(out TariffStatus status);
 
         /// <summary>
+        /// Asks the server whether the signed-in user may run this export; false, with the
+        /// server's message, when it refuses or no one is signed in.
+        /// </summary>
+        bool TryAuthorizeExport(string operationId, string exportType, out string authorizationId, out string message);
+
+        /// <summary>
+        /// Reports the end of an authorized export and whether it succeeded.
+        /// </summary>
+        void CompleteExport(string authorizationId, string operationId, string exportType, bool succeeded);
+
+        /// <summary>
         /// Charges the tokens of an AI generation; false when the charge could not be made.
         /// </summary>
         bool TryChargeDesktopGeneration(int totalEntityPropertyCount, int? buildTaskId, out DesktopGenerationChargeResult result);

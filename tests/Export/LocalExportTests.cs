@@ -1,7 +1,11 @@
+using System.Globalization;
+using BusinessFramework.Client.Contracts.Connection;
+using CodeCruiser.Tests.Desktop;
 using CodeCruiser.Tests.Mcp;
 using DirectoryChangeTracker;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
+using RemoteService;
 using SolveLix.CodeCruiser;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
@@ -22,10 +26,12 @@ using SolveLix.CodeCruiser.ExportModule.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Environment;
 using SolveLix.CodeCruiser.Services.Contracts.Export;
+using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.Services.CustomCode;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.DatatypeSystem.Contracts;
+using SolveLix.Services.Contracts;
 using SolveLix.ViewModels.Logging;
 using SolveLix.ViewModels.Progress;
 using TemplateBuilder;
@@ -39,10 +45,15 @@ namespace CodeCruiser.Tests.Export;
 /// </summary>
 internal static class ExportProgram
 {
-    public static ServiceProvider Services()
+    /// <param name="remoteServiceUrl">Where the Remote module and the sign-in service it registers
+    /// point instead of appsettings.json's ExportModules:Remote:Url.</param>
+    public static ServiceProvider Services(string remoteServiceUrl = null)
     {
         var services = new ServiceCollection();
         services.AddPartsTheMcpToolsReach();
+        // The sign-in service takes the program's settings service, which can't load here (WPF's
+        // WindowState in SettingsMetadata); its calls in an export read no settings.
+        services.AddSingleton<ISettingsService, DesktopStandIns.NoSettings>();
         services.AddCodeCruiserExportDataDependencies();
         services.AddCodeCruiserExportDataContractsDependencies();
         services.AddCodeCruiserExportDataImagesDependencies();
@@ -57,6 +68,11 @@ internal static class ExportProgram
         services.AddTemplateBuilderDependencies();
         services.AddCodeCruiserDependencies();
         var configuration = (IConfiguration)services.Last(d => d.ServiceType == typeof(IConfiguration)).ImplementationInstance;
+        if (remoteServiceUrl != null)
+        {
+            configuration["ExportModules:Remote:Url"] = remoteServiceUrl;
+        }
+
         var modules = new ExportModuleManagerInit(services, new EnvironmentService());
         modules.ConfigureModules(true, configuration.GetSection("ExportModules"));
         var provider = services.BuildServiceProvider();
@@ -97,18 +113,32 @@ internal static class ExportProgram
 
 /// <summary>
 /// The local export as the Build dialog runs it: the program's export module manager, its current
-/// module set to Local, with the dialog's trace and progress, on a binary project whose export
-/// settings hold the export folder alone (as Save As writes them).
+/// module set to Local, authorized by the sign-in service (signed in to the remote service's
+/// stand-in), with the dialog's trace and progress, on a binary project whose export settings hold
+/// the export folder alone (as Save As writes them). The dialog itself can't load here: its base,
+/// StandardDialogContentViewModel, exposes WPF's Cursor; its ValidationViewModel reads the settings'
+/// SettingsMetadata (WPF's WindowState and SystemParameters); its export settings come from the
+/// designer's SolutionService (WPF's Application and Dispatcher).
 /// </summary>
 public sealed class LocalExportTests : IDisposable
 {
     private readonly TempFolder _folder = new();
+    private readonly RemoteServiceHost _service = RemoteServiceHost.Start(0, new RemoteServiceOptions { Login = "user", Password = "secret" });
 
-    public void Dispose() => _folder.Dispose();
+    public void Dispose()
+    {
+        _service.Dispose();
+        _folder.Dispose();
+    }
 
     [Fact]
-    public void ExportWritesTheEntitiesClassesAndTheirSql()
+    public void AnUnpaidExportIsRefusedAndAPaidOneWritesTheEntitiesClassesAndTheirSql()
     {
+        var refusal = Assert.Throws<InvalidOperationException>(() => Export());
+        Assert.Equal("No active user tariff found.", refusal.Message);
+        Assert.False(Directory.Exists(_folder.Combine("export")));
+
+        _service.GrantTariff("Pro", 100);
         var (result, log) = Export();
 
         Assert.True(result != null, log);
@@ -124,6 +154,7 @@ public sealed class LocalExportTests : IDisposable
     [Fact]
     public void AnEditInTheExportIsKeptByTheNextExport()
     {
+        _service.GrantTariff("Pro", 100);
         Export();
         var entityClass = ExportProgram.Find(_folder.Combine("export"), "Customer.cs", "class Customer");
         File.WriteAllText(entityClass, File.ReadAllText(entityClass) + "// kept by hand\n");
@@ -135,9 +166,9 @@ public sealed class LocalExportTests : IDisposable
 
     private (object Result, string Log) Export()
     {
-        using var services = ExportProgram.Services();
+        using var services = ExportProgram.Services(_service.Url);
         var path = _folder.Combine("Shop.ccsx");
-        if (!Directory.Exists(path))
+        if (!File.Exists(path))
         {
             ExportProgram.SaveShop(services, path);
         }
@@ -149,7 +180,10 @@ public sealed class LocalExportTests : IDisposable
         Assert.True(manager.Current.CheckPreRequirements(solution, out var message), message);
         var trace = new NotifedTrace();
         var settings = new SolutionExportSettings { ExportPath = _folder.Combine("export") };
-        var result = manager.Current.Export(solution, settings, trace, new NotifedProgress(), CancellationToken.None);
+        // The session's requests carry the culture (Accept-Language), which the invariant one of a test run lacks.
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        Assert.True(services.GetRequiredService<ISession>().Authenticate("user", "secret", out var error), error);
+        var result = manager.ExportAuthorized(services.GetRequiredService<ISignInService>(), solution, settings, trace, new NotifedProgress(), CancellationToken.None);
         return (result, trace.Builder.ToString());
     }
 }

@@ -9,6 +9,7 @@ using SolveLix.CodeCruiser.ViewModels.Build;
 using SolveLix.CodeCruiser.ViewModels.Contracts.Dialogs;
 using SolveLix.CodeCruiser.ViewModels.Data.Settings;
 using SolveLix.Common.Logging;
+using SolveLix.Services.Contracts;
 using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels.Dialogs;
 using SolveLix.ViewModels.Logging;
@@ -29,11 +30,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
         private readonly ILogger<BuildDialogViewModel> _logger;
         private readonly IExportModuleManager _exportModuleManager;
         private readonly ISolutionExportSettingsService _exportSettingsService;
+        private readonly ISignInService _signInService;
         private bool _isRunning;
 
         public BuildDialogViewModel(Solution solution, ICodeCruiserDialogCommands commands, ValidationViewModel validation, IWindowsService windowsService,
                                     IExportAndBuildViewModelFactory factory, ILogger<BuildDialogViewModel> logger,
-                                    IExportModuleManager exportModuleManager, ISolutionExportSettingsService exportSettingsService)
+                                    IExportModuleManager exportModuleManager, ISolutionExportSettingsService exportSettingsService,
+                                    ISignInService signInService)
             : base(new[] { commands.Close }, commands.Close, commands.Close, false)
         {
             _solution = solution;
@@ -43,6 +46,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
             _logger = logger;
             _exportModuleManager = exportModuleManager;
             _exportSettingsService = exportSettingsService;
+            _signInService = signInService;
         }
 
         public NotifedTrace Trace { get; } = new NotifedTrace();
@@ -57,8 +61,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
         public IExportResult Result { get; private set; }
 
         /// <summary>
-        /// Runs the export off the UI thread; failures are written to the log and the validation
-        /// pane, and the dialog can be closed once the run ends.
+        /// Runs the export off the UI thread once the server has authorized it; a refusal and
+        /// failures are written to the log and the validation pane, and the dialog can be closed
+        /// once the run ends.
         /// </summary>
         public async Task Start()
         {
@@ -68,7 +73,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
             {
                 Trace.WriteLine($"{module.Name}: {_solution.Name}");
                 var settings = _exportSettingsService.LoadSettings();
-                Result = await Task.Run(() => module.Export(_solution, settings, Trace, Progress, CancellationToken.None));
+                Result = await Task.Run(() => _exportModuleManager.ExportAuthorized(_signInService, _solution, settings, Trace, Progress, CancellationToken.None));
                 // A module gives no result when its export failed; the log above says why.
                 if (Result == null)
                 {

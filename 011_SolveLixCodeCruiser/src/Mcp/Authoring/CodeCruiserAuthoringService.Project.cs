@@ -13,6 +13,7 @@ using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
 using SolveLix.Data.Contracts;
 using SolveLix.Database.Contracts;
+using SolveLix.Services.Contracts;
 using SolveLix.ViewModels.Logging;
 using SolveLix.ViewModels.Progress;
 
@@ -36,6 +37,7 @@ internal sealed partial class CodeCruiserAuthoringService
     private readonly IDomainGenerationService _crudAiTaskService;
     private readonly IValidationService _validationService;
     private readonly IExportModuleManager _exportModuleManager;
+    private readonly ISignInService _signInService;
 
     private Solution? _standaloneSolution;
     private string? _standalonePath;
@@ -63,7 +65,8 @@ internal sealed partial class CodeCruiserAuthoringService
         IProjectMutationGate mutationGate,
         McpOptions options,
         IValidationService validationService,
-        IExportModuleManager exportModuleManager)
+        IExportModuleManager exportModuleManager,
+        ISignInService signInService)
     {
         arv = solutionService;
         aru = solutionManager;
@@ -76,6 +79,7 @@ internal sealed partial class CodeCruiserAuthoringService
         asd = options;
         _validationService = validationService;
         _exportModuleManager = exportModuleManager;
+        _signInService = signInService;
     }
 
     public IDomainGenerationService DomainGenerationService => arx;
@@ -197,7 +201,10 @@ internal sealed partial class CodeCruiserAuthoringService
         }
     }
 
-    /// <summary>Exports through the local export module, as the console export does.</summary>
+    /// <summary>
+    /// Exports through the local export module once the server has authorized it; a refusal is the
+    /// tool's error with the server's message.
+    /// </summary>
     public object Export(Solution solution, string exportPath)
     {
         _exportModuleManager.UpdateSolution(solution);
@@ -214,7 +221,7 @@ internal sealed partial class CodeCruiserAuthoringService
 
         var settings = new SolutionExportSettings { ExportPath = exportPath };
         var trace = new NotifedTrace();
-        var result = exportModule.Export(solution, settings, trace, new NotifedProgress(), CancellationToken.None)
+        var result = _exportModuleManager.ExportAuthorized(_signInService, solution, settings, trace, new NotifedProgress(), CancellationToken.None)
             ?? throw new McpToolException("ExportFailed", "The export failed.", trace.Builder.ToString());
         return new { exportPath, previewUrl = result.PreviewUrl?.ToString() };
     }

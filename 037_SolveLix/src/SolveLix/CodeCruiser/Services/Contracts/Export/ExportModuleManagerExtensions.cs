@@ -1,3 +1,9 @@
+using System;
+using System.Threading;
+using SolveLix.CodeCruiser.Data.Contracts.Solution;
+using SolveLix.CodeCruiser.ExportModule.Contracts;
+using SolveLix.Common.Logging;
+using SolveLix.Common.Progress;
 using SolveLix.Services.Contracts;
 
 namespace SolveLix.CodeCruiser.Services.Contracts.Export
@@ -41,6 +47,32 @@ namespace SolveLix.CodeCruiser.Services.Contracts.Export
         public static void SetCurrentLocal(this IExportModuleManager exportModuleManager)
         {
             exportModuleManager.SetCurrent("Local");
+        }
+
+        /// <summary>
+        /// Runs the current module's export once the server has authorized it (a new operation
+        /// id, the module's key as the export type), and reports the end of the run with whether
+        /// it gave a result. A refusal throws with the server's message and exports nothing.
+        /// </summary>
+        public static IExportResult ExportAuthorized(this IExportModuleManager exportModuleManager, ISignInService signInService, ISolution solution,
+                                                     SolutionExportSettings settings, ITrace trace, IProgress progress, CancellationToken cancellationToken)
+        {
+            var module = exportModuleManager.Current;
+            var operationId = Guid.NewGuid().ToString("N");
+            if (!signInService.TryAuthorizeExport(operationId, module.Key, out var authorizationId, out var message))
+            {
+                throw new InvalidOperationException(message);
+            }
+
+            IExportResult result = null;
+            try
+            {
+                return result = module.Export(solution, settings, trace, progress, cancellationToken);
+            }
+            finally
+            {
+                signInService.CompleteExport(authorizationId, operationId, module.Key, result != null);
+            }
         }
     }
 }
