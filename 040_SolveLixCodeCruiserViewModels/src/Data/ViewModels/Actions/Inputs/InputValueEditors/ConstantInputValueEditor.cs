@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.DatatypeSystem.Contracts;
 using SolveLix.ViewModels.Common;
@@ -21,13 +22,18 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Actions.Inputs.InputVa
 		public IValueViewModelDataTypeContext TypeContext => null;
 
 		/// <summary>
-		/// Setting a value stores it on the input as a constant of the member's type.
+		/// Setting a value stores it on the input as a constant of the member's type: text (what the
+		/// editor gives) is read as a value of that type when the type is a plain CLR one.
 		/// </summary>
 		public object Value
 		{
 			get => (Input.Value as ConstantInputValue)?.Value;
 			set
 			{
+				var type = ValueType.Guid.GetClrType();
+				var converter = type == null || type == typeof(string) ? null : TypeDescriptor.GetConverter(type);
+				if (value is string text && converter != null && converter.CanConvertFrom(typeof(string)))
+					value = text.Length == 0 ? null : converter.ConvertFromInvariantString(text);
 				Input.Value = new ConstantInputValue(ValueType, value);
 				OnPropertyChanged();
 			}
