@@ -211,6 +211,9 @@ namespace Telerik.Windows.Controls
 
         public int DisplayIndex { get => Column.DisplayIndex; set => Column.DisplayIndex = value; }
 
+        /// <summary>Shows (and edits) each cell through this template, with the row as its data.</summary>
+        public DataTemplate CellTemplate { get => Column.CellTemplate; set => Column.CellTemplate = value; }
+
         private static DependencyProperty Register(string name, Type type, object defaultValue, Action<GridViewColumn, object> apply) =>
             DependencyProperty.Register(name, type, typeof(GridViewColumn), new FrameworkPropertyMetadata(defaultValue, (d, e) =>
             {
@@ -259,6 +262,21 @@ namespace Telerik.Windows.Controls
         internal sealed class ShownColumn : DataGridTextColumn
         {
             internal Action<DependencyProperty> Changed;
+
+            internal DataTemplate CellTemplate;
+
+            protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) =>
+                CellTemplate == null ? base.GenerateElement(cell, dataItem) : Present();
+
+            protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem) =>
+                CellTemplate == null ? base.GenerateEditingElement(cell, dataItem) : Present();
+
+            private ContentPresenter Present()
+            {
+                var presenter = new ContentPresenter { ContentTemplate = CellTemplate };
+                presenter.SetBinding(ContentPresenter.ContentProperty, new Binding());
+                return presenter;
+            }
 
             protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
             {
