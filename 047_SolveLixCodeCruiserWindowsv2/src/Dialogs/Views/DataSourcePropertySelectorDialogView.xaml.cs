@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Input;
 using Telerik.Windows.Controls;
 using SolveLix.Windows.Controls;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs;
 
 namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Views
 {
@@ -28,6 +29,14 @@ namespace SolveLix.CodeCruiser.Windows.v2.Dialogs.Views
             {
                 TreeView.SelectedItem = parentItem.DataContext;
             }
+        }
+
+        /// <summary>
+        /// In selected mode, the field whose button is checked is the one the dialog gives back.
+        /// </summary>
+        private void Field_OnChecked(object sender, RoutedEventArgs e)
+        {
+            ((DataSourcePropertySelectorDialogViewModel)DataContext).SelectedField = (DataSourcePropertySelectorDialogViewModel.PropertyViewModel)((FrameworkElement)sender).DataContext;
         }
     }
 }
