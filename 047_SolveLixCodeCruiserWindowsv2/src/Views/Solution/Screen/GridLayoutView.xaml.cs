@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
@@ -28,16 +29,25 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views.Solution.Screen
       // Hands the change to ConnectToCollection together with this view's handler for the
       // collection.
       d.ConnectToCollection<GridLayoutView, DimensionProperties>(e, viewer => viewer.ColumnsChanged);
+      ((GridLayoutView)d).RefreshColumns();
     }
 
     private static void RowsPropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
       d.ConnectToCollection<GridLayoutView, DimensionProperties>(e, viewer => viewer.RowsChanged);
+      ((GridLayoutView)d).RefreshRows();
     }
 
     private static void ChildrenPropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
       d.ConnectToCollection<GridLayoutView, ITreeItemViewModel>(e, viewer => viewer.ChildrenChanged);
+      // The items already in the new collection get their controls too (a screen opens with its layout built).
+      var view = (GridLayoutView)d;
+      view.ChildrenChanged(view, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+      if (e.NewValue is IList items && items.Count > 0)
+      {
+        view.ChildrenChanged(view, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, items));
+      }
     }
 
     public GridLayoutView()
