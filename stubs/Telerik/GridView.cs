@@ -260,8 +260,8 @@ namespace Telerik.Windows.Controls
 
         /// <summary>
         /// The DataGrid column; it reports its changes back, such as a width the user dragged. A cell
-        /// whose binding reads a bool shows a check box (ticked at once, unless the column is
-        /// read-only), any other cell text.
+        /// with a template shows it; one whose binding reads a bool shows a check box (ticked at once,
+        /// unless the column is read-only), any other cell text.
         /// </summary>
         internal sealed class ShownColumn : DataGridTextColumn
         {
@@ -270,10 +270,10 @@ namespace Telerik.Windows.Controls
             internal DataTemplate CellTemplate;
 
             protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) =>
-                CellTemplate == null ? base.GenerateElement(cell, dataItem) : Present();
+                CellTemplate != null ? Present() : IsBoolean(dataItem) ? CheckBoxCell() : base.GenerateElement(cell, dataItem);
 
             protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem) =>
-                CellTemplate == null ? base.GenerateEditingElement(cell, dataItem) : Present();
+                CellTemplate != null ? Present() : IsBoolean(dataItem) ? CheckBoxCell() : base.GenerateEditingElement(cell, dataItem);
 
             private ContentPresenter Present()
             {
@@ -288,11 +288,6 @@ namespace Telerik.Windows.Controls
                 Changed?.Invoke(e.Property);
             }
 
-            protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem) =>
-                IsBoolean(dataItem) ? CheckBoxCell() : base.GenerateElement(cell, dataItem);
-
-            protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem) =>
-                IsBoolean(dataItem) ? CheckBoxCell() : base.GenerateEditingElement(cell, dataItem);
 
             private FrameworkElement CheckBoxCell()
             {
