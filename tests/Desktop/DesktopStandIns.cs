@@ -20,6 +20,7 @@ internal static class DesktopStandIns
         services.AddSingleton<ICommandFactory, Commands>();
         services.AddSingleton(Absent<IOpenDialogService>());
         services.AddSingleton(Absent<ICodeCruiserDialogCommands>());
+        services.AddSingleton(Absent<IDialogCommands>());
         services.AddSingleton(Absent<ISignInService>());
         return services;
     }

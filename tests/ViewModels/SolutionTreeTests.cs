@@ -13,6 +13,7 @@ using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
@@ -84,6 +85,18 @@ public sealed class SolutionTreeTests
         var map = Assert.IsType<SystemMapAreaViewModel>(viewModel.Area);
         Assert.Equal(new[] { ("LeadIntake", "triage", "agent", "TriageAgent"), ("LeadIntake", "triage", "screen", "LeadReview") },
             map.Links.Select(l => (l.Workflow, l.StepId, l.Kind, l.Target)));
+    }
+
+    [Fact]
+    public void EntityDocument_HasTheDatabaseScriptTab()
+    {
+        var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
+
+        // The tabs the document area shows for an entity, as its view model builds them.
+        var entity = Services().GetRequiredService<ITreeViewModelFactory<DataObjectViewModel>>().Create(customer);
+
+        Assert.Equal(new[] { "Fields", "Relations", "Database script" }, entity.Tabs.Tabs.Select(t => t.Caption));
+        Assert.IsType<DatabaseScriptTabViewModel>(entity.Tabs.Tabs[2].Content);
     }
 
     /// <summary>

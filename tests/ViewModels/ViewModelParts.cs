@@ -54,6 +54,8 @@ internal static class ViewModelParts
         services.AddCodeCruiserViewModelsDependencies();
         services.AddCodeCruiserAiGenerationDependencies();
         services.AddDesktopStandIns();
+        // As the program's own part (011) does.
+        services.AddLogging();
         return services;
     }
 }

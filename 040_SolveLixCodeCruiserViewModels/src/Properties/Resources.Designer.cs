@@ -63,6 +63,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Properties
         public static string DataQueryTypePluralName => ResourceManager.GetString("DataQueryTypePluralName", Culture);
         public static string DataSourceFolder => ResourceManager.GetString("DataSourceFolder", Culture);
         public static string DatabaseConnection => ResourceManager.GetString("DatabaseConnection", Culture);
+        public static string DatabaseScript => ResourceManager.GetString("DatabaseScript", Culture);
         public static string DatabasePlatformSettingsPage_Caption => ResourceManager.GetString("DatabasePlatformSettingsPage_Caption", Culture);
         public static string DatabasePlatformSettingsPage_Description => ResourceManager.GetString("DatabasePlatformSettingsPage_Description", Culture);
         public static string DeleteDependencyItemMessage => ResourceManager.GetString("DeleteDependencyItemMessage", Culture);

@@ -57,6 +57,9 @@ public class DataObjectViewModel :
 
         public static readonly StringResource Relations =
             new StringResource(typeof(Resources), nameof(Resources.Relations));
+
+        public static readonly StringResource Script =
+            new StringResource(typeof(Resources), nameof(Resources.DatabaseScript));
     }
 
     private TabContentViewModel<FieldsDataObjectTabViewModel> FieldsTab { get; set; }
@@ -121,7 +124,10 @@ public class DataObjectViewModel :
                 TabsFactory.CreateRelations(this),
                 typeof(RelationViewModel));
 
-            // InitTabs runs only after both tabs have been added.
+            // The entity's DDL; no tree item selects it.
+            tabs.AddTab(TabCaptions.Script.GetLocalization(), TabsFactory.CreateScript(this));
+
+            // InitTabs runs only after every tab has been added.
             tabs.InitTabs();
             return tabs;
         });
