@@ -62,7 +62,25 @@ internal static class DesktopStandIns
 
     private sealed class Commands : ICommandFactory
     {
-        public ICustomCommand CreateCommand(string name, Action execute, Func<bool> canExecute = null, string image = null, object displayName = null) => null;
-        public ICustomCommand CreateCommand<T>(string name, Action<T> execute, Func<T, bool> canExecute = null) => null;
+        public ICustomCommand CreateCommand(string name, Action execute, Func<bool> canExecute = null, string image = null, object displayName = null) =>
+            new Command(name, _ => execute(), _ => canExecute?.Invoke() ?? true);
+
+        public ICustomCommand CreateCommand<T>(string name, Action<T> execute, Func<T, bool> canExecute = null) =>
+            new Command(name, p => execute((T)p), p => canExecute?.Invoke((T)p) ?? true);
+    }
+
+    /// <summary>
+    /// A command over its delegates; the program's (068) follows WPF's requery, which can't load here.
+    /// </summary>
+    private sealed class Command(string name, Action<object> execute, Func<object, bool> canExecute) : ICustomCommand
+    {
+        public string Name => name;
+        public string DisplayName => name;
+        public string Image => null;
+        public CommandType Type => CommandType.Custom;
+        public event EventHandler CanExecuteChanged { add { } remove { } }
+        public bool CanExecute(object parameter) => canExecute(parameter);
+        public void Execute(object parameter) => execute(parameter);
+        public void RaiseCanExecuteChanged() { }
     }
 }

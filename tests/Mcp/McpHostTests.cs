@@ -1,9 +1,13 @@
+using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
+using BusinessFramework.Client.Contracts.Connection;
+using CodeCruiser.Tests.Export;
 using CodeCruiser.Tests.ViewModels;
 using Microsoft.Extensions.DependencyInjection;
+using RemoteService;
 using SolveLix.CodeCruiser;
 using SolveLix.CodeCruiser.AiChat;
 using SolveLix.CodeCruiser.Mcp;
@@ -50,12 +54,15 @@ public class McpHostTests
     /// The services as Program builds them for a run without the designer window, with the
     /// endpoint moved to a free loopback port.
     /// </summary>
-    private static (ServiceProvider Provider, string Endpoint) StartHost(Action<McpOptions> configure = null)
+    private static (ServiceProvider Provider, string Endpoint) StartHost(Action<McpOptions> configure = null, ServiceProvider provider = null)
     {
-        var services = new ServiceCollection();
-        services.AddPartsTheMcpToolsReach();
-        services.AddCodeCruiserDependencies();
-        var provider = services.BuildServiceProvider();
+        if (provider == null)
+        {
+            var services = new ServiceCollection();
+            services.AddPartsTheMcpToolsReach();
+            services.AddCodeCruiserDependencies();
+            provider = services.BuildServiceProvider();
+        }
 
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -144,10 +151,13 @@ public class McpHostTests
     }
 
     [Fact]
-    public async Task ProjectIsCreatedOpenedValidatedAndChangedThroughTools()
+    public async Task ProjectIsCreatedOpenedValidatedChangedAndExportedThroughTools()
     {
         using var folder = new TempFolder();
-        var (provider, endpoint) = StartHost(o => o.AllowedProjectRoots.Add(folder.Path));
+        using var remote = RemoteServiceHost.Start(0, new RemoteServiceOptions { Login = "user", Password = "secret" });
+        // The new project's culture is the current one; the session's requests carry it too.
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        var (provider, endpoint) = StartHost(o => o.AllowedProjectRoots.Add(folder.Path), ExportProgram.Services(remote.Url));
         using var _ = provider;
         using var client = new HttpClient();
 
@@ -197,5 +207,14 @@ public class McpHostTests
         await Call(client, endpoint, "cc_project_reload", new { projectPath = path });
         var screen = (await Call(client, endpoint, "cc_describe_screen", new { projectPath = path, screenName = "Customers" })).GetProperty("payload");
         Assert.Contains(screen.GetProperty("regions").EnumerateArray(), r => r.GetProperty("source").GetString() == "CustomerList");
+
+        // Signed in, the export is refused while unpaid, and after a tariff writes the entity's class.
+        Assert.True(provider.GetRequiredService<ISession>().Authenticate("user", "secret", out var error), error);
+        var export = new { projectPath = path, exportPath = folder.Combine("export") };
+        var unpaid = await Call(client, endpoint, "cc_project_export", export, isError: true);
+        Assert.Contains("No active user tariff found.", unpaid.GetRawText());
+        remote.GrantTariff("Pro", 100);
+        await Call(client, endpoint, "cc_project_export", export);
+        Assert.NotNull(ExportProgram.Find(folder.Combine("export"), "Customer.cs", "class Customer"));
     }
 }

@@ -10,15 +10,18 @@ using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
+using SolveLix.CodeCruiser.ViewModels.Panes;
 using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.DatatypeSystem.Contracts;
+using SolveLix.ViewModels.Services;
 using SolveLix.ViewModels.TreeView;
 
 namespace CodeCruiser.Tests.ViewModels;
@@ -97,6 +100,32 @@ public sealed class SolutionTreeTests
 
         Assert.Equal(new[] { "Fields", "Relations", "Database script" }, entity.Tabs.Tabs.Select(t => t.Caption));
         Assert.IsType<DatabaseScriptTabViewModel>(entity.Tabs.Tabs[2].Content);
+    }
+
+    [Fact]
+    public void FieldChosenInAnOpenEntityDocument_ShowsInThePropertiesPane()
+    {
+        var services = Services();
+        var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
+        var entity = services.GetRequiredService<ITreeViewModelFactory<DataObjectViewModel>>().Create(customer);
+        // A field's view model in the entity's tree takes the project map's database manager and
+        // its module (which can't be built here, see above), so this one comes from the factory alone.
+        var email = services.GetRequiredService<ITreeViewModelFactory<PlainDataObjectPropertyViewModel>>()
+            .Create((PlainDataObjectProperty)customer.CreatePlainProperty("Email"));
+
+        // The tree's choice reaches the document panes and the Properties pane through the
+        // selection manager, which opens the entity's document.
+        services.GetRequiredService<ISelectedItemManager>();
+        var properties = services.GetRequiredService<PropertiesExplorerViewModel>();
+        services.GetRequiredService<ISelectedItemService>().ChangeSelectedItem(new SelectedItemEventArgs(entity, false, null));
+        var pane = services.GetRequiredService<DocumentPanesViewModel>().SelectedPane;
+        Assert.Same(entity, pane.DocumentItem);
+
+        // A row chosen in the document's fields tab, as its grid sets it.
+        ((FieldsDataObjectTabViewModel)entity.Tabs.SelectedTab.Content).SelectedItem = email;
+
+        Assert.Same(email, pane.SelectedItem);
+        Assert.Same(email.GetEditProperties().First().Content, properties.SelectedProperties.First().Content);
     }
 
     /// <summary>

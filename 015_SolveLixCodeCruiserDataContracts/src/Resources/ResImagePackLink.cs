@@ -20,8 +20,6 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Resources
 
         public string NameBase { get; }
 
-        public bool IsDefault => string.IsNullOrEmpty(NameBase);
-
         public string DisplayName => NameBase;
 
         public bool Equals(ResImagePackLink other) => other is not null && string.Equals(NameBase ?? string.Empty, other.NameBase ?? string.Empty, StringComparison.OrdinalIgnoreCase);

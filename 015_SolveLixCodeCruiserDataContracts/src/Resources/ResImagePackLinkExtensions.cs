@@ -7,6 +7,14 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Resources
 {
     public static class ResImagePackLinkExtensions
     {
+        extension(ResImagePackLink link)
+        {
+            /// <summary>
+            /// True when the link names no image; a link never set (null) is the default too.
+            /// </summary>
+            public bool IsDefault => string.IsNullOrEmpty(link?.NameBase);
+        }
+
         public static ResImagePackLink GetImagePackLink(this string file)
         {
             string name = Path.GetFileNameWithoutExtension(file);

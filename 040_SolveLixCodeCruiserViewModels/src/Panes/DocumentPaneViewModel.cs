@@ -12,6 +12,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Panes
     public sealed class DocumentPaneViewModel : NotifyObject
     {
         private IDocumentAreaHolderTreeItemViewModel _documentItem;
+        private IDocumentAreaViewModel _area;
         private ITreeItemViewModel _selectedItem;
         private bool _isPreview;
 
@@ -47,7 +48,14 @@ namespace SolveLix.CodeCruiser.ViewModels.Panes
 
         public void SetDocumentItem(IDocumentAreaHolderTreeItemViewModel documentItem, ITreeItemViewModel selectedItem)
         {
+            if (_area != null)
+                _area.SelectedItemChanged -= Area_SelectedItemChanged;
             _documentItem = documentItem;
+            // The area opens on the item chosen in the tree; a row chosen in it becomes the pane's selection.
+            _area = documentItem?.Area;
+            _area?.Init(selectedItem);
+            if (_area != null)
+                _area.SelectedItemChanged += Area_SelectedItemChanged;
             OnPropertyChanged(nameof(DocumentItem));
             SetSelectedItem(selectedItem, false);
         }
@@ -58,6 +66,12 @@ namespace SolveLix.CodeCruiser.ViewModels.Panes
         public void ForceRefreshDocumentBinding()
         {
             OnPropertyChanged(nameof(DocumentItem));
+        }
+
+        private void Area_SelectedItemChanged(object sender, SelectedItemChangedEventArgs e)
+        {
+            // No row chosen leaves the document itself selected.
+            SetSelectedItem(e.Item ?? _documentItem, e.SelectAsListItem);
         }
 
         private void SetSelectedItem(ITreeItemViewModel item, bool selectAsListItem)

@@ -5,7 +5,7 @@ namespace SolveLix.Windows.Commands;
 
 /// <summary>
 /// Creates the commands view models expose. A generic command passes the parameter it is given
-/// to its delegates, and a parameter of another type counts as default.
+/// to its delegates (null as default); a parameter of another type makes it not executable.
 /// </summary>
 public sealed class CommandFactory : ICommandFactory
 {
@@ -16,7 +16,7 @@ public sealed class CommandFactory : ICommandFactory
 
     public ICustomCommand CreateCommand<T>(string name, Action<T> execute, Func<T, bool> canExecute = null)
     {
-        return new CustomCommand(name, null, null, p => execute(p is T t ? t : default),
-            canExecute == null ? null : p => canExecute(p is T t ? t : default));
+        return new CustomCommand(name, null, null, p => { if (p is null or T) execute(p is T t ? t : default); },
+            p => (p is null or T) && (canExecute == null || canExecute(p is T t ? t : default)));
     }
 }

@@ -11,6 +11,7 @@ using SolveLix.CodeCruiser.Services.Contracts.Validation;
 using SolveLix.CodeCruiser.Services.Validation.Properties;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Services.Generation;
+using SolveLix.CodeCruiser.ViewModels.Services.Localization;
 using SolveLix.Data.Contracts;
 using SolveLix.Database.Contracts;
 using SolveLix.Services.Contracts;
@@ -38,6 +39,7 @@ internal sealed partial class CodeCruiserAuthoringService
     private readonly IValidationService _validationService;
     private readonly IExportModuleManager _exportModuleManager;
     private readonly ISignInService _signInService;
+    private readonly ILocalizationService _localizationService;
 
     private Solution? _standaloneSolution;
     private string? _standalonePath;
@@ -66,7 +68,8 @@ internal sealed partial class CodeCruiserAuthoringService
         McpOptions options,
         IValidationService validationService,
         IExportModuleManager exportModuleManager,
-        ISignInService signInService)
+        ISignInService signInService,
+        ILocalizationService localizationService)
     {
         arv = solutionService;
         aru = solutionManager;
@@ -80,6 +83,7 @@ internal sealed partial class CodeCruiserAuthoringService
         _validationService = validationService;
         _exportModuleManager = exportModuleManager;
         _signInService = signInService;
+        _localizationService = localizationService;
     }
 
     public IDomainGenerationService DomainGenerationService => arx;
@@ -138,8 +142,9 @@ internal sealed partial class CodeCruiserAuthoringService
             solution.Module.Name = moduleName;
         }
 
-        // As the designer's new project, the common resources hold the defaults of the current culture.
-        solution.Module.CommonResources.RestoreDefaults(System.Globalization.CultureInfo.CurrentCulture);
+        // As the designer's new project: the default culture, and the common resources holding its defaults.
+        solution.Settings.DefaultCulture = _localizationService.DefaultCultureKey;
+        solution.Module.CommonResources.RestoreDefaults(_localizationService.GetCulture(solution.Settings.DefaultCulture));
         solution.Save(path, SerializationType.Json);
         _standaloneSolution = solution;
         _standalonePath = solution.SolutionPath;
