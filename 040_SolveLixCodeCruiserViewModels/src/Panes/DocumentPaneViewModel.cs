@@ -53,9 +53,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Panes
             _documentItem = documentItem;
             // The area opens on the item chosen in the tree; a row chosen in it becomes the pane's selection.
             _area = documentItem?.Area;
-            _area?.Init(selectedItem);
             if (_area != null)
+            {
+                _area.Init(selectedItem);
                 _area.SelectedItemChanged += Area_SelectedItemChanged;
+            }
             OnPropertyChanged(nameof(DocumentItem));
             SetSelectedItem(selectedItem, false);
         }
