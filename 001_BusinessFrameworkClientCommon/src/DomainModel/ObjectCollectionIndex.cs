@@ -64,7 +64,7 @@ namespace BusinessFramework.Client.Common.DomainModel
 
 		public bool ContainsKey(TKey key)
 		{
-			return Index.ContainsKey(key);
+			return key != null && Index.ContainsKey(key);
 		}
 
 		/// <summary>

@@ -112,7 +112,7 @@ namespace BusinessFramework.Client.Common.DomainModel
 			Dictionary<U, T> index = Index;
 			foreach (U key in keys)
 			{
-				if (index.TryGetValue(key, out T obj))
+				if (key != null && index.TryGetValue(key, out T obj))
 				{
 					yield return obj;
 				}
