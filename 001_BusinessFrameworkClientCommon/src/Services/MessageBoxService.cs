@@ -52,10 +52,10 @@ namespace BusinessFramework.Client.Common.Services
             bool cancelByDefault = false)
         {
             // Only an explicit Yes counts as confirmation; any other result, including a closed
-            // dialog, returns false. With cancelByDefault the third button is made default instead
-            // of the second.
+            // dialog, returns false. The second (No) button is made default, with or without
+            // cancelByDefault.
             return MessageDialogService.Show(message, title ?? Resources.ConfirmationMessageTitle, description, MessageBoxIcon.Question,
-                MessageBoxButtons.YesNo, cancelByDefault ? MessageBoxDefaultButton.Button3 : MessageBoxDefaultButton.Button2) == DialogResult.Yes;
+                MessageBoxButtons.YesNo, MessageBoxDefaultButton.Button2) == DialogResult.Yes;
         }
 
         /// <summary>
