@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.IO.Compression;
 using BusinessFramework.Client.Common.Properties;
 using BusinessFramework.Client.Contracts.Services;
 using BusinessFramework.Client.Contracts.Services.Dialogs;
@@ -37,10 +38,15 @@ namespace BusinessFramework.Client.Common.Services
                         // gives log_<date> 03_07.gz.
                         fileFullname = Path.Combine(Path.GetTempPath(),
                           string.Format("log_{0:yyyy-MM-dd hh_mm}.gz", DateTime.Now));
+                        using (var stream = new GZipStream(File.Create(fileFullname), CompressionMode.Compress))
+                        using (var writer = new StreamWriter(stream))
+                        {
+                            writer.Write(report);
+                        }
                     }
                     catch
                     {
-                        // A failure to build the path just sends the report without an attachment.
+                        // A failure to build or write the file just sends the report without an attachment.
                         fileFullname = null;
                     }
                 }
