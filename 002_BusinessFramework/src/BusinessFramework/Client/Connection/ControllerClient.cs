@@ -51,16 +51,15 @@ namespace BusinessFramework.Client.Connection
             // of returning its body.
             var response = Client.GetAsync(uri).Result;
             RequestHelper.EnsureSuccessStatusCode(response);
-            // Returns null when the content is not a StreamContent, rather than buffering another
-            // content type.
-            return (response.Content as StreamContent)?.ReadAsStreamAsync().Result;
+            // Returns the body stream whatever the concrete content type is.
+            return response.Content?.ReadAsStreamAsync().Result;
         }
 
         public Stream HttpPostStream(string uri, HttpContent content)
         {
             var response = Client.PostAsync(uri, content).Result;
             RequestHelper.EnsureSuccessStatusCode(response);
-            return (response.Content as StreamContent)?.ReadAsStreamAsync().Result;
+            return response.Content?.ReadAsStreamAsync().Result;
         }
 
 
