@@ -64,9 +64,8 @@ namespace BusinessFramework.Client.Connection
                         if (!IsAuthenticated)
                             throw new ApplicationException("Try to get unauthorized http client");
                         _client = _httpClientFactory.Create();
-                        // The token is fixed when the client is built. Only a successful
-                        // Authenticate clears it, so Reset alone leaves an already built client
-                        // usable.
+                        // The token is fixed when the client is built. Authenticate and Reset
+                        // clear the cached client, so a rebuilt client carries the current token.
                         _client.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", Token);
                     }
 
@@ -122,6 +121,7 @@ namespace BusinessFramework.Client.Connection
             RefreshToken = null;
             User = null;
             LoginName = null;
+            ClearClient();
             errorMessage = null;
             try
             {
@@ -266,7 +266,7 @@ namespace BusinessFramework.Client.Connection
         }
 
         /// <summary>
-        /// Clears the credentials but not the cached clients.
+        /// Clears the credentials and the cached clients.
         /// </summary>
         public void Reset()
         {
@@ -275,6 +275,7 @@ namespace BusinessFramework.Client.Connection
             RefreshToken = null;
             User = null;
             LoginName = null;
+            ClearClient();
         }
 
         private string Token { get; set; }
