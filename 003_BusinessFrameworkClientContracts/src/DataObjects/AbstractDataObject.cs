@@ -139,13 +139,15 @@ namespace BusinessFramework.Client.Contracts.DataObjects {
         [EditorBrowsable(EditorBrowsableState.Never)]
         public override void CancelEdit() {
             if (_statesHolder != null) {
-                // Notifications are raised before the undo, so listeners are told about every
-                // property edited in this level.
+                var undone = _statesHolder.UndoEdit();
+
+                // Notifications are raised after the undo, so listeners are told about every
+                // property edited in this level and read the restored values.
                 FireChangedProperties();
 
                 // Teardown happens only when the last level closes; a nested cancel keeps the
                 // holder and the subscription.
-                if (_statesHolder.UndoEdit() && _statesHolder.EditLevel == 0) {
+                if (undone && _statesHolder.EditLevel == 0) {
                     _statesHolder = null;
                     PropertyChanged -= OnPropertyChanged;
                     _changedProperties = null;
