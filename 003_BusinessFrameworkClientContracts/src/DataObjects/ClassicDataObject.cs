@@ -51,7 +51,7 @@ namespace BusinessFramework.Client.Contracts.DataObjects {
         }
 
         public override int GetHashCode() {
-            return Id.GetHashCode();
+            return Id == null ? 0 : Id.GetHashCode();
         }
 
         public object GetId() {
