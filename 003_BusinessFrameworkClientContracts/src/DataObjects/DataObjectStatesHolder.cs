@@ -141,9 +141,13 @@ namespace BusinessFramework.Client.Contracts.DataObjects {
         private IEnumerable<FieldInfo> GetUndoableFields() {
             var type = _target.GetType();
             List<FieldInfo> undoableFields;
-            // The first lookup is outside the lock and the cache is filled under it, with a
+            // The first lookup and the filling of the cache each take the lock, with a
             // recheck so each type is scanned once.
-            if (!UndoableFields.TryGetValue(type, out undoableFields)) {
+            bool cached;
+            lock (UndoableFieldsSyncRoot) {
+                cached = UndoableFields.TryGetValue(type, out undoableFields);
+            }
+            if (!cached) {
                 lock (UndoableFieldsSyncRoot) {
                     if (!UndoableFields.TryGetValue(type, out undoableFields)) {
                         undoableFields = new List<FieldInfo>();
