@@ -124,6 +124,13 @@ namespace BusinessFramework.Client.Contracts.Utils.Compare
 										// Example: entries of type Line under path "Lines" get
 										// prefix "Lines.{Line}", which PropertyPath later replaces
 										// with the holder text.
+										var entryType = (objectItem1 ?? objectItem2).GetType();
+										if (entryType.IsPrimitive || entryType == typeof (string))
+										{
+											if (!Equals(objectItem1, objectItem2))
+												changedProperties.Add(new PropertyChangeInfo(path, objectItem1, objectItem2, parentObjectName));
+											continue;
+										}
 										var propertyPrefix = path + ".{" + (objectItem1 ?? objectItem2).GetType().Name + "}";
 
 										FillChangedProperties(objectItem1, objectItem2, changedProperties, propertyPrefix,
