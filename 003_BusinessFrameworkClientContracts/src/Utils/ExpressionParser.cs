@@ -15,7 +15,7 @@ namespace BusinessFramework.Client.Contracts.Utils
 	public static class ExpressionParser
 	{
 		/// <summary>
-		/// Plain Dictionary with no locking, so concurrent first-time compilations can race on it.
+		/// Plain Dictionary; every access locks on the dictionary itself.
 		/// </summary>
 		private static readonly Dictionary<string, Delegate> CompiledPredicates = new Dictionary<string, Delegate>();
 
@@ -47,14 +47,20 @@ namespace BusinessFramework.Client.Contracts.Utils
 				// members on different types.
 				var unique = parameter.GetType().FullName + ": o => " + expression;
 				Delegate res;
-				if (CompiledPredicates.TryGetValue(unique, out res))
-					return res;
+				lock (CompiledPredicates)
+				{
+					if (CompiledPredicates.TryGetValue(unique, out res))
+						return res;
+				}
 				// Invariant culture while parsing keeps numeric literals like "1.5" independent of
 				// the user's decimal separator.
 				Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
 				var paramExp = Expression.Parameter(parameter.GetType(), "o");
 				var lambda = DynamicExpressionParser.ParseLambda(new[] {paramExp}, typeof (bool), expression).Compile();
-				CompiledPredicates[unique] = lambda;
+				lock (CompiledPredicates)
+				{
+					CompiledPredicates[unique] = lambda;
+				}
 				return lambda;
 			}
 			catch (Exception ex)
