@@ -68,7 +68,7 @@ namespace BusinessFramework.Client.Contracts.Utils.Formatting
 						// For scaled formats the value is divided first and truncated toward zero;
 						// e.g. 1,234,567 under Thousands becomes 1234 and prints "$ 1,234 K".
 						long? idv = null;
-						format = GetFormat(_defaultDefinedFormat.Value);
+						format = GetFormat(_defaultDefinedFormat.Value) ?? DefaultCurrencyFormat;
 						switch (_defaultDefinedFormat.Value)
 						{
 							case DefinedCurrencyFormat.Hundreds:
