@@ -20,8 +20,10 @@ namespace BusinessFramework.Client.Contracts.Utils.Localization
 			if (attr == null)
 				return null;
 
-			// Looks up a public static property named after Name on the resource type; a null
-			// ResourceType makes this throw.
+			// Looks up a public static property named after Name on the resource type; without a
+			// ResourceType the Name itself is returned.
+			if (attr.ResourceType == null)
+				return attr.Name;
 			var prop = attr.ResourceType.GetProperty(attr.Name, BindingFlags.Public | BindingFlags.Static);
 			if (prop == null)
 			{
