@@ -68,6 +68,7 @@ public sealed class AESEncryption : IEncryption
 				}
 				byte[] output = stream.ToArray();
 				int length = output[1] << 8 | output[0];
+				length += (output.Length - 2 - length) / 65536 * 65536;
 				output = output.Skip(2).Take(length).ToArray();
 
 
