@@ -72,6 +72,7 @@ namespace BusinessFramework.Contracts.Encryption
 					result = str.ToArray();
 
 					int length = result[1] << 8 | result[0];
+					length += (result.Length - 2 - length) / 65536 * 65536;
 					result = result.Skip(2).Take(length).ToArray();
 				}
 			}
