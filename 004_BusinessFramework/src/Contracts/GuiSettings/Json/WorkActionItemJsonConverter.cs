@@ -21,6 +21,7 @@ namespace BusinessFramework.Contracts.GuiSettings.Json
 				case WorkActionItemType.Action:
 					return JsonSerializer.Deserialize<WorkAction>(ref reader, options);
 				case WorkActionItemType.Separator:
+					reader.Skip();
 					return new WorkActionSeparator();
 				default:
 					throw new ArgumentOutOfRangeException($"Unknown work action item type {typeString}");
