@@ -138,8 +138,8 @@ namespace BusinessFramework.Contracts.Utils.Collections
         }
 
         /// <summary>
-        /// Equal when lengths match and each item of x has an equal item somewhere in y, in any
-        /// position.
+        /// Equal when lengths match and each item of x is matched to a distinct equal item of y, in
+        /// any position.
         /// </summary>
         sealed class CollectionComparerIgnoreOrder<TColl, T> : IEqualityComparer<TColl>
             where TColl : IList<T>
@@ -155,13 +155,15 @@ namespace BusinessFramework.Contracts.Utils.Collections
             {
                 if (x.Count == y.Count)
                 {
+                    var used = new bool[y.Count];
                     foreach (var itemX in x)
                     {
                         bool contains = false;
-                        foreach (var itemY in y)
+                        for (var j = 0; j < y.Count; j++)
                         {
-                            if (m_comparer.Equals(itemX, itemY))
+                            if (!used[j] && m_comparer.Equals(itemX, y[j]))
                             {
+                                used[j] = true;
                                 contains = true;
                                 break;
                             }
