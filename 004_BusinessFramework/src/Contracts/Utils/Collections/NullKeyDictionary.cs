@@ -130,6 +130,10 @@ namespace BusinessFramework.Contracts.Utils.Collections
 
         public virtual IEnumerator<TValue> GetEnumerator()
         {
+            if (HasNullKeyValue)
+            {
+                yield return NullKeyValue;
+            }
             foreach (DictionaryEntry item in _dictionary)
             {
                 yield return (TValue)item.Value;
