@@ -129,7 +129,11 @@ namespace BusinessFramework.Contracts.Utils.Processing
 		public void EndProcess()
 		{
 			{
-				SendPercent(DefaultRightBorder);
+				if (m_currentPercent < RightBorder)
+				{
+					m_currentPercent = RightBorder;
+					OnPercentChange();
+				}
 			}
 		}
 
