@@ -186,16 +186,16 @@ namespace BusinessFramework.Contracts.Utils.Processing
 
         private void singleProgress_PercentCallBack(object sender, InternalPercentCallBackEventArgs e)
         {
-            var currentPercent = _strategy!.Calculate(e);
             // The status is checked again under the lock that EndProcess takes, so no percent is
             // forwarded after EndProcess has reset it.
             if (_status == MultiProcessStatuses.Processing)
             {
                 lock (_parallelSyncObj)
                 {
-                    if (_status == MultiProcessStatuses.Processing)
+                    var strategy = _strategy;
+                    if (_status == MultiProcessStatuses.Processing && strategy is not null)
                     {
-                        _callback.SendPercent(currentPercent);
+                        _callback.SendPercent(strategy.Calculate(e));
                     }
                 }
             }
@@ -344,6 +344,18 @@ namespace BusinessFramework.Contracts.Utils.Processing
             {
                 _currentPercentLimit = 0;
                 _currentInterval = CurrentProcess.Factor;
+            }
+
+            public override bool NextProcess()
+            {
+                var result = base.NextProcess();
+                if (result)
+                {
+                    _currentInterval = CurrentProcess.Factor - Processes[CurrentProcess.Id - 1].Factor;
+                    _currentPercentLimit = Processes[CurrentProcess.Id - 1].Factor;
+                }
+
+                return result;
             }
 
             public override int Calculate(InternalPercentCallBackEventArgs e)
