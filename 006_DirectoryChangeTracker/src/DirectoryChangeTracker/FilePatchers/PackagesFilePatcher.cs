@@ -41,11 +41,11 @@ namespace DirectoryChangeTracker.FilePatchers
                     Attributes.Add(new PackageAttribute(attributeMatch.Groups[1].Value, attributeMatch.Groups[2].Value));
                 }
 
-                // First throws if id, version or targetFramework is missing, so any package
-                // element without all three makes parsing fail.
+                // First throws if id or version is missing, so any package element without both
+                // makes parsing fail. targetFramework is optional and is null when absent.
                 Id = Attributes.First(a => a.Name == "id").Value;
                 Version = Attributes.First(a => a.Name == "version").Value;
-                TargetFramework = Attributes.First(a => a.Name == "targetFramework").Value;
+                TargetFramework = Attributes.FirstOrDefault(a => a.Name == "targetFramework")?.Value;
             }
 
             public string Id { get; private set; }
