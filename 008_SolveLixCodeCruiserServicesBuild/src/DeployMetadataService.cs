@@ -76,13 +76,17 @@ namespace SolveLix.CodeCruiser.Services.Build
 
                     string script = File.ReadAllText(GetSchemaScript(exportPath, item));
                     service.Reopen();
-                    result = service.Deploy(script, true);
-                    trace.WriteLine(result.Type == DeploySqlScriptResultType.Fail ? "Failed" : "Success");
+                    DeploySqlScriptResult scriptResult = service.Deploy(script, true);
+                    if (result == null || result.Type != DeploySqlScriptResultType.Fail)
+                    {
+                        result = scriptResult;
+                    }
+                    trace.WriteLine(scriptResult.Type == DeploySqlScriptResultType.Fail ? "Failed" : "Success");
                     trace.WriteLine(null);
                 }
                 
-                // Only the last script's result is returned, so an earlier failure is hidden if a
-                // later script succeeds.
+                // The first failed script's result is returned; if none failed, the last script's
+                // result is returned.
                 return result;
             }
         }
