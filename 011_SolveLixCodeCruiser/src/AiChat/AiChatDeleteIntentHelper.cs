@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.DataObjects;
 
@@ -6,8 +7,8 @@ namespace SolveLix.CodeCruiser.AiChat;
 internal static class AiChatDeleteIntentHelper
 {
     /// <summary>
-    /// Matching is by substring, so words containing a verb, such as "dropdown", also count as
-    /// delete requests.
+    /// A verb counts where it starts a word, so "удалите" or "deleted" count, while "drop" before
+    /// "down" ("dropdown", "drop-down") does not.
     /// </summary>
     private static readonly string[] DeleteVerbs =
     {
@@ -22,7 +23,7 @@ internal static class AiChatDeleteIntentHelper
 
         var normalized = message.ToLowerInvariant();
 
-        return DeleteVerbs.Any(verb => normalized.Contains(verb, StringComparison.Ordinal));
+        return DeleteVerbs.Any(verb => Regex.IsMatch(normalized, $@"\b{Regex.Escape(verb)}(?![- ]?down)"));
     }
 
     /// <summary>
