@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -80,7 +81,7 @@ internal static class AiSettingsFileStore
 
 			if (root.TryGetPropertyValue("Creativity", out var creativityNode) &&
 			    creativityNode is not null &&
-			    decimal.TryParse(creativityNode.ToString(), out var cre))
+			    decimal.TryParse(creativityNode.ToString(), NumberStyles.Number, CultureInfo.InvariantCulture, out var cre))
 			{
 				options.Creativity = cre;
 			}
