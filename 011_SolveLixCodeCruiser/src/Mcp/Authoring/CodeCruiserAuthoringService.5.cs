@@ -465,7 +465,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
                 // conversion from leaving two combo boxes for the same field.
                 RemoveWizardControlsBoundToField(page, foreignKeyFieldName);
                 AddWizardControl(module, wizard, page, foreignKeyFieldName, false, "comboBox", true);
-                return;
+                break;
             }
         }
     }
