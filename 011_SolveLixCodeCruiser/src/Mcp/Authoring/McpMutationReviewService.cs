@@ -190,20 +190,15 @@ namespace SolveLix.CodeCruiser.Mcp.Authoring
 			if (IsReviewDialogOpen)
 				return;
 
-			if (IsAutoCommitMode)
-			{
-				pendingMutationFinalizer.Value.CommitPendingChanges(staging, "mcp_auto_commit");
-				return;
-			}
-
-			// The dialog's Ok path has already written the user's edits into staging through
-			// ApplyReviewedChanges before the commit below runs.
-			var decision = RequestUserReviewCore();
+			// Auto-commit mode shows no dialog. Otherwise the dialog's Ok path has already written the
+			// user's edits into staging through ApplyReviewedChanges before the commit below runs, and
+			// a failed commit is shown on both paths.
+			var decision = IsAutoCommitMode ? McpMutationReviewDecision.Approved : RequestUserReviewCore();
 
 			try
 			{
 				if (decision == McpMutationReviewDecision.Approved)
-					pendingMutationFinalizer.Value.CommitPendingChanges(staging, "mcp_user_confirmed");
+					pendingMutationFinalizer.Value.CommitPendingChanges(staging, IsAutoCommitMode ? "mcp_auto_commit" : "mcp_user_confirmed");
 				else
 					DiscardPendingChangesCore();
 			}
