@@ -14,6 +14,8 @@ internal sealed class ProjectMutationGate : IProjectMutationGate
     private readonly object _stateLock = new();
     private int _mutationDepth;
     private int _lockOwnerThreadId;
+    private object _ownerToken;
+    private readonly AsyncLocal<object> _flowOwner = new();
     private string _currentOperation;
 
     /// <summary>
@@ -52,18 +54,18 @@ internal sealed class ProjectMutationGate : IProjectMutationGate
 
         try
         {
-            // A nested call on the thread that owns the gate only raises the depth. Waiting on the
-            // semaphore again would deadlock, since its count is 1.
+            // A nested call of the owner only raises the depth. Waiting on the semaphore again
+            // would deadlock, since its count is 1.
             if (IsReentrantMutation())
             {
-                EnterMutation(operation);
+                EnterMutation(operation, false);
                 enteredMutation = true;
             }
             else
             {
                 await _mutationLock.WaitAsync(cancellationToken).ConfigureAwait(false);
                 acquired = true;
-                EnterMutation(operation);
+                EnterMutation(operation, false);
                 enteredMutation = true;
             }
 
@@ -99,7 +101,7 @@ internal sealed class ProjectMutationGate : IProjectMutationGate
         _mutationLock.Wait();
         try
         {
-            EnterMutation(operation);
+            EnterMutation(operation, true);
             return action();
         }
         finally
@@ -119,20 +121,26 @@ internal sealed class ProjectMutationGate : IProjectMutationGate
     }
 
     /// <summary>
-    /// Thread identity is only reliable while the owner stays on one thread; after an await resumes
-    /// on another thread, a nested call is not seen as reentrant and waits for the lock.
+    /// A call is reentrant when it runs in the execution flow that entered the gate, which follows
+    /// the owner across awaits and thread switches, or on the thread of a synchronous owner, which
+    /// stays blocked below it. An async owner frees its thread at each await, so other flows on
+    /// that thread still wait.
     /// </summary>
     private bool IsReentrantMutation() =>
         Volatile.Read(ref _mutationDepth) > 0 &&
-        Volatile.Read(ref _lockOwnerThreadId) == Environment.CurrentManagedThreadId;
+        (Volatile.Read(ref _lockOwnerThreadId) == Environment.CurrentManagedThreadId ||
+         _flowOwner.Value is { } token && ReferenceEquals(token, Volatile.Read(ref _ownerToken)));
 
-    private void EnterMutation(string operation)
+    private void EnterMutation(string operation, bool blocksThread)
     {
         lock (_stateLock)
         {
             if (_mutationDepth == 0)
             {
-                Volatile.Write(ref _lockOwnerThreadId, Environment.CurrentManagedThreadId);
+                Volatile.Write(ref _lockOwnerThreadId, blocksThread ? Environment.CurrentManagedThreadId : 0);
+                var token = new object();
+                Volatile.Write(ref _ownerToken, token);
+                _flowOwner.Value = token;
             }
 
             _mutationDepth++;
@@ -151,6 +159,7 @@ internal sealed class ProjectMutationGate : IProjectMutationGate
                 _mutationDepth = 0;
                 _currentOperation = null;
                 Volatile.Write(ref _lockOwnerThreadId, 0);
+                Volatile.Write(ref _ownerToken, null);
                 return;
             }
 
@@ -159,6 +168,7 @@ internal sealed class ProjectMutationGate : IProjectMutationGate
             {
                 _currentOperation = null;
                 Volatile.Write(ref _lockOwnerThreadId, 0);
+                Volatile.Write(ref _ownerToken, null);
             }
         }
     }
