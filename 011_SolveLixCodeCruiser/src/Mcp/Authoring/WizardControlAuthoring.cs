@@ -128,8 +128,8 @@ internal static class WizardControlAuthoring
         var controlSet = ControlSetHolder.ControlSet;
 
         PropertyControl property;
-        // Any field name containing "Id" (except "Id" itself) becomes a combo lookup, and any
-        // controlType passed in is ignored.
+        // Any field name containing "Id" as a separate word part (except "Id" itself) becomes a
+        // combo lookup, and any controlType passed in is ignored.
         if (forceComboLookup || IsForeignKeyField(field.Name))
         {
             property = CreateComboLookupControl(
@@ -254,8 +254,8 @@ internal static class WizardControlAuthoring
     }
 
     /// <summary>
-    /// Plain substring test, so "ValidFrom" or "Ideal" also count as foreign keys. It returns false
-    /// for null, blank and exactly "Id".
+    /// "Id" must stand as its own word part, so "ValidFrom", "Paid" or "Ideal" do not count as
+    /// foreign keys. It returns false for null, blank and exactly "Id".
     /// </summary>
     internal static bool IsForeignKeyField(string? propertyName)
     {
@@ -265,7 +265,21 @@ internal static class WizardControlAuthoring
             return false;
         }
 
-        return propertyName.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0;
+        for (var i = propertyName.IndexOf("Id", StringComparison.OrdinalIgnoreCase);
+             i >= 0;
+             i = propertyName.IndexOf("Id", i + 1, StringComparison.OrdinalIgnoreCase))
+        {
+            var startsWord = i == 0
+                || !char.IsLetter(propertyName[i - 1])
+                || (char.IsUpper(propertyName[i]) && !char.IsUpper(propertyName[i - 1]));
+            var endsWord = i + 2 == propertyName.Length || !char.IsLower(propertyName[i + 2]);
+            if (startsWord && endsWord)
+            {
+                return true;
+            }
+        }
+
+        return false;
     }
 
     private static IControlTemplate? FindTemplate(
