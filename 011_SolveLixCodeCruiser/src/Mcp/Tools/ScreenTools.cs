@@ -530,7 +530,7 @@ internal sealed class ScreenTools : IMcpToolGroup
     {
         var projectPath = GetString(args, "projectPath");
         var screenName = GetRequired(args, "screenName");
-        var screenGroup = GetRequired(args, "screenGroup");
+        var screenGroup = GetString(args, "screenGroup");
         var wizardName = GetRequired(args, "wizardName");
         var removeDuplicates = GetBool(args, "removeDuplicateScreens", true);
         var dryRun = GetBool(args, "dryRun", true);
@@ -545,10 +545,11 @@ internal sealed class ScreenTools : IMcpToolGroup
                 var screen = this.ResolveScreen(module, screenName, screenGroup);
                 if (removeDuplicates)
                 {
-                    // ResolveScreen has already found the screen in this group, so First cannot
-                    // fail here.
-                    var group = module.ScreenGroups.First(g =>
-                        string.Equals(g.Name, screenGroup, StringComparison.OrdinalIgnoreCase));
+                    // ResolveScreen has already found the screen, in this group when one is given,
+                    // so First cannot fail here.
+                    var group = module.ScreenGroups.First(g => string.IsNullOrWhiteSpace(screenGroup)
+                        ? g.Screens.Contains(screen)
+                        : string.Equals(g.Name, screenGroup, StringComparison.OrdinalIgnoreCase));
                     ScreenLayoutAuthoring.RemoveSameNamedScreensFromOtherGroupsPublic(module, group, screenName);
                 }
 
