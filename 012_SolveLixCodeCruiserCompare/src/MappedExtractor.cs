@@ -48,10 +48,11 @@ namespace SolveLix.CodeCruiser.Compare
             // relation ends against them.
             var context = new TreeModelToDatabaseItemConverterContext(mappedEntities);
 
-            // Relations are taken from every mapped data object, including system ones filtered
-            // out above; the converter may return null, and those relations are dropped.
-            var mapped = container.DataObjects.OfType<IDataObjectDatabaseMapped>()
+            // Relations are taken from the data objects kept above, leaving out those whose parent
+            // was filtered out; the converter may return null, and those relations are dropped.
+            var mapped = dataObjects
                 .SelectMany(o => o.Relations)
+                .Where(r => includeSystem || !((ISystem) r.ParentEntity).IsSystem)
                 .Select(r =>
                 {
                     var innerResult = Converter.Convert(r, context);
