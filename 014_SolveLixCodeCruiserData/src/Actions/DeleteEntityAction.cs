@@ -126,7 +126,7 @@ namespace SolveLix.CodeCruiser.Data.Actions
                 // Cast relies on the Property check above; a Property member here is expected to
                 // be a PropertyInputMember holding an IEntityField.
                 var field = (IEntityField)((PropertyInputMember)input.Member).Value;
-                if (!ContainsEntityField(fields, field))
+                if (!ContainsEntityField(fields, field) || Entity.Key?.Fields?.Any(k => FieldsMatch(k, field)) != true)
                 {
                     Inputs.Remove(input);
                     trace.WriteLine($"Primary key for '{input.Member.Name}' was removed");

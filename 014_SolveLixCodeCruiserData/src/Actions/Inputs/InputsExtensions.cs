@@ -64,7 +64,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
                         // IEntityField; any other shape throws an invalid-cast exception.
                         var key = (IEntityField)((PropertyInputMember)i.Member).Value;
 
-                        if (wizard?.Model == null || !ContainsPropertyMember(wizard.Model.PropertyMembers, key))
+                        if (wizard?.Model == null || !ContainsPropertyMember(wizard.Model.PropertyMembers, key) || (wizard.Model as IEntity)?.Key?.Fields?.Any(k => FieldsMatch(k, key)) == false)
                         {
                             inputs.Remove(i);
                             trace.WriteLine($"Primary key for '{i.Member.Name}' was removed");
