@@ -40,6 +40,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
     protected ActionImplementationService(ActionImplementationService<T> origin)
       : base(origin)
     {
+      _description = origin._description;
       // Each action is cloned, so the copy and the origin never share action instances.
       _implementations = origin._implementations.Select(p => (T)p.Clone()).ToList();
     }
