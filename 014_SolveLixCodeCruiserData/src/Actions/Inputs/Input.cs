@@ -70,6 +70,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Inputs
         internal IInputValue? ValueForSerialization { get; set; }
 
         [JsonPropertyName("systemDefined")]
+        [JsonInclude]
         public bool IsSystemDefined
         {
             get => _isSystemDefined;
