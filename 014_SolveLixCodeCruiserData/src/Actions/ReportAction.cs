@@ -21,10 +21,11 @@ namespace SolveLix.CodeCruiser.Data.Actions
         }
 
         /// <summary>
-        /// The clone carries nothing over from origin and does not call the cloning base
+        /// The clone carries its state over from origin through the cloning base
         /// constructor.
         /// </summary>
         private ReportAction(ReportAction origin, ICloneContext context)
+            : base(origin, context)
         {
         }
 
