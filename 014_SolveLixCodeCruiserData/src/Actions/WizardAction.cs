@@ -37,6 +37,7 @@ public sealed class WizardAction : ActionBase, IWizardAction
 	{
 		_type = origin._type;
 		_wizard = origin._wizard;
+		NameSuffix = origin.NameSuffix;
 	}
 
 	/// <summary>
