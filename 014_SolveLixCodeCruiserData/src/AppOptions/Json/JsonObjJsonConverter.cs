@@ -40,19 +40,23 @@ namespace SolveLix.CodeCruiser.Data.AppOptions.Json
 
         private static JsonObj Read(byte[] bytes)
         {
-            // Comments are skipped at the reader level, yet the converter still checks for Comment
-            // tokens; with Skip they never arrive, so descriptions are lost on this path.
+            // Comments are passed through as tokens so the converter can turn them into
+            // descriptions and comment items.
             var reader = new Utf8JsonReader(
                 bytes,
                 new JsonReaderOptions
                 {
-                    CommentHandling = JsonCommentHandling.Skip, // skip comments in the json data
+                    CommentHandling = JsonCommentHandling.Allow, // allow comments in the json data
                     AllowTrailingCommas = true // allow trailing commas in the json data
                 });
 
-            // Empty input yields null rather than an exception.
-            if (!reader.Read())
-                return null;
+            // Empty input yields null rather than an exception; comments before the root object
+            // are passed over.
+            do
+            {
+                if (!reader.Read())
+                    return null;
+            } while (reader.TokenType == JsonTokenType.Comment);
 
             // The reader is already positioned on the first token, which the converter requires to
             // be StartObject.
@@ -140,7 +144,7 @@ namespace SolveLix.CodeCruiser.Data.AppOptions.Json
                         var propertyName = reader.GetString();
 
                         // Moves from the property name onto its value token.
-                        reader.Read();
+                        while (reader.Read() && reader.TokenType == JsonTokenType.Comment) { }
 
                         switch (reader.TokenType)
                         {
