@@ -22,8 +22,7 @@ namespace SolveLix.CodeCruiser.Data.Common
 			: base(origin)
 		{
 			_dataType = origin._dataType;
-			// The default value is not copied, so a clone starts without one and HasDefaultValue
-			// is false.
+			_defaultValue = origin._defaultValue;
 			_description = origin._description;
 		}
 
