@@ -63,6 +63,7 @@ namespace SolveLix.CodeCruiser.Data.Contexts
             // Each property is cloned so edits to the copy's fields never reach the origin's list.
             _properties = [..origin._properties.Select(p => (GlobalContextProperty)p.Clone())];
             _description = origin._description;
+            _commonUsage = origin._commonUsage;
         }
 
         [JsonPropertyOrder(-1)]
