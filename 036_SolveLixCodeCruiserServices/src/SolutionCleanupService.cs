@@ -685,9 +685,8 @@ namespace SolveLix.CodeCruiser.Services
                             continue;
                         }
                         // A path that already passes through the second entity loses its first
-                        // step. Any other path is prefixed with the new navigation property. Union
-                        // also drops repeated steps.
-                        queryProperty.Path = queryProperty.Path.NavigationPath.FirstOrDefault(np => np.DataObject == vEntity) != null ? new DataObjectPropertyPath(queryProperty.Path.Property, queryProperty.Path.NavigationPath.Skip(1).ToArray()) : new DataObjectPropertyPath(queryProperty.Path.Property, new[] { property }.Union(queryProperty.Path.NavigationPath).ToArray());
+                        // step. Any other path is prefixed with the new navigation property.
+                        queryProperty.Path = queryProperty.Path.NavigationPath.FirstOrDefault(np => np.DataObject == vEntity) != null ? new DataObjectPropertyPath(queryProperty.Path.Property, queryProperty.Path.NavigationPath.Skip(1).ToArray()) : new DataObjectPropertyPath(queryProperty.Path.Property, new[] { property }.Concat(queryProperty.Path.NavigationPath).ToArray());
                     }
                     query.PrimaryEntity = vEntity;
                 }

@@ -514,7 +514,7 @@ namespace SolveLix.CodeCruiser.Services
                             // still reach the same property from the new primary entity.
                             p.Path = p.Path.NavigationPath.FirstOrDefault(np => np.DataObject == vEntity) != null ? 
                                 new DataObjectPropertyPath(p.Path.Property, p.Path.NavigationPath.Skip(1).ToArray()) :
-                                new DataObjectPropertyPath(p.Path.Property, new[] { newParentLink }.Union(p.Path.NavigationPath).ToArray());
+                                new DataObjectPropertyPath(p.Path.Property, new[] { newParentLink }.Concat(p.Path.NavigationPath).ToArray());
                         }
                     }
                     q.PrimaryEntity = vEntity;

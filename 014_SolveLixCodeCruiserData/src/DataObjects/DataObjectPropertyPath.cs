@@ -92,8 +92,8 @@ public class DataObjectPropertyPath : IEquatable<DataObjectPropertyPath>
 
     public IEnumerable<IDataObjectProperty> GetProperties()
     {
-        // Union removes repeated entries, so a property that occurs twice is listed once.
-        return _path.Cast<IDataObjectProperty>().Union(Property.Yield(true));
+        // Concat keeps repeated entries, so a property that occurs twice is listed at each step.
+        return _path.Cast<IDataObjectProperty>().Concat(Property.Yield(true));
     }
 
     public INavigationDataObjectProperty[] NavigationPath => _path;
@@ -122,7 +122,7 @@ public class DataObjectPropertyPath : IEquatable<DataObjectPropertyPath>
             // With no collection on the path, the origin name leads, giving for example Origin,
             // Customer, Name.
             if (!IsSelectMany)
-                parts = selectManyOrigin.Yield(true).Union(properties.Select(selector));
+                parts = selectManyOrigin.Yield(true).Concat(properties.Select(selector));
             else
                 parts = properties.ToSelectManyModeParts(selector).ToList();
 
@@ -152,7 +152,7 @@ public class DataObjectPropertyPath : IEquatable<DataObjectPropertyPath>
             {
                 path = IsSelectMany
                     ? collection.ToSelectManyModeString(selector)
-                    : $"{selectManyOrigin}{Separator}{ToString(collection, separator, selector)}";
+                    : $"{selectManyOrigin}{separator}{ToString(collection, separator, selector)}";
             }
             else
             {
