@@ -32,11 +32,10 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
             switch (Relation?.Type)
             {
                 case (RelationType.OneToOne):
-                    // The third argument differs between the two cases: true for OneToOne, false
-                    // for OneToMany.
                     return manager.GetHandle(Relation.ChildEntity.DataType, false, true);
                 case (RelationType.OneToMany):
-                    return manager.GetHandle(Relation.ChildEntity.DataType, false, false);
+                    // The IDataType overload takes isNullable before isCollection.
+                    return manager.GetHandle(Relation.ChildEntity.DataType, false, true);
             }
             // Reached when the relation is missing or of a type other than OneToOne or OneToMany.
             throw new ArgumentOutOfRangeException();
