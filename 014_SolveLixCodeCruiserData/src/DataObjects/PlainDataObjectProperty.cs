@@ -53,9 +53,10 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
             _databaseMapping = origin._databaseMapping?.Clone();
             _formatting = origin._formatting;
             _fileStorage = origin._fileStorage;
+            _fileStorageFileSystemDirectoryPostfix = origin._fileStorageFileSystemDirectoryPostfix;
             _codeDefault = origin._codeDefault;
             _specialDataType = origin._specialDataType;
-            // Validation rules and the file storage directory postfix are not copied here.
+            // Validation rules are not copied here.
             Audit = origin.Audit;
         }
 
