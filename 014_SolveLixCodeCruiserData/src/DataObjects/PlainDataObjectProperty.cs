@@ -58,6 +58,9 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
             _specialDataType = origin._specialDataType;
             // Validation rules are not copied here.
             Audit = origin.Audit;
+            DomainType = origin.DomainType;
+            DomainGroup = origin.DomainGroup;
+            DomainHiddenOnScreen = origin.DomainHiddenOnScreen;
         }
 
         [JsonPropertyName("$datatype_override"), JsonInclude]

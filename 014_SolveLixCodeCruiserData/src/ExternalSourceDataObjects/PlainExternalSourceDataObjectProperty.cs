@@ -56,6 +56,9 @@ namespace SolveLix.CodeCruiser.Data.ExternalSourceDataObjects
 			this._codeDefault = origin._codeDefault;
 			this._dataType = origin._dataType;
 			this.Audit = origin.Audit;
+			this.DomainType = origin.DomainType;
+			this.DomainGroup = origin.DomainGroup;
+			this.DomainHiddenOnScreen = origin.DomainHiddenOnScreen;
 		}
 
 		#endregion Constructors
