@@ -48,6 +48,10 @@ public class ValueFormatting : BaseTreeItemModel, IValueFormatting, IDisplayedOb
         {
             _supportedDataTypes = new List<DataTypeHandle>(origin._supportedDataTypes);
         }
+        if (origin._defaultForDataTypes != null)
+        {
+            _defaultForDataTypes = new List<DataTypeHandle>(origin._defaultForDataTypes);
+        }
     }
     #endregion
 
