@@ -882,6 +882,25 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
         _wizards = module._wizards;
         _workflows = module._workflows;
         _agents = module._agents;
+        _dataObjectsAdvList = null;
+        _dataSourcesAdvList = null;
+        _externalSourceDataObjectsAdvList = null;
+        _screenGroupsAdvList = null;
+        _wizardsAdvList = null;
+        _workflowsAdvList = null;
+        _agentsAdvList = null;
+        _clientActionServicesAdvList = null;
+        _serverActionServicesAdvList = null;
+        _clientContextsAdvList = null;
+        _serverContextsAdvList = null;
+        _databaseConnectionsAdvList = null;
+        _azureConnectionsAdvList = null;
+        _fileStoragesAdvList = null;
+        _enumTypesAdvList = null;
+        _customTypesAdvList = null;
+        _notifiersAdvList = null;
+        _formatsAdvList = null;
+        _controlsAdvList = null;
     }
 
     /// <summary>
