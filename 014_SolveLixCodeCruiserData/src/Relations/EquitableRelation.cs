@@ -28,13 +28,12 @@ public class EquitableRelation
         if (Relation.ParentEntity != equatableRelation.ParentEntity)
             return false;
 
-        // This compares field counts of the parent entities, not of the relations. The parent
-        // entities are already the same at this point, so the check always passes.
-        if (Relation.ParentEntity.GetFields().Count() != equatableRelation.ParentEntity.GetFields().Count())
+        // This compares field pair counts of the relations.
+        if (Relation.Fields.Count() != equatableRelation.Fields.Count())
             return false;
 
-        // Each field pair of this relation must occur in the other one. The check runs one way
-        // only, so the other relation may hold extra pairs.
+        // Each field pair of this relation must occur in the other one. With equal counts, the
+        // other relation cannot hold extra pairs.
         foreach (var field in Relation.Fields)
         {
             if (!equatableRelation.Fields.Any(f => field.ChildField == f.ChildField && field.ParentField == f.ParentField))
