@@ -39,8 +39,9 @@ public abstract class ScreenBlockProperty : BaseTreeItemModel, IScreenBlockPrope
         // The raw backing fields are copied, not the getters, so the clone does not turn inherited
         // fallback names into its own overrides.
         _displayName = origin._displayName;
+        _description = origin._description;
         // This goes through the setter so that MemberForSerialization follows the copied binding.
-        // The description is not copied.
+        // The description is copied from its raw backing field above.
         EntityProperty = origin.EntityProperty;
         _formatting = origin._formatting;
     }
