@@ -42,13 +42,16 @@ namespace SolveLix.CodeCruiser.Data.Screens
         public Screen() {}
 
         /// <summary>
-        /// The description and export-exclusion flag are not copied, so a clone starts with both at
-        /// their defaults. The parameter counter is copied so new parameters in the clone keep
+        /// The description, export-exclusion and hidden flags are copied along with the display
+        /// name. The parameter counter is copied so new parameters in the clone keep
         /// numbering after the origin's.
         /// </summary>
         private Screen(Screen origin, ICloneContext context) : base(origin, context)
         {
             _displayName = origin._displayName;
+            _description = origin._description;
+            _excludeFromExport = origin._excludeFromExport;
+            Hidden = origin.Hidden;
             _nextParametersUniqueIndex = origin._nextParametersUniqueIndex;
             _imageLink = origin._imageLink;
             if (origin._blockRelations != null)
