@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Data.Screens
         {
             return new TabLayout
             {
-                Tabs =
+                Tabs = new List<Tab>
                         {
                             new Tab(),
                             new Tab()
