@@ -18,7 +18,9 @@ public sealed class PermissionHolder : IPermissionHolder
 
     private PermissionHolder(PermissionHolder origin)
         : this(origin.Type, origin._permission)
-    { }
+    {
+        _defaultType = origin._defaultType;
+    }
 
     public SecurityPermission Type { get; }
 
