@@ -148,7 +148,15 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
         {
             _package.Flush();
             string temp = GetTempFile();
-            File.Copy(_packageTempFile, temp);
+            ClosePackage();
+            try
+            {
+                File.Copy(_packageTempFile, temp);
+            }
+            finally
+            {
+                ReopenPackage();
+            }
             var result = new SolutionSerializationBinary(Context, null, temp);
             result.SetSolutionName(SolutionName);
             return result;
