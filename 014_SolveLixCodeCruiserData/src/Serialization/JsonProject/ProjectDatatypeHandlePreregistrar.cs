@@ -161,7 +161,7 @@ internal static class ProjectDatatypeHandlePreregistrar
     /// </summary>
     private static HashSet<string> CollectArtifactNames(string projectPath, string folder)
     {
-        var folderPath = Path.Combine(projectPath, folder.Replace('/', Path.DirectorySeparatorChar));
+        var folderPath = Path.Combine(projectPath, folder.Replace('\\', '/').Replace('/', Path.DirectorySeparatorChar));
         if (!Directory.Exists(folderPath))
         {
             return new HashSet<string>(StringComparer.OrdinalIgnoreCase);
