@@ -519,7 +519,7 @@ namespace SolveLix.CodeCruiser.Data
         private static void UpdateDatabaseMapping(Solution result, Solution origin, string dataObjectName, string propertyName)
         {
             var targetProperty = result.Module.DataObjects.FirstOrDefault(
-                                     o => o.Name == dataObjectName)?.Properties.First(
+                                     o => o.Name == dataObjectName)?.Properties.FirstOrDefault(
                                      p => p.Name == propertyName) as PlainDataObjectProperty;
             if (targetProperty == null)
             {
@@ -527,7 +527,7 @@ namespace SolveLix.CodeCruiser.Data
             }
 
             var sourceProperty = origin.Module.DataObjects.FirstOrDefault(
-                                     o => o.Name == dataObjectName)?.Properties.First(
+                                     o => o.Name == dataObjectName)?.Properties.FirstOrDefault(
                                      p => p.Name == propertyName) as PlainDataObjectProperty;
             if (sourceProperty == null)
             {
