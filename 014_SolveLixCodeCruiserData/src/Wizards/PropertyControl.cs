@@ -52,6 +52,7 @@ namespace SolveLix.CodeCruiser.Data.Wizards
             // its default here, so the setter can replace it with the name generated for this
             // member.
             Member = origin._member;
+            Name = origin.Name;
             _controlGuid = origin._controlGuid;
             _displayName = origin._displayName;
             _hint = origin._hint;
