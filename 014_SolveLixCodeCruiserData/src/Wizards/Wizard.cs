@@ -176,13 +176,14 @@ public sealed class Wizard :
 
   [JsonPropertyOrder( 11 )]
   [JsonPropertyName( "finish" )]
+  [JsonInclude]
   public FinishWizardPage FinishPage
   {
     get => Pages.OfType<FinishWizardPage>().FirstOrDefault();
     internal set
     {
       if( value != null )
-        Items.Insert( Items.Count - 1, value );
+        Items.Insert( Items.Count, value );
       else
       {
         var item = FinishPage;
