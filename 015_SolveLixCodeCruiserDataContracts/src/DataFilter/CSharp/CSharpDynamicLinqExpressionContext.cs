@@ -49,10 +49,10 @@ namespace SolveLix.CodeCruiser.Data.Contracts.DataFilter.CSharp
 
         private static string GetEnumValue(ConstantInputValue value)
         {
-            // String-backed enum values are quoted and every quote doubled, so "A" turns into
-            // ""A"", the verbatim-string escape form.
+            // String-backed enum values are quoted and every quote inside the value doubled, so A"B
+            // turns into "A""B", the verbatim-string escape form.
             if (value.DataType.Guid == DataTypeGuids.String)
-                return $"\"{value.Value}\"".Replace("\"", "\"\"");
+                return "\"" + value.Value?.ToString()?.Replace("\"", "\"\"") + "\"";
 
             return value.Value?.ToString();
         }
