@@ -97,13 +97,13 @@ namespace SolveLix.CodeCruiser.Data.Contracts.DataFilter
             // Iterates a copy because matching children are removed from Filters inside the loop.
             foreach(FilterComponent filter in Filters.ToArray())
             {
-                // The out value is overwritten by each child, so a child's change report can be
-                // replaced by a later child's.
-                if(filter.ClearMembers(clearPredicate, out changed))
+                // Each child's change report is combined with those of the children before it.
+                if(filter.ClearMembers(clearPredicate, out bool childChanged))
                 {
                     this.Filters.Remove(filter);
                     changed = true;
                 }
+                changed |= childChanged;
             }
 
             // An empty set, including one that started empty, reports itself removable.
