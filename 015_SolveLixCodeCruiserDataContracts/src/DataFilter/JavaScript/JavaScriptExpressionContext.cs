@@ -24,12 +24,12 @@ public class JavaScriptExpressionContext : ExpressionContext
         return new ExpressionOperand(value, HandleConst(descriptor, typesManager, value, isSupportCaseSensitivity, isCaseSensitive));
     }
     
-    internal static string HandleConst(DataTypeDescriptor descriptor, IDataTypeManager? typesManager, object? value, bool isSupportCaseSensitivity, bool isCaseSensitive)
+    internal static string HandleConst(DataTypeDescriptor descriptor, IDataTypeManager? typesManager, object? value, bool isSupportCaseSensitivity, bool isCaseSensitive, string quoteEscape = "\\'")
     {
         switch (value)
         {
             case string ls:
-                return HandleStringConstant(ls, descriptor, isSupportCaseSensitivity, isCaseSensitive);
+                return HandleStringConstant(ls, descriptor, isSupportCaseSensitivity, isCaseSensitive, quoteEscape);
 
             case DateTime time:
                 // Round-trip ISO 8601 inside single quotes.
@@ -60,7 +60,7 @@ public class JavaScriptExpressionContext : ExpressionContext
         }
     }
 
-    private static string HandleStringConstant(string val, DataTypeDescriptor dataTypeDescriptor, bool isSupportCaseSensitivity, bool isCaseSensitive)
+    private static string HandleStringConstant(string val, DataTypeDescriptor dataTypeDescriptor, bool isSupportCaseSensitivity, bool isCaseSensitive, string quoteEscape)
     {
         if (dataTypeDescriptor.Type is EnumDataType enumType)
         {
@@ -71,8 +71,9 @@ public class JavaScriptExpressionContext : ExpressionContext
             return tv != null ? $"{enumType.Enum.CodeName.ToCamelCase()}.{tv.CodeName.ToCamelCase()}" : $"#error can't find value of enum {enumType.Enum.CodeName}";
         }
 
-        // Single quotes are doubled: it's becomes 'it''s'.
-        string next = "'" + val.Replace("'", "''") + "'";
+        // Backslashes are doubled and single quotes escaped, by default with a backslash: it's
+        // becomes 'it\'s'.
+        string next = "'" + val.Replace("\\", "\\\\").Replace("'", quoteEscape) + "'";
 
         // For case-insensitive comparison the literal is uppercased, quotes included.
         return isSupportCaseSensitivity && isCaseSensitive == false 
@@ -86,8 +87,8 @@ public class JavaScriptExpressionContext : ExpressionContext
         {
             FilterOperator.IsLessThan => "{0} < {1}",
             FilterOperator.IsLessThanOrEqualTo => "{0} <= {1}",
-            FilterOperator.IsEqualTo => (supportsCaseSensitivity && isCaseSensitive == false) ? "{0}.match(new RegExp('^'+{1}+'$','i'))" : "{0} === {1}",
-            FilterOperator.IsNotEqualTo => (supportsCaseSensitivity && isCaseSensitive == false) ? "!{0}.match(new RegExp('^'+{1}+'$','i'))" : "{0} !== {1}",
+            FilterOperator.IsEqualTo => (supportsCaseSensitivity && isCaseSensitive == false) ? "{0}.toUpperCase() === {1}.toUpperCase()" : "{0} === {1}",
+            FilterOperator.IsNotEqualTo => (supportsCaseSensitivity && isCaseSensitive == false) ? "{0}.toUpperCase() !== {1}.toUpperCase()" : "{0} !== {1}",
             FilterOperator.IsGreaterThanOrEqualTo => "{0} >= {1}",
             FilterOperator.IsGreaterThan => "{0} > {1}",
             FilterOperator.IsNull => "{0} === null",

@@ -26,7 +26,8 @@ public class JavaScriptODataExpressionContext : ExpressionContext
     
     protected override ExpressionOperand HandleConstValue(DataTypeDescriptor descriptor, IDataTypeManager typesManager, object value, bool isSupportCaseSensitivity, bool isCaseSensitive)
     {
-        string result = JavaScriptExpressionContext.HandleConst(descriptor, typesManager, value, isSupportCaseSensitivity, isCaseSensitive);
+        // OData doubles a quote inside a literal: it's becomes 'it''s'.
+        string result = JavaScriptExpressionContext.HandleConst(descriptor, typesManager, value, isSupportCaseSensitivity, isCaseSensitive, "''");
 
         // Escapes the quotes from the JavaScript literal so they do not end the enclosing
         // JavaScript string.
