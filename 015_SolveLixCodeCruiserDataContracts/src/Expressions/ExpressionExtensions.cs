@@ -107,7 +107,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
                         result.Filters.Add(filter);
                     else
                     {
-                        // The IS NOT NULL guards must be OR-ed with the filter so that an unset
+                        // The IS NULL guards must be OR-ed with the filter so that an unset
                         // parameter disables the condition; an OR parent can take them directly,
                         // otherwise they go into a new OR subset.
                         FilterSet optionalVariableFilters = result;
@@ -145,7 +145,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
             return new Filter
             {
                 Member = link,
-                Operator = FilterOperator.IsNotNull
+                Operator = FilterOperator.IsNull
             };
         }
     }
