@@ -52,9 +52,9 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
 
             if (type != Link.LinkType.None)
             {
-                // The index is cut using the registered prefix for that type, so its length must
-                // match the prefix part found in the link.
-                return (ResolveLinkInternal(link, Prefixes.Get(type)), type);
+                // The index is cut after the prefix part as written in the link, so whitespace
+                // around the prefix is cut off with it.
+                return (ResolveLinkInternal(link, GetPrefixPart(link)), type);
             }
 
             return (null, Link.LinkType.None);
@@ -63,7 +63,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
 
         public T ToItem<T>(string link, IEnumerable<T> items, Link.LinkType type) where T : IUniqueIndexedMember
         {
-            var index = ResolveLink(link, type);
+            var index = link == null ? null : ResolveLink(link, type);
             // Returns the default value when the link has another type, its index is empty or the
             // list is null; with several matching items only the first is returned.
             return !string.IsNullOrEmpty(index) && items != null
