@@ -159,7 +159,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
             {
                 return defaultLinkHandler;
             }
-            return filterValue => search.ToItem<IScreenParameter>(filterValue, parameters, LinkType.WizardParameter) is { } p ?
+            return filterValue => search.ToItem<IScreenParameter>(filterValue, parameters, LinkType.ScreenParameter) is { } p ?
                 p.GetScreenParameterLink(nameHandler, prefix, filter) : defaultLinkHandler(filterValue);
         }
 
