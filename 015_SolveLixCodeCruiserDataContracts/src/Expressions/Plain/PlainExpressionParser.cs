@@ -73,7 +73,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.Plain
 
                         // A brace inside a literal is doubled, so string.Format keeps it as text
                         // rather than reading it as a slot.
-                        result.Append(Escape(symbol));
+                        result.Append(isPath ? symbol.ToString() : Escape(symbol));
                         index++;
                         symbol = origin[index];
                         if (symbol != '\'')
@@ -143,7 +143,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.Plain
                                 break;
                             }
 
-                            result.Append(Escape(symbol));
+                            result.Append(isPath ? symbol.ToString() : Escape(symbol));
 
                             if (!isSlash)
                             {
