@@ -223,12 +223,12 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.Plain
                         case PlainParseResult.PlaceHolderPartType.Path:
                             var extractResult = _placeHolderExtractor.Extract(currentObj, contexts, typesManager, placeholderPart.Name, false);
 
-                            // An invalid part adds an error comment as an extra entry in parts,
-                            // which shifts later format indexes. Code below still reads
+                            // An invalid part appends an error comment to this placeholder's own
+                            // text, so later format indexes stay aligned. Code below still reads
                             // Properties.
                             if (!extractResult.IsValid)
                             {
-                                parts.Add("/* ERROR: Unknown field or context: " + placeholderPart.Name +
+                                sb.Append("/* ERROR: Unknown field or context: " + placeholderPart.Name +
                                            "*/");
                             }
                             if (extractResult.IsDataObjectProperty)
