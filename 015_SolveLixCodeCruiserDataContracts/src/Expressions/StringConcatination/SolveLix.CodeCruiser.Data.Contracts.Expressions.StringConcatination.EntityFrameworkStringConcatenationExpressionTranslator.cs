@@ -32,7 +32,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.StringConcatination
             expression = @"""" + expression + "\"";
 
             // Removes the empty string literals left over by the concatenation.
-            expression = expression.Replace(@"+ """" +", string.Empty).Replace(@""""" +", string.Empty).Replace(@"+ """"", string.Empty);
+            expression = expression.Replace(@"+ """" +", "+").Replace(@""""" +", string.Empty).Replace(@"+ """"", string.Empty);
             return expression;
         }
 
