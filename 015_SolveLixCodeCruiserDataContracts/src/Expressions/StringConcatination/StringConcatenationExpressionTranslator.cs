@@ -134,7 +134,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.StringConcatination
 
         protected virtual string TranslateContext(IGlobalContext context, IGlobalContextProperty property)
         {
-            return context.CodeName + $".{property}";
+            return context.CodeName + $".{property.CodeName}";
         }
     }
 }
