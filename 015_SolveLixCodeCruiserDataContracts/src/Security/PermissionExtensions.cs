@@ -94,10 +94,9 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Security
         /// <returns></returns>
         public static bool IsEnabled(this ISecured secured, SecurityPermission permission)
         {
-            // A missing permission gives null, and null is not equal to FromParent, so this
-            // returns true in that case.
-            return secured.Security.GetPermission(permission, false)?.FunctionalType !=
-                   PermissionFunctionalType.FromParent;
+            // A missing permission gives null, and this returns false in that case.
+            return secured.Security.GetPermission(permission, false) is
+                   { FunctionalType: not PermissionFunctionalType.FromParent };
         }
 
         /// <summary>
