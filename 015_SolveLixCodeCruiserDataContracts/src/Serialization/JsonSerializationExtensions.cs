@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text.Json;
 using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Types;
@@ -185,12 +186,12 @@ public static class JsonSerializationExtensions
                     _ => throw new JsonException("Invalid token type.")
                 };
 
-            // String parsing uses the current culture, so "1.5" versus "1,5" depends on the
+            // String parsing uses the invariant culture, so "1.5" reads the same on every
             // machine.
             if (dataType == StandardDataTypes.Decimal || dataType == StandardDataTypes.Decimal_Nullable)
                 return reader.ValueKind switch
                 {
-                    JsonValueKind.String => decimal.TryParse(reader.GetString(), out var decimal_parsed_value) ? decimal_parsed_value : throw new JsonException("Invalid format for decimal."),
+                    JsonValueKind.String => decimal.TryParse(reader.GetString(), NumberStyles.Number, CultureInfo.InvariantCulture, out var decimal_parsed_value) ? decimal_parsed_value : throw new JsonException("Invalid format for decimal."),
                     JsonValueKind.Number => reader.GetDecimal(),
                     _ => throw new JsonException("Invalid token type.")
                 };
@@ -198,7 +199,7 @@ public static class JsonSerializationExtensions
             if (dataType == StandardDataTypes.Float || dataType == StandardDataTypes.Float_Nullable)
                 return reader.ValueKind switch
                 {
-                    JsonValueKind.String => float.TryParse(reader.GetString(), out var float_parsed_value) ? float_parsed_value : throw new JsonException("Invalid format for float."),
+                    JsonValueKind.String => float.TryParse(reader.GetString(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var float_parsed_value) ? float_parsed_value : throw new JsonException("Invalid format for float."),
                     JsonValueKind.Number => reader.GetSingle(),
                     _ => throw new JsonException("Invalid token type.")
                 };
@@ -206,7 +207,7 @@ public static class JsonSerializationExtensions
             if (dataType == StandardDataTypes.Double || dataType == StandardDataTypes.Double_Nullable)
                 return reader.ValueKind switch
                 {
-                    JsonValueKind.String => double.TryParse(reader.GetString(), out var double_parsed_value) ? double_parsed_value : throw new JsonException("Invalid format for double."),
+                    JsonValueKind.String => double.TryParse(reader.GetString(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var double_parsed_value) ? double_parsed_value : throw new JsonException("Invalid format for double."),
                     JsonValueKind.Number => reader.GetDouble(),
                     _ => throw new JsonException("Invalid token type.")
                 };
