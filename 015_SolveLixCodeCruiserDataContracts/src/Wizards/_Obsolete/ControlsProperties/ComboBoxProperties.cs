@@ -171,7 +171,8 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperti
                 CharCount = CharCount,
                 Top = Top,
                 AlwaysShowOriginValue = AlwaysShowOriginValue,
-                NewItemWizard = NewItemWizard
+                NewItemWizard = NewItemWizard,
+                UseFullEntity = UseFullEntity
             };
             // Throws if the list holds a null entry, because each entry is dereferenced.
             result.SortingFields.AddRange(SortingFields.Select(f => new SortingEntityField {
