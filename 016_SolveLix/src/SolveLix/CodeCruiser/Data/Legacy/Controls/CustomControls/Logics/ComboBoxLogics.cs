@@ -78,9 +78,8 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 		public override string GetWizardPageCode()
 		{
 			var properties = GetProperties();
-			// Source is dereferenced here, so a null Source throws before the later null check is
-			// reached.
-			var sourceEntityName = properties.Source.Entity.CodeName;
+			// Source may be null here; the later null check guards the search handler.
+			var sourceEntityName = properties.Source?.Entity.CodeName;
 
 			var sb = new StringBuilder();
 
@@ -273,7 +272,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 		public override string GetCodePageConstructorStrings()
 		{
 			var properties = GetProperties();
-			var sourceEntityName = properties.Source.Entity.CodeName;
+			var sourceEntityName = properties.Source?.Entity.CodeName;
 			var valueFiled = properties.ValueMember != null ? properties.ValueMember.CodeName : "Id";
 			string getDataSourceCode;
 			// Search combos filter by the typed text on the display field, using Contains for
@@ -282,7 +281,8 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
 			if (properties.IsSearchControl && properties.Source != null)
 			{
 				var dataField = properties.DisplayMember;
-				var searchType = dataField.DataTypeKey == DataTypeGuids.String ? ".Contains" : " == " + _typesManager.GetTypeCodeName(dataField.DataTypeKey, false, false) + ".Parse";
+				var displayField = dataField != null ? dataField.CodeName : "Name";
+				var searchType = dataField == null || dataField.DataTypeKey == DataTypeGuids.String ? ".Contains" : " == " + _typesManager.GetTypeCodeName(dataField.DataTypeKey, false, false) + ".Parse";
 				getDataSourceCode = string.Format(
 						@"args.Source.UpdateDataSource<{1}>(outs => 
                 {{ 
@@ -295,7 +295,7 @@ namespace SolveLix.CodeCruiser.Data.Legacy.Controls.CustomControls.Logics
                         return new {1}[0];
                     }}  
                     return outs.Where(o => o.{3} == CurrentObject.{4}).ToList();    
-                }});", dataField.Name, sourceEntityName, searchType, valueFiled,
+                }});", displayField, sourceEntityName, searchType, valueFiled,
 						Control.Parent.PropertyName);
 			}
 			else
