@@ -327,7 +327,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
             }
 
             if (type == typeof(decimal))
-                return ((decimal)value).ToString(CultureInfo.InvariantCulture);
+                return ((decimal)value).ToString(CultureInfo.InvariantCulture) + "m";
 
             if (type == typeof(double))
                 return ((double)value).ToString(CultureInfo.InvariantCulture);
@@ -351,8 +351,8 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
             {
                 var valueOfString = (string)value;
                 // Written as a verbatim string, so backslashes are literal; embedded double quotes
-                // are not doubled here.
-                return $"@\"{valueOfString}\"";
+                // are doubled here.
+                return $"@\"{valueOfString.Replace("\"", "\"\"")}\"";
             }
 
             if (type == typeof(uint))

@@ -89,6 +89,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
                 return string.Format("'{0}'", valueOfDateTime.ToString("O"));
             }
 
+            // TypeScript numbers take no decimal suffix.
+            if (type == typeof(decimal) || type == typeof(decimal?))
+                return ((decimal)value).ToString(CultureInfo.InvariantCulture);
+
             return base.GetClrConstant(type, value);
         }
     }
