@@ -75,9 +75,8 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service.Inputs
 
             if (type == typeof(string))
             {
-                var valueOfString = (string)value;
-                // Single-quoted without escaping, so a quote inside the value ends the literal
-                // early.
+                var valueOfString = ((string)value).Replace("\\", "\\\\").Replace("'", "\\'");
+                // Single-quoted, with backslashes and single quotes inside the value escaped.
                 return string.Format("'{0}'", valueOfString);
             }
 
