@@ -192,20 +192,29 @@ public sealed class GuiScreenSettingsControllerExport : NamedTextTransformExport
             case bool b:
                 return b ? "true" : "false";
             case byte _:
+                return "(byte)" + Convert.ToString(value, CultureInfo.InvariantCulture);
             case sbyte _:
+                return "(sbyte)" + Convert.ToString(value, CultureInfo.InvariantCulture);
             case short _:
+                return "(short)" + Convert.ToString(value, CultureInfo.InvariantCulture);
             case ushort _:
-            case int _:
+                return "(ushort)" + Convert.ToString(value, CultureInfo.InvariantCulture);
             case uint _:
+                return Convert.ToString(value, CultureInfo.InvariantCulture) + "U";
             case long _:
+                return Convert.ToString(value, CultureInfo.InvariantCulture) + "L";
             case ulong _:
+                return Convert.ToString(value, CultureInfo.InvariantCulture) + "UL";
+            case int _:
                 // Invariant culture keeps the numbers culture-free, so no group separators appear
                 // in the output; a German locale would otherwise write "1,5" for 1.5.
                 return Convert.ToString(value, CultureInfo.InvariantCulture);
             case float _:
+                return Convert.ToString(value, CultureInfo.InvariantCulture) + "F";
             case double _:
+                return Convert.ToString(value, CultureInfo.InvariantCulture) + "D";
             case decimal _:
-                return Convert.ToString(value, CultureInfo.InvariantCulture);
+                return Convert.ToString(value, CultureInfo.InvariantCulture) + "M";
             case string s:
                 return ToClrStringLiteral(s);
             default:
@@ -229,7 +238,10 @@ public sealed class GuiScreenSettingsControllerExport : NamedTextTransformExport
             return "null";
 
         // Backslashes must be escaped before quotes, or the backslash added for each quote would
-        // itself be doubled. Other control characters pass through unescaped.
-        return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+        // itself be doubled. Line breaks and tabs are escaped; other control characters pass
+        // through unescaped.
+        return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"")
+            .Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t")
+            .Replace("\u0085", "\\u0085").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029") + "\"";
     }
 }

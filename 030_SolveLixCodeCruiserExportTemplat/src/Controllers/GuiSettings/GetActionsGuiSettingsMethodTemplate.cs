@@ -431,7 +431,9 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
             private static string ToClrStringLiteral(string? value)
             {
                 if (value == null) return "null";
-                return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
+                return "\"" + value.Replace("\\", "\\\\").Replace("\"", "\\\"")
+                    .Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t")
+                    .Replace("\u0085", "\\u0085").Replace("\u2028", "\\u2028").Replace("\u2029", "\\u2029") + "\"";
             }
     }
 }
