@@ -46,7 +46,7 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
             parameters[expandParameterKey] = _openApiModelFactory.CreateParameter(
                                                     $"${ODataParameter.Expand.Value()}",
                                                     Messages.ODataExpandParameterDescription,
-                                                    typeof(bool),
+                                                    typeof(string),
                                                     ParameterLocation.Query,
                                                     false,
                                                     true,
@@ -68,13 +68,13 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
 
             // $skip
             string skipParameterKey = $"OData.{ODataParameter.Skip.Value()}";
-            // $skip and $top are both registered as required, so every list request described with
-            // them must send paging values.
+            // $skip and $top are both registered as optional, so list requests described with
+            // them may leave out paging values.
             parameters[skipParameterKey] = _openApiModelFactory.CreateParameter(
                                                     $"${ODataParameter.Skip.Value()}",
                                                     Messages.ODataSkipParameterDescription,
                                                     typeof(int),
-                                                    isRequired: true);
+                                                    isRequired: false);
 
             // $top
             string topParameterKey = $"OData.{ODataParameter.Top.Value()}";
@@ -82,7 +82,7 @@ namespace SolveLix.CodeCruiser.Export.Data.OpenApi
                                                     $"${ODataParameter.Top.Value()}",
                                                     Messages.ODataTopParameterDescription,
                                                     typeof(int),
-                                                    isRequired: true);
+                                                    isRequired: false);
 
             return parameters;
         }
