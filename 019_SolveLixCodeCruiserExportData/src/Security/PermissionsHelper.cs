@@ -165,7 +165,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Security
                 mask = 1;
                 index += 0x100;
             }
-            else mask = (byte)(mask * 2);
+            else mask = mask == 0 ? (byte)1 : (byte)(mask * 2);
 
             return index | mask;
         }
