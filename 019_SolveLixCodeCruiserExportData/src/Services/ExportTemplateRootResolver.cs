@@ -108,6 +108,17 @@ public static class ExportTemplateRootResolver
             return fullPath;
         }
 
+        if (Directory.Exists(fullPath))
+        {
+            foreach (var child in Directory.GetDirectories(fullPath))
+            {
+                if (IsValidTemplateRoot(child))
+                {
+                    return Path.GetFullPath(child);
+                }
+            }
+        }
+
         var parent = Directory.GetParent(fullPath);
         if (parent is not null && IsValidTemplateRoot(parent.FullName))
         {
