@@ -67,8 +67,8 @@ namespace SolveLix.CodeCruiser.Export.Data.WebApiTests.TestDataProvider
                         {
                             value = $"Helpers.GetRandomByte()";
                         }
-                        else if(innerType == DataTypeGuids.Byte ||
-                                innerType == DataTypeGuids.SByte)
+                        else if(innerType == DataTypeGuids.Short ||
+                                innerType == DataTypeGuids.UShort)
                         {
                             value = $"Helpers.GetRandomShort()";
                         }
