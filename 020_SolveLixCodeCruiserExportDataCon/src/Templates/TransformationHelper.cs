@@ -30,7 +30,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Templates
 
             foreach (var type in types)
             {
-                if (typeof(ITransformationTemplate).IsAssignableFrom(type))
+                if (typeof(ITransformationTemplate).IsAssignableFrom(type) && !type.IsInterface && !type.IsAbstract)
                 {
                     var baseType = type.BaseType;
                     // Walks up the hierarchy to the closed BaseTransformation<T> to find the model
@@ -41,9 +41,8 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Templates
                     }
                     if (baseType == null)
                     {
-                        // Any ITransformationTemplate outside BaseTransformation<> aborts the
-                        // whole scan, including interfaces and abstract types that match the
-                        // assignability test.
+                        // Any concrete ITransformationTemplate outside BaseTransformation<> aborts
+                        // the whole scan.
                         throw new Exception("Template doesn't inherit from BaseTransformation<>");
                     }
 
