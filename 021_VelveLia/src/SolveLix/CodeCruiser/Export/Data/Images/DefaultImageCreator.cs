@@ -39,7 +39,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Images
         /// <returns> SPLASH screen as byte array </returns>
         public byte[] CreateDefaultSplashByteArray(string caption, string desc, Color color)
         {
-            return ToByteArray(CreateDefaultSplash(caption,desc,color));
+            using (Image image = CreateDefaultSplash(caption,desc,color))
+            {
+                return ToByteArray(image);
+            }
         }
 
         /// <summary>
@@ -107,7 +110,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Images
 
         private static byte[] CreateEntityDefaultImageByteArray(string str, Color background, int imageSide)
         {
-            return ToByteArray(CreateEntityDefaultIcon(str, background, imageSide));
+            using (Image image = CreateEntityDefaultIcon(str, background, imageSide))
+            {
+                return ToByteArray(image);
+            }
         }
 
         private static ImagePngResourceFile CreateEntityDefaultImageByteArray(ImageFormat imageFormat, string name, string iconText, Color background)
@@ -142,23 +148,23 @@ namespace SolveLix.CodeCruiser.Export.Data.Images
         private static Image CreateEntityDefaultIcon(string str, Color background, int imageSide)
         {
             Bitmap bmp = new Bitmap(imageSide, imageSide);
-            Graphics g = Graphics.FromImage(bmp);
-            SolidBrush black = new SolidBrush(Color.Black);
-            SolidBrush tomato = new SolidBrush(background);
-
-            FontFamily fontFamily = new FontFamily("Calibri");
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (SolidBrush black = new SolidBrush(Color.Black))
+            using (SolidBrush tomato = new SolidBrush(background))
+            using (FontFamily fontFamily = new FontFamily("Calibri"))
             // Starts at 20 points and shrinks until the text is narrower than the side minus one,
             // for example under 15 pixels for a 16 pixel icon.
-            Font font = GetFont(str, fontFamily, 20, System.Drawing.FontStyle.Bold, g, imageSide - 1);
+            using (Font font = GetFont(str, fontFamily, 20, System.Drawing.FontStyle.Bold, g, imageSide - 1))
+            {
+                SizeF textSize = g.MeasureString(str, font);
 
-            SizeF textSize = g.MeasureString(str, font);
-
-            // The fill covers side minus one in each direction, so the last row and column stay
-            // transparent.
-            g.FillRectangle(tomato, 0, 0, imageSide - 1, imageSide - 1);
-            // Centred horizontally by measured width and vertically by font line height, then
-            // raised one pixel.
-            g.DrawString(str, font, black, (imageSide - textSize.Width) / 2, (imageSide - font.Height) / 2 - 1);
+                // The fill covers side minus one in each direction, so the last row and column stay
+                // transparent.
+                g.FillRectangle(tomato, 0, 0, imageSide - 1, imageSide - 1);
+                // Centred horizontally by measured width and vertically by font line height, then
+                // raised one pixel.
+                g.DrawString(str, font, black, (imageSide - textSize.Width) / 2, (imageSide - font.Height) / 2 - 1);
+            }
 
             return bmp;
         }
