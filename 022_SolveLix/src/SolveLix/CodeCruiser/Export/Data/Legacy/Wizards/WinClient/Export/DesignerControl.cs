@@ -106,9 +106,14 @@ namespace SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient.Export
 				{
 					// A variable built while no member was set is dropped so the next read
 					// rebuilds it from the newly set member's name.
-					if (string.CompareOrdinal(Variable, $"_< unknown >{Name}") == 0)
+					var variable = Variable;
+					for (var i = 1; i < 100; i++)
 					{
-						Variable = string.Empty;
+						if (string.CompareOrdinal(variable, $"_unknown{i}{Name}") == 0)
+						{
+							Variable = string.Empty;
+							break;
+						}
 					}
 				}
 			}
