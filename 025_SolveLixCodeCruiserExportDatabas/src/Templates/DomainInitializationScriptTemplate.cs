@@ -40,7 +40,7 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle.Templates
                     "Permissions ******************************/\r\nTRUNCATE TABLE \"CCSystem\".\"PermissionRawUpdates\";" +
                     "\r\n--GO\r\n\r\n"); 
    
-    insertValuesGenerator.Clear(); this.Write("INSERT INTO \"CCSystem\".\"PermissionRawUpdates\"\r\n");
+    insertValuesGenerator.Clear(); if (this.ScriptObject.Permissions.Count != 0) this.Write("INSERT INTO \"CCSystem\".\"PermissionRawUpdates\"\r\n");
             foreach (Data.Security.PermissionExport item in this.ScriptObject.Permissions) {
             this.Write(" ");
             this.Write(this.ToStringHelper.ToStringWithCulture( insertValuesGenerator.NextRow(
@@ -52,7 +52,8 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle.Templates
                                                                 item.ObjectId.ToSql(),
                                                                 item.Guid.ToSql())));
             this.Write("\r\n"); } 
-            this.Write(";\r\n--GO\r\n\r\nCALL \"CCSystem\".\"UpdatePermissions\"();\r\n--GO\r\n\r\n"); if (this.ScriptObject.FileLinksFields.Count != 0) { 
+            if (this.ScriptObject.Permissions.Count != 0) this.Write(";\r\n--GO\r\n\r\n");
+            this.Write("CALL \"CCSystem\".\"UpdatePermissions\"();\r\n--GO\r\n\r\n"); if (this.ScriptObject.FileLinksFields.Count != 0) { 
             this.Write("/***************** Update Files metadata ******************************/\r\n\r\n" +
                     ""); 
     foreach (ISysFieldExport file in this.ScriptObject.FileLinksFields) { 

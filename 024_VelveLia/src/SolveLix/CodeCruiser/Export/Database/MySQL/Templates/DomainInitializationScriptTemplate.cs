@@ -1,5 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
+using System.Linq;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Templates;
 using SolveLix.CodeCruiser.Export.Data.Sql;
@@ -78,11 +79,15 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
 
             generator.Clear();
 
-            this.Write("INSERT INTO `");
-            this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.Schema));
-            this.Write("`.`");
-            this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.TablePrefix));
-            this.Write("permission_raw_updates`\r\n");
+            var hasPermissions = ScriptObject.Permissions.Any();
+            if (hasPermissions)
+            {
+                this.Write("INSERT INTO `");
+                this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.Schema));
+                this.Write("`.`");
+                this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.TablePrefix));
+                this.Write("permission_raw_updates`\r\n");
+            }
             foreach (var perm in ScriptObject.Permissions)
             {
                 this.Write(" ");
@@ -96,7 +101,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
                     perm.Guid.ToSql())));
                 this.Write("\r\n");
             }
-            this.Write(";\r\nGO\r\n\r\nCALL `");
+            this.Write(hasPermissions ? ";\r\nGO\r\n\r\nCALL `" : "CALL `");
             this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.Schema));
             this.Write("`.`");
             this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.TablePrefix));

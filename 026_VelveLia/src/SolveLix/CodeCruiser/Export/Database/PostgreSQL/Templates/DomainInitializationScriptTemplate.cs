@@ -48,7 +48,12 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL.Templates
             this.Write($"TRUNCATE TABLE {prefix}permission_raw_updates;\r\n--GO\r\n\r\n");
 
             generator.Clear();
-            this.Write($"INSERT INTO {prefix}permission_raw_updates\r\nOVERRIDING SYSTEM VALUE\r\nVALUES\r\n");
+            // With no permissions the INSERT is left out, as an empty VALUES list does not parse.
+            var hasPermissions = this.ScriptObject.Permissions.Count != 0;
+            if (hasPermissions)
+            {
+                this.Write($"INSERT INTO {prefix}permission_raw_updates\r\nOVERRIDING SYSTEM VALUE\r\nVALUES\r\n");
+            }
             foreach (PermissionExport perm in this.ScriptObject.Permissions)
             {
                 var row = generator.NextRow(
@@ -61,7 +66,8 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL.Templates
                     perm.Guid.ToSql());
                 this.Write($" {this.ToStringHelper.ToStringWithCulture(row)}\r\n");
             }
-            this.Write($";\r\n--GO\r\n\r\nSELECT {prefix}update_permissions();\r\n--GO\r\n\r\n");
+            this.Write(hasPermissions ? ";\r\n--GO\r\n\r\n" : string.Empty);
+            this.Write($"SELECT {prefix}update_permissions();\r\n--GO\r\n\r\n");
             this.Write($"TRUNCATE TABLE {prefix}permission_raw_updates;\r\n--GO\r\n\r\n");
 
             if (this.ScriptObject.FileLinksFields.Count != 0)
