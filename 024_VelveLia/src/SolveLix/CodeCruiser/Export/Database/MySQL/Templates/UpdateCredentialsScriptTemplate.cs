@@ -17,10 +17,8 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL.Templates {
             (string Schema, string TablePrefix) systemNamespace = ((MySQLConnectionSettings)ScriptObject.DatabaseConnectionSettings).GetSystemNamespace();
             this.Write("/*****************  Update Admin account credentials  ******************************/\r\n" +
                     "\r\n-- Set admin account name = \'");
-            this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.AdminLogin));
-            this.Write("\' and password = \'");
-            this.Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.AdminPassword));
-            this.Write("\'\r\nUPDATE `");
+            this.Write(this.ToStringHelper.ToStringWithCulture((ScriptObject.AdminLogin ?? string.Empty).Replace("\r", " ").Replace("\n", " ")));
+            this.Write("\' and password\r\nUPDATE `");
             this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.Schema));
             this.Write("`.`");
             this.Write(this.ToStringHelper.ToStringWithCulture(systemNamespace.TablePrefix));

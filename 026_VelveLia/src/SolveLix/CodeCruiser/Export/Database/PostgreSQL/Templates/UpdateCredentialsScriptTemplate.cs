@@ -19,7 +19,7 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL.Templates
             /*****************  Update Admin account credentials  ******************************/
             this.Write("/*****************  Update Admin account credentials  ******************************/\r\n\r\n");
 
-            var adminLogin = this.ToStringHelper.ToStringWithCulture(this.ScriptObject.AdminLogin);
+            var adminLogin = this.ToStringHelper.ToStringWithCulture((this.ScriptObject.AdminLogin ?? string.Empty).Replace("\r", " ").Replace("\n", " "));
             this.Write($"--Set admin account name = '{adminLogin}' and password\r\n");
 
             var accountName = this.ToStringHelper.ToStringWithCulture(ScriptUtils.GetStringConstant(this.ScriptObject.AdminLogin, true));
