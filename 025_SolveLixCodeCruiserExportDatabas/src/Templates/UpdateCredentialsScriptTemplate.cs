@@ -20,9 +20,9 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle.Templates
         {
             this.Write("/*****************  Update Admin account credentials  ******************************/" +
                     "\r\n\r\n--Set admin account name = \'");
-            this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.AdminLogin));
+            this.Write(this.ToStringHelper.ToStringWithCulture((this.ScriptObject.AdminLogin ?? string.Empty).Replace("\r", " ").Replace("\n", " ")));
             this.Write("\' and password = \'");
-            this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.AdminPassword));
+            this.Write("********");
             this.Write("\'\r\nUPDATE \"CCSystem\".\"Users\"\r\nSET \"AccountName\" = ");
             this.Write(this.ToStringHelper.ToStringWithCulture(ScriptUtils.GetStringConstant(this.ScriptObject.AdminLogin)));
             this.Write(", \"PasswordHash\" = ");
