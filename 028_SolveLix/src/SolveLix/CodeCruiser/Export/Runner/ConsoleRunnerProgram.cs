@@ -89,7 +89,13 @@ namespace SolveLix.CodeCruiser.Export.Runner
                 if (!exportModuleManager.IsSingleModule)
                 {
                     // Module is optional on the command line; if it is omitted while several
-                    // modules exist, this call throws.
+                    // modules exist, an error naming the missing module option is thrown.
+                    if (string.IsNullOrEmpty(parsedArg.Module))
+                    {
+                        throw new ApplicationException(
+                            "Parameter module is missed; it is required when several export modules exist");
+                    }
+
                     switch (parsedArg.Module.ToLowerInvariant())
                     {
                         case "local":
