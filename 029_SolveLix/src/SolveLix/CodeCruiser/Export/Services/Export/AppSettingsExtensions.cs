@@ -100,7 +100,7 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 								: module.DefaultFileStorage.Name;
 							options
 								.SetProperty("Default", name)
-								.SetProperty("Items", items => items.SetProperty("DefaultStorage", settingsObj =>
+								.SetProperty("Items", items => items.SetProperty(name, settingsObj =>
 								{
 									settingsObj.SetProperty(TypeProperty, "FileSystem");
 									// %TEMP% is written as literal text, and the namespace prefix
@@ -111,7 +111,7 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 
 							// Returning here keeps the explicit-storage branch below from also
 							// running, so the output has exactly one FileSystem item under the
-							// "DefaultStorage" key.
+							// default storage name.
 							return;
 						}
 
