@@ -217,6 +217,9 @@ public sealed class ExportService : IExportService
         var checkCancellation = new Action(configuration.CheckCancellation);
 
         string? originalName = null;
+        string? originalNamespacePrefix = null;
+        string? originalSolutionFileName = null;
+        var templateOriginNamesApplied = false;
 
         try
         {
@@ -238,11 +241,13 @@ public sealed class ExportService : IExportService
             }
 
             // Template-origin mode swaps in the placeholder names for module, namespace prefix and
-            // solution file. Only the module name is restored in finally; NamespacePrefix and
-            // SolutionFileName keep their placeholder values.
+            // solution file. All three are restored in finally.
             if (exportOptions.Maintenance.PrepareTemplateOrigin)
             {
                 originalName = module.Name;
+                originalNamespacePrefix = module.NamespacePrefix;
+                originalSolutionFileName = module.SolutionFileName;
+                templateOriginNamesApplied = true;
                 module.Name = "__ModuleName__";
                 module.NamespacePrefix = "__AppName__";
                 module.SolutionFileName = "__SlnName__";
@@ -480,6 +485,12 @@ public sealed class ExportService : IExportService
             if (!string.IsNullOrEmpty(originalName))
             {
                 module.Name = originalName;
+            }
+
+            if (templateOriginNamesApplied)
+            {
+                module.NamespacePrefix = originalNamespacePrefix!;
+                module.SolutionFileName = originalSolutionFileName!;
             }
 
             if (destinationPath != null)
