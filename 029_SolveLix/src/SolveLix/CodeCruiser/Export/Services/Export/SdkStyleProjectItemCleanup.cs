@@ -149,8 +149,9 @@ public static class SdkStyleProjectItemCleanup
     }
 
     /// <summary>
-    /// Any EnableDefaultCompileItems set to false counts, wherever it sits and whatever its
-    /// condition. In that case the explicit items are the only source list and must stay.
+    /// Any EnableDefaultCompileItems or EnableDefaultItems set to false counts, wherever it sits
+    /// and whatever its condition. In that case the explicit items are the only source list and
+    /// must stay.
     /// </summary>
     private static bool HasDefaultCompileDisabled(XElement projectRoot)
     {
@@ -160,6 +161,10 @@ public static class SdkStyleProjectItemCleanup
                 string.Equals(
                     element.Name.LocalName,
                     "EnableDefaultCompileItems",
+                    StringComparison.Ordinal) ||
+                string.Equals(
+                    element.Name.LocalName,
+                    "EnableDefaultItems",
                     StringComparison.Ordinal))
             .Select(element => (element.Value ?? string.Empty).Trim())
             .Any(value =>
