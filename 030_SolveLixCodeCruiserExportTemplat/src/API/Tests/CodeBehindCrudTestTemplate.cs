@@ -231,6 +231,8 @@ Write("\r\nnamespace ");
             
             #line 105 "S:\CodeCruiser master\SolveLix.CodeCruiser.Export.Templates\Transformation\API\Tests\CodeBehindCrudTestTemplate.tt"
             foreach (var field in ScriptObject.Data.Fields){
+					if (!(field is PlainDataObjectProperty property) || property.DatabaseMapping.Identity == false)
+					{
             
             #line default
             #line hidden
@@ -265,6 +267,7 @@ Write("\r\nnamespace ");
             this.Write(" is not equal\");\r\n            }\r\n");
             
             #line 111 "S:\CodeCruiser master\SolveLix.CodeCruiser.Export.Templates\Transformation\API\Tests\CodeBehindCrudTestTemplate.tt"
+				    }
    }
             
             #line default
