@@ -147,7 +147,9 @@ Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Data.DataObjectName))
             #line default
             #line hidden
             this.Write("> InvalidData()\r\n        {\r\n            for (int i = 1; i <= InvalidDataQuantit" +
-                    "y(); i++)\r\n            {\r\n                yield return GetEntityObject(i);\r\n    " +
+                    "y(); i++)\r\n            {\r\n                var obj = new ");
+            Write(this.ToStringHelper.ToStringWithCulture(ScriptObject.Data.DataObjectName));
+            this.Write("();\r\n                FillInvalidData(i, obj);\r\n                yield return obj;\r\n    " +
                     "        }\r\n        }\r\n\r\n        public static IEnumerable<");
             
             #line 89 "S:\CodeCruiser master\SolveLix.CodeCruiser.Export.Templates\Transformation\API\Tests\CodeBehindTestDataProviderTemplate.tt"
