@@ -66,7 +66,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.ActionServices
 
             modifiers = string.IsNullOrEmpty(modifiers) ? null : $"{modifiers} ";
             var returnType = typesManager.GetTypeCodeName(signature.ReturnDataType);
-            if (returnType.StartsWith("Task<") || returnType == "Task")
+            if ((returnType.StartsWith("Task<") || returnType == "Task") && postfix?.TrimEnd().EndsWith(";") != true && modifiers?.Contains("abstract") != true)
                 returnType = $"async {returnType}";
             returnType = string.IsNullOrEmpty(returnType) ? null : $"{returnType} ";
 
