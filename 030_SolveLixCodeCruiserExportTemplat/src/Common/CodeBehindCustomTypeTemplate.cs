@@ -25,14 +25,14 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Common {
             this.Write("\r\nnamespace ");
             this.Write(this.ToStringHelper.ToStringWithCulture(this.Context.Namespace));
             this.Write("\r\n{\r\n    /// <summary>\r\n    ///     ");
-            this.Write(this.ToStringHelper.ToStringWithCulture((data.Data.Description??String.Empty)));
+            this.Write(this.ToStringHelper.ToStringWithCulture((data.Data.Description??String.Empty).Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n    ///     ")));
             this.Write("\r\n    /// </summary>\r\n    [Serializable]\r\n    public abstract class ");
             this.Write(this.ToStringHelper.ToStringWithCulture(this.Context.ClassName));
             this.Write(this.ToStringHelper.ToStringWithCulture((data.Data.BaseDataTypeKey.HasValue? " : " + this.Context.TypesManager.GetTypeCodeName(data.Data.BaseDataTypeKey.Value) : string.Empty)));
             this.Write("\r\n    {\r\n");
             foreach (var property in data.Data.Properties) {
                 this.Write("\r\n        /// <summary>\r\n        ///     ");
-                this.Write(this.ToStringHelper.ToStringWithCulture((property.Description??string.Empty)));
+                this.Write(this.ToStringHelper.ToStringWithCulture((property.Description??string.Empty).Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n        ///     ")));
                 this.Write("\r\n        /// </summary>\r\n        public ");
                 this.Write(this.ToStringHelper.ToStringWithCulture(this.Context.TypesManager.GetTypeCodeName(property)));
                 this.Write(" ");

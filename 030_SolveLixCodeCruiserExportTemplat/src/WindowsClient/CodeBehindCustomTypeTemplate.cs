@@ -39,7 +39,7 @@ var baseDataType = TypesManager.GetTypeCodeName(ScriptObject.Data.Data.DataType,
             this.Write("\r\n{\r\n    /// <summary>\r\n    ///     ");
             
             #line 16 "E:\SolveLix\CodeCruiser.Export\Templates\WinClient\Types\BaseClass.cs"
-            this.Write(this.ToStringHelper.ToStringWithCulture((exportData.Data.Description ?? string.Empty)));
+            this.Write(this.ToStringHelper.ToStringWithCulture((exportData.Data.Description ?? string.Empty).Replace("\r\n", "\n").Replace("\r", "\n").Replace("\n", "\r\n    ///     ")));
             
             #line default
             #line hidden
