@@ -36,7 +36,7 @@ public static class GuiSettingsExtension
 			context.TypesManager.Manager);
 		// Only entity fields carry a DomainObjectPropertyKeys key; other members get just a name
 		// and data type.
-		if (property is IEntityField)
+		if (property is IEntityField && model != null)
 		{
 			var modelName = ResolveModelCodeName(model);
 			var propertyName2 = ResolvePropertyKeyName(model, property);
