@@ -519,6 +519,19 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
 
             foreach (var field in block.Properties)
             {
+                if(field.EntityProperty.IsPrivate())
+                    continue;
+
+                var isEnabledField = field.EntityProperty.IsEnabled(SecurityPermission.Read);
+
+                if (isEnabledField)
+                {
+                    this.Write("        if (Security.Authorize(");
+                    this.Write(this.ToStringHelper.ToStringWithCulture(Context.Security.GetPermissionsSplitByComma(field.EntityProperty, SecurityPermission.Read)));
+                    this.Write("))\r\n        {\r\n");
+                    this.PushIndent("    ");
+                }
+
                 this.Write("        fields.Add(new DetailsDataBlockContentField\r\n        {\r\n            Field = ");
                 this.Write(this.ToStringHelper.ToStringWithCulture(GuiSettingsExtension.GenerateField(Context, field.Name, item.ScreenBlock.DataSource.Entity, field.EntityProperty)));
                 this.Write(",\r\n            Title = ");
@@ -546,6 +559,12 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Controllers.GuiSe
                 }
                 
                 this.Write("        });\r\n");
+
+                if (isEnabledField)
+                {
+                    this.PopIndent();
+                    this.Write("        }\r\n");
+                }
             }
 
             this.Write("        return new DetailsDataBlockContent\r\n        {\r\n");
