@@ -25,7 +25,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
                     "BusinessFramework.WebAPI.Common.Data",
                     "BusinessFramework.WebAPI.Common.Data.External",
                     "BusinessFramework.WebAPI.Contracts.Data",
-                    Context.Usings.EntityKeys,
+                    Context.Usings?.EntityKeys,
                     "{0}.WebAPI.Contracts",
                     "{0}.WebAPI.Contracts.Repositories");
 

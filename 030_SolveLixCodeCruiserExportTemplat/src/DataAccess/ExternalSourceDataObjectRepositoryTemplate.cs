@@ -16,7 +16,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.DataAccess
             string entityUsing = string.Format(this.Context.Usings?.Entities ?? "{0}.WebAPI.Contracts.DataObjects", this.Context.NamespacePrefix);
             var entityTypeName = $"global::{entityUsing}.{this.ScriptObject.Data.CodeName}";
 
-            this.PrintUsings(new string[] { "System.Linq", "BusinessFramework.Contracts", "BusinessFramework.WebAPI.Common.Data", "BusinessFramework.WebAPI.Contracts.Files", "{0}.Contracts", "{0}.WebAPI.Contracts", "{0}.WebAPI.Contracts.DataObjects", "{0}.WebAPI.Contracts.Repositories", this.Context.Usings.EnumTypes });
+            this.PrintUsings(new string[] { "System.Linq", "BusinessFramework.Contracts", "BusinessFramework.WebAPI.Common.Data", "BusinessFramework.WebAPI.Contracts.Files", "{0}.Contracts", "{0}.WebAPI.Contracts", "{0}.WebAPI.Contracts.DataObjects", "{0}.WebAPI.Contracts.Repositories", this.Context.Usings?.EnumTypes });
             
             #line default
             #line hidden
