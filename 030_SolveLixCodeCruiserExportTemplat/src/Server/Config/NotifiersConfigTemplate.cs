@@ -67,7 +67,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.Server.Config
                     {
                         this.Write("            <add key=\"");
                         this.Write(this.ToStringHelper.ToStringWithCulture(pair.Key));
-                        this.Write("\" typeName=\"");
+                        this.Write("\" value=\"");
                         this.Write(this.ToStringHelper.ToStringWithCulture(pair.Value));
                         this.Write("\"/>\r\n");
                     }
