@@ -40,7 +40,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
                 Write("\tconst path = `${this.serviceRoute}/");
                 Write(ToStringHelper.ToStringWithCulture(signature.RouteName));
                 Write("?");
-                Write(ToStringHelper.ToStringWithCulture(string.Join("&", queryItems.Select(p => $"{p.Name}=${{encodeURI({p.Name})}}"))));
+                Write(ToStringHelper.ToStringWithCulture(string.Join("&", queryItems.Select(p => $"{p.Name}=${{encodeURIComponent({p.Name})}}"))));
                 Write("`;\r\n");
             }
 
