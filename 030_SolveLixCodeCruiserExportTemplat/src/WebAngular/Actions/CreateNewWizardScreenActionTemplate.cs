@@ -10,11 +10,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Action
 		public override string TransformText() {
 			this.Write("\t//CreateNew\r\n\t");
 			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.Name));
-			this.Write(" (declaration, ");
-			// The contextState parameter is emitted only when the action depends on context or
-			// refreshes afterwards; otherwise that parameter slot is left empty.
-			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.DependsOnContext || !this.ScriptObject.SkipRefresh ? "contextState" : string.Empty));
-			this.Write(") {\r\n        const options = {\r\n            service: this.");
+			this.Write(" (declaration, contextState) {\r\n        const options = {\r\n            service: this.");
 			this.Write(this.ToStringHelper.ToStringWithCulture(SolveLix.CodeCruiser.Data.Contracts.Export.WebClientNameHandler.Instance.VariableName(this.ScriptObject.WizardService.VariableName)));
 			this.Write(",\r\n            commitOnClose: true,\r\n\t\t\tonAfterOpen: () => {\r\n\t\t\t\tthis.");
 			this.Write(this.ToStringHelper.ToStringWithCulture(this.ScriptObject.Name));
