@@ -35,14 +35,14 @@ namespace SolveLix.CodeCruiser.Export.Data.WebAngular
         }
 
         /// <summary>
-        /// Backslashes are escaped before quotes; otherwise the backslashes added for quotes would
-        /// be doubled again. Blank or whitespace-only values become empty.
+        /// Backslashes are escaped before quotes and line breaks; otherwise the backslashes added
+        /// for those would be doubled again. Blank or whitespace-only values become empty.
         /// </summary>
         private string ToJson(string value)
         {
             if(!string.IsNullOrWhiteSpace(value))
             {
-                return value.Replace(@"\", @"\\").Replace("\"", "\\\"");
+                return value.Replace(@"\", @"\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t");
             }
 
             return string.Empty;

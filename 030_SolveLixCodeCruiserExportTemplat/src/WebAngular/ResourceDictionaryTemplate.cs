@@ -30,8 +30,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular
 			this.Write("\t\t\"");
 			this.Write(this.ToStringHelper.ToStringWithCulture(item.Name));
 			this.Write("\": \"");
-			// Values are written without escaping, so a quote or backslash in a value produces
-			// invalid JSON.
+			// Values come already escaped for JSON from StringResourceExport.
 			this.Write(this.ToStringHelper.ToStringWithCulture(item.Value));
 			this.Write("\"");
 			this.Write(this.ToStringHelper.ToStringWithCulture(i == count -1 ? "" : ","));
