@@ -18,7 +18,7 @@ namespace SolveLix.CodeCruiser.Export.Templates.Transformation.WindowsClient.Dom
 			Write("\r\n\t\tpublic ");
 			WriteValue(Context.TypesManager.GetTypeCodeName(ScriptObject.ToBuisnessDataType(Context.TypesManager)));
 			Write(" ");
-			WriteValue(ScriptObject.Name);
+			WriteValue(ScriptObject.CodeName);
 			Write("\r\n        {\r\n            [DebuggerStepThrough]\r\n            get { return ");
 			WriteValue(NameNormalization.ToFieldName(ScriptObject.CodeName));
 			Write("; }\r\n            [DebuggerStepThrough]\r\n\t\t\tset { SetMemberAndMarkChanged(ref ");
