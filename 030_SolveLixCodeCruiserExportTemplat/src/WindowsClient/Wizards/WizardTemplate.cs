@@ -51,7 +51,7 @@ public class WizardTemplate : BaseTransformation<WizardLegacy>
 		this.Write("        private readonly ");
 		this.Write(this.ToStringHelper.ToStringWithCulture(page.Name));
 		this.Write(" _");
-		this.Write(this.ToStringHelper.ToStringWithCulture(page.Name.ToCamelCase()));
+		this.Write(this.ToStringHelper.ToStringWithCulture(page.CodeName.ToCamelCase()));
 		this.Write(" = new ");
 		this.Write(this.ToStringHelper.ToStringWithCulture(page.Name));
 		this.Write("();\r\n");
