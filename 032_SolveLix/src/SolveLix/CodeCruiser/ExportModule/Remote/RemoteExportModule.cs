@@ -82,6 +82,10 @@ sealed class RemoteExportModule : BaseExportModule<RemoteExportModuleOptions>
 
     public override void SaveSettings(ISolution solution)
     {
+        if (string.IsNullOrEmpty(SettingsDirectory))
+        {
+            return;
+        }
         RemoteExportSettings.Serialize(Path.Combine(SettingsDirectory, "settings.json"), _moduleSettings.Settings);
         RemoteExportSolutionSettings.Serialize(Path.Combine(SettingsDirectory,  GetSolutionSettingFileName((Data.Solution)solution)), _moduleSettings.SolutionSettings);
     }
