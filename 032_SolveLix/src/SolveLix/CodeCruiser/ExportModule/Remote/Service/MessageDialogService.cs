@@ -76,7 +76,7 @@ sealed class MessageDialogService : IMessageDialogService
             case SolveLix.Services.Contracts.Windows.DialogResult.Cancel:
                 return DialogResult.Cancel;
             case SolveLix.Services.Contracts.Windows.DialogResult.Close:
-                return DialogResult.OK;
+                return buttons == MessageBoxButtons.OK ? DialogResult.OK : DialogResult.Cancel;
             case SolveLix.Services.Contracts.Windows.DialogResult.None:
                 return DialogResult.None;
             case SolveLix.Services.Contracts.Windows.DialogResult.Unknown:
