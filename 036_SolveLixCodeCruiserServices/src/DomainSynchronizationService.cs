@@ -301,9 +301,12 @@ namespace SolveLix.CodeCruiser.Services
                         // Find or create the screen content (UI) for this screen
                         IScreenItem content = CreateOrUpdateScreenContent(dataQuery, screen, module);
 
-                        // Clear and set the content container
-                        screen.Content.Children.Clear();
-                        screen.Content.Children.Add(content);
+                        // Set the content container unless the content is already in it
+                        if (!screen.Content.Children.Any(c => ReferenceEquals(c, content)))
+                        {
+                            screen.Content.Children.Clear();
+                            screen.Content.Children.Add(content);
+                        }
                         domainGenerationService.EnsureGeneratedBlockRelations(screen);
 
                         // Existing screens are already in their group, so only new screens are
@@ -347,8 +350,8 @@ namespace SolveLix.CodeCruiser.Services
             // Its Children contain the actual screen items.
             var existingBlock = screen?.Content?.Children?.FirstOrDefault();
 
-            // Only the first child of the content is kept and synchronized; any further children
-            // are dropped by the caller's Clear.
+            // Only the first child of the content is synchronized; any further children are kept
+            // as they are.
             if (existingBlock != null)
             {
                 SyncScreenWithDataSource(existingBlock, module);
