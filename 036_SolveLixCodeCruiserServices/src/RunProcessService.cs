@@ -33,7 +33,6 @@ namespace SolveLix.CodeCruiser.Services
         public int ExecuteCommand(string command, string arguments = "", ILogger logger = null, string workingDirectory = null, bool show = false, bool wait = true)
         {
             show = true;
-            logger = null;
 
             var info = new ProcessStartInfo(command, arguments)
             {
@@ -73,7 +72,7 @@ namespace SolveLix.CodeCruiser.Services
 
             if (wait) p.WaitForExit();
 
-            return p.ExitCode;
+            return wait ? p.ExitCode : default(int);
         }
     }
 }
