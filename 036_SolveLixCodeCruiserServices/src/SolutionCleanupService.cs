@@ -78,11 +78,14 @@ namespace SolveLix.CodeCruiser.Services
                     // ReSharper disable once PossibleUnintendedReferenceComparison
                     if ((relation.NavigationToParentProperty != null) && (!relation.ChildEntity.Properties.Contains(relation.NavigationToParentProperty)))
                     {
-                        // First throws InvalidOperationException when the child entity has no
-                        // property named "Subdivision". The trace line is written after the
-                        // reassignment, so it names the replacement property.
-                        relation.NavigationToParentProperty = (NavigationToParentDataObjectProperty)relation.ChildEntity.Properties.First(p => p.Name == "Subdivision");
+                        // The trace line names the missing property. The relation is rebound only
+                        // to a parent-navigation property of the child entity with the same name.
                         formatBaseTrace.WriteLine("Can't find property '" + relation.ChildEntity.Name + "." + relation.NavigationToParentProperty.Name + "'. Relation " + relation.Name);
+                        var sameNameProperty = relation.ChildEntity.Properties.OfType<NavigationToParentDataObjectProperty>().FirstOrDefault(p => p.Name == relation.NavigationToParentProperty.Name);
+                        if (sameNameProperty != null)
+                        {
+                            relation.NavigationToParentProperty = sameNameProperty;
+                        }
                     }
                 }
 
