@@ -52,7 +52,7 @@ namespace SolveLix.CodeCruiser.Services
             {
                 var t = new FormatTrace(trace, $"{{0}}. Relation '{relation.Name}'");
 
-                foreach (var field in relation.Fields)
+                foreach (var field in relation.Fields.ToArray())
                 {
                     if (field.ChildField == null)
                     {
@@ -75,8 +75,11 @@ namespace SolveLix.CodeCruiser.Services
 
                     if (relation.NavigationToParentProperty != null && !relation.ChildEntity.Properties.Contains(relation.NavigationToParentProperty))
                     {
-                        relation.NavigationToParentProperty = (NavigationToParentDataObjectProperty) relation.ChildEntity.Properties.First(p => p.Name == "Subdivision");
-                        t.WriteLine($"Can't find property '{relation.ChildEntity.Name}.{relation.NavigationToParentProperty.Name}'. Relation {relation.Name}");
+                        var missingProperty = relation.NavigationToParentProperty;
+                        t.WriteLine($"Can't find property '{relation.ChildEntity.Name}.{missingProperty.Name}'. Relation {relation.Name}");
+                        var sameNamed = relation.ChildEntity.Properties.OfType<NavigationToParentDataObjectProperty>().FirstOrDefault(p => p.Name == missingProperty.Name);
+                        if (sameNamed != null)
+                            relation.NavigationToParentProperty = sameNamed;
                     }
 
                     foreach (var prop in dataObject.Properties.OfType<PlainDataObjectProperty>())
@@ -216,7 +219,7 @@ namespace SolveLix.CodeCruiser.Services
                                         screen.GetBlockRegions().FirstOrDefault(r => r.Name == regionLinkValue.Region.Name);
 
                                     IEntityField field = null;
-                                    if (blockRegion1 != null)
+                                    if (blockRegion1 != null && blockRegion1.ScreenBlock.DataSource != null)
                                     {
                                         field = blockRegion1.ScreenBlock.DataSource.Fields.FirstOrDefault(f => f.Name == regionLinkValue.Field.Name);
                                     }
@@ -380,10 +383,10 @@ namespace SolveLix.CodeCruiser.Services
 
         private static void ConvertInputs(DataTypeHandle newDataType, IPlainDataObjectProperty property, IReadOnlyCollection<IInput> inputs, IDataTypeConverter converter)
         {
-            foreach (var input in inputs.Where(i => i.DataSource.Fields.Contains(property)))
+            foreach (var input in inputs.Where(i => i.DataSource.Fields.Contains(property) && i.Value is ConstantInputValue))
             {
-                // Each matching input's value is cast to ConstantInputValue, so it must hold a
-                // constant. It is replaced with a new constant of the new type.
+                // Only matching inputs that hold a constant are converted. Each is replaced with a
+                // new constant of the new type.
                 input.Value = new ConstantInputValue(newDataType, converter.Convert(((ConstantInputValue) input.Value).Value));
             }
         }
