@@ -119,6 +119,7 @@ namespace SolveLix.CodeCruiser.Services.Update
             string installDirProperty = installDirectory == null ? string.Empty : $" {InstallDirectoryProperty}=\"{EnsureTrailingDirectorySeparator(installDirectory)}\"";
             var script = new StringBuilder();
             script.AppendLine("@echo off");
+            script.AppendLine("chcp 65001 >NUL");
             script.AppendLine($"echo [%date% %time%] Waiting for Code Cruiser to exit...>>\"{logPath}\"");
             script.AppendLine(":wait");
             script.AppendLine("tasklist /FI \"IMAGENAME eq SolveLix.CodeCruiser.exe\" 2>NUL | find /I \"SolveLix.CodeCruiser.exe\" >NUL");
@@ -144,7 +145,7 @@ namespace SolveLix.CodeCruiser.Services.Update
                 script.AppendLine(":end");
             }
 
-            File.WriteAllText(scriptPath, script.ToString(), Encoding.Default);
+            File.WriteAllText(scriptPath, script.ToString(), new UTF8Encoding(false));
 
             try
             {
