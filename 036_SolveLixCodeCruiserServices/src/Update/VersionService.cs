@@ -58,9 +58,9 @@ namespace SolveLix.CodeCruiser.Services.Update
                     return Array.Empty<IProductComponent>();
                 }
 
-                // Select is deferred, so each ProductComponent is built when the caller enumerates
-                // the result, not inside this method.
-                return info.Components.Select(componentInfo => new ProductComponent(componentInfo));
+                // Each ProductComponent is built here, inside this method, not when the caller
+                // enumerates the result.
+                return info.Components.Select(componentInfo => new ProductComponent(componentInfo)).ToArray();
             }
             catch
             {
