@@ -31,8 +31,8 @@ public abstract class ListViewModel<T> : NotifyObject, IListDialogView
 
         RegisterCommands(commandFactory);
 
-        // The handler is attached only to the collection passed in or made here; a collection set
-        // later through AllItems is not watched.
+        // The handler is attached to the collection passed in or made here; a collection set
+        // later through AllItems is watched instead by the setter.
         _allItems = allItems ?? new AdvObservableCollection<T>();
         _allItems.CollectionChanged += AllItems_CollectionChanged;
     }
@@ -54,7 +54,9 @@ public abstract class ListViewModel<T> : NotifyObject, IListDialogView
         get => _allItems!;
         protected set
         {
+            if (_allItems != null) _allItems.CollectionChanged -= AllItems_CollectionChanged;
             _allItems = value;
+            if (_allItems != null) _allItems.CollectionChanged += AllItems_CollectionChanged;
             // Setting a new collection drops the selection, which may not be in the new list.
             SelectedItem = default(T);
 
