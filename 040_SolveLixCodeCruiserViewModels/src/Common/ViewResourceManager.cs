@@ -134,9 +134,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Common {
 					var size = Size.Round(svg.GetDimensions());
 
 					// The longer side stays at 128 and the other is scaled to keep the aspect
-					// ratio, e.g. 200x100 gives width 128, height 64. A zero dimension in the SVG
-					// makes this integer division throw.
-					if (size.Height > size.Width) {
+					// ratio, e.g. 200x100 gives width 128, height 64. An SVG with a zero dimension
+					// keeps the square default size.
+					if (size.Width <= 0 || size.Height <= 0) {
+						// keep the default size
+					} else if (size.Height > size.Width) {
 						height = width * size.Width / size.Height;
 					} else {
 						width = height * size.Height / size.Width;
