@@ -39,6 +39,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects
         }
 
         public override string TypeName => PropertyResources.PropertyTypeName;
-        public override string TypePluralName => PropertyResources.ParameterTypePluralName;
+        public override string TypePluralName => PropertyResources.PropertyTypePluralName;
     }
 }

@@ -86,7 +86,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries
 
         public override string TypeName => Resources.PropertyTypeName;
 
-        public override string TypePluralName => Resources.ParameterTypePluralName;
+        public override string TypePluralName => Resources.PropertyTypePluralName;
 
         ///<inheritdoc />
         public override void RefreshIcon()
