@@ -220,13 +220,15 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
         public IEnumerable<IGlobalContextViewModel> GetGlobalContextViewModels(bool forClient = false)
         {
             // first add the server contexts - at this point
-            var globalContexts = _serverContextsFolder.Children.Recursive()
-                                                      .OfType<IGlobalContextViewModel>();
+            var globalContexts = _serverContextsFolder?.Children.Recursive()
+                                                      .OfType<IGlobalContextViewModel>()
+                                 ?? Array.Empty<IGlobalContextViewModel>();
 
             // if client is asking - add the client contexts fields
             if (forClient)
-                return _clientContextsFolder.Children.Recursive()
+                return (_clientContextsFolder?.Children.Recursive()
                                             .OfType<IGlobalContextViewModel>()
+                                            ?? Array.Empty<IGlobalContextViewModel>())
                                             .Union(globalContexts.Where(
                                                    c => !((ServerGlobalContext)c.Model).IsPrivate));
 
