@@ -146,9 +146,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Presentat
                     foreach (DetailsGridControl control in GridModel.Controls.Cast<DetailsGridControl>().ToArray())
                     {
                         GridModel.RemoveControl(control);
-                        // Unsubscribes from the control's Property, which is a view model, while
-                        // subscriptions are made on that view model's Properties object.
-                        control.Property.PropertyChanged -= Property_PropertyChanged;
+                        // Unsubscribes from the Properties object of the control's view model,
+                        // where subscriptions are made.
+                        ((DetailsScreenBlockPropertyViewModel)control.Property).Properties.PropertyChanged -= Property_PropertyChanged;
                     }
                     break;
                 case NotifyCollectionChangedAction.Remove:
@@ -157,7 +157,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Presentat
                          .SelectMany(property => GridModel.Controls.Cast<DetailsGridControl>().Where(c => ReferenceEquals(c.Property, property))).ToArray())
                     {
                         GridModel.RemoveControl(control);
-                        control.Property.PropertyChanged -= Property_PropertyChanged;
+                        ((DetailsScreenBlockPropertyViewModel)control.Property).Properties.PropertyChanged -= Property_PropertyChanged;
                     }
                     break;
                 case NotifyCollectionChangedAction.Move:
