@@ -67,7 +67,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
         public object ScreenBlockViewModel => (object)Properties.ScreenBlockViewModel ?? new BlockRegionEmptyContentViewModel();
 
         /// <inheritdoc />
-        public string FullDisplayName => $"{Properties.Name}({Model.ScreenBlock.DataSource.Name})";
+        public string FullDisplayName => $"{Properties.Name}({Model.ScreenBlock?.DataSource.Name})";
 
         /// <summary>
         /// The screen block properties folder that holds all the properties.
@@ -183,8 +183,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
             switch (e.Action)
             {
                 case global::System.Collections.Specialized.NotifyCollectionChangedAction.Add:
+                    var insertIndex = e.NewStartingIndex;
                     foreach (var newItem in e.NewItems)
-                        FieldsFolder.Children.Insert(e.NewStartingIndex, CreateChild(FieldsFolder, (IScreenBlockPropertyViewModel)newItem));
+                        FieldsFolder.Children.Insert(insertIndex++, CreateChild(FieldsFolder, (IScreenBlockPropertyViewModel)newItem));
                     break;
                 case global::System.Collections.Specialized.NotifyCollectionChangedAction.Remove:
                     foreach (var newItem in e.OldItems)
