@@ -46,7 +46,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
         public override bool CanAddChild => Content.CanAddChild;
 
         /// <inheritdoc />
-        public override bool CanRemove => Content.CanAddChild;
+        public override bool CanRemove => Content.CanRemove;
 
         /// <inheritdoc />
         public override IEnumerable<string> GetAllChildrenNames()
