@@ -68,9 +68,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens.Tabs
 
         protected override bool Delete(ScreenBlockRelationViewModel item)
         {
-            // Wizard defaults are taken from SelectedItem rather than the item argument, then the
-            // base delete runs.
-            Parent.RemoveWizardDefaults(SelectedItem);
+            // Wizard defaults of the deleted item are removed, then the base delete runs.
+            Parent.RemoveWizardDefaults(item);
             return base.Delete(item);
         }
 

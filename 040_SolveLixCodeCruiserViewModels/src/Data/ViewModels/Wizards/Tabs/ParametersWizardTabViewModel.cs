@@ -80,7 +80,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.Tabs
         {
             // Screen inputs are removed before the base delete takes the parameter out of the
             // wizard.
-            RemoveScreenMappings(SelectedItem);
+            RemoveScreenMappings(item);
 
             return base.Delete(item);
         }
