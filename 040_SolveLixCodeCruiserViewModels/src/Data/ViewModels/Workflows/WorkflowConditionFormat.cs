@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -316,10 +317,10 @@ public static class WorkflowConditionFormat
 
 	private static int Compare(string actual, string? expected)
 	{
-		// Numbers are compared numerically only when both sides parse with the current culture;
-		// otherwise the comparison is textual, so "10" vs "9" parsed is 10 > 9, but "10" vs "abc"
-		// compares as text.
-		if (double.TryParse(actual, out var a) && double.TryParse(expected, out var b))
+		// Numbers are compared numerically only when the actual value parses with the current culture
+		// and the stored value parses in its JSON (invariant) form; otherwise the comparison is
+		// textual, so "10" vs "9" parsed is 10 > 9, but "10" vs "abc" compares as text.
+		if (double.TryParse(actual, out var a) && double.TryParse(expected, NumberStyles.Float, CultureInfo.InvariantCulture, out var b))
 		{
 			return a.CompareTo(b);
 		}
