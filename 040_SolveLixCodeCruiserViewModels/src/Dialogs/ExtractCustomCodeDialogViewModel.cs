@@ -97,15 +97,19 @@ namespace SolveLix.CodeCruiser.ViewModels.Dialogs
 
                         return returnValue;
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        Trace.WriteLine("Error: " + ex);
                         return false;
                     }
                 });
 
             // The lines after this run back on the caller's context, so property change notices
             // reach the UI from its own thread.
-            await Task;
+            var succeeded = await Task;
+
+            if (!succeeded)
+                Information = "Extract custom code failed.";
 
             IsRunning = false;
             IsEnabledClose = true;
