@@ -35,13 +35,12 @@ public sealed class TreeItemViewModelRemoveConfirmationService : ITreeItemViewMo
             yield break;
         }
 
-        // Items whose dependency lookup returns null land in neither group below; they are only
-        // offered through the fallback at the end.
+        // Items whose dependency lookup returns null are confirmed together with the independent
+        // items.
         var intemsWithDependencies = items.ToDictionary(i => i, i => _solutionMapViewModel.ResolveDependencies(i.TreeKey));
 
         var independentItems = intemsWithDependencies
-            .Where(p => p.Value is not null)
-            .Where(p => !p.Value.HasReferences)
+            .Where(p => p.Value is null || !p.Value.HasReferences)
             .Select(p => p.Key)
             .ToArray();
 
@@ -64,7 +63,8 @@ public sealed class TreeItemViewModelRemoveConfirmationService : ITreeItemViewMo
         }
 
         // When no item resolved dependency info, every item is confirmed together as if
-        // independent. If only some resolved, the unresolved ones are never yielded.
+        // independent. If only some resolved, the unresolved ones were offered with the
+        // independent items.
         if (independentItems.Length == 0 && dependencyItems.Length == 0)
         {
             foreach (var item in ConfirmIndependentItems(items))
