@@ -128,9 +128,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
 
                     wizardAction.Inputs.Add(input);
 
-                    // Sets the value on the first input, not the one just added, so the default
-                    // lands on whatever input came first.
-                    wizardAction.Inputs[0].Value = element;
+                    // Sets the value on the input just added.
+                    input.Value = element;
                 }
             }
         }
