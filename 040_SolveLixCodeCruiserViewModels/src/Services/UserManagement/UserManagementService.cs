@@ -199,9 +199,18 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
         private void CreateDataQuery(IDataQueryDescriptor descriptor)
         {
             // Skips a query whose name already exists in the module, compared case-insensitively,
-            // so a rerun does not duplicate it; the skipped query is then not placed in
-            // _dataQueries, and GetDataSource falls back to data objects for that name.
-            if (_module.DataQueries.Any(q => string.Equals(q.Name, descriptor.Name, StringComparison.OrdinalIgnoreCase))) return;
+            // so a rerun does not duplicate it; the existing query is placed in _dataQueries so
+            // GetDataSource still finds it by name.
+            var existingQuery = _module.DataQueries.FirstOrDefault(q => string.Equals(q.Name, descriptor.Name, StringComparison.OrdinalIgnoreCase));
+            if (existingQuery != null) {
+                if (existingQuery is CodeCruiser.Data.DataQueries.DataQuery registeredQuery) _dataQueries[descriptor.Name] = registeredQuery;
+                return;
+            }
+
+            if (_dataQueryFolderViewModel == null) {
+                _dataQueryFolderViewModel = GetTypeFolderViewModel<DataQueryViewModel>().AddChild<FolderViewModel>();
+                _dataQueryFolderViewModel.Properties.Name = _template.FolderDisplayName;
+            }
 
             var dataQuery = descriptor.Factory.Create(GetDataObject);
             _dataQueryFolderViewModel.AddChild(dataQuery);
@@ -251,6 +260,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
         private void RepairEmptyWizards() {
             // A wizard without pages must be repaired, not merely skipped.
             EnsureWizardFolderBound();
+            // The wizard factories resolve template queries by name, so they are registered first.
+            foreach (var descriptor in _template.Queries) CreateDataQuery(descriptor);
             // This repeats the normal creation path; wizards that are missing entirely, not just
             // empty, are created here as well.
             foreach (var descriptor in _template.Wizards) CreateWizard(descriptor);
