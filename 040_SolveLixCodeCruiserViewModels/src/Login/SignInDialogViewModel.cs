@@ -73,7 +73,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Login
 		{
 			get
 			{
-				return System.Windows.Visibility.Visible;
+				return string.IsNullOrEmpty(_signInFailedMessage) ? System.Windows.Visibility.Collapsed : System.Windows.Visibility.Visible;
 			}
 		}
 
@@ -101,12 +101,18 @@ namespace SolveLix.CodeCruiser.ViewModels.Login
 			{
 				if (string.IsNullOrWhiteSpace(_login)) return false;
 
-				// The wait cursor covers the synchronous handler call. If a handler throws, the
-				// cursor is not reset.
+				// The wait cursor covers the synchronous handler call and is reset even if a
+				// handler throws.
 				Mouse.OverrideCursor = Cursors.Wait;
 				var signInPressedEventArgs = new SignInPressedEventArgs();
-				SignInPressed?.Invoke(this, signInPressedEventArgs);
-				Mouse.OverrideCursor = null;
+				try
+				{
+					SignInPressed?.Invoke(this, signInPressedEventArgs);
+				}
+				finally
+				{
+					Mouse.OverrideCursor = null;
+				}
 				if (!signInPressedEventArgs.SignedIn)
 				{
 					SignInFailedMessage = signInPressedEventArgs.ErrorMessage;

@@ -74,7 +74,7 @@ public sealed class SignInDialogViewModel : StandardDialogContentViewModel
         }
     }
 
-    public Visibility SignInFailedVisibility => Visibility.Visible;
+    public Visibility SignInFailedVisibility => string.IsNullOrEmpty(_signInFailedMessage) ? Visibility.Collapsed : Visibility.Visible;
 
     public string SignInFailedMessage
     {
@@ -97,13 +97,18 @@ public sealed class SignInDialogViewModel : StandardDialogContentViewModel
             if (string.IsNullOrWhiteSpace(_login)) return false;
 
             // The handler runs synchronously on the UI thread, so the wait cursor shows for the
-            // whole sign-in call. It is reset only if the handler returns normally.
+            // whole sign-in call. It is reset whether or not the handler returns normally.
             Mouse.OverrideCursor = Cursors.Wait;
 
             var args = new SignInPressedEventArgs();
-            SignInPressed(this, args);
-
-            Mouse.OverrideCursor = null;
+            try
+            {
+                SignInPressed(this, args);
+            }
+            finally
+            {
+                Mouse.OverrideCursor = null;
+            }
 
             // On failure the dialog stays open and shows the handler's message; a null message
             // shows as empty text.
