@@ -34,8 +34,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MSSQL
 				NativeTypes.Spatial,
 				NativeTypes.Image,
 				NativeTypes.Text,
-				NativeTypes.NText,
-				NativeTypes.Int
+				NativeTypes.NText
 			};
 
 		public MSSQLFieldViewModel(IDatabaseFieldSettings model)
