@@ -136,7 +136,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         {
             // A missing length shows as 0; the value is truncated to int on write.
             get { return Model.Length ?? 0; }
-            set { Model.Length = (int)value; }
+            set
+            {
+                var dt = DataType;
+                Model.Length = (int)value;
+                base.OnPropertyChanged(nameof(Length));
+                OnDataTypeChanged(dt, DataType, Model.Nullable, Model.Nullable);
+            }
         }
 
         [GUINumericUpDown(IsEnabledBinding = "Descriptor.HasPrecision", Min = 0, Max = byte.MaxValue, NumberDigits = 0)]
@@ -148,7 +154,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MySQL
         {
             get { return Model.Precision ?? 0; }
             // The cast truncates the fraction; the editor limits input to 0 to 255.
-            set { Model.Precision = (byte)value; }
+            set
+            {
+                var dt = DataType;
+                Model.Precision = (byte)value;
+                base.OnPropertyChanged(nameof(Precision));
+                OnDataTypeChanged(dt, DataType, Model.Nullable, Model.Nullable);
+            }
         }
 
         [GUINumericUpDown(IsEnabledBinding = "Descriptor.HasScale", Min = 0, Max = byte.MaxValue, NumberDigits = 0)]

@@ -115,7 +115,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.Oracle {
 			set
 			{
 				// The fraction is dropped by the cast; the editor allows no digits anyway.
+				var oldType = DataType;
+
 				Model.Length = (int)value;
+
+				OnPropertyChanged();
+
+				OnDataTypeChanged(oldType, DataType, Model.Nullable, Model.Nullable);
 			}
 		}
 
@@ -127,7 +133,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.Oracle {
 			set
 			{
 				// The byte cast fits the editor's 0 to 255 range.
+				var oldType = DataType;
+
 				Model.Precision = (byte)value;
+
+				OnPropertyChanged();
+
+				OnDataTypeChanged(oldType, DataType, Model.Nullable, Model.Nullable);
 			}
 		}
 
@@ -139,7 +151,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.Oracle {
 			set
 			{
 				// Cast to sbyte; values above 127 allowed by the editor wrap to negative.
+				var oldType = DataType;
+
 				Model.Scale = (sbyte)value;
+
+				OnPropertyChanged();
+
+				OnDataTypeChanged(oldType, DataType, Model.Nullable, Model.Nullable);
 			}
 		}
 
