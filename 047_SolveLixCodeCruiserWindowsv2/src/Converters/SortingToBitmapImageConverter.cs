@@ -30,7 +30,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Converters
 					break;
 
 				case Sorting.Descending:
-					name = "sort-descending.png";
+					name = "sort-descending";
 					break;
 
 				default:
