@@ -107,7 +107,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views
         protected override void OnSelectedFieldChanged(PropertyGridField oldField, PropertyGridField newField)
         {
             base.OnSelectedFieldChanged(oldField, newField);
-            var definition = ((FrameworkElement)newField).DataContext as PropertyDefinition;
+            var definition = ((FrameworkElement)newField)?.DataContext as PropertyDefinition;
             if (definition == null)
             {
                 return;
