@@ -115,7 +115,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views.Solution.Screen
           }
           break;
         case NotifyCollectionChangedAction.Remove:
-          List<IScreenItemViewModel> oldScreenItems = e.OldItems.Cast<IScreenItemViewModel>().ToList();
+          List<IScreenItemViewModel> oldScreenItems = e.OldItems.OfType<IScreenItemViewModel>().ToList();
 
           for (int i = 0; i < Grid.Children.Count; i++)
           {
