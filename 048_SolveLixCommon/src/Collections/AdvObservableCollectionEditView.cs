@@ -29,14 +29,17 @@ namespace SolveLix.Common.Collections
 
         public void CommitNew()
         {
-            // AddNew already added this item, so committing adds it a second time.
-            Add(_currentAddItem);
+            // AddNew already added this item, so it is only added here if it is no longer present.
+            if (_currentAddItem != null && !Contains(_currentAddItem))
+                Add(_currentAddItem);
             _currentAddItem = default;
         }
 
         public void CancelNew()
         {
-            // Only clears the pending item; the instance added by AddNew stays in the collection.
+            // Removes the instance added by AddNew and clears the pending item.
+            if (_currentAddItem != null)
+                base.Remove(_currentAddItem);
             _currentAddItem = default;
         }
 
