@@ -81,11 +81,10 @@ public class ComparedObject<T, TPair>(T source, T target) : IComparedObject<T, T
     public override string ToString()
     {
         var s = Status;
-        // Ignored is not handled here, so ToString throws when IsIgnored is set on a non-Equal
-        // pair.
+        // Ignored is reported with both sides, since either side may be null.
         return s switch
         {
-            CompareStatus.Equal or CompareStatus.Different =>
+            CompareStatus.Equal or CompareStatus.Different or CompareStatus.Ignored =>
                 $"{s}, Source: {Source}, Target: {Target}, Properties status:{PropertiesStatus}",
             CompareStatus.Added => $"{s}, Source: {Source}",
             CompareStatus.Deleted => $"{s}, Target: {Target}",
