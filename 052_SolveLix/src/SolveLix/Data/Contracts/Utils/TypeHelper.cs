@@ -121,13 +121,37 @@ namespace SolveLix.Data.Contracts.Utils
             if (oObject == null)
                 return null;
 
-            MethodInfo info = oObject.GetType().GetMethod(sMethodName);
+            MethodInfo info;
+            try
+            {
+                info = oObject.GetType().GetMethod(sMethodName);
+            }
+            catch (AmbiguousMatchException)
+            {
+                info = oObject.GetType().GetMethods().FirstOrDefault(m => m.Name == sMethodName && ArgumentsFit(m, aoParameters));
+            }
 
             // A void method also returns null, so null does not mean the object was null.
             if (info != null) return info.Invoke(oObject, aoParameters);
             // Returns the boxed int 0 when no method is found, which can look like a real zero
             // result.
             return 0;
+        }
+
+        private static bool ArgumentsFit(MethodInfo method, object[] aoParameters)
+        {
+            ParameterInfo[] parameters = method.GetParameters();
+            int count = aoParameters == null ? 0 : aoParameters.Length;
+            if (parameters.Length != count) return false;
+            for (int i = 0; i < count; i++)
+            {
+                Type t = parameters[i].ParameterType;
+                if (aoParameters[i] == null
+                    ? (t.IsValueType && Nullable.GetUnderlyingType(t) == null)
+                    : !t.IsInstanceOfType(aoParameters[i]))
+                    return false;
+            }
+            return true;
         }
 
 
