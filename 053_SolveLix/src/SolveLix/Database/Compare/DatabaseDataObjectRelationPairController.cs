@@ -103,11 +103,11 @@ namespace SolveLix.Database.Compare
             IDatabaseDataObjectRelationCompareContext<TPair> context)
         {
             // Relations whose parent object has no pair are dropped here and never produce a pair,
-            // not even a one-sided one. The same holds for relations whose child has no pair,
-            // which the null-key filter removes. The grouping key is the pair of the child object,
-            // so source and target groups can be looked up by the same key.
-            var pairBySourceObjectId = sourceCollection.Cast<T>().Where(r => context.GetPairBySource(r.Parent) != null).GroupBy(r => context.GetPairBySource(r.Child)).Where(r => r.Key != null).ToDictionary(g => g.Key, g => g.ToList());
-            var pairByTargetObjectId = targetCollection.Cast<T>().Where(r => context.GetPairByTarget(r.Parent) != null).GroupBy(r => context.GetPairByTarget(r.Child)).Where(r => r.Key != null).ToDictionary(g => g.Key, g => g.ToList());
+            // not even a one-sided one. The same holds for relations whose child has no pair. The
+            // grouping key is the pair of the parent object, so source and target groups can be
+            // looked up by the same key.
+            var pairBySourceObjectId = sourceCollection.Cast<T>().Where(r => context.GetPairBySource(r.Parent) != null && context.GetPairBySource(r.Child) != null).GroupBy(r => context.GetPairBySource(r.Parent)).Where(r => r.Key != null).ToDictionary(g => g.Key, g => g.ToList());
+            var pairByTargetObjectId = targetCollection.Cast<T>().Where(r => context.GetPairByTarget(r.Parent) != null && context.GetPairByTarget(r.Child) != null).GroupBy(r => context.GetPairByTarget(r.Parent)).Where(r => r.Key != null).ToDictionary(g => g.Key, g => g.ToList());
 
             foreach (var n in pairBySourceObjectId)
             {
