@@ -21,9 +21,9 @@ public sealed class MSSQLDataObjectIndexPairController<TPair> :
         // Two object-key indexes always pair, whatever their names or fields.
         if (source.IsObjectKey && target.IsObjectKey) return true;
 
-        // Any other combination throws rather than returning false, so a non-key index on either
-        // side stops the comparison with NotSupportedException.
-        throw new NotSupportedException("Only object key indexes supported");
+        // Any other combination is treated as unpaired, so a non-key index on either
+        // side does not pair.
+        return false;
     }
 
     protected override MSSQLProperties FieldsPropertyKey => MSSQLProperties.IndexFields;

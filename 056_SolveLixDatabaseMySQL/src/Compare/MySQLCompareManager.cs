@@ -73,15 +73,14 @@ namespace SolveLix.Database.MySQL.Compare
         where TPair : ComparedObject<IDatabaseObject, TPair>
     {
         /// <summary>
-        /// Only object-key indexes can be paired; any other combination throws instead of returning
-        /// false.
+        /// Only object-key indexes can be paired; any other combination does not pair.
         /// </summary>
         public override bool IsPair(MySQLDataObjectIndex source, MySQLDataObjectIndex target, IDatabaseDataObjectIndexCompareContext<TPair> context)
         {
             if (source.IsObjectKey && target.IsObjectKey)
                 return true;
 
-            throw new System.NotSupportedException("Only object key indexes supported");
+            return false;
         }
 
         protected override MySQLProperties FieldsPropertyKey => MySQLProperties.IndexFields;

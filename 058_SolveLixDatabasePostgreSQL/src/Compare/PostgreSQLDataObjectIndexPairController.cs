@@ -20,12 +20,12 @@ namespace SolveLix.Database.PostgreSQL.Compare
         public override bool IsPair(PostgreSQLDataObjectIndex source, PostgreSQLDataObjectIndex target, IDatabaseDataObjectIndexCompareContext<TPair> context)
         {
             // Only object-key indexes are matched; every pair of them counts as a pair, since a
-            // table has at most one, and any other index kind throws.
+            // table has at most one, and any other index kind does not pair.
             if (source.IsObjectKey && target.IsObjectKey)
             {
                 return true;
             }
-            throw new NotSupportedException("Only object key indexes supported");
+            return false;
         }
 
         /// <inheritdoc />

@@ -14,7 +14,7 @@ public sealed class OracleDataObjectIndexPairController<TPair> : DatabaseDataObj
 {
     /// <summary>
     /// Pairing succeeds only when both indexes are object keys, so a table has at most one such
-    /// index to pair; any other index kind throws rather than being compared.
+    /// index to pair; any other index kind does not pair.
     /// </summary>
     public override bool IsPair(OracleDataObjectIndex source, OracleDataObjectIndex target, IDatabaseDataObjectIndexCompareContext<TPair> context)
     {
@@ -23,7 +23,7 @@ public sealed class OracleDataObjectIndexPairController<TPair> : DatabaseDataObj
             return true;
         }
 
-        throw new NotSupportedException("Only object key indexes supported");
+        return false;
     }
 
     protected override OracleProperties FieldsPropertyKey => OracleProperties.IndexFields;
