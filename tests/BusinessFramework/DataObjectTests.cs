@@ -62,4 +62,32 @@ public class DataObjectTests
         Assert.Equal("Old", item.Name);
         Assert.False(item.IsEditing());
     }
+
+    [Fact]
+    public void CancelEditNotifiesListenersOfTheRestoredValue()
+    {
+        var item = new Item { Name = "Old" };
+        var seen = new List<string>();
+        item.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(Item.Name)) seen.Add(item.Name); };
+
+        item.BeginEdit();
+        item.Name = "New";
+        item.CancelEdit();
+
+        Assert.Equal("Old", seen.Last());
+    }
+
+    [Serializable]
+    public sealed class Tag : ClassicDataObject<string, Tag>
+    {
+        public Tag() { }
+        private Tag(Tag origin) : base(origin) { }
+        public override Tag Clone() => new(this);
+    }
+
+    [Fact]
+    public void UnsavedObjectWithAReferenceTypeIdGoesIntoAHashSet()
+    {
+        Assert.Single(new HashSet<Tag> { new Tag() });
+    }
 }

@@ -58,6 +58,23 @@ public class ChangeTrackingTests
     }
 
     [Fact]
+    public void PackageWithoutATargetFrameworkIsCarriedOver()
+    {
+        using var t = new TempFolder();
+        const string packages = "<?xml version=\"1.0\"?>\n<packages>\n  <package id=\"A\" version=\"1.0\" />\n</packages>\n";
+        const string extra = "<package id=\"B\" version=\"2.0\" />";
+        t.Write("origin/packages.config", packages);
+        t.Write("project/packages.config", packages.Replace("</packages>", "  " + extra + "\n</packages>"));
+        var logger = new ListLogger();
+
+        Extract(t, logger);
+        t.Write("neworigin/packages.config", packages);
+        Apply(t, logger);
+
+        Assert.Contains(extra, File.ReadAllText(t.Combine("regenerated", "packages.config")));
+    }
+
+    [Fact]
     public void ConflictingEditKeepsTheGeneratedFileWithAWarning()
     {
         using var t = new TempFolder();
