@@ -2,6 +2,7 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Common.Inputs;
 using SolveLix.CodeCruiser.Data.Contexts;
+using SolveLix.CodeCruiser.Data.Contracts.Actions.Inputs;
 using SolveLix.CodeCruiser.Data.Contracts.Link;
 using SolveLix.CodeCruiser.Data.Contracts.Common;
 using SolveLix.CodeCruiser.Data.Contracts.Screens;
@@ -114,6 +115,60 @@ public sealed class YamlProjectTests
         var layout = loaded.Module.ScreenGroups.Single(g => g.Name == "Main").Screens.Single().Content;
         Assert.Equal([1d, 2d], layout.Columns.Select(c => c.Value!.Value));
         Assert.Equal(3d, Assert.Single(layout.Rows).Value);
+    }
+
+    [Fact]
+    public void NewTabLayoutKeepsItsTwoTabs()
+    {
+        using var folder = new TempFolder();
+        var root = folder.Combine("Tabs");
+        using (var solution = Solution.CreateJsonProject(_context, root))
+        {
+            Solution.InitModuleByDefault(solution.Module);
+            var screen = new Screen { Name = "Main" };
+            screen.Content.AddItem(ScreenItemType.TabLayout);
+            var group = new ScreenGroup { Name = "Main" };
+            group.Screens.Add(screen);
+            solution.Module.ScreenGroups.Add(group);
+            solution.Save();
+        }
+
+        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+        var layout = loaded.Module.ScreenGroups.Single(g => g.Name == "Main").Screens.Single().Content;
+        Assert.Equal(2, Assert.IsType<TabLayout>(Assert.Single(layout.Children)).Children.Count);
+    }
+
+    [Fact]
+    public void WizardKeepsItsFinishPageLastAndItsSystemDefinedDefault()
+    {
+        using var folder = new TempFolder();
+        var root = folder.Combine("Wizard");
+        using (var solution = Solution.CreateJsonProject(_context, root))
+        {
+            Solution.InitModuleByDefault(solution.Module);
+            var customer = Entity("Customer", "Id", "Name");
+            solution.Module.DataObjects.Add(customer);
+            var wizard = new Wizard(customer) { Name = "NewCustomer" };
+            wizard.Items.Add(new StepWizardPage { Name = "Details" });
+            wizard.Items.Add(new FinishWizardPage());
+            wizard.DefaultInputs.Add(new Input(new PropertyInputMember(Field(customer, "Name"), LinkType.Field), new ConstantInputValue(StandardDataTypes.Int, 7), isSystemDefined: true));
+            solution.Module.Wizards.Add(wizard);
+            solution.Save();
+        }
+
+        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+        var loadedWizard = Assert.Single(loaded.Module.Wizards);
+        Assert.Equal(["Details", "FinishPage"], loadedWizard.Pages.Select(p => p.Name));
+        Assert.True(Assert.Single(loadedWizard.DefaultInputs).IsSystemDefined);
+    }
+
+    [Fact]
+    public void OneToManyChildLinkIsTypedAsACollection()
+    {
+        var customer = Entity("Customer", "Id");
+        var order = Entity("Order", "Id", "CustomerId");
+        var relation = new Relation(order) { ParentEntity = customer, Type = RelationType.OneToMany };
+        Assert.True(new NavigationToChildDataObjectProperty(relation).GetDataType(null).IsCollection);
     }
 
     [Fact]
