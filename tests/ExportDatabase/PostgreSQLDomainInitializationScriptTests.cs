@@ -97,6 +97,28 @@ public sealed class PostgreSQLDomainInitializationScriptTests : IDisposable
         Assert.Equal("1.2.0.0", Execute(_database, "SELECT domain_version FROM cc_system.info"));
     }
 
+    [Fact]
+    public void DomainInitializationScript_WithoutPermissions_RunsOnTheServer()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserExportDatabasePostgreSQLDependencies();
+        using var provider = services.BuildServiceProvider();
+        var customer = new SysObject(100, null, SysObjectType.Entity, "Customer", "Customer");
+        var export = new DomainInitializationScriptExport(new Version(1, 0, 0, 0), [customer], [],
+            "admin", "admin", PasswordDigest.Hash("admin"),
+            provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings());
+        var controller = provider.GetServices<IPlatformController>().OfType<PostgreSQLTemplatesPlatformController>().Single();
+
+        Execute(_database, controller.TemplatePacks[typeof(DomainInitializationScriptExport)].CreateTemplate(export, null).TransformText());
+
+        Assert.Equal("Customer", Execute(_database, "SELECT string_agg(code_name, ',') FROM cc_system.objects"));
+        Assert.Equal("1.0.0.0", Execute(_database, "SELECT domain_version FROM cc_system.info"));
+    }
+
     /// <summary>An entity or field of the exported project as the export context lists it.</summary>
     private sealed class SysObject(int id, SysObject parent, SysObjectType type, string codeName, string displayName) : ISysObjectExport
     {
