@@ -50,4 +50,32 @@ public class SolutionCleanupTests
         Assert.Empty(relation.Fields);
         Assert.Contains("Invalid relation field 'CustomerId'. Relation 'OrderCustomer'", trace.All);
     }
+
+    [Fact]
+    public void CleanUpTracesAMissingParentNavigationPropertyAndGoesOn()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        using var provider = services.BuildServiceProvider();
+        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
+        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
+        Solution.InitModuleByDefault(solution.Module);
+        var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
+        var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
+        solution.Module.DataObjects.AddRange([customer, order]);
+        var relation = new Relation(order) { Name = "OrderCustomer", ParentEntity = customer, ChildEntity = order };
+        // The child entity no longer holds the relation's parent-navigation property.
+        var navigation = new NavigationToParentDataObjectProperty(relation) { Name = "Customer" };
+        relation.NavigationToParentProperty = navigation;
+        order.Relations.Add(relation);
+        var trace = new Lines();
+
+        new SolutionCleanupService().CleanUp(solution, trace);
+
+        Assert.Same(navigation, relation.NavigationToParentProperty);
+        Assert.Contains("Can't find property 'Order.Customer'. Relation OrderCustomer. Entity 'Order'", trace.All);
+    }
 }
