@@ -32,7 +32,6 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
             switch (Relation?.Type)
             {
                 case (RelationType.OneToOne):
-                    return manager.GetHandle(Relation.ChildEntity.DataType, false, true);
                 case (RelationType.OneToMany):
                     // The IDataType overload takes isNullable before isCollection.
                     return manager.GetHandle(Relation.ChildEntity.DataType, false, true);

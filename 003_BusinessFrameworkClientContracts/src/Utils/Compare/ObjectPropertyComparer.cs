@@ -131,7 +131,7 @@ namespace BusinessFramework.Client.Contracts.Utils.Compare
 												changedProperties.Add(new PropertyChangeInfo(path, objectItem1, objectItem2, parentObjectName));
 											continue;
 										}
-										var propertyPrefix = path + ".{" + (objectItem1 ?? objectItem2).GetType().Name + "}";
+										var propertyPrefix = path + ".{" + entryType.Name + "}";
 
 										FillChangedProperties(objectItem1, objectItem2, changedProperties, propertyPrefix,
 											currentHolder, ignoreProperties, depth + 1, comparedObjects);

@@ -351,8 +351,8 @@ namespace BusinessFramework.Contracts.Utils.Processing
                 var result = base.NextProcess();
                 if (result)
                 {
-                    _currentInterval = CurrentProcess.Factor - Processes[CurrentProcess.Id - 1].Factor;
                     _currentPercentLimit = Processes[CurrentProcess.Id - 1].Factor;
+                    _currentInterval = CurrentProcess.Factor - _currentPercentLimit;
                 }
 
                 return result;

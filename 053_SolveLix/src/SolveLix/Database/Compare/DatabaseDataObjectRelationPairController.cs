@@ -106,8 +106,8 @@ namespace SolveLix.Database.Compare
             // not even a one-sided one. The same holds for relations whose child has no pair. The
             // grouping key is the pair of the parent object, so source and target groups can be
             // looked up by the same key.
-            var pairBySourceObjectId = sourceCollection.Cast<T>().Where(r => context.GetPairBySource(r.Parent) != null && context.GetPairBySource(r.Child) != null).GroupBy(r => context.GetPairBySource(r.Parent)).Where(r => r.Key != null).ToDictionary(g => g.Key, g => g.ToList());
-            var pairByTargetObjectId = targetCollection.Cast<T>().Where(r => context.GetPairByTarget(r.Parent) != null && context.GetPairByTarget(r.Child) != null).GroupBy(r => context.GetPairByTarget(r.Parent)).Where(r => r.Key != null).ToDictionary(g => g.Key, g => g.ToList());
+            var pairBySourceObjectId = sourceCollection.Cast<T>().Where(r => context.GetPairBySource(r.Parent) != null && context.GetPairBySource(r.Child) != null).GroupBy(r => context.GetPairBySource(r.Parent)).ToDictionary(g => g.Key, g => g.ToList());
+            var pairByTargetObjectId = targetCollection.Cast<T>().Where(r => context.GetPairByTarget(r.Parent) != null && context.GetPairByTarget(r.Child) != null).GroupBy(r => context.GetPairByTarget(r.Parent)).ToDictionary(g => g.Key, g => g.ToList());
 
             foreach (var n in pairBySourceObjectId)
             {
