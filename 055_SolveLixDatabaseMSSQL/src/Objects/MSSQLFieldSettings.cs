@@ -95,7 +95,11 @@ namespace SolveLix.Database.MSSQL.Objects
             // A Regular field with no default value writes nothing, which keeps JSON small; the
             // setter restores Regular settings when the property is absent.
             get => _extraSettings is MSSQLFieldRegularExtraSettings regular && string.IsNullOrEmpty(regular.DefaultValue) ? null : _extraSettings;
-            set => _extraSettings = value ?? new MSSQLFieldRegularExtraSettings();
+            set
+            {
+                _extraSettings = value ?? new MSSQLFieldRegularExtraSettings();
+                _type = _extraSettings.Type;
+            }
         }
 
         [JsonIgnore]
