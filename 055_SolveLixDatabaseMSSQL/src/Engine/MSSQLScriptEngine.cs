@@ -35,6 +35,7 @@ namespace SolveLix.Database.MSSQL.Engine
             if (IsConnectionOpen)
                 throw new ApplicationException("Connection already opened");
 
+            _transactions.Clear();
             _connection?.Dispose();
             _connection = new SqlConnection(_connectionString);
             // PRINT output and other informational messages go to the logger.

@@ -200,7 +200,7 @@ namespace SolveLix.Database.MySQL.Engine
             MySqlConnection conn = null;
             try
             {
-                script = Regex.Replace(script, @"/\*.*\*/", string.Empty);
+                script = Regex.Replace(script, @"/\*.*?\*/", string.Empty);
                 script = Regex.Replace(script, @"--.*\r\n", string.Empty);
                 // Line breaks become spaces so the whole script is sent as a single line.
                 script = Regex.Replace(script, @"\r\n", " ");
@@ -295,10 +295,19 @@ namespace SolveLix.Database.MySQL.Engine
         public System.Data.Common.DbDataReader ExecuteReader(string script)
         {
             // The connection is not closed here: it must stay open while the caller reads, and a
-            // new connection stays open after the reader is disposed.
+            // new connection is closed when the reader is disposed.
             MySqlConnection conn = this.GetOpenConnection();
 
-            return this.GetCommand(script, conn).ExecuteReader();
+            try
+            {
+                return this.GetCommand(script, conn).ExecuteReader(conn == this.Connection ? CommandBehavior.Default : CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                if (conn != this.Connection)
+                    conn.Close();
+                throw;
+            }
         }
 
         #region Connection
@@ -331,6 +340,7 @@ namespace SolveLix.Database.MySQL.Engine
                 throw new ApplicationException("Connection already opened");
             }
 
+            _transactions.Clear();
             this.CloseConnection(this.Connection);
             this.Connection = this.CreateConnection();
         }

@@ -338,6 +338,7 @@ namespace SolveLix.Database.PostgreSQL.Engine
             }
             // The old connection is not Open at this point, so this call closes nothing and only
             // raises a stored error.
+            _transactions.Clear();
             CloseConnection(Connection);
             Connection = CreateConnection();
         }

@@ -408,6 +408,7 @@ internal sealed class OracleScriptEngine : IScriptEngine, IDisposable
             }
         }
 
+        _transactions.Clear();
         CloseConnection(Connection);
 
         Connection = CreateConnection();
