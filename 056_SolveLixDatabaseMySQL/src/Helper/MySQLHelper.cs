@@ -784,6 +784,11 @@ namespace SolveLix.Database.MySQL.Helper
                 var nMinLengthFound = int.MaxValue;
                 foreach (var sSubstrToSearch in asSubstrsToSearch)
                 {
+                    if (sSubstrToSearch.Length == 0)
+                    {
+                        continue;
+                    }
+
                     // The search window reaches up to one token length past the cut, so a guarded
                     // substring that straddles the cut can be found.
                     var nToProcessPos = nEndPos + sSubstrToSearch.Length - 1;

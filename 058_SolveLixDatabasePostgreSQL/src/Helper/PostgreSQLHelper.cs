@@ -979,6 +979,7 @@ namespace SolveLix.Database.PostgreSQL.Helper
                 var min = int.MaxValue;
                 foreach (var substr in asSubstrsToSearch)
                 {
+                    if (substr.Length == 0) continue;
                     var findingEnd = rowEnd + substr.Length - 1;
                     if (findingEnd > sText.Length - 1) findingEnd = sText.Length - 1;
 
