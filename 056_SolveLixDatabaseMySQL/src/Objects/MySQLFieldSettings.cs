@@ -122,6 +122,7 @@ public sealed class MySQLFieldSettings : DatabaseFieldSettings
         {
             _extraSettings = value
                           ?? new MySQLFieldRegularExtraSettings();
+            _type = _extraSettings.Type;
         }
     }
 
