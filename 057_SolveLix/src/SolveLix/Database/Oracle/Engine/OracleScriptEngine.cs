@@ -253,7 +253,7 @@ internal sealed class OracleScriptEngine : IScriptEngine, IDisposable
 
         try
         {
-            script = Regex.Replace(script, @"/\*.*\*/", string.Empty);
+            script = Regex.Replace(script, @"/\*.*?\*/", string.Empty);
             // A line comment is removed only when followed by CRLF; a trailing comment with no
             // line break stays in the script.
             script = Regex.Replace(script, @"--.*\r\n", string.Empty);
@@ -364,13 +364,24 @@ internal sealed class OracleScriptEngine : IScriptEngine, IDisposable
 
     /// <summary>
     /// The connection is left open because the returned reader still uses it; when it is temporary,
-    /// the caller must close it after finishing with the reader.
+    /// it is closed when the reader is closed or disposed.
     /// </summary>
     public DbDataReader ExecuteReader(string script)
     {
         OracleConnection connection = GetOpenConnection();
 
-        return GetCommand(script, connection).ExecuteReader();
+        try
+        {
+            return GetCommand(script, connection).ExecuteReader(connection != Connection ? CommandBehavior.CloseConnection : CommandBehavior.Default);
+        }
+        catch
+        {
+            if (connection != Connection)
+            {
+                connection.Close();
+            }
+            throw;
+        }
     }
 
     /// <summary>
