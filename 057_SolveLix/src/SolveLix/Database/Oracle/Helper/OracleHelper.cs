@@ -554,6 +554,8 @@ namespace SolveLix.Database.Oracle.Helper
 		        int nSubstrFoundLength = Int32.MaxValue;
 		        foreach (var sSubstrToSearch in asSubstrsToSearch)
 		        {
+			        if (sSubstrToSearch.Length == 0)
+				        continue;
 			        int nSearchEndPos = nEndPos + sSubstrToSearch.Length - 1;
 
 			        if (nSearchEndPos > sText.Length - 1)
