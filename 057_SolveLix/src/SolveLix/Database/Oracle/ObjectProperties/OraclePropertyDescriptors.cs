@@ -27,9 +27,9 @@ namespace SolveLix.Database.Oracle.ObjectProperties
             Add<string>(OracleProperties.FieldSqlType, ConvertSqlType);
             Add<int>(OracleProperties.FieldLength);
             Add<bool>(OracleProperties.FieldNullable);
-            // Scale is registered as byte even though the field stores sbyte.
+            // Scale is registered as sbyte, as the field stores it; Oracle allows negative scales.
             Add<byte>(OracleProperties.FieldPrecision);
-            Add<byte>(OracleProperties.FieldScale);
+            Add<sbyte>(OracleProperties.FieldScale);
             Add<int>(OracleProperties.FieldIdentitySeed);
             Add<int>(OracleProperties.FieldIdentityIncrement);
             Add<string>(OracleProperties.FieldComputedBody);
