@@ -143,7 +143,11 @@ namespace SolveLix.Database.Oracle.Objects
                     ? null
                     : _extraSettings;
             }
-            set => _extraSettings = value ?? new OracleFieldRegularExtraSettings();
+            set
+            {
+                _extraSettings = value ?? new OracleFieldRegularExtraSettings();
+                _type = _extraSettings.Type;
+            }
         }
 
         [JsonIgnore]
