@@ -40,10 +40,10 @@ namespace SolveLix.Database.Oracle.Types
         IntervalYearToMonth,
 
         /// <summary>
-        /// Long and LongRaw carry the same attribute name, so a lookup from name to member cannot
+        /// Long and LongRaw carry distinct attribute names, so a lookup from name to member can
         /// tell them apart.
         /// </summary>
-        [SystemTypeName("LONG RAW")]
+        [SystemTypeName("LONG")]
         Long,
 
         [SystemTypeName("LONG RAW")]

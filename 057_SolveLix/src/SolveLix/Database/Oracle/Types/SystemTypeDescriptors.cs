@@ -25,7 +25,7 @@ namespace SolveLix.Database.Oracle.Types
     }
 
     /// <summary>
-    /// Name constants; the list also holds FLOAT, INT, VARCHAR and LONG, which have no NativeTypes
+    /// Name constants; the list also holds FLOAT, INT and VARCHAR, which have no NativeTypes
     /// member of their own.
     /// </summary>
     public static class SystemTypeNames
