@@ -212,7 +212,7 @@ namespace SolveLix.Database.PostgreSQL.Engine
             NpgsqlConnection connection = null;
             try
             {
-                script = Regex.Replace(script, @"/\*.*\*/", string.Empty);
+                script = Regex.Replace(script, @"/\*.*?\*/", string.Empty);
                 // Only line comments ended by CRLF are stripped; a trailing comment with no
                 // newline, or LF-only line endings, stays in the script.
                 script = Regex.Replace(script, @"--.*\r\n", string.Empty);
@@ -307,7 +307,18 @@ namespace SolveLix.Database.PostgreSQL.Engine
         {
             var connection = GetOpenConnection();
             var command = GetCommand(script, connection);
-            return command.ExecuteReader();
+            try
+            {
+                return connection == Connection ? command.ExecuteReader() : command.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                if (connection != Connection)
+                {
+                    connection.Close();
+                }
+                throw;
+            }
         }
 
         public bool TryOpenConnection(out string errorMessage)
