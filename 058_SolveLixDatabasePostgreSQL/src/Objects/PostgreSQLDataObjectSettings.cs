@@ -11,7 +11,7 @@ namespace SolveLix.Database.PostgreSQL.Objects;
 [Serializable]
 public sealed class PostgreSQLDataObjectSettings : DatabaseDataObjectSettings
 {
-    private string _schema = "dbo";
+    private string _schema = "public";
     private IPostgreSQLDataObjectExtraSettings? _extraSettings;
 
     public PostgreSQLDataObjectSettings()
