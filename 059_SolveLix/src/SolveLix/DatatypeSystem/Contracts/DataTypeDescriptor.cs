@@ -57,7 +57,7 @@ namespace SolveLix.DatatypeSystem.Contracts
 
             var t = clr.ClrType;
 
-            if (Handle.IsNullable)
+            if (Handle.IsNullable && t.IsValueType)
                 t = typeof(System.Nullable<>).MakeGenericType(t);
 
             if (Handle.IsCollection)
