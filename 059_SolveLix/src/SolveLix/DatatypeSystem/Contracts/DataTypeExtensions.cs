@@ -410,6 +410,9 @@ namespace SolveLix.DatatypeSystem.Contracts
             if (handle.IsVoid())
                 return DataTypeClasses.Void;
 
+            if (handle.IsReportType())
+                return DataTypeClasses.Report;
+
             return DataTypeClasses.None;
         }
 
