@@ -30,11 +30,11 @@ namespace SolveLix.DI
 
 		/// <summary>
 		/// Wraps the live list without copying it, so registrations made later also show up. With
-		/// collection off it wraps null, and AsText then fails on the null Items.
+		/// collection off it wraps an empty list.
 		/// </summary>
 		public IContainerRegistrations GetRegistrations()
 		{
-			return new ContainerRegistrations(_registrations);
+			return new ContainerRegistrations(_registrations ?? new List<ContainerRegistration>());
 		}
 
 		/// <summary>
