@@ -28,7 +28,7 @@ namespace SolveLix.ViewModels.EditorAttributes
         /// <value><c>true</c> to invert; otherwise, <c>false</c>.</value>
         public bool InvertIsEnabled { get; set; }
 
-        public BindingMode Mode { get; set; }
+        public BindingMode Mode { get; set; } = BindingMode.Default;
 
         public UpdateSourceTrigger UpdateSourceTrigger { get; set; }
 
