@@ -240,7 +240,8 @@ public abstract class SelectedItemManager : ISelectedItemManager, IDisposable
         do
         {
             // An entry whose path no longer resolves is removed, and the next one moves into this
-            // index and is tried. Returns null once history is empty.
+            // index and is tried (the previous one when the last entry was removed). Returns null
+            // once history is empty.
             var item = ItemsHistory[historyIndex];
             result = TreeItemViewModelResolver.Resolve(item.Item);
 
@@ -248,6 +249,8 @@ public abstract class SelectedItemManager : ISelectedItemManager, IDisposable
             if (result == null)
             {
                 ItemsHistory.RemoveAt(historyIndex);
+                historyIndex = Math.Min(historyIndex, ItemsHistory.Count - 1);
+                CurrentHistoryIndex = Math.Min(CurrentHistoryIndex, ItemsHistory.Count - 1);
             }
 
             // Search for another history item
