@@ -142,10 +142,11 @@ namespace SolveLix.ViewModels.TreeView
             if (item == null)
                 yield break;
 
-            foreach (var editProperty in item.GetEditProperties())
+            var editProperties = item.GetEditProperties().ToList();
+            foreach (var editProperty in editProperties)
                 yield return editProperty;
 
-            foreach (var attachedProperty in item.AttachedProperties)
+            foreach (var attachedProperty in item.AttachedProperties.Where(attached => !editProperties.Contains(attached)))
                 yield return attachedProperty;
         }
 
@@ -157,7 +158,7 @@ namespace SolveLix.ViewModels.TreeView
         }
 
         public virtual TreeItemKey TreeKey => _properties.Model.TreeKey;
-        ITreeItemModel ITreeItemViewModel.Model => null;
+        ITreeItemModel ITreeItemViewModel.Model => _properties.Model;
 
         public string DisplayName
         {
@@ -507,7 +508,7 @@ namespace SolveLix.ViewModels.TreeView
             {
                 // With recursion, the search goes into every non-folder descendant, and each level
                 // also looks through its own folders.
-                foreach (var result in AllChildren.SelectMany(searchChild => searchChild.FindChildren(predicate, true)))
+                foreach (var result in AllChildren.SelectMany(searchChild => searchChild.FindChildren(predicate, true, onlyInitialized)))
                 {
                     yield return result;
                 }
