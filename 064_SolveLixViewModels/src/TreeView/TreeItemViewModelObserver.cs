@@ -22,6 +22,11 @@ namespace SolveLix.ViewModels.TreeView
             collection.CollectionChanged += OnCollectionChanged;
         }
 
+        private void OnItemPropertyChanged(object sender, PropertyChangedEventArgs args)
+        {
+            PropertyChanged?.Invoke(sender, args);
+        }
+
         private void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             void ForEach(IList items, System.Action<ITreeItemViewModel> action)
@@ -36,14 +41,14 @@ namespace SolveLix.ViewModels.TreeView
             // leave a double subscription.
             ForEach(e.OldItems, model =>
             {
-                model.PropertyChanged -= PropertyChanged;
-                model.Properties.PropertyChanged -= PropertyChanged;
+                model.PropertyChanged -= OnItemPropertyChanged;
+                model.Properties.PropertyChanged -= OnItemPropertyChanged;
             });
 
             ForEach(e.NewItems, model =>
             {
-                model.PropertyChanged += PropertyChanged;
-                model.Properties.PropertyChanged += PropertyChanged;
+                model.PropertyChanged += OnItemPropertyChanged;
+                model.Properties.PropertyChanged += OnItemPropertyChanged;
             });
         }
     }
