@@ -75,15 +75,21 @@ namespace SolveLix.ViewModels.TreeView
 
         }
 
-        /// <summary>
-        /// Hides the base Remove so the property-change hook added in Add is released.
-        /// </summary>
-        public bool Remove(ITreeItemViewModel item)
+        protected override void RemoveItem(int index)
         {
-            var result = base.Remove(item);
-            if (result && _changePlaceOnPropertyChanged)
+            var item = this[index];
+            base.RemoveItem(index);
+            if (_changePlaceOnPropertyChanged && item != null)
                 item.Properties.PropertyChanged -= item_PropertyChanged;
-            return result;
+        }
+
+        protected override void ClearItems()
+        {
+            if (_changePlaceOnPropertyChanged)
+                foreach (var item in this)
+                    if (item != null)
+                        item.Properties.PropertyChanged -= item_PropertyChanged;
+            base.ClearItems();
         }
     }
 
