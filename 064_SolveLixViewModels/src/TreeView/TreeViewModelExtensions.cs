@@ -35,11 +35,11 @@ namespace SolveLix.ViewModels.TreeView
             ITreeItemViewModel result = viewModel.DocumentViewModel;
 
             // Walks up past folders to reach the owning document. A folder with no Parent would
-            // cause a null dereference here.
+            // give null here.
             while (excludeFolder && result is FolderViewModel)
             {
                 result = result.Parent;
-                result = result.DocumentViewModel;
+                result = result?.DocumentViewModel;
             }
 
 
