@@ -63,6 +63,13 @@ public sealed class TreeItemViewModelManager
         item.Changed += Item_Changed;
     }
 
+    private void AddNewViewModel(ITreeItemViewModel viewModel, List<TreeItemViewModelManagerItem> added)
+    {
+        if (_dict.ContainsKey(viewModel.TreeKey)) return;
+        AddViewModel(viewModel);
+        if (_dict.TryGetValue(viewModel.TreeKey, out var item)) added.Add(item);
+    }
+
     private void RemoveViewModel(ITreeItemViewModel viewModel)
     {
         if (!_dict.TryGetValue(viewModel.TreeKey, out var existing)) return;
@@ -98,11 +105,20 @@ public sealed class TreeItemViewModelManager
         switch (e.Action)
         {
             case TreeItemViewModelChangeAction.AddChild:
-                // Only the added items themselves are registered here; their descendants are not
-                // walked.
+                // The added items and their descendants are all registered before any dependencies
+                // are read.
+                var added = new List<TreeItemViewModelManagerItem>();
                 foreach (var vm in e.Items!)
                 {
-                    AddViewModel(vm);
+                    AddNewViewModel(vm, added);
+                    foreach (var child in vm.Children.Recursive())
+                    {
+                        AddNewViewModel(child, added);
+                    }
+                }
+                foreach (var addedItem in added)
+                {
+                    addedItem.InitDepends();
                 }
                 Changed = true;
                 break;
