@@ -19,8 +19,8 @@ internal sealed class TreeItemViewModelManagerItem : IDependenciesItem, IDisposa
         ViewModel = viewModel;
         ((INotifyCollectionChanged)ViewModel.Children).CollectionChanged += Children_CollectionChanged;
         _propertyTracker = propertyTracker;
-        // A null tracker makes this line throw even though the parameter allows null.
-        _propertyTracker.Changed += PropertyTracker_Changed;
+        // A null tracker is allowed; the item then does not listen for property changes.
+        if (_propertyTracker != null) _propertyTracker.Changed += PropertyTracker_Changed;
     }
 
     public event EventHandler<TreeItemViewModelChangedEventArgs>? Changed;
@@ -144,7 +144,7 @@ internal sealed class TreeItemViewModelManagerItem : IDependenciesItem, IDisposa
     internal void InitDepends()
     {
         // The tracker is released on Dispose, so this must run before the item is disposed.
-        var values = _propertyTracker!.GetAllProperties(false).ToArray();
+        var values = _propertyTracker?.GetAllProperties(false).ToArray();
         AddDepends(values);
     }
 
