@@ -121,9 +121,9 @@ namespace SolveLix.ViewModels.Wizards
 
         protected virtual bool CanLeaveOK()
         {
-            // Only when CompleteNotValid is set does every visible page have to be valid before
+            // Unless CompleteNotValid is set, every visible page has to be valid before
             // OK; hidden invalid pages are ignored.
-            if (CompleteNotValid)
+            if (!CompleteNotValid)
                 return !_pages.Any(p => p.Visible && !p.Valid);
             
             return true;
