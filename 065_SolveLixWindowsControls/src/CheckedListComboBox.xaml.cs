@@ -215,6 +215,7 @@ namespace SolveLix.Windows.Controls
             {
                 // Entries whose data reappears in the new items are reused rather than recreated.
                 var oldItems = userControl.CheckItems.OfType<DataCheckItem>().ToList();
+                var oldChecked = oldItems.Where(i => i.IsChecked).ToList();
 
                 userControl.SelectedItems?.Clear();
 
@@ -234,7 +235,7 @@ namespace SolveLix.Windows.Controls
                     userControl.CheckItems.Add(item);
 
                     // Entries that come out ticked are put back into the selection.
-                    if (item.IsChecked)
+                    if (item.IsChecked || oldChecked.Contains(item))
                         userControl.SelectedItems?.Add(data);
                 }
             }
