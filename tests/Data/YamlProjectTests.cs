@@ -15,8 +15,17 @@ using SolveLix.CodeCruiser.Data.Serialization;
 using SolveLix.CodeCruiser.Data.Serialization.Binary;
 using SolveLix.CodeCruiser.Data.Serialization.JsonProject;
 using SolveLix.CodeCruiser.Data.Wizards;
+using Microsoft.Extensions.DependencyInjection;
 using SolveLix.Common.Data;
+using SolveLix.Database;
+using SolveLix.Database.Contracts;
 using SolveLix.Database.Contracts.Objects;
+using SolveLix.Database.MSSQL;
+using SolveLix.Database.MSSQL.Objects;
+using SolveLix.Database.MySQL;
+using SolveLix.Database.MySQL.Objects;
+using SolveLix.Database.Oracle;
+using SolveLix.Database.Oracle.Objects;
 using SolveLix.DatatypeSystem.Contracts;
 
 namespace CodeCruiser.Tests.Data;
@@ -169,6 +178,39 @@ public sealed class YamlProjectTests
         var order = Entity("Order", "Id", "CustomerId");
         var relation = new Relation(order) { ParentEntity = customer, Type = RelationType.OneToMany };
         Assert.True(new NavigationToChildDataObjectProperty(relation).GetDataType(null).IsCollection);
+    }
+
+    [Fact]
+    public void IdentityAndComputedColumnsKeepTheirKindOnReopen()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabaseMSSQLDependencies();
+        services.AddDatabaseMySQLDependencies();
+        services.AddDatabaseOracleDependencies();
+        using var provider = services.BuildServiceProvider();
+        var context = new SolutionSerializationContext(provider.GetRequiredService<IDatabasePlatformSwitcher>(), null);
+        using var folder = new TempFolder();
+
+        IDatabaseFieldSettings Reopen(IDatabaseFieldSettings column)
+        {
+            var root = folder.Combine(column.Platform.Name);
+            using (var solution = Solution.CreateJsonProject(context, root))
+            {
+                Solution.InitModuleByDefault(solution.Module);
+                var entity = new DataObject(context.DatabasePlatformSwitcher.Get(column.Platform).CreateDataObjectSettings()) { Name = "Customer" };
+                entity.Properties.Add(new PlainDataObjectProperty(column) { Name = "Id" });
+                solution.Module.DataObjects.Add(entity);
+                solution.Save();
+            }
+
+            using var loaded = SolutionSerializationJsonProject.Load(context, root);
+            return Field(loaded.Module.DataObjects.Single(), "Id").DatabaseMapping;
+        }
+
+        Assert.True(Reopen(new MSSQLFieldSettings(MSSQLFieldType.Identity) { Name = "id" }).Identity);
+        Assert.True(Reopen(new MySQLFieldSettings(MySQLFieldType.Identity) { Name = "id" }).Identity);
+        Assert.Equal(OracleFieldType.Computed, ((OracleFieldSettings)Reopen(new OracleFieldSettings(OracleFieldType.Computed) { Name = "id" })).Type);
     }
 
     [Fact]
