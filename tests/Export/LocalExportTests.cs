@@ -164,6 +164,15 @@ public sealed class LocalExportTests : IDisposable
         Assert.True(File.ReadAllText(entityClass).EndsWith("// kept by hand\n"), log);
     }
 
+    [Fact]
+    public void ANewEntityIsMappedToPostgreSQLsDefaultSchema()
+    {
+        _service.GrantTariff("Pro", 100);
+        var (_, log) = Export();
+
+        Assert.True(ExportProgram.Find(_folder.Combine("export"), "*.cs", "builder.ToTable(\"Customer\", \"public\");") != null, log);
+    }
+
     private (object Result, string Log) Export()
     {
         using var services = ExportProgram.Services(_service.Url);
