@@ -70,6 +70,18 @@ public sealed class DeploySqlScriptTests : IDisposable
         Assert.Equal(0L, Scalar(_database, "SELECT count(*) FROM pg_tables WHERE tablename = 'cc_b'"));
     }
 
+    [Fact]
+    public void Deploy_TwoCommentsOnALine_KeepsTheSqlBetweenThem()
+    {
+        using (var service = Create())
+        {
+            service.Open();
+            Assert.Equal(DeploySqlScriptResultType.Success, service.Deploy("CREATE TABLE cc_c /* one */ (id int) /* two */;", true).Type);
+        }
+
+        Assert.Equal(0L, Scalar(_database, "SELECT count(*) FROM cc_c"));
+    }
+
     private sealed class LinesTrace : ITrace
     {
         public List<string> Lines { get; } = new();
