@@ -11,6 +11,7 @@ using SolveLix.Common.Logging;
 using SolveLix.Database;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.Database.PostgreSQL.Objects;
+using SolveLix.DatatypeSystem.Contracts;
 
 namespace CodeCruiser.Tests.Services;
 
@@ -77,5 +78,29 @@ public class SolutionCleanupTests
 
         Assert.Same(navigation, relation.NavigationToParentProperty);
         Assert.Contains("Can't find property 'Order.Customer'. Relation OrderCustomer. Entity 'Order'", trace.All);
+    }
+
+    [Fact]
+    public void ChangingAFieldToANullableTextTypeGoesThrough()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        using var provider = services.BuildServiceProvider();
+        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
+        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
+        Solution.InitModuleByDefault(solution.Module);
+        var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
+        var number = (PlainDataObjectProperty)order.CreatePlainProperty("Number");
+        ((PostgreSQLFieldSettings)number.DatabaseMapping).SqlType = "integer";
+        order.Properties.Add(number);
+        solution.Module.DataObjects.Add(order);
+
+        // The type a nullable varchar column gives; its converter is built from the CLR type.
+        var results = new SolutionCleanupService().ChangeTypeDataObjectProperty(solution, order, number, new DataTypeHandle(DataTypeGuids.String, isNullable: true));
+
+        Assert.Empty(results);
     }
 }
