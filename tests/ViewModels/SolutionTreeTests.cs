@@ -128,6 +128,29 @@ public sealed class SolutionTreeTests
         Assert.Same(email.GetEditProperties().First().Content, properties.SelectedProperties.First().Content);
     }
 
+    [Fact]
+    public void BackOverChosenItemsThatNoLongerResolve_DropsThemFromTheHistory()
+    {
+        var services = Services();
+        var factory = services.GetRequiredService<ITreeViewModelFactory<DataObjectViewModel>>();
+        var manager = services.GetRequiredService<ISelectedItemManager>();
+        var selection = services.GetRequiredService<ISelectedItemService>();
+        // Three entities under one parent, chosen in turn; the project map (no project open)
+        // resolves none of their paths any more, as after they were deleted.
+        var parent = factory.Create(new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Shop" });
+        foreach (var name in new[] { "Customer", "Order", "Invoice" })
+        {
+            var entity = factory.Create(new DataObject(new PostgreSQLDataObjectSettings()) { Name = name });
+            entity.Parent = parent;
+            selection.ChangeSelectedItem(new SelectedItemEventArgs(entity, false, null));
+        }
+
+        manager.NavigateBackward.Execute(null);
+
+        Assert.False(manager.NavigateBackward.CanExecute(null));
+        Assert.False(manager.NavigateForward.CanExecute(null));
+    }
+
     /// <summary>
     /// 040's module pairs every tree view model of the assembly with its model, but reading all of
     /// the assembly's types fails here: its dialogs take WPF's Cursor. This one pairs the types
