@@ -3,8 +3,10 @@ using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Security;
 using SolveLix.CodeCruiser.Data.Workflows;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Services.Contracts;
@@ -21,6 +23,7 @@ using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.DatatypeSystem.Contracts;
+using SolveLix.ViewModels;
 using SolveLix.ViewModels.Services;
 using SolveLix.ViewModels.TreeView;
 
@@ -149,6 +152,23 @@ public sealed class SolutionTreeTests
 
         Assert.False(manager.NavigateBackward.CanExecute(null));
         Assert.False(manager.NavigateForward.CanExecute(null));
+    }
+
+    [Fact]
+    public void ItemAddedWithChildren_ItsChildrenResolveThroughTheItemsManager()
+    {
+        var services = Services();
+        var map = services.GetRequiredService<SolutionMapViewModel>();
+        // The manager the map builds over its tree once a project is open.
+        var manager = services.GetRequiredService<ITreeItemViewModelManagerFactory>().Create(map);
+        var permissions = GlobalPermissions.CreateDefault();
+        var export = new UserGlobalPermission { Name = "Export" };
+        permissions.Permissions.Add(export);
+
+        var added = map.Factory.CreateViewModel(permissions, map);
+
+        var child = Assert.Single(added.Children, c => c.Properties.Model == export);
+        Assert.Same(child, manager.Resolve(child.TreeKey));
     }
 
     /// <summary>
