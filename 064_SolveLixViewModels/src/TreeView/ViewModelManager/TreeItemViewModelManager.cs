@@ -53,21 +53,15 @@ public sealed class TreeItemViewModelManager
         return result;
     }
 
-    private void AddViewModel(ITreeItemViewModel viewModel)
+    private TreeItemViewModelManagerItem? AddViewModel(ITreeItemViewModel viewModel)
     {
         // A key already present is skipped, so a duplicate key keeps the first view model
         // registered.
-        if (_dict.ContainsKey(viewModel.TreeKey)) return;
+        if (_dict.ContainsKey(viewModel.TreeKey)) return null;
         var item = new TreeItemViewModelManagerItem(viewModel, PropertyChangeTrackerManager.GetChangeTracker(viewModel.Properties));
         _dict.Add(item.Key, item);
         item.Changed += Item_Changed;
-    }
-
-    private void AddNewViewModel(ITreeItemViewModel viewModel, List<TreeItemViewModelManagerItem> added)
-    {
-        if (_dict.ContainsKey(viewModel.TreeKey)) return;
-        AddViewModel(viewModel);
-        if (_dict.TryGetValue(viewModel.TreeKey, out var item)) added.Add(item);
+        return item;
     }
 
     private void RemoveViewModel(ITreeItemViewModel viewModel)
@@ -110,10 +104,10 @@ public sealed class TreeItemViewModelManager
                 var added = new List<TreeItemViewModelManagerItem>();
                 foreach (var vm in e.Items!)
                 {
-                    AddNewViewModel(vm, added);
+                    if (AddViewModel(vm) is { } item) added.Add(item);
                     foreach (var child in vm.Children.Recursive())
                     {
-                        AddNewViewModel(child, added);
+                        if (AddViewModel(child) is { } childItem) added.Add(childItem);
                     }
                 }
                 foreach (var addedItem in added)
