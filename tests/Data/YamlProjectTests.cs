@@ -38,12 +38,9 @@ public sealed class YamlProjectTests
     public void SavedProjectOpensWithItsEntitiesRelationScreenPermissionAndContextLinkedInput()
     {
         using var folder = new TempFolder();
-        var root = folder.Combine("Shop");
-        Guid customerId;
-        using (var solution = Solution.CreateJsonProject(_context, root))
+        var customerId = Guid.Empty;
+        using var loaded = Reopen(_context, folder.Combine("Shop"), module =>
         {
-            var module = solution.Module;
-            Solution.InitModuleByDefault(module);
             var customer = Entity("Customer", "Id", "Name");
             var order = Entity("Order", "Id", "CustomerId");
             customerId = customer.Guid;
@@ -70,11 +67,7 @@ public sealed class YamlProjectTests
             var wizard = new Wizard(customer) { Name = "NewCustomer" };
             wizard.DefaultInputs.Add(new Input(new PropertyInputMember(Field(customer, "Name"), LinkType.Field), new GlobalContextLinkInputValue(session, session.Properties[0])));
             module.Wizards.Add(wizard);
-
-            solution.Save();
-        }
-
-        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+        });
         var loadedModule = loaded.Module;
         Assert.Equal("Shop", loaded.Name);
         Assert.Equal(["Customer", "Order"], loadedModule.DataObjects.Select(o => o.Name).OrderBy(n => n));
@@ -105,10 +98,8 @@ public sealed class YamlProjectTests
     public void GridLayoutKeepsItsColumnsAndRows()
     {
         using var folder = new TempFolder();
-        var root = folder.Combine("Grid");
-        using (var solution = Solution.CreateJsonProject(_context, root))
+        using var loaded = Reopen(_context, folder.Combine("Grid"), module =>
         {
-            Solution.InitModuleByDefault(solution.Module);
             var screen = new Screen { Name = "Main" };
             screen.Content.AddItem(ScreenItemType.BlockRegion).Name = "Left";
             screen.Content.AddItem(ScreenItemType.BlockRegion).Name = "Right";
@@ -116,11 +107,8 @@ public sealed class YamlProjectTests
             screen.Content.Rows.Add(new Dimension { Value = 3 });
             var group = new ScreenGroup { Name = "Main" };
             group.Screens.Add(screen);
-            solution.Module.ScreenGroups.Add(group);
-            solution.Save();
-        }
-
-        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+            module.ScreenGroups.Add(group);
+        });
         var layout = loaded.Module.ScreenGroups.Single(g => g.Name == "Main").Screens.Single().Content;
         Assert.Equal([1d, 2d], layout.Columns.Select(c => c.Value!.Value));
         Assert.Equal(3d, Assert.Single(layout.Rows).Value);
@@ -130,19 +118,14 @@ public sealed class YamlProjectTests
     public void NewTabLayoutKeepsItsTwoTabs()
     {
         using var folder = new TempFolder();
-        var root = folder.Combine("Tabs");
-        using (var solution = Solution.CreateJsonProject(_context, root))
+        using var loaded = Reopen(_context, folder.Combine("Tabs"), module =>
         {
-            Solution.InitModuleByDefault(solution.Module);
             var screen = new Screen { Name = "Main" };
             screen.Content.AddItem(ScreenItemType.TabLayout);
             var group = new ScreenGroup { Name = "Main" };
             group.Screens.Add(screen);
-            solution.Module.ScreenGroups.Add(group);
-            solution.Save();
-        }
-
-        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+            module.ScreenGroups.Add(group);
+        });
         var layout = loaded.Module.ScreenGroups.Single(g => g.Name == "Main").Screens.Single().Content;
         Assert.Equal(2, Assert.IsType<TabLayout>(Assert.Single(layout.Children)).Children.Count);
     }
@@ -151,21 +134,16 @@ public sealed class YamlProjectTests
     public void WizardKeepsItsFinishPageLastAndItsSystemDefinedDefault()
     {
         using var folder = new TempFolder();
-        var root = folder.Combine("Wizard");
-        using (var solution = Solution.CreateJsonProject(_context, root))
+        using var loaded = Reopen(_context, folder.Combine("Wizard"), module =>
         {
-            Solution.InitModuleByDefault(solution.Module);
             var customer = Entity("Customer", "Id", "Name");
-            solution.Module.DataObjects.Add(customer);
+            module.DataObjects.Add(customer);
             var wizard = new Wizard(customer) { Name = "NewCustomer" };
             wizard.Items.Add(new StepWizardPage { Name = "Details" });
             wizard.Items.Add(new FinishWizardPage());
             wizard.DefaultInputs.Add(new Input(new PropertyInputMember(Field(customer, "Name"), LinkType.Field), new ConstantInputValue(StandardDataTypes.Int, 7), isSystemDefined: true));
-            solution.Module.Wizards.Add(wizard);
-            solution.Save();
-        }
-
-        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+            module.Wizards.Add(wizard);
+        });
         var loadedWizard = Assert.Single(loaded.Module.Wizards);
         Assert.Equal(["Details", "FinishPage"], loadedWizard.Pages.Select(p => p.Name));
         Assert.True(Assert.Single(loadedWizard.DefaultInputs).IsSystemDefined);
@@ -192,25 +170,20 @@ public sealed class YamlProjectTests
         var context = new SolutionSerializationContext(provider.GetRequiredService<IDatabasePlatformSwitcher>(), null);
         using var folder = new TempFolder();
 
-        IDatabaseFieldSettings Reopen(IDatabaseFieldSettings column)
+        IDatabaseFieldSettings ReopenWith(IDatabaseFieldSettings column)
         {
-            var root = folder.Combine(column.Platform.Name);
-            using (var solution = Solution.CreateJsonProject(context, root))
+            using var loaded = Reopen(context, folder.Combine(column.Platform.Name), module =>
             {
-                Solution.InitModuleByDefault(solution.Module);
                 var entity = new DataObject(context.DatabasePlatformSwitcher.Get(column.Platform).CreateDataObjectSettings()) { Name = "Customer" };
                 entity.Properties.Add(new PlainDataObjectProperty(column) { Name = "Id" });
-                solution.Module.DataObjects.Add(entity);
-                solution.Save();
-            }
-
-            using var loaded = SolutionSerializationJsonProject.Load(context, root);
+                module.DataObjects.Add(entity);
+            });
             return Field(loaded.Module.DataObjects.Single(), "Id").DatabaseMapping;
         }
 
-        Assert.True(Reopen(new MSSQLFieldSettings(MSSQLFieldType.Identity) { Name = "id" }).Identity);
-        Assert.True(Reopen(new MySQLFieldSettings(MySQLFieldType.Identity) { Name = "id" }).Identity);
-        Assert.Equal(OracleFieldType.Computed, ((OracleFieldSettings)Reopen(new OracleFieldSettings(OracleFieldType.Computed) { Name = "id" })).Type);
+        Assert.True(ReopenWith(new MSSQLFieldSettings(MSSQLFieldType.Identity) { Name = "id" }).Identity);
+        Assert.True(ReopenWith(new MySQLFieldSettings(MySQLFieldType.Identity) { Name = "id" }).Identity);
+        Assert.Equal(OracleFieldType.Computed, ((OracleFieldSettings)ReopenWith(new OracleFieldSettings(OracleFieldType.Computed) { Name = "id" })).Type);
     }
 
     [Fact]
@@ -219,6 +192,19 @@ public sealed class YamlProjectTests
         using var folder = new TempFolder();
         Assert.Throws<DirectoryNotFoundException>(() => SolutionSerializationJsonProject.Load(_context, folder.Combine("None")));
         Assert.Throws<FileNotFoundException>(() => SolutionSerializationBinary.Load(_context, folder.Combine("None.ccsx")));
+    }
+
+    /// <summary>Saves a new JSON project that <paramref name="fill"/> completes, and opens it again.</summary>
+    private static Solution Reopen(SolutionSerializationContext context, string root, Action<Module> fill)
+    {
+        using (var solution = Solution.CreateJsonProject(context, root))
+        {
+            Solution.InitModuleByDefault(solution.Module);
+            fill(solution.Module);
+            solution.Save();
+        }
+
+        return SolutionSerializationJsonProject.Load(context, root);
     }
 
     private static DataObject Entity(string name, params string[] fields)

@@ -30,6 +30,7 @@ public sealed class PostgreSQLDomainInitializationScriptTests : IDisposable
 {
     private const string Server = "Host=127.0.0.1;Port=5432;Username=postgres;Password=postgres;Pooling=false";
     private readonly string _database = "cc_test_" + Guid.NewGuid().ToString("N");
+    private readonly ServiceProvider _provider = Services();
 
     public PostgreSQLDomainInitializationScriptTests()
     {
@@ -56,7 +57,27 @@ public sealed class PostgreSQLDomainInitializationScriptTests : IDisposable
             """);
     }
 
-    public void Dispose() => Execute("postgres", $"DROP DATABASE IF EXISTS {_database} WITH (FORCE)");
+    public void Dispose()
+    {
+        _provider.Dispose();
+        Execute("postgres", $"DROP DATABASE IF EXISTS {_database} WITH (FORCE)");
+    }
+
+    private static ServiceProvider Services()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserExportDatabasePostgreSQLDependencies();
+        return services.BuildServiceProvider();
+    }
+
+    /// <summary>The domain initialization script as the PostgreSQL export writes it.</summary>
+    private string Script(DomainInitializationScriptExport export) =>
+        _provider.GetServices<IPlatformController>().OfType<PostgreSQLTemplatesPlatformController>().Single()
+            .TemplatePacks[typeof(DomainInitializationScriptExport)].CreateTemplate(export, null).TransformText();
 
     private static object Execute(string database, string sql)
     {
@@ -69,14 +90,7 @@ public sealed class PostgreSQLDomainInitializationScriptTests : IDisposable
     [Fact]
     public void DomainInitializationScript_RunsOnTheServer()
     {
-        var services = new ServiceCollection();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserExportDatabasePostgreSQLDependencies();
-        using var provider = services.BuildServiceProvider();
-        using var stream = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
+        using var stream = _provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
         using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), stream);
         Solution.InitModuleByDefault(solution.Module);
         var module = solution.Module;
@@ -85,11 +99,9 @@ public sealed class PostgreSQLDomainInitializationScriptTests : IDisposable
         var export = new DomainInitializationScriptExport(new Version(1, 2, 0, 0), [customer, name],
             [PermissionExport.CreateGlobal(1, Guid.NewGuid(), "Admin", "Admin", null, PermissionType.System)],
             module.AdminLogin, module.AdminPassword, PasswordDigest.Hash(module.AdminPassword),
-            provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings());
-        var controller = provider.GetServices<IPlatformController>().OfType<PostgreSQLTemplatesPlatformController>().Single();
+            _provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings());
 
-        var script = controller.TemplatePacks[typeof(DomainInitializationScriptExport)].CreateTemplate(export, null).TransformText();
-        Execute(_database, script);
+        Execute(_database, Script(export));
 
         Assert.Equal("Customer:customer,Name:customer", Execute(_database, "SELECT string_agg(code_name || ':' || object_name, ',' ORDER BY id) FROM cc_system.objects"));
         Assert.Equal(module.AdminLogin, Execute(_database, "SELECT account_name FROM cc_system.users WHERE id = 1"));
@@ -100,20 +112,12 @@ public sealed class PostgreSQLDomainInitializationScriptTests : IDisposable
     [Fact]
     public void DomainInitializationScript_WithoutPermissions_RunsOnTheServer()
     {
-        var services = new ServiceCollection();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserExportDatabasePostgreSQLDependencies();
-        using var provider = services.BuildServiceProvider();
         var customer = new SysObject(100, null, SysObjectType.Entity, "Customer", "Customer");
         var export = new DomainInitializationScriptExport(new Version(1, 0, 0, 0), [customer], [],
             "admin", "admin", PasswordDigest.Hash("admin"),
-            provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings());
-        var controller = provider.GetServices<IPlatformController>().OfType<PostgreSQLTemplatesPlatformController>().Single();
+            _provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings());
 
-        Execute(_database, controller.TemplatePacks[typeof(DomainInitializationScriptExport)].CreateTemplate(export, null).TransformText());
+        Execute(_database, Script(export));
 
         Assert.Equal("Customer", Execute(_database, "SELECT string_agg(code_name, ',') FROM cc_system.objects"));
         Assert.Equal("1.0.0.0", Execute(_database, "SELECT domain_version FROM cc_system.info"));

@@ -27,15 +27,7 @@ public class SolutionCleanupTests
     [Fact]
     public void CleanUpDropsRelationFieldsWithoutParentAndTracesThem()
     {
-        var services = new ServiceCollection();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        using var provider = services.BuildServiceProvider();
-        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
-        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
-        Solution.InitModuleByDefault(solution.Module);
+        using var solution = OriginSolution();
         var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
         var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
         var customerId = (PlainDataObjectProperty)order.CreatePlainProperty("CustomerId");
@@ -55,15 +47,7 @@ public class SolutionCleanupTests
     [Fact]
     public void CleanUpTracesAMissingParentNavigationPropertyAndGoesOn()
     {
-        var services = new ServiceCollection();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        using var provider = services.BuildServiceProvider();
-        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
-        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
-        Solution.InitModuleByDefault(solution.Module);
+        using var solution = OriginSolution();
         var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
         var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
         solution.Module.DataObjects.AddRange([customer, order]);
@@ -83,15 +67,7 @@ public class SolutionCleanupTests
     [Fact]
     public void ChangingAFieldToANullableTextTypeGoesThrough()
     {
-        var services = new ServiceCollection();
-        services.AddDatabaseDependencies();
-        services.AddDatabasePostgreSQLDependencies();
-        services.AddCodeCruiserDatabaseContractsDependencies();
-        services.AddCodeCruiserDatabasePostgreSQLDependencies();
-        using var provider = services.BuildServiceProvider();
-        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
-        using var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
-        Solution.InitModuleByDefault(solution.Module);
+        using var solution = OriginSolution();
         var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
         var number = (PlainDataObjectProperty)order.CreatePlainProperty("Number");
         ((PostgreSQLFieldSettings)number.DatabaseMapping).SqlType = "integer";
@@ -102,5 +78,20 @@ public class SolutionCleanupTests
         var results = new SolutionCleanupService().ChangeTypeDataObjectProperty(solution, order, number, new DataTypeHandle(DataTypeGuids.String, isNullable: true));
 
         Assert.Empty(results);
+    }
+
+    /// <summary>A new PostgreSQL project, as it starts from the platform's origin project.</summary>
+    private static Solution OriginSolution()
+    {
+        var services = new ServiceCollection();
+        services.AddDatabaseDependencies();
+        services.AddDatabasePostgreSQLDependencies();
+        services.AddCodeCruiserDatabaseContractsDependencies();
+        services.AddCodeCruiserDatabasePostgreSQLDependencies();
+        using var provider = services.BuildServiceProvider();
+        using var origin = provider.GetRequiredService<IOriginDatabaseSwitcher>().Get(PostgreSQLPlatformManager.Platform).GetOriginSolutionStream();
+        var solution = SolutionSerializationBinary.FromStream(new SolutionSerializationContext(null, null), origin);
+        Solution.InitModuleByDefault(solution.Module);
+        return solution;
     }
 }
