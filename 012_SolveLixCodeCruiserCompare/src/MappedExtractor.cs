@@ -39,7 +39,7 @@ namespace SolveLix.CodeCruiser.Compare
             {
                 // Filtering happens before entity creation, so excluded system objects get no
                 // mapped entity.
-                dataObjects = dataObjects.Where(o => !((ISystem) o).IsSystem);
+                dataObjects = dataObjects.Where(o => !o.IsSystem);
             }
 
             var mappedEntities = dataObjects.Select(CreateMappedEntity).ToList();
@@ -52,7 +52,7 @@ namespace SolveLix.CodeCruiser.Compare
             // was filtered out; the converter may return null, and those relations are dropped.
             var mapped = dataObjects
                 .SelectMany(o => o.Relations)
-                .Where(r => includeSystem || !((ISystem) r.ParentEntity).IsSystem)
+                .Where(r => includeSystem || !r.ParentEntity.IsSystem)
                 .Select(r =>
                 {
                     var innerResult = Converter.Convert(r, context);

@@ -26,7 +26,7 @@ namespace SolveLix.CodeCruiser.Data
             // alone.
             if (links.HasFlag(GlobalExpressionLinks.Permissions))
             {
-                result = result.Union(Links.GetPermissionsLink((IGlobalPermissions)Module.GlobalPermissions, permissions => ResolvePermissions(permissions), null).Yield(true));
+                result = result.Union(Links.GetPermissionsLink(Module.GlobalPermissions, permissions => ResolvePermissions(permissions), null).Yield(true));
             }
 
             return result;

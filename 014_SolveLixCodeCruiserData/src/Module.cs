@@ -713,7 +713,7 @@ public sealed class Module : BaseTreeItemModel, Contracts.Solution.IModule, INam
         // Returns null when no key type has the guid.
         return this.GetAllEntities()
             .Select(e => e.KeyDataType)
-            .FirstOrDefault(k => ((IDataType)k).Guid == dataTypeKey);
+            .FirstOrDefault(k => k.Guid == dataTypeKey);
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle
         /// Length comes from the base DatabaseFieldSettings, so the mapping must be of that type or
         /// the cast throws.
         /// </summary>
-        public override int? Length => ((DatabaseFieldSettings)DatabaseMapping).Length;
+        public override int? Length => DatabaseMapping.Length;
 
         public override DatabaseGeneratedOption DatabaseGenerated
         {

@@ -58,7 +58,7 @@ namespace SolveLix.CodeCruiser.Services
                 // while it is being walked. Only fields with no parent side are removed.
                 foreach(var field in relation.Fields.Where(relationField => relationField.ParentField == null).ToArray())
                 {
-                    ((IRelation)relation).RemoveField(field);
+                    relation.RemoveField(field);
                     formatTrace.WriteLine("Invalid relation field '" + field.ChildField.Name + "'");
                 }
             }
@@ -653,7 +653,7 @@ namespace SolveLix.CodeCruiser.Services
             trace.WriteLine(string.Format("----Replace {0} to {1} in queries ------", entityName, dependEntityName));
             var entity = module.DataObjects.First(o => o.Name == entityName);
             var vEntity = module.DataObjects.First(o => o.Name == dependEntityName);
-            Relation relation = new Relation((IDataObject)vEntity)
+            Relation relation = new Relation(vEntity)
             {
                 ParentEntity = entity,
                 Type = RelationType.OneToOne,
@@ -666,7 +666,7 @@ namespace SolveLix.CodeCruiser.Services
                     }
                 }
             };
-            var property = new NavigationToParentDataObjectProperty((IRelation)(relation)) { Name = entityName };
+            var property = new NavigationToParentDataObjectProperty(relation) { Name = entityName };
             relation.NavigationToParentProperty = property;
             vEntity.Properties.Add(property);
             vEntity.Relations.Add(relation);

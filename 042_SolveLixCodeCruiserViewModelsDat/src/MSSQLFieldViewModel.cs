@@ -179,7 +179,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MSSQL
 			set { Model.Length = (int)value; }
 		}
 
-		[GUINumericUpDown(IsEnabledBinding = "Descriptor.HasPrecision", Min = 0, Max = (int)Byte.MaxValue, NumberDigits = 0)]
+		[GUINumericUpDown(IsEnabledBinding = "Descriptor.HasPrecision", Min = 0, Max = byte.MaxValue, NumberDigits = 0)]
 		[Display(ResourceType = typeof(Resources), Name = "Precision", Description = "PrecisionDesc", Order = 20)]
 		public double Precision
 		{
@@ -188,7 +188,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Database.MSSQL
 			set { Model.Precision = (byte)value; }
 		}
 
-		[GUINumericUpDown(IsEnabledBinding = "Descriptor.HasScale", Min = 0, Max = (int)Byte.MaxValue, NumberDigits = 0)]
+		[GUINumericUpDown(IsEnabledBinding = "Descriptor.HasScale", Min = 0, Max = byte.MaxValue, NumberDigits = 0)]
 		[Display(ResourceType = typeof(Resources), Name = "Scale", Description = "ScaleDesc", Order = 25)]
 		public double Scale
 		{

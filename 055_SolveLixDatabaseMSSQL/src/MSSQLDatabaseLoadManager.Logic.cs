@@ -226,7 +226,7 @@ namespace SolveLix.Database.MSSQL
 
         private static MSSQLField Convert(DataObjectFieldRecord record)
         {
-            SystemTypeDescriptor descriptor = SQLServerHelper.Types.Descriptors.GetDescriptor((short)record.SystemTypeId);
+            SystemTypeDescriptor descriptor = SQLServerHelper.Types.Descriptors.GetDescriptor(record.SystemTypeId);
             // Columns whose descriptor's first data type is an object type are skipped by
             // returning null. Callers treat null as "ignore this column".
             if (descriptor.DataTypes.FirstOrDefault().IsObject())

@@ -23,7 +23,7 @@ namespace SolveLix.Windows.Controls {
             "Columns",
             typeof(IAdvObservableCollection<ITreeItemViewModel>),
             typeof(GridColumnsEditor),
-            (new PropertyMetadata((object)null, ColumnsPropertyChangedCallback)));
+            (new PropertyMetadata(null, ColumnsPropertyChangedCallback)));
 
         /// <summary>
         ///   Identifies the <see cref="SampleData" /> dependency property.
@@ -33,7 +33,7 @@ namespace SolveLix.Windows.Controls {
                 "SampleData",
                 typeof(IEnumerable),
                 typeof(GridColumnsEditor),
-                (new PropertyMetadata((PropertyChangedCallback)null)));
+                (new PropertyMetadata(null)));
 
         /// <summary>
         ///   Gets the columns.
@@ -178,7 +178,7 @@ namespace SolveLix.Windows.Controls {
             var displayIndex = 0;
             foreach (GridViewColumn gridViewColumn in Columns
                 .Join(
-                GridView.Columns.Cast<GridViewColumn>(), c => (object)c, vc => vc.DataContext, (_, vc) => vc)) {
+                GridView.Columns.Cast<GridViewColumn>(), c => c, vc => vc.DataContext, (_, vc) => vc)) {
                 if (gridViewColumn.DisplayIndex != displayIndex) {
                     gridViewColumn.DisplayIndex = displayIndex;
                 }

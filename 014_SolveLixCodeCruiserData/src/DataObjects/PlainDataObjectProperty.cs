@@ -68,7 +68,7 @@ namespace SolveLix.CodeCruiser.Data.DataObjects
         {
             // Only the Guid is written; on read the collection and nullable flags are dropped,
             // since only value?.Guid is kept.
-            get { return SpecialDataType != null ? new DataTypeHandle(SpecialDataType.Value, false, false) : (DataTypeHandle?)null; }
+            get { return SpecialDataType != null ? new DataTypeHandle(SpecialDataType.Value, false, false) : null; }
             set { SpecialDataType = value?.Guid; }
         }
 

@@ -161,7 +161,7 @@ public static class QueryFieldPathAuthoring
             return false;
         }
 
-        return TryAddNavigationDictionaryDisplayField(query, primaryEntity, (NavigationDataObjectProperty)parentNavigation);
+        return TryAddNavigationDictionaryDisplayField(query, primaryEntity, parentNavigation);
     }
 
     public static bool TryAddNavigationDictionaryDisplayField(

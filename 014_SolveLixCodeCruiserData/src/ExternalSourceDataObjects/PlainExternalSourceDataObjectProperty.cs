@@ -128,7 +128,7 @@ namespace SolveLix.CodeCruiser.Data.ExternalSourceDataObjects
 		{
 			// True when the required, regex or unique rule is enabled; the regex rule is read
 			// through its PropertyValidationRule base.
-			get => RequiredValidationRule.IsEnabled || ((PropertyValidationRule)RegexValidationRule).IsEnabled || UniqueValidationRule.IsEnabled;
+			get => RequiredValidationRule.IsEnabled || RegexValidationRule.IsEnabled || UniqueValidationRule.IsEnabled;
 		}
 
 		[JsonIgnore]		

@@ -190,7 +190,7 @@ namespace SolveLix.CodeCruiser.Data.Screens
                 return;
             }
 
-            foreach (var domainField in ((IDomainEntity)details.DataSource).GetDomainFields())
+            foreach (var domainField in details.DataSource.GetDomainFields())
             {
                 // Skips any field whose name contains "Id" anywhere, ignoring case, so names like
                 // "Valid" or "Hidden" are skipped too.
@@ -266,7 +266,7 @@ namespace SolveLix.CodeCruiser.Data.Screens
 
             // Matches on the same field instance first or on name ignoring case; the first field
             // satisfying either wins.
-            var match = ((IDomainEntity)dataSource).GetDomainFields().FirstOrDefault(field => ReferenceEquals(field, property.EntityProperty)
+            var match = dataSource.GetDomainFields().FirstOrDefault(field => ReferenceEquals(field, property.EntityProperty)
                 || string.Equals(field.Name, fieldName, System.StringComparison.OrdinalIgnoreCase));
 
             if (match is not null)

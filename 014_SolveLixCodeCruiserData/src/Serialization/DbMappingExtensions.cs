@@ -33,7 +33,7 @@ internal static class DbMappingExtensions
         {
             // Security of any ISecured object must implement IAdditionalDbMapping; otherwise the
             // cast throws during enumeration.
-            foreach (var mapping in ((IAdditionalDbMapping)secured.Security).GetAdditionalDbMappings())
+            foreach (var mapping in secured.Security.GetAdditionalDbMappings())
             {
                 yield return new KeyValuePair<string, Guid>(CombinePath(Security, mapping.Key), mapping.Value);
             }
@@ -65,7 +65,7 @@ internal static class DbMappingExtensions
         if (obj is ISecured secured)
         {
             var securityMappings = mappings.GetGroupedMappings(Security);
-            ((IAdditionalDbMapping)secured.Security).SetAdditionalDbMappings(securityMappings);
+            secured.Security.SetAdditionalDbMappings(securityMappings);
         }
     }
 

@@ -97,11 +97,11 @@ namespace SolveLix.CodeCruiser.Data.Types
             get
             {
                 // Absent base type serializes as null rather than as an empty handle.
-                return BaseDataTypeKey.HasValue ? new DataTypeHandle(BaseDataTypeKey.Value, false, false) : (DataTypeHandle?)null;
+                return BaseDataTypeKey.HasValue ? new DataTypeHandle(BaseDataTypeKey.Value, false, false) : null;
             }
             set
             {
-                BaseDataTypeKey = value.HasValue ? value.Value.Guid : (Guid?)null;
+                BaseDataTypeKey = value.HasValue ? value.Value.Guid : null;
             }
         }
 

@@ -422,7 +422,7 @@ public sealed class Wizard :
     IDataTypeManager datatypeManager = context.GetTypesManager();
     // The handle is taken before the nested serialization runs. CleanUp resets it to Empty
     // afterwards, so it only holds a value while saving.
-    ModelTypeForSerialization = datatypeManager.GetHandle( ( (ITypeDefinition)Model ).DataType, false, false );
+    ModelTypeForSerialization = datatypeManager.GetHandle(Model.DataType, false, false );
 
     WizardJsonSerializationContext wizardJsonSerializationContext =
       new WizardJsonSerializationContext( this, context );

@@ -55,7 +55,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions
             {
                 // With prefix "A", owner name "Grid" and postfix "B" the name is "AGridB"; the
                 // owner must also implement INamedObject.
-                get => Prefix + ((INamedObject)Owner).Name + Postfix;
+                get => Prefix + Owner.Name + Postfix;
                 set => throw new NotSupportedException();
             }
 
@@ -98,7 +98,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions
             /// <summary>
             /// The cast fails if the owner does not also implement ICodeObject.
             /// </summary>
-            public string CodeName => Prefix + ((ICodeObject)Owner).CodeName + Postfix;
+            public string CodeName => Prefix + Owner.CodeName + Postfix;
         }
     }
 }

@@ -33,7 +33,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Common
 
             // The cast assumes every IDomainObject passed here is an IEntity; any other type
             // throws InvalidCastException.
-            IEnumerable<IEntityField>? keyFields = ((IEntity)obj).Key?.Fields;
+            IEnumerable<IEntityField>? keyFields = obj.Key?.Fields;
             // Without a key every non-null property counts as non-key.
             if (keyFields == null)
             {

@@ -87,7 +87,7 @@ namespace SolveLix.CodeCruiser.Export.Data.FileStorage
         public InitializeExpressionContext GetFileSystemPathExpressionContext(ITransformationContext context)
         {
             // Both casts assume the context also implements ITransformationExpressionContext.
-            return new InitializeExpressionContext(context.ExpressionProcessor, ((ITransformationExpressionContext)context).TypesManager.Manager, ((ITransformationExpressionContext)context).GlobalContexts.Contexts, false, "Origin", "entity");
+            return new InitializeExpressionContext(context.ExpressionProcessor, context.TypesManager.Manager, context.GlobalContexts.Contexts, false, "Origin", "entity");
         }
 
         public string GetFileSystemPathExpression(IObjectPropertyExport property, InitializeExpressionContext initilalizeContext)

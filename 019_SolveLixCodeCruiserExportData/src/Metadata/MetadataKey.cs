@@ -15,7 +15,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Metadata
             // Every exported object must implement ISecured, or the cast throws. When onlyPublic
             // is set, a private object is dropped together with its whole subtree, because its
             // children are never visited.
-            return data.Where(o => !onlyPublic || !((ISecured)o).IsPrivate())
+            return data.Where(o => !onlyPublic || !o.IsPrivate())
                            .Select(o => new MetadataKey(parent, o, onlyPublic))
                            .ToArray();
         }

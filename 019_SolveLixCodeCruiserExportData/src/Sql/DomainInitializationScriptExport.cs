@@ -38,7 +38,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Sql
             // sysObjects are not reflected.
             FileLinksFields = SysObjects.Where(o => o.Type == SysObjectType.Entity)
                                         .SelectMany(o => o.Children)
-                                        .Where(f => ((ITyped) f).DataTypeKey == DataTypeGuids.FileLink)
+                                        .Where(f => f.DataTypeKey == DataTypeGuids.FileLink)
                                         .ToArray();
 
             AdminLogin = adminLogin;

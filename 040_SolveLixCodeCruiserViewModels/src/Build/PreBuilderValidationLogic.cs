@@ -127,7 +127,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Build
         private void Check<T>(T dataObject, string type = "Entity") where T : class, IDataObject
         {
             BasicValidation(dataObject, o => GetObjectName(type, o));
-            foreach (var property in ((IDataObject)dataObject).Properties)
+            foreach (var property in dataObject.Properties)
             {
                 Check(dataObject, property as IPlainDataObjectProperty);
                 Check(dataObject, property as INavigationDataObjectProperty);
@@ -160,7 +160,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Build
 
             // Properties is read through the Entity<DataQueryProperty, DataQueryProperty> view of
             // the query. Each property is then checked as a path or a computed field.
-            foreach (var property in ((Entity<DataQueryProperty, DataQueryProperty>)dataQuery).Properties)
+            foreach (var property in dataQuery.Properties)
             {
                 Check(dataQuery, property as PathDataQueryProperty);
                 Check(dataQuery, property as ComputedDataQueryProperty);

@@ -71,8 +71,8 @@ public sealed class DependenciesExplorerViewModel : NotifyObject, ISolutionObser
     void ISolutionObserver.RestoreSolutionLayout(ITreeItemViewModelResolver solutionMap, SolutionLayoutSettings settings) { }
     void ISelectedItemObserver.ChangeSelectedItem(SelectedItemEventArgs args)
     {
-        var item = ((SelectedItemChangedEventArgs)args).Item;
-        SelectedItem = item == null ? null : SolutionMap.ResolveDependencies(((ITreeItemKeyHolder)item).TreeKey);
+        var item = args.Item;
+        SelectedItem = item == null ? null : SolutionMap.ResolveDependencies(item.TreeKey);
         // The caches are reset before the change notice so bindings read fresh lists.
         _depends = null;
         _references = null;

@@ -108,7 +108,7 @@ public sealed class PropertiesExplorerViewModel : NotifyObject, ISolutionObserve
     void ISolutionObserver.RestoreSolutionLayout(ITreeItemViewModelResolver solutionMap, SolutionLayoutSettings settings) { }
     void ISelectedItemObserver.ChangeSelectedItem(SelectedItemEventArgs args)
     {
-        var model = ((SelectedItemChangedEventArgs)args).Item;
+        var model = args.Item;
         var properties = model?.GetEditProperties();
         // The same property set object as before means nothing changed, so no notice is sent.
         if (ReferenceEquals(_properties, properties))

@@ -46,14 +46,14 @@ public abstract class TreeItemListViewModel<T, TParent> : DataSelectionListViewM
         }
     }
 
-    ITreeItemViewModel IDataSelectionViewModel.SelectedItem => (ITreeItemViewModel)SelectedItem!;
+    ITreeItemViewModel IDataSelectionViewModel.SelectedItem => SelectedItem!;
     #endregion
 
     #region Overrides
     /// <summary>
     /// The parent itself may show as selected, and it must not be deleted or moved as a list item.
     /// </summary>
-    protected override bool HasActiveItem => base.HasActiveItem && (object?)SelectedItem != (object?)Parent;
+    protected override bool HasActiveItem => base.HasActiveItem && SelectedItem != (object?)Parent;
 
     protected override T DoAdd()
     {

@@ -203,11 +203,11 @@ private ITreeItemViewModel[] _copiedItems;
         /// Moving requires a parent, so the map itself and top-level items without a parent cannot
         /// move.
         /// </summary>
-        public bool CanMoveItem => RealSelectedItem?.Parent != null && ((IMovableChildrenContainer) RealSelectedItem.Parent).CanChildrenMove;
+        public bool CanMoveItem => RealSelectedItem?.Parent != null && RealSelectedItem.Parent.CanChildrenMove;
 
-        public bool CanMoveUpItem => CanMoveItem && ((IMovableChildrenContainer) RealSelectedItem.Parent).CanMoveUp(RealSelectedItem);
+        public bool CanMoveUpItem => CanMoveItem && RealSelectedItem.Parent.CanMoveUp(RealSelectedItem);
 
-        public bool CanMoveDownItem => CanMoveItem && ((IMovableChildrenContainer) RealSelectedItem.Parent).CanMoveDown(RealSelectedItem);
+        public bool CanMoveDownItem => CanMoveItem && RealSelectedItem.Parent.CanMoveDown(RealSelectedItem);
 
         private bool CanCopyItem => SelectedItem is { CanCopy: true };
 
@@ -565,14 +565,14 @@ private ITreeItemViewModel[] _copiedItems;
             // The item is reselected after the move so that the expanded branch, the menu and the
             // command states follow its new position.
             ITreeItemViewModel item = RealSelectedItem;
-            ((IMovableChildrenContainer) RealSelectedItem.Parent).MoveChild(item, -1);
+            RealSelectedItem.Parent.MoveChild(item, -1);
             SelectedItem = item;
         }
 
         private void DoMoveDownItem()
         {
             ITreeItemViewModel item = RealSelectedItem;
-            ((IMovableChildrenContainer) RealSelectedItem.Parent).MoveChild(item, 1);
+            RealSelectedItem.Parent.MoveChild(item, 1);
             SelectedItem = item;
         }
 
@@ -650,7 +650,7 @@ private ITreeItemViewModel[] _copiedItems;
         {
             // The argument is cast to the changed-event type, which carries the item selected
             // elsewhere.
-            SelectedItem = GetVisibleItem(((SelectedItemChangedEventArgs) args).Item);
+            SelectedItem = GetVisibleItem(args.Item);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data
 
                 // Refreshing the enum node's children makes its members show up to date in the
                 // tree; the property change alone does not touch that node.
-                _solutionViewModel.Resolve(((ITreeItemKeyHolder)enumType).TreeKey).RefreshChildren();
+                _solutionViewModel.Resolve(enumType.TreeKey).RefreshChildren();
             }
 
             // The result of applying the changes is what the caller receives.

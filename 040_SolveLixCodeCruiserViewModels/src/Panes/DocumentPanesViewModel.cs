@@ -256,7 +256,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Panes
                 .Select(pane =>
                     new OpenedPane
                     {
-                        DocumentItem = ((ITreeItemViewModel)pane.DocumentItem).GetTreePath(),
+                        DocumentItem = pane.DocumentItem.GetTreePath(),
                         SelectedItem = pane.SelectedItem.GetTreePath(),
                         IsPreview = pane.IsPreview
                     })

@@ -80,7 +80,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views
             // This works only when Item is set through a binding.
             if (_complexProperties.Contains(e.PropertyName))
             {
-                var itemBinding = (Binding)BindingOperations.GetBinding(this, RadPropertyGrid.ItemProperty);
+                var itemBinding = BindingOperations.GetBinding(this, RadPropertyGrid.ItemProperty);
                 if (itemBinding != null)
                 {
                     ClearValue(RadPropertyGrid.ItemProperty);
@@ -93,7 +93,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views
             {
                 return;
             }
-            var property = ((PropertyInfo)sender.GetType().GetProperty(e.PropertyName));
+            var property = sender.GetType().GetProperty(e.PropertyName);
             if (property == null)
             {
                 return;
@@ -130,7 +130,7 @@ namespace SolveLix.CodeCruiser.Windows.v2.Views
         private void RadPropertyGrid_AutoGeneratingPropertyDefinition(object sender, AutoGeneratingPropertyDefinitionEventArgs e)
         {
             var sourceProperty = e.PropertyDefinition.SourceProperty.Descriptor as System.ComponentModel.PropertyDescriptor;
-            ((Binding)e.PropertyDefinition.Binding).ValidatesOnExceptions = true;
+            e.PropertyDefinition.Binding.ValidatesOnExceptions = true;
             if (sourceProperty == null)
             {
                 return;

@@ -78,8 +78,8 @@ namespace SolveLix.Common.Collections
             bool IList.Contains(object value) => value is TSource source && _list.Contains(source);
             int IList.IndexOf(object value) => value is TSource source ? _list.IndexOf(source) : -1;
             void IList.Insert(int index, object value) => Insert(index, (TTarget)value);
-            void IList.Remove(object value) => ((IList)_list).Remove(value);
-            void ICollection.CopyTo(Array array, int index) => ((ICollection)_list).CopyTo(array, index);
+            void IList.Remove(object value) => _list.Remove(value);
+            void ICollection.CopyTo(Array array, int index) => _list.CopyTo(array, index);
         }
     }
 }

@@ -354,7 +354,7 @@ namespace SolveLix.Database.MySQL.Helper
                 }
 
                 var foundExprs = new SortedList();
-                var options = (RegexOptions)((bCaseSensitive ? 0 : RegexOptions.IgnoreCase) | RegexOptions.Singleline);
+                var options = (bCaseSensitive ? 0 : RegexOptions.IgnoreCase) | RegexOptions.Singleline;
                 MatchCollection mc;
 
                 try

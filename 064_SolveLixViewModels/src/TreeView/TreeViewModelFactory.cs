@@ -125,7 +125,7 @@ namespace SolveLix.ViewModels.TreeView
                 // Each view model type is resolved through its own
                 // ITreeViewModelFactory<TViewModel> service, so that service must be registered in
                 // the container.
-                return (BaseTreeViewModel) _serviceProvider.GetRequiredService<ITreeViewModelFactory<TViewModel>>()
+                return _serviceProvider.GetRequiredService<ITreeViewModelFactory<TViewModel>>()
                     .Create(model);
             }
         }
@@ -151,7 +151,7 @@ namespace SolveLix.ViewModels.TreeView
             {
                 if (model == null)
                     model = CreateModel();
-                return (BaseTreeViewModel) _serviceProvider.GetRequiredService<ITreeViewModelFactory<TViewModel>>()
+                return _serviceProvider.GetRequiredService<ITreeViewModelFactory<TViewModel>>()
                     .Create(model);
             }
         }

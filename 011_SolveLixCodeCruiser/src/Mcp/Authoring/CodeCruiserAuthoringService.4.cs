@@ -318,7 +318,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             Directory.Exists(solutionPath))
         {
             viewModelService.ReOpen(solutionPath);
-            return (Solution)arv.Value;
+            return arv.Value;
         }
 
         if (arv is IViewModelSolutionService vmService && arv.HasSolution)

@@ -433,7 +433,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         {
             Name = name,
             BaseDataTypeKey = string.IsNullOrWhiteSpace(baseType)
-                ? (Guid?)null
+                ? null
                 : McpDataTypeResolver.Resolve(module, baseType)
         };
 

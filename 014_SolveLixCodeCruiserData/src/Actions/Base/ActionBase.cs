@@ -40,7 +40,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Base
         {
             Shortcut = origin.Shortcut;
             _imageLink = origin._imageLink;
-            _inputs = origin._inputs?.Select(i => ((IContextCloneable<IInput>)i).Clone(context)).ToList();
+            _inputs = origin._inputs?.Select(i => i.Clone(context)).ToList();
         }
 
         [JsonIgnore]

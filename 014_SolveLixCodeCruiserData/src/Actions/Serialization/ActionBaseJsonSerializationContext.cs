@@ -35,7 +35,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
         /// <summary>
         /// The cast assumes the parent context also implements IInputJsonSerializationContext.
         /// </summary>
-        IDataTypeManager IInputJsonSerializationContext.TypesManager => ((IInputJsonSerializationContext)ParentContext).TypesManager;
+        IDataTypeManager IInputJsonSerializationContext.TypesManager => ParentContext.TypesManager;
 
         /// <summary>
         /// Both constant members walk up the parent chain; if no constant context is found they
@@ -49,12 +49,12 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
 
         public virtual IInputMember GetInputMember(LinkType type, string name)
         {
-            return ((IInputJsonSerializationContext)ParentContext).GetInputMember(type, name);
+            return ParentContext.GetInputMember(type, name);
         }
 
         public virtual string GetInputMemberSerializationName(IInputMember member)
         {
-            return ((IInputJsonSerializationContext)ParentContext).GetInputMemberSerializationName(member);
+            return ParentContext.GetInputMemberSerializationName(member);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
         /// </summary>
         public IInputValue CreateDefaultValue(IInputMember member)
         {
-            return ((IInputJsonSerializationContext)ParentContext).CreateDefaultValue(member);
+            return ParentContext.CreateDefaultValue(member);
         }
 
         private static bool TryFindConstantCoercion(IActionSerializationContext ctx, out IDataTypeManager mgr, out Func<string, object> fb)

@@ -131,7 +131,7 @@ internal static class ProjectDatatypeHandlePreregistrar
                     "entity" => ($"dataObjects/{name}.yml", knownEntities.Contains(name)),
                     "enum" => ($"types/enums/{name}.yml", knownEnums.Contains(name)),
                     "custom" => ($"types/custom/{name}.yml", knownCustomTypes.Contains(name)),
-                    _ => ((string?)null, true)
+                    _ => (null, true)
                 };
 
                 // Entity handles are checked only against dataObjects, so a reference to a query

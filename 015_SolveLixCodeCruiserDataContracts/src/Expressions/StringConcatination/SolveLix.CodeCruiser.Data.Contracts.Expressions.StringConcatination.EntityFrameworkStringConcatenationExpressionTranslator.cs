@@ -38,11 +38,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.StringConcatination
 
         protected override string TranslateField(string parameterName, IDataObjectProperty[] properties, bool hasExternalSourceHolder)
         {
-            string expression = parameterName + "." + string.Join(".", properties.Select(p => ((ICodeObject)p).CodeName));
+            string expression = parameterName + "." + string.Join(".", properties.Select(p => p.CodeName));
             IDataObjectProperty property = properties.Last();
 
             // Text fields and fields from an external source holder are used without conversion.
-            if (((ITyped)property).DataTypeKey == DataTypeGuids.String || hasExternalSourceHolder)
+            if (property.DataTypeKey == DataTypeGuids.String || hasExternalSourceHolder)
             {
                 return expression;
             }
@@ -56,25 +56,25 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions.StringConcatination
             DataTypeGuids.UInt,
             DataTypeGuids.Long,
             DataTypeGuids.ULong
-        }.Contains(((ITyped)property).DataTypeKey))
+        }.Contains(property.DataTypeKey))
             {
                 // StringConvert takes double? or decimal?, so integer fields are cast to double?
                 // first.
                 return $"SqlFunctions.StringConvert((double?){expression})";
             }
 
-            if (((ITyped)property).DataTypeKey == DataTypeGuids.Decimal)
+            if (property.DataTypeKey == DataTypeGuids.Decimal)
             {
                 return $"SqlFunctions.StringConvert({expression})";
             }
 
-            if (((ITyped)property).DataTypeKey == DataTypeGuids.Float || ((ITyped)property).DataTypeKey == DataTypeGuids.Double)
+            if (property.DataTypeKey == DataTypeGuids.Float || property.DataTypeKey == DataTypeGuids.Double)
             {
                 return $"SqlFunctions.StringConvert({expression})";
             }
 
             // Unsupported types emit a comment into the generated code instead of an expression.
-            return $"/* ERROR: field {expression} with unsupported type {((ITyped)property).DataTypeKey} */";
+            return $"/* ERROR: field {expression} with unsupported type {property.DataTypeKey} */";
         }
 
     }

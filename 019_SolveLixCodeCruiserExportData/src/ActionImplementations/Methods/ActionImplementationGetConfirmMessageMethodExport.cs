@@ -31,7 +31,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
         /// <summary>
         /// Lets the template decide whether the message needs formatting with parameter values.
         /// </summary>
-        public bool HasPlaceHolders => ((IActionImplementation)Implementation).IsConfirmMessageHasPlaceHolders();
+        public bool HasPlaceHolders => Implementation.IsConfirmMessageHasPlaceHolders();
 
         /// <summary>
         /// The resource key is derived from the implementation with the "ConfirmationMessage"

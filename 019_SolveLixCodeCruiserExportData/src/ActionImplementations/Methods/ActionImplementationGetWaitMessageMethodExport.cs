@@ -20,7 +20,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
         {
             Signature.Description = "Get waiting message. " + Signature.Description;
             // A cast is needed because the waiting-message name comes from the server interface.
-            Signature.Name = ((IServerActionImplementation)Implementation).GetWaitMessageMethodName();
+            Signature.Name = Implementation.GetWaitMessageMethodName();
             Signature.ReturnDataType = DataTypeExtensions.GetRawHandle(DataTypeGuids.String, false, false);
         }
 
@@ -30,7 +30,7 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
         /// </summary>
         public override Type CodeBehindTemplateType => typeof(IActionImplementationGetMessageMethodExport);
 
-        public bool HasPlaceHolders => ((IServerActionImplementation)Implementation).IsWaitMessageHasPlaceHolders();
+        public bool HasPlaceHolders => Implementation.IsWaitMessageHasPlaceHolders();
 
         /// <summary>
         /// The resource key uses the "WaitMessage" suffix, kept apart from the confirmation

@@ -18,7 +18,7 @@ public abstract class ActionImplementationMethodExport<T, TExport>: IActionImple
     /// This is a cast, so it throws InvalidCastException when the signature's data is not a
     /// SysObjectExport&lt;T&gt;.
     /// </summary>
-    public T Implementation => ((SysObjectExport<T>)Signature.Data).Data;
+    public T Implementation => Signature.Data.Data;
 
     protected ActionImplementationMethodExport(MethodSignature<TExport> signature, ActionImplementationMethodType type)
     {

@@ -153,10 +153,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.GuiSettings
                 {
                     JsonValueKind.String => element.GetString(),
                     JsonValueKind.Number => element.TryGetInt64(out var i)
-                        ? (object) i
-                        : (element.TryGetDecimal(out var d) ? (object) d : element.ToString()),
-                    JsonValueKind.True => (object) true,
-                    JsonValueKind.False => (object) false,
+                        ? i
+                        : (element.TryGetDecimal(out var d) ? d : element.ToString()),
+                    JsonValueKind.True => true,
+                    JsonValueKind.False => false,
                     JsonValueKind.Null or JsonValueKind.Undefined => null,
                     _ => element.ToString(),
                 };

@@ -120,7 +120,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
         /// </summary>
         protected override UsedService CreateActionWizardService(IWizard wizard)
         {
-            return new UsedService((string)null, null, HandleName(((INamedObject)wizard).Name) + "Service", false);
+            return new UsedService((string)null, null, HandleName(wizard.Name) + "Service", false);
         }
     }
 }

@@ -117,7 +117,7 @@ public class DataFilter : RadDataFilter
                 var op = desc.Operator;
                 var f = new Filter
                 {
-                    IsCaseSensitive = op.IsCaseSensitiveAware() && desc.MemberType.IsCaseSensitiveAware() ? desc.IsCaseSensitive : (bool?)null,
+                    IsCaseSensitive = op.IsCaseSensitiveAware() && desc.MemberType.IsCaseSensitiveAware() ? desc.IsCaseSensitive : null,
                     Member = desc.Member,
                     Operator = op,
                     Value = desc.Value != null && desc.Value.GetType().Name == "OperatorValueFilterDescriptorBaseUnsetValue" ? null : desc.Value

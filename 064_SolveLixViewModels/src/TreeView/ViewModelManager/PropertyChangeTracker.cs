@@ -131,7 +131,7 @@ namespace SolveLix.ViewModels.TreeView.ViewModelManager
         {
             // At the root, the definition itself serves as the path; nested trackers prepend their
             // own path.
-            return Path != null ? new PropertyDefinitionPath(Path, property) : (IPropertyDefinitionPath) property;
+            return Path != null ? new PropertyDefinitionPath(Path, property) : property;
         }
     }
 

@@ -17,7 +17,7 @@ internal sealed class TreeItemViewModelManagerItem : IDependenciesItem, IDisposa
     public TreeItemViewModelManagerItem(ITreeItemViewModel viewModel, IPropertyChangeTracker? propertyTracker)
     {
         ViewModel = viewModel;
-        ((INotifyCollectionChanged)ViewModel.Children).CollectionChanged += Children_CollectionChanged;
+        ViewModel.Children.CollectionChanged += Children_CollectionChanged;
         _propertyTracker = propertyTracker;
         // A null tracker is allowed; the item then does not listen for property changes.
         if (_propertyTracker != null) _propertyTracker.Changed += PropertyTracker_Changed;
@@ -152,7 +152,7 @@ internal sealed class TreeItemViewModelManagerItem : IDependenciesItem, IDisposa
     {
         // A second Dispose returns here because ViewModel is cleared on the first call.
         if (ViewModel == null) return;
-        ((INotifyCollectionChanged)ViewModel.Children).CollectionChanged -= Children_CollectionChanged;
+        ViewModel.Children.CollectionChanged -= Children_CollectionChanged;
         ViewModel = null!;
         if (_propertyTracker != null)
         {

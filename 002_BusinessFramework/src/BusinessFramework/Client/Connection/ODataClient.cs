@@ -59,7 +59,7 @@ namespace BusinessFramework.Client.Connection
             // handling.
             if (e.ResponseMessage.StatusCode != 403) return;
 
-            var httpWebResponseMessage = e.ResponseMessage as HttpWebResponseMessage;
+            var httpWebResponseMessage = e.ResponseMessage;
 
             var message = string.Empty;
 

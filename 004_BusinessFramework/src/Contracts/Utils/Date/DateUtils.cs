@@ -17,7 +17,7 @@ namespace BusinessFramework.Contracts.Utils.Date
         {
             // End of month is 23:59:59 on the last day, without milliseconds; February 2024 gives
             // 2024-02-29 23:59:59. Month must map to 1–12 or the DateTime constructor throws.
-            return new DateTime(Year, (int) (byte) Month, DateTime.DaysInMonth(Year, (int) (byte) Month), 23, 59, 59);
+            return new DateTime(Year, (byte)Month, DateTime.DaysInMonth(Year, (byte)Month), 23, 59, 59);
         }
 
         public static bool IsEOM(DateTime date)
@@ -33,7 +33,7 @@ namespace BusinessFramework.Contracts.Utils.Date
 
         public static DateTime GetPreviousEOM(Month Month, int Year)
         {
-            var month = new DateTime(Year, (int) (byte) Month, 1, 0, 0, 0);
+            var month = new DateTime(Year, (byte)Month, 1, 0, 0, 0);
             // One second before the 1st; March 2024 gives 2024-02-29 23:59:59.
             return month.AddSeconds(-1);
         }

@@ -237,7 +237,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperti
             ValueMember = ValueMemberForSerialization == null ? null : ((IEntity?)Source)?.Fields?.FirstOrDefault(f => f.Name == ValueMemberForSerialization);
             DisplayMember = DisplayMemberForSerialization == null ? null : ((IEntity?)Source)?.Fields?.FirstOrDefault(f => f.Name == DisplayMemberForSerialization);
             // Sorting entries whose field is missing from the source are dropped.
-            FSortingFields = SortingFieldsForSerialization?.Select(f => SortingEntityField.GetSerializedField(f, (IEntity?)Source)).Where(f => f != null).ToList();
+            FSortingFields = SortingFieldsForSerialization?.Select(f => SortingEntityField.GetSerializedField(f, Source)).Where(f => f != null).ToList();
             if (SourceFilterForSerialization != null)
             {
                 // The link direction is the reverse of saving: JSON links are mapped back to

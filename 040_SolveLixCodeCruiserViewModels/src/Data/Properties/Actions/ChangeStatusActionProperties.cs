@@ -50,7 +50,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
             {
                 // Order matters here: the enum is auto-picked from the new field before retyping,
                 // and only then are bindings refreshed.
-                Model.Entity = (IEntity)ResolveDataObject(value);
+                Model.Entity = ResolveDataObject(value);
                 TryAutoAssignStatusEnumFromField();
                 ApplyStatusEnumToFieldAndWizard();
                 NotifyStatusBindings();

@@ -21,7 +21,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.Actions
             set
             {
                 // Only Entity is raised because no other property here depends on it.
-                Model.Entity = (IEntity) ResolveDataObject(value);
+                Model.Entity = ResolveDataObject(value);
                 OnPropertyChanged(nameof(Entity));
             }
         }

@@ -147,7 +147,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects
                     // remembered as special over the column's type.
                     var databaseType = Model.GetDataTypeFromDatabaseFields()[0];
                     bool needChangeBaseType = !databaseType.Equals(newDescriptor.Handle);
-                    Model.SpecialDataType = needChangeBaseType ? newDescriptor.Type.Guid : (Guid?)null;
+                    Model.SpecialDataType = needChangeBaseType ? newDescriptor.Type.Guid : null;
                     DatabaseField.DataType = value;
                 }
 

@@ -96,7 +96,7 @@ public class DataObjectViewModel :
     {
         // Only wizards whose bound model is this data object lose the binding; the cast to object
         // makes this a reference comparison.
-        foreach (var wizard in GetParent<ModuleViewModel>(false).GetWizards().Where(w => (object)w.Model.Model == Model))
+        foreach (var wizard in GetParent<ModuleViewModel>(false).GetWizards().Where(w => w.Model.Model == Model))
         {
             wizard.RemoveBindingMember(model);
         }

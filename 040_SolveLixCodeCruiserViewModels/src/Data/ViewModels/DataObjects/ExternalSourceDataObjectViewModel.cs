@@ -94,7 +94,7 @@ public class ExternalSourceDataObjectViewModel :
     {
         // Only wizards bound to this same model instance have the removed member unbound, and this
         // happens before the base removal step.
-        foreach (var wizard in GetParent<ModuleViewModel>(false).GetWizards().Where(w => (object)w.Model.Model == Model))
+        foreach (var wizard in GetParent<ModuleViewModel>(false).GetWizards().Where(w => w.Model.Model == Model))
         {
             wizard.RemoveBindingMember(model);
         }

@@ -31,6 +31,6 @@ public sealed class DetailsScreenBlockPropertyViewModel : ScreenBlockPropertyVie
 
 		// The appearance object is read through a lambda, so the editor shows the current instance
 		// each time it is opened rather than one captured here.
-		yield return new PropertiesDecorator(AppearanceName, ImageGroups.Explorer.GetFullName("appearance"), (string)null, () => Properties.Appearance);
+		yield return new PropertiesDecorator(AppearanceName, ImageGroups.Explorer.GetFullName("appearance"), null, () => Properties.Appearance);
 	}
 }

@@ -48,7 +48,7 @@ public sealed class BlockRegionPropertyViewModel : BaseTreeViewModel
     public IScreenBlockPropertyViewModel ScreenBlockProperty { get; }
 
     public override string IconName => ScreenBlockProperty.IconName;
-    public override string? BottomGlyphIconName => ((ITreeItemViewModel)ScreenBlockProperty).BottomGlyphIconName;
+    public override string? BottomGlyphIconName => ScreenBlockProperty.BottomGlyphIconName;
     
     public override bool IsSystem => ScreenBlockProperty.IsSystem;
     

@@ -65,12 +65,12 @@ namespace SolveLix.DatatypeSystem.Contracts
         {
             // A CLR type with no entry in the table gives a null data type, and so a null
             // descriptor.
-            return GetDataTypeDescriptor(null as IDataTypeManager, GetDataType(type), collection, isNullable);
+            return GetDataTypeDescriptor(null, GetDataType(type), collection, isNullable);
         }
 
         public static DataTypeDescriptor GetDataTypeDescriptor(this ClrDataType dataType, bool collection = false, bool isNullable = false)
         {
-            return GetDataTypeDescriptor(null as IDataTypeManager, (IDataType)dataType, collection, isNullable);
+            return GetDataTypeDescriptor(null, dataType, collection, isNullable);
         }
 
         public static DataTypeDescriptor GetDataTypeDescriptor(this IDataTypeManager manager, Guid dataType, bool collection = false, bool isNullable = false)
@@ -101,7 +101,7 @@ namespace SolveLix.DatatypeSystem.Contracts
         {
             // The type is passed before the flags, in the order isNullable then collection, to fit
             // the IDataType overload.
-            return GetHandle(null as IDataTypeManager, GetDataType(type), isNullable, collection);
+            return GetHandle(null, GetDataType(type), isNullable, collection);
         }
 
         public static DataTypeHandle GetHandle(this IDataTypeManager manager, Guid guid, bool collection = false, bool isNullable = false)
@@ -178,13 +178,13 @@ namespace SolveLix.DatatypeSystem.Contracts
             switch (handleName.ToLowerInvariant())
             {
                 case "void":
-                    return GetHandle(null as IDataTypeManager, VoidDataType);
+                    return GetHandle(null, VoidDataType);
                 case "report":
-                    return GetHandle(null as IDataTypeManager, ReportType);
+                    return GetHandle(null, ReportType);
                 case "file:data":
-                    return GetHandle(null as IDataTypeManager, FileDataType);
+                    return GetHandle(null, FileDataType);
                 case "file:link":
-                    return GetHandle(null as IDataTypeManager, FileLinkType);
+                    return GetHandle(null, FileLinkType);
             }
 
             var match = TypeSerializationNameRegex.Match(handleName);
@@ -212,14 +212,14 @@ namespace SolveLix.DatatypeSystem.Contracts
             if (type?.Name == "byte" && parsedHandle.isList)
             {
                 type = PrimitiveTypes[DataTypeGuids.ByteArray];
-                return GetHandle(null as IDataTypeManager, type, isCollection: parsedHandle.isList2);
+                return GetHandle(null, type, isCollection: parsedHandle.isList2);
             }
 
             // An unknown name without a prefix throws rather than returning Empty.
             if (type == null)
                 throw new InvalidOperationException("Corrupted datatype name '" + handleName + "'. Can't find primitive type");
 
-            return GetHandle(null as IDataTypeManager, type, isNullable: parsedHandle.nullable, isCollection: parsedHandle.isList);
+            return GetHandle(null, type, isNullable: parsedHandle.nullable, isCollection: parsedHandle.isList);
 
         }
 
@@ -246,19 +246,19 @@ namespace SolveLix.DatatypeSystem.Contracts
             }
 
             if (classes.HasFlag(DataTypeClasses.FileData))
-                yield return GetDataTypeDescriptor(null as IDataTypeManager, FileDataType, collection);
+                yield return GetDataTypeDescriptor(null, FileDataType, collection);
 
             if (classes.HasFlag(DataTypeClasses.FileLink))
-                yield return GetDataTypeDescriptor(null as IDataTypeManager, FileLinkType, collection);
+                yield return GetDataTypeDescriptor(null, FileLinkType, collection);
 
             if (classes.HasFlag(DataTypeClasses.Object))
                 yield return ObjectDataType.GetDataTypeDescriptor(collection);
 
             if (classes.HasFlag(DataTypeClasses.Void))
-                yield return GetDataTypeDescriptor(null as IDataTypeManager, VoidDataType, collection);
+                yield return GetDataTypeDescriptor(null, VoidDataType, collection);
 
             if (classes.HasFlag(DataTypeClasses.Report))
-                yield return GetDataTypeDescriptor(null as IDataTypeManager, ReportType, collection);
+                yield return GetDataTypeDescriptor(null, ReportType, collection);
         }
 
 

@@ -97,7 +97,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ActionImplementations.
 		/// </summary>
 		protected override ActionImplementationParameterViewModel DoAdd()
 		{
-			var parameter = ((ITreeItemViewModel)Parent).AddChild<ActionImplementationParameterViewModel>();
+			var parameter = Parent.AddChild<ActionImplementationParameterViewModel>();
 
 			// The new parameter was just added, so refresh all custom actions using the implementation.
 			Array.ForEach(

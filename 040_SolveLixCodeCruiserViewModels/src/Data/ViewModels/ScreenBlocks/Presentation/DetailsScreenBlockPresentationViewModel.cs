@@ -148,7 +148,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Presentat
                         GridModel.RemoveControl(control);
                         // Unsubscribes from the Properties object of the control's view model,
                         // where subscriptions are made.
-                        ((DetailsScreenBlockPropertyViewModel)control.Property).Properties.PropertyChanged -= Property_PropertyChanged;
+                        control.Property.Properties.PropertyChanged -= Property_PropertyChanged;
                     }
                     break;
                 case NotifyCollectionChangedAction.Remove:
@@ -157,7 +157,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks.Presentat
                          .SelectMany(property => GridModel.Controls.Cast<DetailsGridControl>().Where(c => ReferenceEquals(c.Property, property))).ToArray())
                     {
                         GridModel.RemoveControl(control);
-                        ((DetailsScreenBlockPropertyViewModel)control.Property).Properties.PropertyChanged -= Property_PropertyChanged;
+                        control.Property.Properties.PropertyChanged -= Property_PropertyChanged;
                     }
                     break;
                 case NotifyCollectionChangedAction.Move:

@@ -95,8 +95,8 @@ namespace SolveLix.Database.Oracle.Objects
                 // default; facets the type lacks become null. For example, switching to a type
                 // with precision and scale gives 18 and 4 when none were set.
                 Length = Descriptor.HasLength ? Length ?? 50 : default(int?);
-                Precision = Descriptor.HasPrecision ? Precision ?? (byte)18 : default(byte?);
-                Scale = Descriptor.HasScale ? Scale ?? (sbyte)4 : default(sbyte?);
+                Precision = Descriptor.HasPrecision ? Precision ?? 18 : default(byte?);
+                Scale = Descriptor.HasScale ? Scale ?? 4 : default(sbyte?);
                 // A type that cannot be an identity drops the field back to Regular, which also
                 // replaces the identity extra settings.
                 if (Type == OracleFieldType.Identity && !Descriptor.IdentityAvaliable)

@@ -24,7 +24,7 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL
         /// <summary>
         /// The cast exposes Length, which is read from the base DatabaseFieldSettings type.
         /// </summary>
-        public override int? Length => ((DatabaseFieldSettings)DatabaseMapping).Length;
+        public override int? Length => DatabaseMapping.Length;
 
         public override DatabaseGeneratedOption DatabaseGenerated
         {

@@ -24,7 +24,7 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
         /// Length is read through the shared base settings type, so this cast fails if the mapping
         /// is not a DatabaseFieldSettings.
         /// </summary>
-        public override int? Length => ((DatabaseFieldSettings)this.DatabaseMapping).Length;
+        public override int? Length => DatabaseMapping.Length;
 
         public override DatabaseGeneratedOption DatabaseGenerated
         {

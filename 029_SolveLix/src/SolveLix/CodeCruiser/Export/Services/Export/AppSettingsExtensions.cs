@@ -73,7 +73,7 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 					.SetProperty("ExposeSystemObjects", module.McpExposeSystemObjects)
 					.SetProperty("AllowActions", module.McpAppsettingsAllowActions)
 					.SetProperty("AllowDelete", module.McpAppsettingsAllowDelete)
-					.SetProperty("MaxPageSize", (decimal)module.McpAppsettingsMaxPageSize)
+					.SetProperty("MaxPageSize", module.McpAppsettingsMaxPageSize)
 					.SetProperty("EnableWriteTools", module.McpAppsettingsEnableWriteTools)
 					.SetProperty("EnableQueryTools", module.McpAppsettingsEnableQueryTools)
 					.SetProperty("EnableSchemaTools", module.McpAppsettingsEnableSchemaTools))
@@ -191,7 +191,7 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 														settingsObj.SetProperty("Host", settings.Host);
 														// Port is written as a decimal, the numeric form the
 														// JSON values here take.
-														settingsObj.SetProperty("Port", (decimal)settings.Port);
+														settingsObj.SetProperty("Port", settings.Port);
 														settingsObj.SetProperty("FromEmail", settings.FromEmail);
 														settingsObj.SetProperty("FromDisplayName", settings.FromDisplayName);
 														settingsObj.SetProperty("Password", settings.Password);

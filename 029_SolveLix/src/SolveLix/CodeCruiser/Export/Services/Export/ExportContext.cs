@@ -252,7 +252,7 @@ namespace SolveLix.CodeCruiser.Export.Services.Export
 		{
 			// Private objects are requested when includePrivate is false, matching the filtering
 			// of the object list.
-			return MetadataKey.GetMetadataKeys((MetadataKey)null, GetMetadataObjects(includePrivate), !includePrivate);
+			return MetadataKey.GetMetadataKeys(null, GetMetadataObjects(includePrivate), !includePrivate);
 		}
 
 		public ISysObjectExport[] GetMetadataObjects(bool includePrivate)

@@ -924,7 +924,7 @@ public sealed class ExportService : IExportService
         {
             container.Apply(wizard);
             container.Apply(wizard.Presenter);
-            container.ApplyData(((WizardPresenter)wizard.Presenter).ToCodeBehind(), wizard.ExportImportConfiguration.Path, wizard.ExportImportConfiguration.ExtraPath);
+            container.ApplyData(wizard.Presenter.ToCodeBehind(), wizard.ExportImportConfiguration.Path, wizard.ExportImportConfiguration.ExtraPath);
 
             var model = wizard.OriginWizard.Model;
 

@@ -34,7 +34,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
 				{
 					// Only items with HasActions are searched, and action trees are walked at
 					// every depth. The cast lets the screen be treated as the root item.
-					foreach (var screenItem in ((ScreenItem)screen).Children.Recursive().Where(item => item.HasActions))
+					foreach (var screenItem in screen.Children.Recursive().Where(item => item.HasActions))
 					{
 						foreach (var action in screenItem.Actions.Recursive().OfType<IAction>())
 						{
@@ -129,7 +129,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
 				.Custom((screen, context) =>
 				{
 					// All items at every depth must have unique names.
-					ValidateDuplicateNames(((ScreenItem)screen).Children.Recursive().Select(si => si.Name), "child item", context);
+					ValidateDuplicateNames(screen.Children.Recursive().Select(si => si.Name), "child item", context);
 				});
 		}
 

@@ -157,9 +157,9 @@ namespace SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient.Base
 			/// </summary>
 			public static bool operator ==(CompareResultList resultList, CompareResult result)
 			{
-				if ((object)resultList == null && result == CompareResult.Null)
+				if (resultList == null && result == CompareResult.Null)
 					return true;
-				if ((object)resultList == null)
+				if (resultList == null)
 					return false;
 				if (resultList.HasModificationInfo && result == CompareResult.NotEqual)
 					return true;
