@@ -96,8 +96,7 @@ namespace SolveLix.CodeCruiser.Services.Build
             // Scripts are read from the DatabaseScripts subfolder of the export path, for example
             // export\DatabaseScripts\DomainInitialization.sql.
             string databaseScriptsPath = Path.Combine(exportPath, "DatabaseScripts");
-            string file = Path.Combine(databaseScriptsPath, scriptFileName);
-            return file;
+            return Path.Combine(databaseScriptsPath, scriptFileName);
         }
     }
 }

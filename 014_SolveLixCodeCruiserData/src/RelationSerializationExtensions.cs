@@ -77,13 +77,11 @@ public static class RelationSerializationExtensions
         var parentField = parentSearch(parentName);
         var child = childSearch(childField);
 
-        var result = new T
+        return new T
         {
             ParentField = parentField,
             ChildField = child
         };
-
-        return result;
     }
 
     /// <summary>

@@ -197,7 +197,7 @@ namespace SolveLix.Database.MySQL
 
         private static MySQLDataObject Convert(DataObjectRecord record)
         {
-            var item = new MySQLDataObject(null)
+            return new MySQLDataObject(null)
             {
                 ObjectId = record.ObjectId,
                 Settings = new MySQLDataObjectSettings(GetType(record))
@@ -206,8 +206,6 @@ namespace SolveLix.Database.MySQL
                     Name = record.Name
                 }
             };
-
-            return item;
         }
 
         /// <summary>
@@ -342,7 +340,7 @@ namespace SolveLix.Database.MySQL
                 return null;
             }
 
-            var item = new MySQLDataObjectIndex
+            return new MySQLDataObjectIndex
             {
                 IndexId = record.Id,
                 Settings =
@@ -351,13 +349,11 @@ namespace SolveLix.Database.MySQL
                     IsObjectKey = true
                 }
             };
-
-            return item;
         }
 
         private static MySQLDataObjectRelation Convert(DataObjectRelationRecord record)
         {
-            MySQLDataObjectRelation item = new MySQLDataObjectRelation(null)
+            return new MySQLDataObjectRelation(null)
             {
                 Id = record.Id,
                 Settings =
@@ -367,8 +363,6 @@ namespace SolveLix.Database.MySQL
                     DeleteAction = record.DeleteRefAction.ToMySQLRelationActionType()
                 }
             };
-
-            return item;
         }
 
         private static class Queries

@@ -61,8 +61,7 @@ public sealed class MySQLPlatformManager : IDatabasePlatformManager, IDatabaseIt
     public IDbQuery CreateDbQuery(IDatabaseConnectionSettings connection)
     {
         // A new context is built from the connection string on every call.
-        var result = new DbContext<MySqlConnection>(EmptyExceptionLogService.Instance, connection.ConnectionString);
-        return result;
+        return new DbContext<MySqlConnection>(EmptyExceptionLogService.Instance, connection.ConnectionString);
     }
 
     public IDatabaseSystemInitializationManager CreateSystemInitializationManager(IDatabaseConnectionSettings connection)

@@ -181,9 +181,7 @@ namespace SolveLix.Windows.Controls
 
             // Copied into a new collection so later ticks change the control's own list, not the
             // bound one.
-            var newSelectedItems = new ObservableCollection<object>(newValue.Cast<object>());
-
-            userControl.SelectedItems = newSelectedItems;
+            userControl.SelectedItems = new ObservableCollection<object>(newValue.Cast<object>());
         }
 
         private static void SelectedItems_PropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)

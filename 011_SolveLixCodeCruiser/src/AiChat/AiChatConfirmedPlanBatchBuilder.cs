@@ -378,11 +378,9 @@ internal static class AiChatConfirmedPlanBatchBuilder
             AddEntityToGroup(currentGroup, entityName);
         }
 
-        List<PlanScreenGroup> result = groups
+        return groups
             .Where(group => group.Screens.Count > 0)
             .ToList();
-
-        return result;
     }
 
     /// <summary>

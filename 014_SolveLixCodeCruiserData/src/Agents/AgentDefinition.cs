@@ -216,7 +216,7 @@ namespace SolveLix.CodeCruiser.Data.Agents
 
         public static AgentDefinition CreateSkeleton(string name, string roleCode = null)
         {
-            var agent = new AgentDefinition
+            return new AgentDefinition
             {
                 Name = name,
                 DisplayName = name,
@@ -228,8 +228,6 @@ namespace SolveLix.CodeCruiser.Data.Agents
                 MdPath = WorkflowSchema.AgentMdFileName(name),
                 PolicyMarkdown = DefaultPolicyMarkdown(name)
             };
-
-            return agent;
         }
 
         public static string DefaultPolicyMarkdown(string name)

@@ -117,8 +117,7 @@ namespace SolveLix.CodeCruiser.Data.DataQueries
 
 				for (int j = 0; j < properties.Length; j++)
 				{
-					object sampleValue = GetSampleValue(properties[j]);
-					values[j] = sampleValue;
+					values[j] = GetSampleValue(properties[j]);
 				}
 
 				yield return new DataSourceResult(propertyNames, values);

@@ -166,14 +166,12 @@ namespace SolveLix.CodeCruiser.Data.ExternalSourceDataObjects
 		/// </summary>
 		protected internal override SecurityObject CreateSecurityObject()
 		{
-			var securityObject = new SecurityObject(
+			return new SecurityObject(
 					SecurityPermission.FullAccess,
 					SecurityPermission.NoAccess
 				)
 				.SetParent(SecurityPermission.FullAccess, true)
-				.SetParent(SecurityPermission.NoAccess, true);		
-			
-			return securityObject;
+				.SetParent(SecurityPermission.NoAccess, true);
 		}
 
 		public override EntityField Clone()

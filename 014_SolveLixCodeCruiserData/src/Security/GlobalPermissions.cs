@@ -34,7 +34,7 @@ namespace SolveLix.CodeCruiser.Data.Security
 
         public static GlobalPermissions CreateDefault()
         {
-            var result = new GlobalPermissions {
+            return new GlobalPermissions {
                 _permissions = new List<GlobalPermission>(2) {
                     new SystemGlobalPermission {
                         PredefinedId = GlobalPermissionType.ModifySolutionSetting,
@@ -48,7 +48,6 @@ namespace SolveLix.CodeCruiser.Data.Security
                     },
                 }
             };
-            return result;
         }
         #endregion
 

@@ -65,8 +65,7 @@ public static class DataFilterExtensions
 
         // The null check matters because FromXmlString can return null for whitespace-only input
         // in the string overload below, which is not guarded against.
-        var result = set.ToExpression(context, typesManager);
-        return result;
+        return set.ToExpression(context, typesManager);
     }
 
     public static string ApplyToExpression(this ExpressionContext context, IDataTypeManager typesManager, string xmlString)

@@ -83,8 +83,7 @@ public static class DataSourcePropertyPathExtensions
         var lastPath = string.Join(".", lastObjectProperties);
         // Empty sides are dropped, so no leading or trailing dot: the example above gives
         // "Order_Lines.Product.Name".
-        var finalPath = string.Join(".", new[] { firstPath, lastPath }.Where(s => !string.IsNullOrEmpty(s)));
-        return finalPath;
+        return string.Join(".", new[] { firstPath, lastPath }.Where(s => !string.IsNullOrEmpty(s)));
     }
 
     public static string ToSelectString(this IEnumerable<IDataObjectProperty> path, string separator = ".",

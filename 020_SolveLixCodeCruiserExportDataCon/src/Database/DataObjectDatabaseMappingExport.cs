@@ -178,8 +178,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Contracts.Database
 			if (idProperty != null)
 			{
 				// Only the first name match is used, so at most one field comes from this step.
-				IReadOnlyList<IEntityField> result = new[] { idProperty };
-				return result;
+				return new[] { idProperty };
 			}
 
 			// With no better key, all primary domain properties together form a composite key.

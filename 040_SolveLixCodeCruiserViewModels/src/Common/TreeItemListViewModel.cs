@@ -59,8 +59,7 @@ public abstract class TreeItemListViewModel<T, TParent> : DataSelectionListViewM
     {
         // No AllItems.Add here: Parent.AddChild inside CreateNew adds the child, so adding here
         // too would list it twice.
-        var newItem = CreateNew();
-        SelectedItem = newItem;
+        SelectedItem = CreateNew();
         return SelectedItem;
     }
     protected override bool Delete(T item) => Parent.RemoveChild(item);

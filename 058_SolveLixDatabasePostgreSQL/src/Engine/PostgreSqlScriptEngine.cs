@@ -111,8 +111,7 @@ namespace SolveLix.Database.PostgreSQL.Engine
             {
                 throw new ApplicationException("Begin transaction first");
             }
-            NpgsqlTransaction currentTransaction = _transactions.Pop();
-            return currentTransaction;
+            return _transactions.Pop();
         }
 
         public void ResetSchema()

@@ -754,8 +754,7 @@ namespace SolveLix.ViewModels.TreeView
 
         private ITreeItemViewModel AddViewModel(ITreeItemModel child)
         {
-            var visObj = Root.Factory.CreateViewModel(child, this);
-            return visObj;
+            return Root.Factory.CreateViewModel(child, this);
         }
 
         public bool RemoveChild(ITreeItemViewModel child)

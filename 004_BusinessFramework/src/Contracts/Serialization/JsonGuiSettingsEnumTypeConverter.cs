@@ -17,12 +17,11 @@ namespace BusinessFramework.Contracts.Serialization
 		{
 			// Builds JsonEnumConverterInner for the exact enum type and passes the options in so
 			// that its name table follows the naming policy.
-			var converter = (JsonConverter?)Activator.CreateInstance(typeof(JsonEnumConverterInner<>).MakeGenericType(type)
+			return (JsonConverter?)Activator.CreateInstance(typeof(JsonEnumConverterInner<>).MakeGenericType(type)
 					, BindingFlags.Instance | BindingFlags.Public,
 					binder: null,
 					args: [ options ],
 					culture: null);
-			return converter;
 		}
 	}
 

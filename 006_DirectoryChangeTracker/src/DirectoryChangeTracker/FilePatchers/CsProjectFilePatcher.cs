@@ -110,12 +110,10 @@ namespace DirectoryChangeTracker.FilePatchers
 
         private static ICompareResult Compare(ProjectProperty source, ProjectProperty target)
         {
-            var result = new ProjectPropertyCompareResult
+            return new ProjectPropertyCompareResult
             {
                 ItemType = new CompareResult("Name", source.Name, target.Name)
             };
-
-            return result;
         }
 
         /// <summary>

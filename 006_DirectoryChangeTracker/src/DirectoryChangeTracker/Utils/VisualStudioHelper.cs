@@ -18,13 +18,12 @@ namespace DirectoryChangeTracker.Utils
 		{
 			// A key such as "VisualStudio.DTE.17.0" yields "17.0". Sorting by Version puts "10.0"
 			// after "9.0"; a suffix that is not a major.minor number makes new Version throw.
-			var versions = Registry.ClassesRoot
+			return Registry.ClassesRoot
 				.GetSubKeyNames()
 				.Where(keyName => keyName.StartsWith("visualstudio.dte.", StringComparison.OrdinalIgnoreCase))
 				.Select(name => name.Remove(0, "visualstudio.dte.".Length))
 				.OrderBy(s => new Version(s))
 				.ToArray();
-			return versions;
 		}
 
 	}

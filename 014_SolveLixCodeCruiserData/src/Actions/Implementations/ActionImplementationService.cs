@@ -143,7 +143,7 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
     IEnumerable<KeyValuePair<string, Guid>> IAdditionalDbMapping.GetAdditionalDbMappings()
     {
       // Sorting by name keeps the mapping order stable whatever order the list is in.
-      var mappings = Implementations
+      return Implementations
         .OrderBy(p => p.Name)
         .SelectMany(p => p.GetDbMappings(), (p, m) =>
         {
@@ -152,8 +152,6 @@ namespace SolveLix.CodeCruiser.Data.Actions.Implementations
 
           return new KeyValuePair<string, Guid>(fullName, m.Value);
         });
-
-      return mappings;
     }
     void IAdditionalDbMapping.SetAdditionalDbMappings(List<KeyValuePair<string, Guid>> mappings)
     {

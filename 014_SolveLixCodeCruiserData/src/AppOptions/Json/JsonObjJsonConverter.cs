@@ -109,9 +109,7 @@ namespace SolveLix.CodeCruiser.Data.AppOptions.Json
                 match =>
                 {
                     var lines = match.Groups[1].Value.Split('\n');
-                    var singleLineComment = string.Join("\n", lines.Select(line => "//" + line.Trim()));
-
-                    return singleLineComment;
+                    return string.Join("\n", lines.Select(line => "//" + line.Trim()));
                 });
         }
 

@@ -38,8 +38,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
             }
             else
             {
-                IEnumerable<UsedService> usedServices = Array.Empty<UsedService>();
-                q = usedServices;
+                q = Array.Empty<UsedService>();
             }
 
             // The database context is always required; Union also removes a duplicate if a context

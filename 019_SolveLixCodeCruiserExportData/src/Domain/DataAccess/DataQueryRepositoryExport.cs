@@ -78,12 +78,10 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain.DataAccess
             }
         
             // The database context is always added, so the result is never empty.
-            var finalUsedServices = usedServices
+            return usedServices
                 .Union(DataObjectRepositoryExport.DbContext.Yield(true))
                 .Where(service => service != null)
                 .Distinct();
-
-            return finalUsedServices;
         }
 
         public bool HasFilter => Data?.Data?.HasFilter ?? false;

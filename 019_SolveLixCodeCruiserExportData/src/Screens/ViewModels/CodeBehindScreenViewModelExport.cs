@@ -66,8 +66,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Screens.ViewModels
             {
                 // Each action is tied to the data block whose code name matches its owner name, or
                 // to null when none matches.
-                var parentDataBlock = DataBlocks.FirstOrDefault(db => db.BlockRegion.CodeName == action.Action.OwnerName);
-                action.ParentDataBlock = parentDataBlock;
+                action.ParentDataBlock = DataBlocks.FirstOrDefault(db => db.BlockRegion.CodeName == action.Action.OwnerName);
             }
 
             // Distinct relies on the value equality of CollectionManagerUsage, so blocks sharing

@@ -154,9 +154,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
 
         public IEnumerable<IScreenBlockViewModel> GetScreenBlocks()
         {
-            var screenBlocks = Array.Empty<IScreenBlockViewModel>();
-
-            return screenBlocks;
+            return Array.Empty<IScreenBlockViewModel>();
         }
 
         /// <summary>

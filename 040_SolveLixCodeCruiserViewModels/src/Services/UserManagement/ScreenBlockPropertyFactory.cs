@@ -30,12 +30,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                     _descriptor.Name, dataSource.Name));
             }
             
-            var result = new GridScreenBlockProperty
+            return new GridScreenBlockProperty
             {
                 EntityProperty = field
             };
-
-            return result;
         }
     }
 }

@@ -32,8 +32,7 @@ public class DataFilter : RadDataFilter
         // The pack URI uses this assembly's name, so the editor templates always come from this
         // assembly. The template selector finds them by key from the editor container.
         Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri($"pack://application:,,,/{Assembly.GetExecutingAssembly().GetName().Name};component/Controls/DataFilter/EditorsDictionary.xaml", UriKind.RelativeOrAbsolute) });
-        var templateSelector = new DataFilterCustomEditorTemplateSelector();
-        this.EditorTemplateSelector = templateSelector;
+        this.EditorTemplateSelector = new DataFilterCustomEditorTemplateSelector();
 
         // Top-level adds and removes are saved right away. Nested sets are hooked in Subscribe.
         this.FilterDescriptors.CollectionChanged += FilterDescriptors_CollectionChanged;

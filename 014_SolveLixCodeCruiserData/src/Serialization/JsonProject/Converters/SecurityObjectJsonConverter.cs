@@ -71,8 +71,7 @@ namespace SolveLix.CodeCruiser.Data.Serialization.JsonProject.Converters
 			// The global flag is encoded into the property name, so Read can tell a global
 			// permission name from a functional type name.
 			var isGlobal = holder.Permission.FunctionalType == PermissionFunctionalType.Global;
-			var linkPropName = JsonProps.CreateLinkPropName(holderName, isGlobal);
-			return linkPropName;
+			return JsonProps.CreateLinkPropName(holderName, isGlobal);
 		}
 
 		internal static string GetHolderName(PermissionHolder holder) =>

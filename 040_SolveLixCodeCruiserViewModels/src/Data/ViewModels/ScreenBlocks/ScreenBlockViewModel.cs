@@ -165,8 +165,7 @@ public abstract class ScreenBlockViewModel<TModel, TProperty, TModelProperties, 
 				// match the link becomes null.
 				if (property.Properties.EntityField != null && !dataSource.Fields.Any(f => f.TreeKey == property.Properties.EntityFieldKey))
 				{
-					var field = dataSource.Fields.FirstOrDefault(f => f.Name == property.Properties.EntityField.Name);
-					property.Properties.EntityField = field;
+					property.Properties.EntityField = dataSource.Fields.FirstOrDefault(f => f.Name == property.Properties.EntityField.Name);
 				}
 			}
 		}

@@ -37,8 +37,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Screens
         {
             // IndexOf gives -1 when the child is not a direct child, and that value is passed on
             // unchanged.
-            var i = Children.IndexOf(child);
-            ActiveTabIndex = i;
+            ActiveTabIndex = Children.IndexOf(child);
         }
 
         #region Override

@@ -134,9 +134,7 @@ namespace SolveLix.DatatypeSystem.Contracts
 
             // This is a linear scan over the table values. Any type that is not registered, other
             // than object, gives null.
-            var primitive = PrimitiveTypes.Values.FirstOrDefault(t => t.ClrType == type);
-
-            return primitive;
+            return PrimitiveTypes.Values.FirstOrDefault(t => t.ClrType == type);
         }
 
         public static IDataType GetDataType(Guid guid)

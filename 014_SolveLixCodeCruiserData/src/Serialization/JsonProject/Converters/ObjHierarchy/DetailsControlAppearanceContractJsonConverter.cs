@@ -55,13 +55,11 @@ internal sealed class DetailsControlAppearanceContractJsonConverter :
             case DetailsControlAppearanceType.StandAlone:
             case DetailsControlAppearanceType.StandAloneLabel:
             {
-                var obj = JsonSerializer.Deserialize<ControlLabelStandAloneAppearance>( doc, options );
-                return obj;
+                return JsonSerializer.Deserialize<ControlLabelStandAloneAppearance>( doc, options );
             }
             case DetailsControlAppearanceType.OnTop:
             {
-                var obj = JsonSerializer.Deserialize<ControlLabelOnTopAppearance>( doc, options );
-                return obj;
+                return JsonSerializer.Deserialize<ControlLabelOnTopAppearance>( doc, options );
             }
             // Covers enum members without a concrete appearance class.
             default:

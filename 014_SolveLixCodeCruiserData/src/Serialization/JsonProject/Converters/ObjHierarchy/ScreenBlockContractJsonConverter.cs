@@ -55,23 +55,19 @@ internal sealed class ScreenBlockContractJsonConverter :
         {
             case ScreenBlockType.Grid:
             {
-                var obj = JsonSerializer.Deserialize<GridScreenBlock>( doc, options );
-                return obj;
+                return JsonSerializer.Deserialize<GridScreenBlock>( doc, options );
             }
             case ScreenBlockType.Details:
             {
-                var obj = JsonSerializer.Deserialize<DetailsScreenBlock>( doc, options );
-                return obj;
+                return JsonSerializer.Deserialize<DetailsScreenBlock>( doc, options );
             }
             case ScreenBlockType.Chart:
             {
-                var obj = JsonSerializer.Deserialize<ChartScreenBlock>( doc, options );
-                return obj;
+                return JsonSerializer.Deserialize<ChartScreenBlock>( doc, options );
             }
             case ScreenBlockType.Dashboard:
             {
-                var obj = JsonSerializer.Deserialize<DashboardScreenBlock>( doc, options );
-                return obj;
+                return JsonSerializer.Deserialize<DashboardScreenBlock>( doc, options );
             }
 
             // None parses successfully but has no block class, so it is rejected like any other

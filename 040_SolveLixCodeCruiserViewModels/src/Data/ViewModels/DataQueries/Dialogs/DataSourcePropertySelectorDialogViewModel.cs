@@ -128,8 +128,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries.Dialogs
             {
                 var plainProperty = Property.Model;
                 INavigationDataObjectProperty[] parentPropertyViewModel = _parentNode.GetPath().ToArray();
-                var path = new DataObjectPropertyPath(plainProperty, parentPropertyViewModel);
-                return path;
+                return new DataObjectPropertyPath(plainProperty, parentPropertyViewModel);
             }
 
             #endregion

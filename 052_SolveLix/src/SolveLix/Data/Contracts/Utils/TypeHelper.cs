@@ -80,9 +80,7 @@ namespace SolveLix.Data.Contracts.Utils
             if (propInfo == null)
                 return null;
 
-            object oRslt = propInfo.GetValue(oObject, null);
-
-            return oRslt;
+            return propInfo.GetValue(oObject, null);
         }
 
         public static object GetStaticFieldIfCan(Type type, string sFieldName)
@@ -94,9 +92,7 @@ namespace SolveLix.Data.Contracts.Utils
             if (fieldInfo == null)
                 return null;
 
-            object oRslt = fieldInfo.GetValue(null);
-
-            return oRslt;
+            return fieldInfo.GetValue(null);
         }
 
         public static object GetStaticFieldIfCan(string sTypeName, string sFieldName)

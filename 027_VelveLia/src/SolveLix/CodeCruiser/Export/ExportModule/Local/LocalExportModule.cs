@@ -66,8 +66,7 @@ namespace SolveLix.CodeCruiser.Export.ExportModule.Local
 
                 if (System.IO.Directory.Exists(_settingsDirectory))
                 {
-                    var directory = Common.PathHelper.CreateDirectory(_settingsDirectory);
-                    return directory;
+                    return Common.PathHelper.CreateDirectory(_settingsDirectory);
                 }
                 else
                     return _settingsDirectory;

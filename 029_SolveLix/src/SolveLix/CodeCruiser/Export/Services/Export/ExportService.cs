@@ -1889,7 +1889,7 @@ public sealed class ExportService : IExportService
 
         // Each key here is a placeholder name used by CopyTemplate while it transforms the
         // template. In this method "AppName" is read back afterwards to build the Angular path.
-        var parameters = new Dictionary<string, string>
+        return new Dictionary<string, string>
         {
             { "ModuleName", module.Name },
             { "AppName", module.NamespacePrefix },
@@ -1930,8 +1930,6 @@ public sealed class ExportService : IExportService
 
             { "DateTimeOffsetCompatibleType", DatabaseMappingSwitcher.Get(module.DefaultConnection.Settings.Platform).ResolveCompatibleType(typeof(DateTimeOffset)).ToString() }
         };
-
-        return parameters;
     }
 
     /// <summary>Namespace prefix → Android-safe <c>com.companyname.{app}.mobile</c> style id.</summary>

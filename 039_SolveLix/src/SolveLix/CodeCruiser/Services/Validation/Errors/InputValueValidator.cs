@@ -131,8 +131,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
             foreach (var screen in _module.ScreenGroups.SelectMany(group => group.Screens))
             {
                 var regions = screen.GetBlockRegions().ToArray();
-                var region = regions.FirstOrDefault(candidate => ReferenceEquals(candidate, value.Region)) ?? (string.IsNullOrWhiteSpace(value.Region.Name) ? null : regions.FirstOrDefault(candidate => string.Equals(candidate.Name, value.Region.Name, StringComparison.OrdinalIgnoreCase)));
-                var resolvedRegion = region;
+                var resolvedRegion = regions.FirstOrDefault(candidate => ReferenceEquals(candidate, value.Region)) ?? (string.IsNullOrWhiteSpace(value.Region.Name) ? null : regions.FirstOrDefault(candidate => string.Equals(candidate.Name, value.Region.Name, StringComparison.OrdinalIgnoreCase)));
                 if (resolvedRegion is null) continue;
                 if (resolvedRegion.GetFields().FirstOrDefault(candidate => ReferenceEquals(candidate, value.Field) || string.Equals(candidate.Name, value.Field.Name, StringComparison.OrdinalIgnoreCase)) != null) return true;
             }

@@ -41,8 +41,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Legacy.Wizards.WinClient.Base {
                 throw new Exception("Can't transform");
             }
 
-            var transRes = GetCreateTemplate(context, platform).TransformText();
-            return transRes;
+            return GetCreateTemplate(context, platform).TransformText();
         }
 
         /// <summary>
