@@ -199,9 +199,9 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
     private void CreateBackup(Solution solution)
     {
-        // Only a solution that matches arv.Value gets a backup next to its own path. Any other
+        // Only a solution that matches _solutionService.Value gets a backup next to its own path. Any other
         // solution is backed up through the standalone path, if one is set.
-        if (arv.Value == solution)
+        if (_solutionService.Value == solution)
         {
             TryCreateMutationBackup(solution);
             return;
@@ -249,7 +249,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         Solution baseline;
         try
         {
-            baseline = (Solution)aru.Load(backupPath!, SerializationType.Json);
+            baseline = (Solution)_solutionManager.Load(backupPath!, SerializationType.Json);
         }
         catch
         {
@@ -343,7 +343,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     private Solution GetMutationTargetSolution(string? projectPath)
     {
         var loaded = EnsureProjectLoaded(projectPath);
-        if (arz.IsEnabled && arz.TryGetStagingSolution(out var staging) && staging is Solution stagingSolution)
+        if (_mutationReviewService.IsEnabled && _mutationReviewService.TryGetStagingSolution(out var staging) && staging is Solution stagingSolution)
         {
             return stagingSolution;
         }
@@ -410,23 +410,23 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             return McpResultFactory.Success(operation, false, null, null, BuildValidationPayload(Validate(solution)), null, payloadFactory?.Invoke(module));
         }
 
-        if (asd.RequireDryRunForBatch && !confirmed && !arz.IsEnabled)
+        if (_options.RequireDryRunForBatch && !confirmed && !_mutationReviewService.IsEnabled)
         {
             return McpResultFactory.Error("DryRunRequired", "Mutation rejected because confirmed=true is required when dryRun=false.");
         }
 
         string? backupPath = null;
-        if (arz.IsEnabled)
+        if (_mutationReviewService.IsEnabled)
         {
             // Only the first mutation of a draft session takes a backup. Later steps reuse the
             // baseline of the session.
-            if (!arz.HasPendingSession && asd.AutoBackupBeforeMutation)
+            if (!_mutationReviewService.HasPendingSession && _options.AutoBackupBeforeMutation)
             {
                 backupPath = TryCreateMutationBackup(loaded);
             }
 
-            arz.EnsureSessionStarted(loaded, backupPath);
-            if (!arz.HasPendingSession)
+            _mutationReviewService.EnsureSessionStarted(loaded, backupPath);
+            if (!_mutationReviewService.HasPendingSession)
             {
                 throw new McpToolException(
                     "McpStagingUnavailable",
@@ -439,9 +439,9 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             solution = GetMutationTargetSolution(projectPath);
             module = solution.Module;
             apply(module);
-            arz.RegisterMutation(operation);
+            _mutationReviewService.RegisterMutation(operation);
             var stagingValidation = Validate(solution);
-            var reviewMode = McpReviewModeScope.EffectiveMode(asd.ReviewMode);
+            var reviewMode = McpReviewModeScope.EffectiveMode(_options.ReviewMode);
             var compactReview = reviewMode == McpReviewMode.AiChat;
             return McpResultFactory.Success(
                 operation,
@@ -456,13 +456,13 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
                     message = compactReview
                         ? "Изменения будут применены к проекту автоматически в конце ответа ассистента."
                         : "Изменения накоплены в черновике MCP. Не используйте confirmed:true для каждого шага — вызовите cc_mcp_show_pending_review один раз в конце (enum, сущности, поля, связи, query, wizard, экраны в одном окне).",
-                    review = compactReview ? null : arz.BuildReviewSnapshot()
+                    review = compactReview ? null : _mutationReviewService.BuildReviewSnapshot()
                 });
         }
 
         // The backup is taken before apply changes the in-memory model. A failure after this point
         // restores the project from it.
-        if (asd.AutoBackupBeforeMutation)
+        if (_options.AutoBackupBeforeMutation)
         {
             backupPath = TryCreateMutationBackup(loaded);
         }
@@ -470,7 +470,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         apply(module);
 
         var validation = Validate(solution);
-        if (asd.SaveOnlyWhenValid && !validation.IsValid)
+        if (_options.SaveOnlyWhenValid && !validation.IsValid)
         {
             return McpResultFactory.Error("ValidationFailed", "Project validation failed after mutation.", BuildValidationPayload(validation));
         }
@@ -501,7 +501,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     public object CommitPendingChanges(Solution solution, string operation, Func<object?> payloadFactory)
     {
         var validation = Validate(solution);
-        if (asd.SaveOnlyWhenValid && !validation.IsValid)
+        if (_options.SaveOnlyWhenValid && !validation.IsValid)
         {
             throw new McpToolException("ValidationFailed", FormatValidationFailureMessage(validation), BuildValidationPayload(validation));
         }
@@ -522,11 +522,11 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             RemoveDuplicateNamedModuleArtifacts(solution.Module);
             // The loss check runs after repair and duplicate removal, so artifacts removed there
             // are counted too. It compares against the backup taken when the session started.
-            ValidateNoDestructiveArtifactLoss(arz.TryGetSessionBackupPath(), solution, operation);
+            ValidateNoDestructiveArtifactLoss(_mutationReviewService.TryGetSessionBackupPath(), solution, operation);
             Save(solution);
             // The session is completed only after a successful save. If the save throws, the draft
             // stays pending.
-            arz.CompleteSession();
+            _mutationReviewService.CompleteSession();
             ScheduleReloadLiveProjectUi(savePath);
             return McpResultFactory.Success(
                 operation,

@@ -42,7 +42,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             EnsureIncompleteStandardArtifacts(module);
         }
 
-        arx.RepairEmptyUserManagementWizards(module);
+        _domainGenerationService.RepairEmptyUserManagementWizards(module);
         ScreenBlockDataSourceAuthoring.RepairModuleScreenBlocks(module);
         ScreenCrudActionAuthoring.RepairModuleScreens(module);
         McpEntityRelationAuthoring.RepairFieldsNamedAsOwningEntity(module);
@@ -210,7 +210,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     {
         // CreateScreens runs even when the list is empty; only the per-entity artifact pass is
         // skipped.
-        arx.CreateScreens(module);
+        _domainGenerationService.CreateScreens(module);
         if (entities.Count == 0)
         {
             return;
@@ -306,7 +306,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 
         foreach (var wizard in module.Wizards)
         {
-            arx.PopulateWizardPages(module, wizard);
+            _domainGenerationService.PopulateWizardPages(module, wizard);
         }
 
         // Query fields are synchronized only after all entity and relation repairs above, so the

@@ -31,7 +31,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
 {
     private void RestoreBaselineModuleName(Module module)
     {
-        var baseline = arz.TryGetBaselineModuleName();
+        var baseline = _mutationReviewService.TryGetBaselineModuleName();
         // A blank baseline or one still holding the "__AppName__" placeholder is not restored,
         // leaving the current module name unchanged.
         if (string.IsNullOrWhiteSpace(baseline) ||
@@ -294,7 +294,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
                     // Runs at ApplicationIdle so the reload happens after the current UI work
                     // finishes. Exceptions are swallowed because nothing on the dispatcher queue
                     // could observe them.
-                    asc.RunMutationSync("mcp-reload-after-commit", () => ReloadLiveProjectUi(projectPath, stagedModule));
+                    _mutationGate.RunMutationSync("mcp-reload-after-commit", () => ReloadLiveProjectUi(projectPath, stagedModule));
                 }
                 catch
                 {
@@ -306,28 +306,28 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     {
         var solutionPath = projectPath;
         if (string.IsNullOrWhiteSpace(solutionPath) &&
-            arv.Value is Solution currentSolution)
+            _solutionService.Value is Solution currentSolution)
         {
             solutionPath = currentSolution.SolutionPath;
         }
 
         // Reopening from a path that exists on disk takes priority; otherwise the in-memory
         // solution is reloaded and returned only if it matches the requested path.
-        if (arv is IViewModelSolutionService viewModelService &&
+        if (_solutionService is IViewModelSolutionService viewModelService &&
             !string.IsNullOrWhiteSpace(solutionPath) &&
             Directory.Exists(solutionPath))
         {
             viewModelService.ReOpen(solutionPath);
-            return arv.Value;
+            return _solutionService.Value;
         }
 
-        if (arv is IViewModelSolutionService vmService && arv.HasSolution)
+        if (_solutionService is IViewModelSolutionService vmService && _solutionService.HasSolution)
         {
             vmService.Reload();
         }
 
-        if (arv.HasSolution &&
-            arv.Value is Solution existingSolution &&
+        if (_solutionService.HasSolution &&
+            _solutionService.Value is Solution existingSolution &&
             (string.IsNullOrWhiteSpace(projectPath) ||
              string.Equals(existingSolution.SolutionPath, projectPath, StringComparison.OrdinalIgnoreCase)))
         {
@@ -341,7 +341,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             return ReloadFromDisk(projectPath);
         }
 
-        return arv.Value is Solution current
+        return _solutionService.Value is Solution current
             ? current
             : throw new InvalidOperationException("No solution to reload.");
     }
@@ -379,7 +379,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
     }
 
     void IMcpPendingMutationFinalizer.DiscardPendingChanges(Solution solution) =>
-        arz.DiscardPendingChanges();
+        _mutationReviewService.DiscardPendingChanges();
 
     object? IMcpPendingMutationFinalizer.CommitPendingChanges(Solution solution, string operation, Func<object?> payloadFactory) =>
         CommitPendingChanges(solution, operation, payloadFactory);
@@ -417,7 +417,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             return existing;
         }
 
-        var database = arw.Get(module.DefaultConnection.Settings.Platform);
+        var database = _databasePlatformSwitcher.Get(module.DefaultConnection.Settings.Platform);
         var entity = new DataObject(database.CreateDataObjectSettings())
         {
             Name = name,

@@ -90,7 +90,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         };
 
         EnsureQueryFieldsForScreen(module, query);
-        var content = arx.CreateScreenContent(query, module);
+        var content = _domainGenerationService.CreateScreenContent(query, module);
         screen.Content.Children.Add(content);
         // Repair runs on the freshly built screen before the emptiness check and before the screen
         // joins the group. Generated content that still counts as empty is then rebuilt directly
@@ -127,12 +127,12 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
         {
             // Pages are repopulated on an existing wizard too, so calling this again can fill in
             // pages that were missing.
-            arx.PopulateWizardPages(module, existing);
+            _domainGenerationService.PopulateWizardPages(module, existing);
             return existing;
         }
 
         var wizard = new Wizard(domainEntity) { Name = wizardName };
-        arx.PopulateWizardPages(module, wizard);
+        _domainGenerationService.PopulateWizardPages(module, wizard);
         module.Wizards.Add(wizard);
         return wizard;
     }
@@ -181,7 +181,7 @@ internal sealed partial class CodeCruiserAuthoringService : IMcpPendingMutationF
             module,
             wizard,
             fieldName,
-            ary,
+            _controlPropertiesService,
             controlType,
             forceComboLookup,
             isReadOnly);

@@ -27,14 +27,14 @@ namespace SolveLix.CodeCruiser.Mcp.Authoring;
 /// </summary>
 internal sealed partial class CodeCruiserAuthoringService
 {
-    private readonly IViewModelSolutionServiceContext arv;
-    private readonly ISolutionManager aru;
-    private readonly IDatabasePlatformSwitcher arw;
-    private readonly IDomainGenerationService arx;
-    private readonly IControlPropertiesService ary;
-    private readonly IMcpMutationReviewService arz;
-    private readonly IProjectMutationGate asc;
-    private readonly McpOptions asd;
+    private readonly IViewModelSolutionServiceContext _solutionService;
+    private readonly ISolutionManager _solutionManager;
+    private readonly IDatabasePlatformSwitcher _databasePlatformSwitcher;
+    private readonly IDomainGenerationService _domainGenerationService;
+    private readonly IControlPropertiesService _controlPropertiesService;
+    private readonly IMcpMutationReviewService _mutationReviewService;
+    private readonly IProjectMutationGate _mutationGate;
+    private readonly McpOptions _options;
     private readonly IDomainGenerationService _crudAiTaskService;
     private readonly IValidationService _validationService;
     private readonly IExportModuleManager _exportModuleManager;
@@ -71,22 +71,22 @@ internal sealed partial class CodeCruiserAuthoringService
         ISignInService signInService,
         ILocalizationService localizationService)
     {
-        arv = solutionService;
-        aru = solutionManager;
-        arw = databasePlatformSwitcher;
-        arx = domainGenerationService;
+        _solutionService = solutionService;
+        _solutionManager = solutionManager;
+        _databasePlatformSwitcher = databasePlatformSwitcher;
+        _domainGenerationService = domainGenerationService;
         _crudAiTaskService = domainGenerationService;
-        ary = controlPropertiesService;
-        arz = mutationReviewService;
-        asc = mutationGate;
-        asd = options;
+        _controlPropertiesService = controlPropertiesService;
+        _mutationReviewService = mutationReviewService;
+        _mutationGate = mutationGate;
+        _options = options;
         _validationService = validationService;
         _exportModuleManager = exportModuleManager;
         _signInService = signInService;
         _localizationService = localizationService;
     }
 
-    public IDomainGenerationService DomainGenerationService => arx;
+    public IDomainGenerationService DomainGenerationService => _domainGenerationService;
 
     /// <summary>
     /// The project open in Desktop when no path is given or the path is its own; otherwise the
@@ -95,7 +95,7 @@ internal sealed partial class CodeCruiserAuthoringService
     public Solution EnsureProjectLoaded(string? projectPath)
     {
         var path = ResolveRequestedPath(projectPath);
-        if (arv.HasSolution && arv.Value is { } live && (path == null || IsSamePath(live.SolutionPath, path)))
+        if (_solutionService.HasSolution && _solutionService.Value is { } live && (path == null || IsSamePath(live.SolutionPath, path)))
         {
             return live;
         }
@@ -130,13 +130,13 @@ internal sealed partial class CodeCruiserAuthoringService
         }
 
         var platform = string.IsNullOrWhiteSpace(databasePlatform)
-            ? arw.DefaultPlatform
-            : arw.AvaliablePlatforms.FirstOrDefault(p => string.Equals(p.Name, databasePlatform, StringComparison.OrdinalIgnoreCase))
+            ? _databasePlatformSwitcher.DefaultPlatform
+            : _databasePlatformSwitcher.AvaliablePlatforms.FirstOrDefault(p => string.Equals(p.Name, databasePlatform, StringComparison.OrdinalIgnoreCase))
               ?? throw new McpToolException("UnknownDatabasePlatform", $"Database platform '{databasePlatform}' is not available.",
-                  new { available = arw.AvaliablePlatforms.Select(p => p.Name).ToArray() });
+                  new { available = _databasePlatformSwitcher.AvaliablePlatforms.Select(p => p.Name).ToArray() });
 
         var name = string.IsNullOrWhiteSpace(solutionName) ? Path.GetFileNameWithoutExtension(path) : solutionName;
-        var solution = (Solution)aru.CreateNewSolution(name, arw.Get(platform).CreateConnectionSettings());
+        var solution = (Solution)_solutionManager.CreateNewSolution(name, _databasePlatformSwitcher.Get(platform).CreateConnectionSettings());
         if (!string.IsNullOrWhiteSpace(moduleName))
         {
             solution.Module.Name = moduleName;
@@ -148,7 +148,7 @@ internal sealed partial class CodeCruiserAuthoringService
         solution.Save(path, SerializationType.Json);
         _standaloneSolution = solution;
         _standalonePath = solution.SolutionPath;
-        if (arv is IViewModelSolutionService desktop)
+        if (_solutionService is IViewModelSolutionService desktop)
         {
             desktop.Open(solution.SolutionPath);
         }
@@ -159,7 +159,7 @@ internal sealed partial class CodeCruiserAuthoringService
     /// <summary>Saving past a pending review would write changes the user has not approved.</summary>
     public void SaveProject(string? projectPath)
     {
-        if (arz.HasPendingSession)
+        if (_mutationReviewService.HasPendingSession)
         {
             throw new McpToolException("ReviewPending", "MCP changes are waiting for review; approve or discard them in Desktop first.");
         }
@@ -245,21 +245,21 @@ internal sealed partial class CodeCruiserAuthoringService
 
     /// <summary>The project open in Desktop reloads there; one MCP loaded reloads from disk.</summary>
     private Solution Reload(Solution solution) =>
-        arv.HasSolution && arv.Value == solution
+        _solutionService.HasSolution && _solutionService.Value == solution
             ? ReloadLiveProjectUi(solution.SolutionPath)
             : ReloadFromDisk(solution.SolutionPath);
 
     private Solution ReloadFromDisk(string projectPath)
     {
         var type = Directory.Exists(projectPath) ? SerializationType.Json : SerializationType.Binary;
-        var solution = (Solution)aru.Load(projectPath, type);
+        var solution = (Solution)_solutionManager.Load(projectPath, type);
         _standaloneSolution = solution;
         _standalonePath = solution.SolutionPath;
         return solution;
     }
 
     private string? ResolveProjectPath(Solution solution) =>
-        !string.IsNullOrWhiteSpace(solution.SolutionPath) ? solution.SolutionPath : arz.TryGetSessionProjectPath() ?? _standalonePath;
+        !string.IsNullOrWhiteSpace(solution.SolutionPath) ? solution.SolutionPath : _mutationReviewService.TryGetSessionProjectPath() ?? _standalonePath;
 
     /// <summary>A relative path is taken against the first of Mcp:AllowedProjectRoots.</summary>
     private string? ResolveRequestedPath(string? projectPath)
@@ -269,7 +269,7 @@ internal sealed partial class CodeCruiserAuthoringService
             return null;
         }
 
-        var root = asd.AllowedProjectRoots.FirstOrDefault(r => !string.IsNullOrWhiteSpace(r));
+        var root = _options.AllowedProjectRoots.FirstOrDefault(r => !string.IsNullOrWhiteSpace(r));
         return Path.GetFullPath(Path.IsPathRooted(projectPath) || root == null ? projectPath : Path.Combine(root, projectPath));
     }
 

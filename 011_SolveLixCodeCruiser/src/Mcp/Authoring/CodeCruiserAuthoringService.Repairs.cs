@@ -46,7 +46,7 @@ internal sealed partial class CodeCruiserAuthoringService
                 items.Add(tabs);
             }
 
-            if (ScreenLayoutAuthoring.TryAddChildGridTab(module, tabs, query, arx, child.Name))
+            if (ScreenLayoutAuthoring.TryAddChildGridTab(module, tabs, query, _domainGenerationService, child.Name))
             {
                 added++;
             }
@@ -54,7 +54,7 @@ internal sealed partial class CodeCruiserAuthoringService
 
         if (added > 0)
         {
-            arx.EnsureGeneratedBlockRelations(screen);
+            _domainGenerationService.EnsureGeneratedBlockRelations(screen);
             ScreenCrudActionAuthoring.RepairScreen(module, screen);
         }
 
