@@ -1,28 +1,36 @@
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.Security;
-using SolveLix.CodeCruiser.ViewModels.Properties;
-using SolveLix.Data.Contracts;
-using SolveLix.ViewModels.TreeView;
-using SolveLix.ViewModels.TreeView.Properties;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 
-namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security;
-
-/// <summary>
-/// A common base for system and user global permissions. It fixes the type names and requires each
-/// subclass to supply an icon tooltip.
-/// </summary>
-public abstract class GlobalPermissionViewModel<T, TProperties> : BaseTreeViewModel<T, TProperties>
-    where T : class, ITreeItemModel
-    where TProperties : ModelProperties<T>, new()
+namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Security
 {
-    public abstract string IconToolTip { get; }
+	/// <summary>
+	/// Registers "add new" for global permissions in the tree, with the resource name, new-item
+	/// suffix and icon.
+	/// </summary>
+	[global::SolveLix.ViewModels.TreeView.Attributes.AddNew(typeof(global::SolveLix.CodeCruiser.ViewModels.Properties.Resources), "GlobalPermission", NameSuffix = "NewGlobalPermission", IconFileName = "permission-global")]
+	public class GlobalPermissionViewModel : GlobalPermissionViewModel<GlobalPermission, GlobalPermissionProperties>
+	{
+		public GlobalPermissionViewModel(GlobalPermission model) :
+			base(model)
+		{
 
-    protected GlobalPermissionViewModel(T model) 
-        : base(model)
-    {
-    }
+		}
 
-    public override string TypeName => Resources.PermissionTypeName!;
+		/// <summary>
+		/// Must stay the same as the IconFileName in the AddNew attribute.
+		/// </summary>
+		public override string DefaultIconName
+		{
+			get { return "permission-global"; }
+		}
 
-    public override string TypePluralName => Resources.PermissionTypePluralName!;
+		public override string IconToolTip
+		{
+			get
+			{
+				return global::SolveLix.CodeCruiser.ViewModels.Properties.Resources.GlobalPermission_ToolTip;
+			}
+		}
+	}
 }

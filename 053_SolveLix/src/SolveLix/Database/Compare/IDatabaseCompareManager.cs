@@ -1,41 +1,41 @@
+using VelveLia.Extensions.DependencyInjection;
+using SolveLix.Compare;
 using SolveLix.Compare.Contracts;
 using SolveLix.Database.Contracts.Compare;
-using SolveLix.Database.Contracts.ObjectProperties;
 using SolveLix.Database.Contracts.Objects;
 
 namespace SolveLix.Database.Compare;
 
 /// <summary>
-/// Adds a typed property view over the untyped manager; the new member hides the base
-/// ObjectProperties.
+/// Registered as a singleton, so one instance serves every pair type through its generic methods.
 /// </summary>
-public interface IDatabaseCompareManager<out TPropertyKey, TPair> :
-    IDatabaseCompareManager<TPair>,
-    IDatabaseItem
-{
-    new ICommonObjectProperties<TPropertyKey> ObjectProperties { get; }
-}
-
-public interface IDatabaseCompareManager<TPair>
+[ResolveDependency(ResolveDependencyLifetime.ResolveDependencySingleton)]
+public interface IDatabaseCompareManager
     : IDatabaseItem
 {
     /// <summary>
-    /// Untyped property access for callers that do not know the property key type.
-    /// </summary>
-    ICommonObjectProperties ObjectProperties { get; }
-
-    /// <summary>
-    /// One controller per object kind, each with its own compare context type.
+    /// TPair is constrained to a self-referencing compared object, so each pair type gets its own
+    /// typed controller.
     /// </summary>
     IPairController<IDatabaseDataObject, TPair, IDatabaseDataObjectCompareContext<TPair>>
-        DataObjectController { get; }
+        GetDataObjectController<TPair>()
+        where TPair : ComparedObject<IDatabaseObject, TPair>;
 
     IPairController<IDatabaseField, TPair, ICompareContext<IDatabaseObject, TPair>>
-        DatabaseFieldController { get; }
+        GetDatabaseFieldController<TPair>()
+        where TPair : ComparedObject<IDatabaseObject, TPair>;
 
     IPairController<IDatabaseDataObjectIndex, TPair, IDatabaseDataObjectIndexCompareContext<TPair>>
-        DataObjectIndexController { get; }
+        GetDataObjectIndexController<TPair>()
+        where TPair : ComparedObject<IDatabaseObject, TPair>;
 
     IPairController<IDatabaseDataObjectRelation, TPair, IDatabaseDataObjectRelationCompareContext<TPair>>
-        RelationController { get; }
+        GetRelationController<TPair>()
+        where TPair : ComparedObject<IDatabaseObject, TPair>;
+
+    /// <summary>
+    /// Returns the manager view fixed to one pair type, matching the non-generic per-pair manager.
+    /// </summary>
+    IDatabaseCompareManager<TPair> Get<TPair>()
+        where TPair : ComparedObject<IDatabaseObject, TPair>;
 }
