@@ -69,7 +69,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
                 return defaultLinkHandler;
             }
             // Only the field prefix is defaulted. A null origin prefix still concatenates as empty
-            // in cp, so both behave the same.
+            // in PrefixedCodeName, so both behave the same.
             fieldPrefix = fieldPrefix ?? string.Empty;
             return filterValue =>
             {
@@ -79,11 +79,11 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
                 {
                     // The result becomes the field prefix followed by the member's CodeName. For
                     // example, prefix "item." and code name "Total" give "item.Total".
-                    return field.GetLink(cp(fieldPrefix, field), filter);
+                    return field.GetLink(PrefixedCodeName(fieldPrefix, field), filter);
                 }
                 else if (search.ToItem<IUniqueTypedMember>(filterValue, entity.PropertyMembers, LinkType.OriginField) is { } originField)
                 {
-                        return originField.GetOriginLink(cp(originPrefix, originField), filter);
+                        return originField.GetOriginLink(PrefixedCodeName(originPrefix, originField), filter);
                 }
                 return defaultLinkHandler(filterValue);
             };
@@ -458,7 +458,7 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Expressions
         /// <summary>
         /// This uses CodeName, not Name, so generated results follow the member's code identifier.
         /// </summary>
-        internal static string cp(string resultPrefix, IUniqueTypedMember field) => resultPrefix + field.CodeName;
+        internal static string PrefixedCodeName(string resultPrefix, IUniqueTypedMember field) => resultPrefix + field.CodeName;
 
         /// <summary>
         /// Maps each link type to its token prefix and back. Each subclass supplies one spelling of

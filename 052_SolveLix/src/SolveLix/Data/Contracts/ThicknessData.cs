@@ -24,12 +24,12 @@ namespace SolveLix.Data.Contracts
             {
                 if (data.Top == defaultValue) return null;
                 // Example: all sides 5 with default 0 gives "5"; all sides 0 gives null.
-                return e(top);
+                return ToInvariantString(top);
             }
             else if (top == data.Bottom && left == data.Right)
-                return e(left) + ',' + e(top);
+                return ToInvariantString(left) + ',' + ToInvariantString(top);
             else
-                return e(left) + ',' + e(top) + ',' + e(data.Right) + ',' + e(data.Bottom);
+                return ToInvariantString(left) + ',' + ToInvariantString(top) + ',' + ToInvariantString(data.Right) + ',' + ToInvariantString(data.Bottom);
         }
 
         /// <summary>
@@ -42,8 +42,8 @@ namespace SolveLix.Data.Contracts
                 return new ThicknessData(defaultValue);
 
             var values = data.Split(',');
-            // Parses with the invariant culture so text written by e() reads back the same on any
-            // locale.
+            // Parses with the invariant culture so text written by ToInvariantString() reads back
+            // the same on any locale.
             double ParseValue(int index)
             {
                 if (double.TryParse(values[index], NumberStyles.Float, CultureInfo.InvariantCulture, out var num))
@@ -123,6 +123,6 @@ namespace SolveLix.Data.Contracts
         /// Uses the invariant culture so the decimal separator is always '.', which keeps ',' free
         /// as the value separator.
         /// </summary>
-        internal static string e(double val) => val.ToString(CultureInfo.InvariantCulture);
+        internal static string ToInvariantString(double val) => val.ToString(CultureInfo.InvariantCulture);
     }
 }
