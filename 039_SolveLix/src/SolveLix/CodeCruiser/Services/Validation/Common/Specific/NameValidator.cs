@@ -24,7 +24,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
         /// The regexes have no anchors. They are only matched against one-character strings, so
         /// each acts as a test of a single character.
         /// </summary>
-        private Regex TypeAllowedStartСharacters
+        private Regex TypeAllowedStartCharacters
         {
             get { return new Regex("[_A-Za-z" + (_nameErrors.HasFlag(NameErrors.AtSignAllowed) ? "@" : string.Empty) + "]"); }
         }
@@ -33,17 +33,17 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
         /// A full point is allowed only in the middle. Even with FullPointAllowed, "a.b" passes but
         /// "a." fails the end check.
         /// </summary>
-        private Regex TypeAllowedMiddleСharacters
+        private Regex TypeAllowedMiddleCharacters
         {
             get { return new Regex("[_A-Za-z0-9" + (_nameErrors.HasFlag(NameErrors.FullPointAllowed) ? @"\." : string.Empty) + "]"); }
         }
 
-        private static Regex TypeAllowedEndСharacters
+        private static Regex TypeAllowedEndCharacters
         {
             get { return new Regex("[_A-Za-z0-9]"); }
         }
 
-        private static Regex FilenameNotAllowedСharacters
+        private static Regex FilenameNotAllowedCharacters
         {
             get { return new Regex(@"[<>:""/\\|?*]"); }
         }
@@ -74,11 +74,11 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
 
             messages.AddRange(ValidateNotEmpty());
             messages.AddRange(ValidateTypeReservedWord());
-            messages.AddRange(ValidateTypeAllowedStartСharacters());
-            messages.AddRange(ValidateTypeAllowedMiddleСharacters());
-            messages.AddRange(ValidateTypeAllowedEndСharacters());
+            messages.AddRange(ValidateTypeAllowedStartCharacters());
+            messages.AddRange(ValidateTypeAllowedMiddleCharacters());
+            messages.AddRange(ValidateTypeAllowedEndCharacters());
             messages.AddRange(ValidateFilenameReservedWord());
-            messages.AddRange(ValidateFilenameAllowedСharacters());
+            messages.AddRange(ValidateFilenameAllowedCharacters());
 
             // Failures are added only after every check has run, all under the one property name.
             Array.ForEach(messages.ToArray(), message => _context.AddFailure(_propertyName, message));
@@ -112,7 +112,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
             yield return "Cannot be a reserved word";
         }
 
-        private IEnumerable<string> ValidateTypeAllowedStartСharacters()
+        private IEnumerable<string> ValidateTypeAllowedStartCharacters()
         {
             if (!_nameErrors.HasFlag(NameErrors.Type))
                 yield break;
@@ -122,11 +122,11 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
 
             var c = _value[0].ToString();
 
-            if (!TypeAllowedStartСharacters.Match(c).Success)
+            if (!TypeAllowedStartCharacters.Match(c).Success)
                 yield return "Cannot start with the character '" + c + "'";
         }
 
-        private IEnumerable<string> ValidateTypeAllowedMiddleСharacters()
+        private IEnumerable<string> ValidateTypeAllowedMiddleCharacters()
         {
             if (!_nameErrors.HasFlag(NameErrors.Type))
                 yield break;
@@ -138,12 +138,12 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
             // or two characters have no middle.
             foreach (var c in _value.Take(_value.Length - 1).Skip(1).Select(c => c.ToString()))
             {
-                if (!TypeAllowedMiddleСharacters.Match(c).Success)
+                if (!TypeAllowedMiddleCharacters.Match(c).Success)
                     yield return "Cannot contain the character '" + c + "' in the middle";
             }
         }
 
-        private IEnumerable<string> ValidateTypeAllowedEndСharacters()
+        private IEnumerable<string> ValidateTypeAllowedEndCharacters()
         {
             if (!_nameErrors.HasFlag(NameErrors.Type))
                 yield break;
@@ -155,7 +155,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
             // one-character name, that character is checked as both start and end.
             var c = _value[_value.Length - 1].ToString();
 
-            if (!TypeAllowedEndСharacters.Match(c).Success)
+            if (!TypeAllowedEndCharacters.Match(c).Success)
                 yield return "Cannot end with the character '" + c + "'";
         }
 
@@ -173,7 +173,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
             yield return "Cannot be a reserved word";
         }
 
-        private IEnumerable<string> ValidateFilenameAllowedСharacters()
+        private IEnumerable<string> ValidateFilenameAllowedCharacters()
         {
             if (!_nameErrors.HasFlag(NameErrors.Filename))
                 yield break;
@@ -185,7 +185,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Common.Specific
             // messages.
             foreach (var c in _value.Select(c => c.ToString()))
             {
-                if (FilenameNotAllowedСharacters.Match(c).Success)
+                if (FilenameNotAllowedCharacters.Match(c).Success)
                     yield return "Cannot contain the character '" + c + "'";
             }
         }
