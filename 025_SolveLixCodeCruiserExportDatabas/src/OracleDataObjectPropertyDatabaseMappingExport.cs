@@ -18,10 +18,6 @@ namespace SolveLix.CodeCruiser.Export.Database.Oracle
 
         public override bool IsUnicode => DatabaseMapping.IsUnicode;
 
-        /// <summary>
-        /// Length comes from the base DatabaseFieldSettings, so the mapping must be of that type or
-        /// the cast throws.
-        /// </summary>
         public override int? Length => DatabaseMapping.Length;
 
         public override DatabaseGeneratedOption DatabaseGenerated

@@ -31,8 +31,6 @@ internal static class DbMappingExtensions
 
         if (obj is ISecured secured)
         {
-            // Security of any ISecured object must implement IAdditionalDbMapping; otherwise the
-            // cast throws during enumeration.
             foreach (var mapping in secured.Security.GetAdditionalDbMappings())
             {
                 yield return new KeyValuePair<string, Guid>(CombinePath(Security, mapping.Key), mapping.Value);

@@ -95,9 +95,6 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Actions
                 return Prefix + Owner.GetMethodPrefix() + Postfix;
             }
 
-            /// <summary>
-            /// The cast fails if the owner does not also implement ICodeObject.
-            /// </summary>
             public string CodeName => Prefix + Owner.CodeName + Postfix;
         }
     }

@@ -31,8 +31,6 @@ namespace SolveLix.CodeCruiser.Data.Contracts.Common
 
             IEnumerable<IEntityField> properties = obj.GetProperties() ?? Enumerable.Empty<IEntityField>();
 
-            // The cast assumes every IDomainObject passed here is an IEntity; any other type
-            // throws InvalidCastException.
             IEnumerable<IEntityField>? keyFields = obj.Key?.Fields;
             // Without a key every non-null property counts as non-key.
             if (keyFields == null)

@@ -86,7 +86,6 @@ namespace SolveLix.CodeCruiser.Export.Data.FileStorage
 
         public InitializeExpressionContext GetFileSystemPathExpressionContext(ITransformationContext context)
         {
-            // Both casts assume the context also implements ITransformationExpressionContext.
             return new InitializeExpressionContext(context.ExpressionProcessor, context.TypesManager.Manager, context.GlobalContexts.Contexts, false, "Origin", "entity");
         }
 

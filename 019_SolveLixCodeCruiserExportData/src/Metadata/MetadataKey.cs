@@ -12,9 +12,8 @@ namespace SolveLix.CodeCruiser.Export.Data.Metadata
 
         public static MetadataKey[] GetMetadataKeys(MetadataKey parent, IEnumerable<ISysObjectExport> data, bool onlyPublic)
         {
-            // Every exported object must implement ISecured, or the cast throws. When onlyPublic
-            // is set, a private object is dropped together with its whole subtree, because its
-            // children are never visited.
+            // When onlyPublic is set, a private object is dropped together with its whole
+            // subtree, because its children are never visited.
             return data.Where(o => !onlyPublic || !o.IsPrivate())
                            .Select(o => new MetadataKey(parent, o, onlyPublic))
                            .ToArray();

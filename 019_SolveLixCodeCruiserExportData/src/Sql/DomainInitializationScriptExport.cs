@@ -33,9 +33,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Sql
 			: base("DomainInitialization.Apply")
 		{
 			SysObjects = sysObjects;
-            // Every child of an entity is cast to ITyped, so a child that does not implement it
-            // throws InvalidCastException here. ToArray takes a snapshot, so later changes to
-            // sysObjects are not reflected.
+            // ToArray takes a snapshot, so later changes to sysObjects are not reflected.
             FileLinksFields = SysObjects.Where(o => o.Type == SysObjectType.Entity)
                                         .SelectMany(o => o.Children)
                                         .Where(f => f.DataTypeKey == DataTypeGuids.FileLink)

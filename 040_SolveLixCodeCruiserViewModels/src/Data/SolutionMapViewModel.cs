@@ -648,8 +648,6 @@ private ITreeItemViewModel[] _copiedItems;
         /// </summary>
         void ISelectedItemObserver.ChangeSelectedItem(SelectedItemEventArgs args)
         {
-            // The argument is cast to the changed-event type, which carries the item selected
-            // elsewhere.
             SelectedItem = GetVisibleItem(args.Item);
         }
 

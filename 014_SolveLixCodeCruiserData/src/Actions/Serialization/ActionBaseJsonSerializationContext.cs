@@ -32,9 +32,6 @@ namespace SolveLix.CodeCruiser.Data.Actions.Serialization
 
         IActionSerializationContext IActionSerializationContextParent.ParentSerializationContext => ParentContext;
 
-        /// <summary>
-        /// The cast assumes the parent context also implements IInputJsonSerializationContext.
-        /// </summary>
         IDataTypeManager IInputJsonSerializationContext.TypesManager => ParentContext.TypesManager;
 
         /// <summary>

@@ -19,7 +19,6 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods
         public ActionImplementationGetWaitMessageMethodExport(MethodSignature<TExport> signature) : base(signature, ActionImplementationMethodType.Message)
         {
             Signature.Description = "Get waiting message. " + Signature.Description;
-            // A cast is needed because the waiting-message name comes from the server interface.
             Signature.Name = Implementation.GetWaitMessageMethodName();
             Signature.ReturnDataType = DataTypeExtensions.GetRawHandle(DataTypeGuids.String, false, false);
         }

@@ -14,10 +14,6 @@ namespace SolveLix.CodeCruiser.Export.Data.ActionImplementations.Methods;
 public abstract class ActionImplementationMethodExport<T, TExport>: IActionImplementationMethodExport where T: ActionImplementation
                                                                                           where TExport: ActionImplementationExport<T>
 {
-    /// <summary>
-    /// This is a cast, so it throws InvalidCastException when the signature's data is not a
-    /// SysObjectExport&lt;T&gt;.
-    /// </summary>
     public T Implementation => Signature.Data.Data;
 
     protected ActionImplementationMethodExport(MethodSignature<TExport> signature, ActionImplementationMethodType type)

@@ -115,8 +115,7 @@ namespace SolveLix.CodeCruiser.Export.Data.Actions.Service
 
         /// <summary>
         /// Each wizard gets its own service, named from the wizard's name as passed through
-        /// HandleName, plus "Service". This needs the wizard to also be an INamedObject, or the
-        /// cast throws.
+        /// HandleName, plus "Service".
         /// </summary>
         protected override UsedService CreateActionWizardService(IWizard wizard)
         {

@@ -94,8 +94,8 @@ public class DataObjectViewModel :
 
     protected override void AfterRemoveChildModel(ITreeItemModel model)
     {
-        // Only wizards whose bound model is this data object lose the binding; the cast to object
-        // makes this a reference comparison.
+        // Only wizards whose bound model is this data object lose the binding; neither side
+        // overloads ==, so this is a reference comparison.
         foreach (var wizard in GetParent<ModuleViewModel>(false).GetWizards().Where(w => w.Model.Model == Model))
         {
             wizard.RemoveBindingMember(model);

@@ -21,9 +21,6 @@ namespace SolveLix.CodeCruiser.Export.Database.MySQL
 
         public override bool IsUnicode => DatabaseMapping.IsUnicode;
 
-        /// <summary>
-        /// The cast exposes Length, which is read from the base DatabaseFieldSettings type.
-        /// </summary>
         public override int? Length => DatabaseMapping.Length;
 
         public override DatabaseGeneratedOption DatabaseGenerated

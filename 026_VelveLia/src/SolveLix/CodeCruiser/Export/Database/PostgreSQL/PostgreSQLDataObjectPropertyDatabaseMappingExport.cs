@@ -20,11 +20,7 @@ namespace SolveLix.CodeCruiser.Export.Database.PostgreSQL
 
         public override bool IsUnicode => this.DatabaseMapping.IsUnicode;
 
-        /// <summary>
-        /// Length is read through the shared base settings type, so this cast fails if the mapping
-        /// is not a DatabaseFieldSettings.
-        /// </summary>
-        public override int? Length => DatabaseMapping.Length;
+        public override int? Length => this.DatabaseMapping.Length;
 
         public override DatabaseGeneratedOption DatabaseGenerated
         {

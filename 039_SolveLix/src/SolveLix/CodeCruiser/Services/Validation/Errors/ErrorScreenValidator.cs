@@ -33,7 +33,7 @@ namespace SolveLix.CodeCruiser.Services.Validation.Errors
 				.Custom((screen, context) =>
 				{
 					// Only items with HasActions are searched, and action trees are walked at
-					// every depth. The cast lets the screen be treated as the root item.
+					// every depth.
 					foreach (var screenItem in screen.Children.Recursive().Where(item => item.HasActions))
 					{
 						foreach (var action in screenItem.Actions.Recursive().OfType<IAction>())
