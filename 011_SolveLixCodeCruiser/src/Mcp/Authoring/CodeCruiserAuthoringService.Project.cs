@@ -35,7 +35,6 @@ internal sealed partial class CodeCruiserAuthoringService
     private readonly IMcpMutationReviewService _mutationReviewService;
     private readonly IProjectMutationGate _mutationGate;
     private readonly McpOptions _options;
-    private readonly IDomainGenerationService _crudAiTaskService;
     private readonly IValidationService _validationService;
     private readonly IExportModuleManager _exportModuleManager;
     private readonly ISignInService _signInService;
@@ -75,7 +74,6 @@ internal sealed partial class CodeCruiserAuthoringService
         _solutionManager = solutionManager;
         _databasePlatformSwitcher = databasePlatformSwitcher;
         _domainGenerationService = domainGenerationService;
-        _crudAiTaskService = domainGenerationService;
         _controlPropertiesService = controlPropertiesService;
         _mutationReviewService = mutationReviewService;
         _mutationGate = mutationGate;

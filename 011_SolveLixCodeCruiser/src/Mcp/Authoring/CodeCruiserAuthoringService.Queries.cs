@@ -137,7 +137,7 @@ internal sealed partial class CodeCruiserAuthoringService
                 var wizard = module.Wizards.FirstOrDefault(w => string.Equals(w.Name, wizardName, StringComparison.OrdinalIgnoreCase));
                 if (wizard is not null)
                 {
-                    _crudAiTaskService.PopulateWizardPages(module, wizard);
+                    _domainGenerationService.PopulateWizardPages(module, wizard);
                 }
 
                 RebuildScreenContentFromQuery(module, screen, query);
@@ -208,7 +208,7 @@ internal sealed partial class CodeCruiserAuthoringService
         }
 
         screen.Content.Children.Clear();
-        var content = _crudAiTaskService.CreateScreenContent(query, module);
+        var content = _domainGenerationService.CreateScreenContent(query, module);
         screen.Content.Children.Add(content);
         ScreenCrudActionAuthoring.RepairScreen(module, screen);
     }
@@ -235,7 +235,7 @@ internal sealed partial class CodeCruiserAuthoringService
             layout,
             defaultQueryName,
             wizardName,
-            _crudAiTaskService);
+            _domainGenerationService);
     }
 
     public Screen CreateThreeZoneScreen(
@@ -243,7 +243,7 @@ internal sealed partial class CodeCruiserAuthoringService
         ThreeZoneScreenRequest request)
     {
         var group = EnsureScreenGroup(module, request.ScreenGroup);
-        return ScreenLayoutAuthoring.CreateThreeZoneScreen(module, group, request, _crudAiTaskService);
+        return ScreenLayoutAuthoring.CreateThreeZoneScreen(module, group, request, _domainGenerationService);
     }
 
     /// <summary>
@@ -273,7 +273,7 @@ internal sealed partial class CodeCruiserAuthoringService
             .FirstOrDefault(s => string.Equals(s.Name, screenName, StringComparison.OrdinalIgnoreCase))
             ?? throw new McpToolException("ScreenNotFound", $"Screen '{screenName}' was not found.");
 
-        return ScreenLayoutAuthoring.SyncBlockFields(screen, regionName, fieldNames, _crudAiTaskService);
+        return ScreenLayoutAuthoring.SyncBlockFields(screen, regionName, fieldNames, _domainGenerationService);
     }
 
     /// <summary>
