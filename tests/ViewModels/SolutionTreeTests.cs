@@ -6,6 +6,7 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Security;
 using SolveLix.CodeCruiser.Data.Workflows;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
@@ -17,6 +18,7 @@ using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
 using SolveLix.CodeCruiser.ViewModels.Panes;
 using SolveLix.Database.Contracts;
@@ -169,6 +171,22 @@ public sealed class SolutionTreeTests
 
         var child = Assert.Single(added.Children, c => c.Properties.Model == export);
         Assert.Same(child, manager.Resolve(child.TreeKey));
+    }
+
+    [Fact]
+    public void LineCountOfADetailsField_Changed_KeepsItsLabelBeside()
+    {
+        var field = new DetailsScreenBlockProperty();
+        field.InitAppearance(true);
+        var block = new DetailsScreenBlock { Properties = { field } };
+        var map = Services().GetRequiredService<SolutionMapViewModel>();
+        var details = map.Factory.CreateViewModel(block, map);
+
+        // What the Properties pane sets when the user types a line count.
+        Assert.Single(details.Children.OfType<DetailsScreenBlockPropertyViewModel>()).Properties.LineCount = 3;
+
+        Assert.Equal(3, field.LineCount);
+        Assert.IsType<ControlLabelStandAloneAppearance>(field.Appearance);
     }
 
     /// <summary>

@@ -408,9 +408,6 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.ScreenBlocks
                 }
 
                 Model.LineCount = value;
-                // ChangeAppearance reads only LabelOnTop. Calling it here when LabelOnTop has not
-                // changed fails the cast of the current appearance to the opposite kind.
-                ChangeAppearance();
                 OnPropertyChanged(nameof(LineCount));
             }
         }
