@@ -3,6 +3,7 @@ using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 using SolveLix.CodeCruiser.Data;
+using SolveLix.CodeCruiser.Data.Connections;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.DataObjects;
@@ -16,6 +17,7 @@ using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Common;
 using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Connections;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
@@ -25,6 +27,8 @@ using SolveLix.Database.Contracts;
 using SolveLix.Database.PostgreSQL;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.DatatypeSystem.Contracts;
+using SolveLix.Services.Contracts;
+using SolveLix.Services.Contracts.Windows;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.Services;
 using SolveLix.ViewModels.TreeView;
@@ -36,12 +40,16 @@ namespace CodeCruiser.Tests.ViewModels;
 /// </summary>
 public sealed class SolutionTreeTests
 {
-    private static IServiceProvider Services()
+    private static IServiceProvider Services(IWindowsService windows = null)
     {
         var services = new ServiceCollection().AddViewModelParts();
         services.AddSingleton<ISettingsService, DesktopStandIns.NoSettings>();
         services.RemoveAll<ITreeViewModelFactoryModule>();
         services.AddSingleton<ITreeViewModelFactoryModule, TreeModule>();
+        if (windows != null)
+        {
+            services.AddSingleton(windows);
+        }
         return services.BuildServiceProvider();
     }
 
@@ -187,6 +195,31 @@ public sealed class SolutionTreeTests
 
         Assert.Equal(3, field.LineCount);
         Assert.IsType<ControlLabelStandAloneAppearance>(field.Appearance);
+    }
+
+    [Fact]
+    public void DeletingADatabaseConnection_AsksAboutAConnection()
+    {
+        var windows = new ConfirmWindows();
+        var provider = Services(windows);
+        var settings = provider.GetRequiredService<IDatabasePlatformSwitcher>().Get(PostgreSQLPlatformManager.Platform).CreateConnectionSettings();
+        var connection = provider.GetRequiredService<ITreeViewModelFactory<DatabaseConnectionViewModel>>()
+            .Create(new DatabaseConnection(settings) { Name = "Main" });
+
+        // What the project map asks before it removes the chosen items.
+        provider.GetRequiredService<ITreeItemViewModelRemoveConfirmationServiceFactory>().Create().Confirm([connection]).ToArray();
+
+        Assert.Equal(("Delete connection 'Main'?", "Delete Connection"), windows.Confirmed);
+    }
+
+    private sealed class ConfirmWindows : IWindowsService
+    {
+        public (string Message, string Caption) Confirmed { get; private set; }
+        public DialogResult ShowDialog(object viewModel) => throw new NotSupportedException();
+        public bool ShowConfirm(string message, string caption) { Confirmed = (message, caption); return false; }
+        public void ShowMessage(string message, string caption) { }
+        public void ShowWarning(string message, string caption) => throw new NotSupportedException(message);
+        public void ShowError(string message, string caption = null) => throw new InvalidOperationException(message);
     }
 
     /// <summary>

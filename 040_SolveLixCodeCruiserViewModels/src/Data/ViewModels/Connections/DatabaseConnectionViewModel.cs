@@ -16,9 +16,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Connections
 
         public override string DefaultIconName => "connection-database";
         /// <summary>
-        /// Type names are read from the Action resources and not from any connection resource.
+        /// Both type names are read from the ConnectionTypeName resource, as for the Azure connection.
         /// </summary>
-        public override string TypeName => CodeCruiser.ViewModels.Properties.Resources.ActionTypeName;
-        public override string TypePluralName => CodeCruiser.ViewModels.Properties.Resources.ActionTypePluralName;
+        public override string TypeName => CodeCruiser.ViewModels.Properties.Resources.ConnectionTypeName;
+        public override string TypePluralName => CodeCruiser.ViewModels.Properties.Resources.ConnectionTypeName;
     }
 }
