@@ -45,16 +45,17 @@ internal abstract class ScreenBlockActionFactory : IScreenBlockActionFactory
     /// <summary>
     /// Inputs are refreshed first so the loop sees the action's current input set. Only the input
     /// named by the descriptor's From gets linked to the region field; all others are reset.
+    /// Without a region no input is linked, so every input is reset.
     /// </summary>
     protected void UpdateInputs(ActionBase action, BlockRegion? blockRegion, IEntityField? from)
     {
         action.RefreshInputs(trace: null);
         foreach (var input in action.Inputs)
         {
-            if (input.Member.Name == _descriptor.From)
+            if (blockRegion is not null && input.Member.Name == _descriptor.From)
             {
-                // Both arguments are needed only if some input matches From, so a missing argument
-                // fails late, inside the loop.
+                // The field is needed only if some input matches From, so a missing field fails
+                // late, inside the loop.
                 if (blockRegion is null) throw new ArgumentNullException(nameof(blockRegion));
                 if (from is null) throw new ArgumentNullException(nameof(from));
                 input.Value = new RegionLinkInputValue(blockRegion, from);
