@@ -91,7 +91,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.UserManagement
                     new[]
                     {
                         new FilterDescriptor("SysRole_IsOwnByUser", FilterOperator.IsEqualTo, false),
-                        new FilterDescriptor("RoleId", FilterOperator.IsEqualTo, -2)
+                        new FilterDescriptor("RoleId", FilterOperator.IsNotEqualTo, -2)
                     }));
         }
 
