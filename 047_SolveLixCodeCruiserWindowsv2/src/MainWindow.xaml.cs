@@ -273,9 +273,10 @@ namespace SolveLix.CodeCruiser.Windows.v2
             }
 
             EnsureBottomTabOrder();
+            // The flag is set before the sync, which does nothing until the panes are loaded.
+            _dockPanesLoaded = true;
             SyncAiChatPanelVisibility();
 
-            _dockPanesLoaded = true;
             StartupTrace.Write("MainWindow: dock panes loaded");
         }
 
