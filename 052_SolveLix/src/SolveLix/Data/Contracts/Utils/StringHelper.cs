@@ -74,10 +74,10 @@ namespace SolveLix.Data.Contracts.Utils
                     sbuilder.Append(o);
             }
             // Only removes when something was appended, so an empty sequence leaves the builder
-            // unchanged. The removal starts at index 0, so a builder that already held text before
-            // the call loses its own first characters, not the new leading delimiter.
+            // unchanged. The removal starts where the call began appending, so text the builder
+            // already held stays and the new leading delimiter goes.
             if (sbuilder.Length > lenBefore)
-                sbuilder.Remove(0, delimiter.Length);
+                sbuilder.Remove(lenBefore, delimiter.Length);
         }
 
         public static class HexProcessor

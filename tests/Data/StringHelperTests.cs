@@ -1,0 +1,17 @@
+using System.Text;
+using SolveLix.Data.Contracts.Utils;
+
+namespace CodeCruiser.Tests.Data;
+
+public sealed class StringHelperTests
+{
+    [Fact]
+    public void CombineWithDelimiter_AppendsToTextTheBuilderAlreadyHolds()
+    {
+        var builder = new StringBuilder("cols: ");
+
+        StringHelper.CombineWithDelimiter(builder, ", ", new[] { "a", "b" });
+
+        Assert.Equal("cols: a, b", builder.ToString());
+    }
+}
