@@ -150,6 +150,18 @@ public sealed class YamlProjectTests
     }
 
     [Fact]
+    public void LegacyYamlModuleFileKeepsItsNumbersAndFlags()
+    {
+        using var folder = new TempFolder();
+        var root = folder.Combine("Legacy");
+        Reopen(_context, root, _ => { }).Dispose();
+        File.WriteAllText(Path.Combine(root, ".project", "module.yml"), "name: Module\ningressPort: 3001\nallowRegistration: false\n");
+        using var loaded = SolutionSerializationJsonProject.Load(_context, root);
+        Assert.Equal(3001, loaded.Module.IngressPort);
+        Assert.False(loaded.Module.AllowRegistration);
+    }
+
+    [Fact]
     public void OneToManyChildLinkIsTypedAsACollection()
     {
         var customer = Entity("Customer", "Id");

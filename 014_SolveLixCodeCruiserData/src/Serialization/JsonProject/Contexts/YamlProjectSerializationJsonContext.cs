@@ -16,6 +16,7 @@ namespace SolveLix.CodeCruiser.Data.Serialization.JsonProject.Contexts
     {
         private static IDeserializer LegacyYamlDeserializer { get; } = new DeserializerBuilder()
             .WithNamingConvention(CamelCaseNamingConvention.Instance)
+            .WithAttemptingUnquotedStringTypeDeserialization()
             .Build();
 
         #region Public Variables
