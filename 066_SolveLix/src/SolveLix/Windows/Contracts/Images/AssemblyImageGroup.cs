@@ -26,7 +26,7 @@ namespace SolveLix.Windows.Contracts.Images
         }
 
         /// <summary>
-        /// Returns null for an empty name, so GetImage then builds an image with no source.
+        /// Returns null for an empty name, so GetImage then returns no image.
         /// </summary>
         protected override Uri UriGetUri(string imageName)
         {

@@ -31,11 +31,13 @@ namespace SolveLix.Windows.Contracts.Images
 
         /// <summary>
         /// Each call decodes a new bitmap; callers that need reuse cache the result, as the
-        /// converter does.
+        /// converter does. A null URI gives no image (null), since a bitmap needs a source.
         /// </summary>
         public ImageSource GetImage(string imageName)
         {
             Uri uri = UriGetUri(imageName);
+            if (uri == null)
+                return null;
             BitmapImage image = new BitmapImage();
             image.BeginInit();
             image.UriSource = uri;
