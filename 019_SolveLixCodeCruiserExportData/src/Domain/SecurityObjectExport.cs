@@ -32,13 +32,16 @@ namespace SolveLix.CodeCruiser.Export.Data.Domain
 
             foreach (IPermissionHolder holder in secured.Security.GetPermissionHolders())
             {
-                // For a FromParent permission the resolved holder for the same type is emitted before
-                // the holder itself, so both appear and duplicates are possible.
+                // For a FromParent permission the resolved holder for the same type is emitted in
+                // place of the holder itself, so each type appears once.
                 if (holder.Permission.FunctionalType == PermissionFunctionalType.FromParent)
                 {
                     yield return secured.ResolvePermissionHolder(holder.Type);
                 }
-                yield return holder;
+                else
+                {
+                    yield return holder;
+                }
             }
         }
 
