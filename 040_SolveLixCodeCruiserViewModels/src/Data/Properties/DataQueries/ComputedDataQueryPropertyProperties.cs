@@ -67,10 +67,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries
             get => Model.Expression;
             set
             {
-                // The model is updated before validation, so a rejected expression is still
-                // stored; the grid shows the exception while the text remains editable.
-                Model.Expression = value;
+                // The expression is validated before the model is updated, so a rejected
+                // expression is not stored; the grid shows the exception while the text remains
+                // editable.
                 ValidateExpression(value);
+                Model.Expression = value;
                 OnPropertyChanged();
             }
         }
