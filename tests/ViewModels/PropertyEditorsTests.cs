@@ -1,13 +1,17 @@
 using System.ComponentModel.DataAnnotations;
 using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
+using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
+using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
+using SolveLix.CodeCruiser.ViewModels.ControlsProperties;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards;
 using SolveLix.Database.PostgreSQL.Objects;
 using SolveLix.ViewModels;
 using SolveLix.ViewModels.TreeView;
@@ -15,8 +19,8 @@ using SolveLix.ViewModels.TreeView;
 namespace CodeCruiser.Tests.ViewModels;
 
 /// <summary>
-/// Values typed into the Properties pane's editors of a query's computed field, through the view
-/// models as the program registers them.
+/// Values typed into the Properties pane's editors of a query's computed field and a wizard's file
+/// uploader, through the view models as the program registers them.
 /// </summary>
 public sealed class PropertyEditorsTests
 {
@@ -65,5 +69,22 @@ public sealed class PropertyEditorsTests
         Assert.Throws<ValidationException>(() => properties.Expression = "{Missing}");
 
         Assert.Null(computed.Expression);
+    }
+
+    [Fact]
+    public void FileUploaderEditor_OffersNumericFieldsForTheTotalSize()
+    {
+        var services = Services();
+        var customer = Customer();
+        var module = Create<ModuleViewModel>(services, new SolveLix.CodeCruiser.Data.Module(), null);
+        var wizard = Create<WizardViewModel>(services, new Wizard(customer), module);
+        var control = Create<PropertyControlViewModel>(services, new PropertyControl(), null);
+        // A file uploader placed on the page; its settings are made when the editor is asked for.
+        control.Model.SetGUIControl(ControlTemplatesHelper.Controls.Single(t => t.IsFileUploader).ControlTemplateId, null);
+
+        var editor = Assert.IsType<FileUploaderPropertiesViewModel>(
+            services.GetRequiredService<IControlPropertiesViewModelService>().GetViewModel(wizard, control));
+
+        Assert.Equal(new[] { "FileSize" }, editor.TotalSizeFileFields.Select(f => f.Name));
     }
 }

@@ -39,9 +39,8 @@ namespace SolveLix.CodeCruiser.ViewModels.ControlsProperties {
 
 			// Only string members qualify for the file name.
 			_fileNameFields = entity.PropertyMembers.Where(o => o.DataTypeKey == DataTypeGuids.String).ToList();
-			// The total size list uses the same string filter as the file name list, so both offer
-			// the same members.
-			_totalSizeFileFields = entity.PropertyMembers.Where(o => o.DataTypeKey == DataTypeGuids.String).ToList();
+			// Only Long members qualify for the total size, the type a file's length has.
+			_totalSizeFileFields = entity.PropertyMembers.Where(o => o.DataTypeKey == DataTypeGuids.Long).ToList();
 			// Only DateTime members qualify for the modified time.
 			_modifiedTimeFileFields = entity.PropertyMembers.Where(o => o.DataTypeKey == DataTypeGuids.DateTime).ToList();
 		}
