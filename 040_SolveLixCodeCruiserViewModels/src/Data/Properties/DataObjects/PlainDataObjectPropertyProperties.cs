@@ -200,10 +200,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.Properties.DataObjects
             }
             set
             {
-                Model.FileStorageDirectoryPostfix = value;
-                // The postfix is stored before validation, so an invalid SQL expression still
-                // remains on the model when the validation exception reaches the grid.
+                // The postfix is validated before it is stored, so an invalid expression never
+                // reaches the model.
                 ValidateExpression(value);
+                Model.FileStorageDirectoryPostfix = value;
                 OnPropertyChanged(nameof(FileStorageDirectoryPostfix));
             }
         }
