@@ -338,7 +338,8 @@ namespace DirectoryChangeTracker.FilePatchers
         /// <summary>
         /// Items are matched only by include here, not by type. An include that already exists is
         /// logged as an error and left untouched, so existing items are never overwritten. The
-        /// project is saved in place once all changes are made.
+        /// project is saved in place once all changes are made and the safeguard has put its build
+        /// events back to the unpatched ones.
         /// </summary>
         public override bool ApplyPatch(IFileChangeTrackerLogger logger, string projectFile, string patchFile)
         {
@@ -382,6 +383,8 @@ namespace DirectoryChangeTracker.FilePatchers
                 }
             }
 
+            // The file on disk is still unpatched, so it is loaded again as the original.
+            _patchSafeguard.MakeSafe(GetProject(projectFile), malformedProjectFile);
             malformedProjectFile.Save();
 
             return true;
