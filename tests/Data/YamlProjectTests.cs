@@ -206,6 +206,25 @@ public sealed class YamlProjectTests
         Assert.Throws<FileNotFoundException>(() => SolutionSerializationBinary.Load(_context, folder.Combine("None.ccsx")));
     }
 
+    [Fact]
+    public void BinaryProjectHoldingAValueOfNoDataTypeIsRefused()
+    {
+        using var folder = new TempFolder();
+        var path = folder.Combine("Shop.ccsx");
+        using (var solution = Solution.Create(_context))
+        {
+            Solution.InitModuleByDefault(solution.Module);
+            var customer = Entity("Customer", "Id", "Name");
+            solution.Module.DataObjects.Add(customer);
+            var wizard = new Wizard(customer) { Name = "NewCustomer" };
+            wizard.DefaultInputs.Add(new Input(new PropertyInputMember(Field(customer, "Name"), LinkType.Field), new ConstantInputValue(StandardDataTypes.String, new System.Text.StringBuilder("Bob"))));
+            solution.Module.Wizards.Add(wizard);
+            solution.Save(path);
+        }
+
+        Assert.Throws<System.Runtime.Serialization.SerializationException>(() => SolutionSerializationBinary.Load(_context, path));
+    }
+
     /// <summary>Saves a new JSON project that <paramref name="fill"/> completes, and opens it again.</summary>
     private static Solution Reopen(SolutionSerializationContext context, string root, Action<Module> fill)
     {

@@ -328,6 +328,11 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
         private sealed class SerializationBinderX : SerializationBinder
         {
             private readonly Dictionary<string, Type> _types = new Dictionary<string, Type>();
+            private readonly static Type[] FrameworkTypes =
+            {
+                typeof(string), typeof(decimal), typeof(Guid), typeof(DateTime), typeof(DateTimeOffset), typeof(TimeSpan), typeof(Version),
+                typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(HashSet<>), typeof(Nullable<>)
+            };
             private readonly static Regex AssemblyVersionRegex = new Regex(@"(.*SolveLix.*)(, Version=\d+\.\d+\.\d+\.\d+)(.*)", RegexOptions.Compiled);
             private readonly static Regex AssemblyCultureRegex = new Regex(@"(.*SolveLix.*)(, Culture=[^,\]]+)(.*)", RegexOptions.Compiled);
             private readonly static Regex AssemblyPublicKeyTokenRegex = new Regex(@"(.*SolveLix.*)(, PublicKeyToken=[^,\]]+)(.*)", RegexOptions.Compiled);
@@ -373,9 +378,26 @@ namespace SolveLix.CodeCruiser.Data.Serialization.Binary
                 }
                 Type result = System.Type.GetType(GetOriginTypeName(assemblyName, typeName));
                 if (result == null) { System.Diagnostics.Debugger.Break(); }
+                // The formatter resolves any name itself when the binder gives no type, so a type
+                // that no module is made of is refused here rather than returned or left null.
+                if (!IsModuleType(result)) { throw new SerializationException("Type '" + GetTypeName(assemblyName, typeName) + "' is not part of a solution module."); }
                 return result;
             }
 #pragma warning restore CS0618 // Type or member is obsolete
+            /// <summary>
+            /// The program's own types, and the framework values and collections that they hold.
+            /// </summary>
+            private static bool IsModuleType(Type type)
+            {
+                if (type == null) { return false; }
+                if (type.IsArray) { return IsModuleType(type.GetElementType()); }
+                if (type.IsGenericType && !type.IsGenericTypeDefinition)
+                {
+                    return IsModuleType(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsModuleType);
+                }
+                return type.Assembly.GetName().Name.StartsWith("SolveLix.") || type.IsPrimitive || type.IsEnum || FrameworkTypes.Contains(type)
+                    || type.Namespace == "System.Collections.Generic" && type.Name.EndsWith("EqualityComparer`1");
+            }
             private static string GetOriginTypeName(string assemblyName, string typeName)
             {
                 // Remove 'version', 'culture' and PublicKeyToken from newly created names so we can resolve the old names
