@@ -56,7 +56,6 @@ internal abstract class ScreenBlockActionFactory : IScreenBlockActionFactory
             {
                 // The field is needed only if some input matches From, so a missing field fails
                 // late, inside the loop.
-                if (blockRegion is null) throw new ArgumentNullException(nameof(blockRegion));
                 if (from is null) throw new ArgumentNullException(nameof(from));
                 input.Value = new RegionLinkInputValue(blockRegion, from);
             }
