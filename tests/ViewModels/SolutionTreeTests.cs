@@ -1,3 +1,4 @@
+using System.ComponentModel.DataAnnotations;
 using System.Reflection;
 using CodeCruiser.Tests.Desktop;
 using Microsoft.Extensions.DependencyInjection;
@@ -6,21 +7,28 @@ using SolveLix.CodeCruiser.Data;
 using SolveLix.CodeCruiser.Data.Connections;
 using SolveLix.CodeCruiser.Data.Contracts.Security;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
+using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.DataQueries;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Security;
+using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Data.Workflows;
 using SolveLix.CodeCruiser.Database.PostgreSQL;
 using SolveLix.CodeCruiser.Services.Contracts;
 using SolveLix.CodeCruiser.Services.Contracts.Settings;
 using SolveLix.CodeCruiser.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Common;
+using SolveLix.CodeCruiser.ViewModels.ControlsProperties;
 using SolveLix.CodeCruiser.ViewModels.Data;
+using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Connections;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
 using SolveLix.CodeCruiser.ViewModels.Panes;
 using SolveLix.Database.Contracts;
@@ -210,6 +218,51 @@ public sealed class SolutionTreeTests
         provider.GetRequiredService<ITreeItemViewModelRemoveConfirmationServiceFactory>().Create().Confirm([connection]).ToArray();
 
         Assert.Equal(("Delete connection 'Main'?", "Delete Connection"), windows.Confirmed);
+    }
+
+    [Fact]
+    public void RejectedComputedExpression_IsNotStoredOnTheQueryField()
+    {
+        var map = Services().GetRequiredService<SolutionMapViewModel>();
+        var module = (BaseTreeViewModel)map.Factory.CreateViewModel(new SolveLix.CodeCruiser.Data.Module(), map);
+        var computed = new ComputedDataQueryProperty { Name = "Label" };
+        var query = new DataQuery { Name = "Customers", PrimaryEntity = FileEntity(), Properties = { computed } };
+        var field = map.Factory.CreateViewModel(query, module).Children.OfType<ComputedDataQueryPropertyViewModel>().Single();
+
+        // What the Properties pane sets when the user types an expression.
+        Assert.Throws<ValidationException>(() => ((ComputedDataQueryPropertyProperties)field.Properties).Expression = "{Missing}");
+
+        Assert.Null(computed.Expression);
+    }
+
+    [Fact]
+    public void FileUploaderEditor_OffersNumericFieldsForTheTotalSize()
+    {
+        var services = Services();
+        var map = services.GetRequiredService<SolutionMapViewModel>();
+        var module = (BaseTreeViewModel)map.Factory.CreateViewModel(new SolveLix.CodeCruiser.Data.Module(), map);
+        var wizard = (WizardViewModel)map.Factory.CreateViewModel(new Wizard(FileEntity()), module);
+        // A file uploader placed on the page; its settings are made when the editor is asked for.
+        var control = new PropertyControl();
+        control.SetGUIControl(ControlTemplatesHelper.Controls.Single(t => t.IsFileUploader).ControlTemplateId, null);
+
+        var editor = Assert.IsType<FileUploaderPropertiesViewModel>(services.GetRequiredService<IControlPropertiesViewModelService>()
+            .GetViewModel(wizard, (PropertyControlViewModel)map.Factory.CreateViewModel(control, wizard)));
+
+        Assert.Equal(new[] { "FileSize" }, editor.TotalSizeFileFields.Select(f => f.Name));
+    }
+
+    /// <summary>An entity with a text and a number field, as a file's name and size.</summary>
+    private static DataObject FileEntity()
+    {
+        var customer = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Customer" };
+        foreach (var (name, sqlType) in new[] { ("FileName", "character varying"), ("FileSize", "bigint") })
+        {
+            var field = (PlainDataObjectProperty)customer.CreatePlainProperty(name);
+            ((PostgreSQLFieldSettings)field.DatabaseMapping).SqlType = sqlType;
+            customer.Properties.Add(field);
+        }
+        return customer;
     }
 
     private sealed class ConfirmWindows : IWindowsService
