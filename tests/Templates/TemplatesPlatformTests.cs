@@ -1,10 +1,14 @@
 using System.Text.Json;
+using SolveLix.CodeCruiser.Data.Contracts.Screens;
+using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Export.Data.Contracts.Transformation;
 using SolveLix.CodeCruiser.Export.Data.Resources;
 using SolveLix.CodeCruiser.Export.Data.Sql;
 using SolveLix.CodeCruiser.Export.Data.WebAngular;
+using SolveLix.CodeCruiser.Export.Data.WebAngular.Screens;
 using SolveLix.CodeCruiser.Export.Templates;
 using SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular;
+using SolveLix.CodeCruiser.Export.Templates.Transformation.WebAngular.Screens;
 
 namespace CodeCruiser.Tests.Templates;
 
@@ -35,5 +39,17 @@ public class TemplatesPlatformTests
         var json = JsonDocument.Parse(template.TransformText()).RootElement;
 
         Assert.Equal("Press \"Save\".\r\nThen close.", json.EnumerateObject().Single().Value.GetString());
+    }
+
+    // A screen's markup for the web client: a tab layout is written as the tabs section that holds
+    // its tabs, not as one more tab.
+    [Fact]
+    public void WebScreenMarkup_WritesATabLayoutAsTabs()
+    {
+        var screen = new Screen { Name = "Orders" };
+        screen.Content.AddItem(ScreenItemType.TabLayout).Name = "Details";
+        var template = new ScreenWebTemplateTemplate { ScriptObject = new ScreenWebTemplateExport(screen) };
+
+        Assert.Contains("<cc-section-tabs class=\"ui-tabs\" name=\"Details\">", template.TransformText());
     }
 }

@@ -53,7 +53,7 @@ namespace SolveLix.CodeCruiser.Data.Screens
         [JsonIgnore]
         public override ScreenItemType Type
         {
-            get { return ScreenItemType.Tab; }
+            get { return ScreenItemType.TabLayout; }
         }
 
         protected override bool BeforeAddChild( IScreenItem item )
