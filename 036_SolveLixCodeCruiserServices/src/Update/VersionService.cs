@@ -1,4 +1,5 @@
 using SolveLix.Services.Contracts;
+using SolveLix.Versions.Contracts;
 
 using System;
 using System.Collections.Generic;
@@ -59,8 +60,10 @@ namespace SolveLix.CodeCruiser.Services.Update
                 }
 
                 // Each ProductComponent is built here, inside this method, not when the caller
-                // enumerates the result.
-                return info.Components.Select(componentInfo => new ProductComponent(componentInfo)).ToArray();
+                // enumerates the result. An entry whose id matches no ProductComponentType, such as
+                // a newer component, is skipped.
+                return info.Components.Where(componentInfo => Enum.GetValues<ProductComponentType>().Any(type => type.Id() == componentInfo.Id))
+                    .Select(componentInfo => new ProductComponent(componentInfo)).ToArray();
             }
             catch
             {
