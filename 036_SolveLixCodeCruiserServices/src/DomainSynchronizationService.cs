@@ -172,13 +172,11 @@ namespace SolveLix.CodeCruiser.Services
                             Name = dataObject.Name + "Wizard"
                         };
 
-                        // Any field whose name contains "id" in any case is left out of the plain
-                        // controls, including names such as "Width" or "Valid"; those can instead
-                        // surface as combo boxes when their extracted key matches an entity.
+                        // A field whose name has "Id" as a word part ("Id", "CustomerId") is left out
+                        // of the plain controls; it can instead surface as a combo box when its
+                        // extracted key matches an entity. "Width" or "Valid" stay plain controls.
                         List<IDomainEntityField> list = dataObject.GetDomainFields()
-                            .Where(p => !(p.Name ?? string.Empty)
-                                .ToLower()
-                                .Contains("id"))
+                            .Where(p => !DomainGenerationService.IsIdFieldName(p.Name ?? string.Empty))
                             .ToList();
 
                         // Group fields by DomainGroup
@@ -428,10 +426,10 @@ namespace SolveLix.CodeCruiser.Services
             foreach (var field in dataSource.GetDomainFields()
                 .Where(f => f.DomainType is DomainFieldType.Primary or DomainFieldType.DisplayName))
             {
-                // Grids only gain Primary and DisplayName fields whose names do not contain
-                // "Id". Existing columns are never removed or reordered, and a field is skipped
+                // Grids only gain Primary and DisplayName fields whose names have no "Id" word
+                // part. Existing columns are never removed or reordered, and a field is skipped
                 // when a column with the same property name is already present.
-                if (field.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) < 0
+                if (!DomainGenerationService.IsIdFieldName(field.Name)
                     && gridBlock.Properties.All(p => p.EntityProperty?.Name != field.Name))
                 {
                     gridBlock.Properties.Add(new GridScreenBlockProperty { EntityProperty = field });
@@ -449,10 +447,10 @@ namespace SolveLix.CodeCruiser.Services
             foreach (var field in dataSource.GetDomainFields()
                 .Where(f => f.DomainType == DomainFieldType.Secondary))
             {
-                // Details blocks gain only Secondary (default) fields without "Id" in their name. Each
-                // new field uses a stand-alone label appearance, and the layout is then rebuilt so
-                // the appended fields are placed.
-                if (field.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) < 0
+                // Details blocks gain only Secondary (default) fields without an "Id" word part in
+                // their name. Each new field uses a stand-alone label appearance, and the layout is
+                // then rebuilt so the appended fields are placed.
+                if (!DomainGenerationService.IsIdFieldName(field.Name)
                     && detailsBlock.Properties.All(p => p.EntityProperty?.Name != field.Name))
                 {
                     detailsBlock.Properties.Add(new DetailsScreenBlockProperty 
@@ -469,8 +467,8 @@ namespace SolveLix.CodeCruiser.Services
 
         /// <summary>
         /// Create ComboBox wizard controls for parent entity reference fields.
-        /// For each field whose name contains "Id" (but is not "Id" itself) and that matches
-        /// another DataObject by name (not a "Sys" type), create a ComboBox wizard property
+        /// For each field whose name has "Id" as a word part (but is not "Id" itself) and that
+        /// matches another DataObject by name (not a "Sys" type), create a ComboBox wizard property
         /// pointing to that target DataObject.
         /// </summary>
         private List<PropertyControl> CreateComboBoxWizardPage(
@@ -479,7 +477,7 @@ namespace SolveLix.CodeCruiser.Services
             IDataObject currentDataObject)
         {
             var controlContainers = new List<PropertyControl>();
-            // Reference fields are those whose name contains "Id" anywhere (case-insensitive)
+            // Reference fields are those whose name has "Id" as a word part (case-insensitive)
             // other than a field named exactly "Id". This is the complement of the filter used for
             // ordinary wizard fields, so a field never appears both as a plain control and as a
             // combo box.
@@ -487,7 +485,7 @@ namespace SolveLix.CodeCruiser.Services
                         .Where(p => {
                             string name = p.Name ?? string.Empty;
                             if (name.Equals("Id", StringComparison.OrdinalIgnoreCase)) return false;
-                            return name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0;
+                            return DomainGenerationService.IsIdFieldName(name);
                         })
                         .ToList();
                 

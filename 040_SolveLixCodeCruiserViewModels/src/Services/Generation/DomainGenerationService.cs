@@ -1735,6 +1735,24 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			return foreignKeyProperties;
 		}
 
+		/// <summary>
+		/// True when "Id" stands as a word part of the name, in any case, as in "Id", "CustomerId",
+		/// "customer_id" or "IdCard"; the letters inside "Width", "Valid" or "Identity" do not count.
+		/// </summary>
+		public static bool IsIdFieldName(string name)
+		{
+			for (var i = name.IndexOf("Id", StringComparison.OrdinalIgnoreCase); i >= 0; i = name.IndexOf("Id", i + 1, StringComparison.OrdinalIgnoreCase))
+			{
+				if ((i == 0 || !char.IsLetter(name[i - 1]) || char.IsUpper(name[i]) && !char.IsUpper(name[i - 1]))
+					&& (i + 2 == name.Length || !char.IsLower(name[i + 2])))
+				{
+					return true;
+				}
+			}
+
+			return false;
+		}
+
 		private static string ExtractEntityKey(string propertyName)
 		{
 			if (string.IsNullOrWhiteSpace(propertyName))
