@@ -702,10 +702,9 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 		private void AddWizardPagesForEntity(SolveLix.CodeCruiser.Data.Module module, IDataObject dataObject, SolveLix.CodeCruiser.Data.Wizards.Wizard wizard, List<IDataObject> allDataObjects)
 		{
 			var types = module.GetTypesManager();
-			// Any field whose name contains "id" in any case is left out here, which also drops
-			// names like "Width" or "Identity"; those fields go to CreateComboBoxWizardPage
-			// instead.
-			var editableProperties = dataObject.GetDomainFields().Where(p => !p.Name.AsSpan().Contains("id".AsSpan(), StringComparison.OrdinalIgnoreCase)).ToList();
+			// A field whose name has "Id" as a word part ("Id", "CartId") is left out here; such
+			// fields go to CreateComboBoxWizardPage instead. "Width" or "Identity" stay here.
+			var editableProperties = dataObject.GetDomainFields().Where(p => !IsIdFieldName(p.Name)).ToList();
 			var propertiesByGroup = editableProperties
 				.Where(p => p.DomainGroup != null)
 				.GroupBy(p => p.DomainGroup!)
@@ -1155,7 +1154,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 			foreach (var property in dataQuery.Fields)
 			{
-				if (property.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0)
+				if (IsIdFieldName(property.Name))
 				{
 					continue;
 				}
@@ -1225,7 +1224,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 		/// <summary>
 		/// The grid takes up to 12 columns: text and numeric fields first, in field order, then
-		/// large-text fields until the limit. Fields whose name contains "Id" never appear.
+		/// large-text fields until the limit. Fields with an "Id" word part in their name never appear.
 		/// </summary>
 		private static void PopulatePrimaryScreenBlock(IDataSource dataQuery, GridScreenBlock primaryScreenBlock, bool hasSecondary)
 		{
@@ -1236,7 +1235,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 			foreach (IDomainEntityField prop in dataQuery.GetDomainFields())
 			{
-				if (prop.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0)
+				if (IsIdFieldName(prop.Name))
 				{
 					continue;
 				}
@@ -1254,7 +1253,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 			foreach (IDomainEntityField prop in dataQuery.GetDomainFields())
 			{
-				if (prop.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0)
+				if (IsIdFieldName(prop.Name))
 				{
 					continue;
 				}
@@ -1288,7 +1287,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 			foreach (IDomainEntityField prop in dataQuery.GetDomainFields())
 			{
-				if (prop.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0 || includedNames.Contains(prop.Name))
+				if (IsIdFieldName(prop.Name) || includedNames.Contains(prop.Name))
 				{
 					continue;
 				}
@@ -1322,7 +1321,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			tabGridScreenBlock.HasInlineEdit = true;
 			foreach (IDomainEntityField prop in dataQuery.GetDomainFields())
 			{
-				if (prop.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0)
+				if (IsIdFieldName(prop.Name))
 				{
 					continue;
 				}
@@ -1338,7 +1337,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			tabDetailsScreenBlock.HasInlineEdit = true;
 			foreach (IDomainEntityField prop in dataQuery.GetDomainFields())
 			{
-				if (prop.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0)
+				if (IsIdFieldName(prop.Name))
 				{
 					continue;
 				}
@@ -1479,15 +1478,15 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 
 		/// <summary>
 		/// Order of preference: the first numeric non-binary field, then the first date or time
-		/// field, then the first string field, then any non-binary field. Fields whose name
-		/// contains "Id" are ignored unless nothing else is left.
+		/// field, then the first string field, then any non-binary field. Fields with an "Id" word
+		/// part in their name are ignored unless nothing else is left.
 		/// </summary>
 		private static IEntityField? ResolveGeneratedChartCategoryField(
 			IDataSource dataQuery,
 			IDataTypeManager typeManager)
 		{
 			var properties = dataQuery.GetDomainFields()
-				.Where(p => p.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) < 0)
+				.Where(p => !IsIdFieldName(p.Name))
 				.ToList();
 			if (properties.Count == 0)
 			{
@@ -1534,8 +1533,8 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 		}
 
 		/// <summary>
-		/// At most four series, never the category field itself and never a field whose name
-		/// contains "Id".
+		/// At most four series, never the category field itself and never a field with an "Id"
+		/// word part in its name.
 		/// </summary>
 		private static IEnumerable<IEntityField> ResolveGeneratedChartSeriesFields(
 			IDataSource dataQuery,
@@ -1544,7 +1543,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 		{
 			return dataQuery.GetDomainFields()
 				.Where(p => !ReferenceEquals(p, category))
-				.Where(p => p.Name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) < 0)
+				.Where(p => !IsIdFieldName(p.Name))
 				.Where(p => IsChartNumericValueField(p, typeManager))
 				.Take(4);
 		}
@@ -1690,7 +1689,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 		{
 			var foreignKeyProperties = new List<PropertyControl>();
 
-			// Find properties that look like foreign keys (containing "Id", other than "Id" itself)
+			// Find properties that look like foreign keys ("Id" as a word part, other than "Id" itself)
 			var editableProperties = currentDataObject.GetDomainFields().Where(p =>
 			{
 				string name = p.Name ?? string.Empty;
@@ -1699,7 +1698,7 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 					return false;
 				}
 
-				return name.IndexOf("Id", StringComparison.OrdinalIgnoreCase) >= 0;
+				return IsIdFieldName(name);
 			}).ToList();
 			if (editableProperties.Count == 0)
 			{
