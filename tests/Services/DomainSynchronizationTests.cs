@@ -5,6 +5,9 @@ using SolveLix.CodeCruiser.Data.Contracts.Domain;
 using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
 using SolveLix.CodeCruiser.Data.DataObjects;
+using SolveLix.CodeCruiser.Data.Domain;
+using SolveLix.CodeCruiser.Data.ScreenBlocks;
+using SolveLix.CodeCruiser.Data.Screens;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Services;
 using SolveLix.CodeCruiser.Services.Contracts;
@@ -44,5 +47,24 @@ public class DomainSynchronizationTests
         var width = Assert.Single(module.Wizards.Single(w => w.Name == "BoxWizard").Items.OfType<StepWizardPage>()
             .SelectMany(page => page.Controls), control => control.Member?.Name == "Width");
         Assert.IsNotType<ComboBoxProperties>(width.Properties);
+    }
+
+    [Fact]
+    public void EntityScreenGetsItsGridBesideItsDetails()
+    {
+        var module = new Module();
+        var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order", DomainType = DomainEntityType.Entity, DomainGroup = new DomainEntityGroup { Name = "Sales" } };
+        var title = (PlainDataObjectProperty)order.CreatePlainProperty("Title");
+        ((PostgreSQLFieldSettings)title.DatabaseMapping).SqlType = "character varying";
+        title.DomainType = DomainFieldType.Text;
+        order.Properties.Add(title);
+        module.DataObjects.Add(order);
+
+        new ServiceCollection().AddViewModelParts().BuildServiceProvider()
+            .GetRequiredService<DomainSynchronizationService>().SynchronizeUi(module, new NoReload());
+
+        var split = Assert.IsType<SplitContainer>(Assert.Single(Assert.Single(module.ScreenGroups).Screens).Content.Children.Single());
+        Assert.IsType<GridScreenBlock>(Assert.IsType<BlockRegion>(split.Panel1.Content.Children.Single()).ScreenBlock);
+        Assert.IsType<TabLayout>(split.Panel2.Content.Children.Single());
     }
 }

@@ -1124,13 +1124,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			foreach (var panel in splitContainerBlock.Children.OfType<SolveLix.CodeCruiser.Data.Screens.SplitPanel>())
 			{
 				SolveLix.CodeCruiser.Data.Screens.ScreenItem screenItem =
-					panel.Name switch
+					panel switch
 					{
-						"Panel1" => new SolveLix.CodeCruiser.Data.Screens.BlockRegion()
+						SolveLix.CodeCruiser.Data.Screens.SplitPanel1 => new SolveLix.CodeCruiser.Data.Screens.BlockRegion()
 						{
 							ScreenBlock = primaryScreenBlock
 						},
-						"Panel2" => primaryTabLayout,
+						SolveLix.CodeCruiser.Data.Screens.SplitPanel2 => primaryTabLayout,
 						_ => throw new ArgumentOutOfRangeException()
 					};
 
@@ -1197,13 +1197,13 @@ namespace SolveLix.CodeCruiser.ViewModels.Services.Generation
 			foreach (var panel in splitContainer.Children.OfType<SolveLix.CodeCruiser.Data.Screens.SplitPanel>())
 			{
 				SolveLix.CodeCruiser.Data.Screens.BlockRegion screenItem =
-					panel.Name switch
+					panel switch
 					{
-						"Panel1" => new SolveLix.CodeCruiser.Data.Screens.BlockRegion()
+						SolveLix.CodeCruiser.Data.Screens.SplitPanel1 => new SolveLix.CodeCruiser.Data.Screens.BlockRegion()
 						{
 							ScreenBlock = gridBlock,
 						},
-						"Panel2" => new SolveLix.CodeCruiser.Data.Screens.BlockRegion()
+						SolveLix.CodeCruiser.Data.Screens.SplitPanel2 => new SolveLix.CodeCruiser.Data.Screens.BlockRegion()
 						{
 							ScreenBlock = detailsBlock,
 						},
