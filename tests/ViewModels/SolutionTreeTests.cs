@@ -24,6 +24,7 @@ using SolveLix.CodeCruiser.ViewModels.Data;
 using SolveLix.CodeCruiser.ViewModels.Data.Properties.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Connections;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Controls;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries;
@@ -250,6 +251,19 @@ public sealed class SolutionTreeTests
             .GetViewModel(wizard, (PropertyControlViewModel)map.Factory.CreateViewModel(control, wizard)));
 
         Assert.Equal(new[] { "FileSize" }, editor.TotalSizeFileFields.Select(f => f.Name));
+    }
+
+    [Fact]
+    public void ControlAddedToAModule_IsAmongItsControls()
+    {
+        var map = Services().GetRequiredService<SolutionMapViewModel>();
+        var module = (ModuleViewModel)map.Factory.CreateViewModel(new SolveLix.CodeCruiser.Data.Module(), map);
+
+        // What the tree's Add > Control does on the shown module; the property editors list GetControls.
+        _ = module.Children;
+        var control = module.AddChild<ControlViewModel>();
+
+        Assert.Same(control, Assert.Single(module.GetControls()));
     }
 
     /// <summary>An entity with a text and a number field, as a file's name and size.</summary>

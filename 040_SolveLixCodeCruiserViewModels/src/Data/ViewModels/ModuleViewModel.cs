@@ -385,6 +385,10 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels
             yield return _formatsFolder = new TypeFolderViewModel(
                 "891cb3fb2a964249ae3241799608b87a",
                 typeof(Resources), "FormatsFolder", false, typeof(ValueFormattingViewModel)) {FolderOrderIndex = 9};
+
+            yield return _controlsFolder = new TypeFolderViewModel(
+                "c3f0a6d2b5e84f1c9a7d4e6b8f2c1a05",
+                typeof(Resources), "ControlTypePluralName", false, typeof(ControlViewModel)) {FolderOrderIndex = 11};
         }
 
         private bool _treeFolderModelRepaired;
