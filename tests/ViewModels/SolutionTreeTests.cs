@@ -10,6 +10,7 @@ using SolveLix.CodeCruiser.Data.Contracts.Solution;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Data.DataObjects;
 using SolveLix.CodeCruiser.Data.DataQueries;
+using SolveLix.CodeCruiser.Data.Relations;
 using SolveLix.CodeCruiser.Data.ScreenBlocks;
 using SolveLix.CodeCruiser.Data.Security;
 using SolveLix.CodeCruiser.Data.Wizards;
@@ -30,6 +31,7 @@ using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataObjects.Tabs;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.DataQueries;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.ScreenBlocks;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards;
+using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PropertyControlsGenerator;
 using SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Workflows;
 using SolveLix.CodeCruiser.ViewModels.Panes;
 using SolveLix.Database.Contracts;
@@ -264,6 +266,24 @@ public sealed class SolutionTreeTests
         var control = module.AddChild<ControlViewModel>();
 
         Assert.Same(control, Assert.Single(module.GetControls()));
+    }
+
+    [Fact]
+    public void GeneratedWizardPages_SkipTheIdentityAndTheParentsId()
+    {
+        var customer = FileEntity();
+        var order = new DataObject(new PostgreSQLDataObjectSettings()) { Name = "Order" };
+        var customerId = new PlainDataObjectProperty(new PostgreSQLFieldSettings()) { Name = "CustomerId" };
+        order.Properties.AddRange([new PlainDataObjectProperty(new PostgreSQLFieldSettings(PostgreSQLFieldType.Identity)) { Name = "Id" }, customerId,
+            new PlainDataObjectProperty(new PostgreSQLFieldSettings { SqlType = "character varying" }) { Name = "Note" }]);
+        order.Relations.Add(new Relation(order) { ParentEntity = customer, Fields = { new RelationField { ParentField = customer.GetPlainFields().First(), ChildField = customerId } } });
+        var module = new SolveLix.CodeCruiser.Data.Module { DataObjects = { customer, order } };
+
+        // What Add > Generate wizard does with its dialog's settings as they open.
+        var wizard = new Wizard(order);
+        Services().GetRequiredService<IWizardGenerator>().GenerateWizardPages(wizard, PropertyControlGenerationSettings.Default, module.GetTypesManager());
+
+        Assert.Equal(["Note"], wizard.Items.OfType<StepWizardPage>().SelectMany(p => p.Controls).Select(c => c.Member.Member.Name));
     }
 
     /// <summary>An entity with a text and a number field, as a file's name and size.</summary>

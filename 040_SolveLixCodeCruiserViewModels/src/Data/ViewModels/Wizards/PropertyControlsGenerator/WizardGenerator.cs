@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using SolveLix.CodeCruiser.Data.Contracts.DataObjects;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards;
 using SolveLix.CodeCruiser.Data.Wizards;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete;
@@ -83,6 +84,11 @@ namespace SolveLix.CodeCruiser.ViewModels.Data.ViewModels.Wizards.PropertyContro
 				StepWizardPage page = NewPage(wizard.Items);
 				foreach (IUniqueTypedMember property in model.PropertyMembers)
 				{
+					// Members the settings ask to skip get no control: identity columns, and the
+					// fields that hold the parent's id in a relation where the model is the child.
+					if (wizardSettings.IgnoreIdentity && property is IPlainDataObjectPropertyDatabaseMapped { DatabaseMapping.Identity: true }) continue;
+					if (wizardSettings.IgnoreParentIdProperty && model is IDataObject dataObject && dataObject.Relations.Any(r => r.ChildEntity == dataObject && r.Fields.Any(f => f.ChildField == property))) continue;
+
 					IControlTemplate template = ControlSetHolder.ControlSet.GetControlTemplate(property, typesManager);
 					// Properties without a template get no control and take no height.
 					if (template == null) continue;
