@@ -45,6 +45,30 @@ public sealed class ImportWizardTests : IDisposable
     [Fact]
     public void NewProject_PagesInOrder_MakeTheDatabaseTablesEntities()
     {
+        var wizard = ToImportProcess();
+        Assert.True(SpinWait.SpinUntil(() => wizard.Navigate(WizardNavigation.OK), TimeSpan.FromMinutes(1)));
+
+        var module = wizard.Context.GetResult().Module;
+        Assert.Equal("Shop", wizard.Context.GetResult().Name);
+        Assert.Equal(["Customer", "OrderLine"], module.DataObjects.Select(o => o.Name).Order());
+    }
+
+    [Fact]
+    public void NewProject_TickedSystemTable_TheImportReportsItsFailureAndThePageCanBeLeft()
+    {
+        // A table of the program's own system schema, as a database it deployed to holds.
+        Execute(_database, "CREATE SCHEMA cc_system; CREATE TABLE cc_system.sys_notes (id serial PRIMARY KEY);");
+
+        var process = Assert.IsType<ImportProcessPageViewModel>(ToImportProcess().CurrentPage.ViewModel);
+
+        Assert.True(SpinWait.SpinUntil(() => process.CanLeave(WizardNavigation.Back), TimeSpan.FromMinutes(1)));
+        Assert.False(process.ShowProgress);
+        Assert.Contains("Operation failed: Can't sync system object", process.Trace.Builder.ToString());
+    }
+
+    /// <summary>The pages up to the import, filled in; the import has started.</summary>
+    private ImportWizardViewModel ToImportProcess()
+    {
         var wizard = Services().GetRequiredService<IImportWizardFactory>().CreateSolutionWizard();
 
         var properties = Assert.IsType<NewSolutionPropertiesPageViewModel>(wizard.CurrentPage.ViewModel);
@@ -68,10 +92,6 @@ public sealed class ImportWizardTests : IDisposable
             }
             Next(wizard);
         }
-        Assert.True(SpinWait.SpinUntil(() => wizard.Navigate(WizardNavigation.OK), TimeSpan.FromMinutes(1)));
-
-        var module = wizard.Context.GetResult().Module;
-        Assert.Equal("Shop", wizard.Context.GetResult().Name);
-        Assert.Equal(["Customer", "OrderLine"], module.DataObjects.Select(o => o.Name).Order());
+        return wizard;
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
@@ -68,16 +69,24 @@ namespace SolveLix.CodeCruiser.ViewModels.Wizards.Import.Pages
             Trace = new NotifedTrace();
 
             // Sync and cleanup run off the UI thread so the trace and progress flag can update
-            // while they work.
+            // while they work. Any exception inside the task is caught and written to the trace,
+            // so the awaited task itself completes.
             Task = Task.Factory.StartNew(() =>
             {
-                Trace.WriteLine(IsCreateSolutionMode? "Importing objects..." : "Synchronizing objects...");
-                // Objects are synced before cleanup, so cleanup sees the solution after the
-                // import.
-                Context.ImportManager.Sync(Trace);
-                Trace.WriteLine();
-                CleanupService.CleanUp(Context.ResultSolution, Trace);
-                Trace.WriteLine("Complete");
+                try
+                {
+                    Trace.WriteLine(IsCreateSolutionMode? "Importing objects..." : "Synchronizing objects...");
+                    // Objects are synced before cleanup, so cleanup sees the solution after the
+                    // import.
+                    Context.ImportManager.Sync(Trace);
+                    Trace.WriteLine();
+                    CleanupService.CleanUp(Context.ResultSolution, Trace);
+                    Trace.WriteLine("Complete");
+                }
+                catch (Exception ex)
+                {
+                    Trace.WriteLine($"Operation failed: {ex.Message}");
+                }
             });
 
             // While awaited, Task is non-null and CanLeave keeps the user on this page.
