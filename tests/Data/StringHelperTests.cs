@@ -14,4 +14,10 @@ public sealed class StringHelperTests
 
         Assert.Equal("cols: a, b", builder.ToString());
     }
+
+    [Fact]
+    public void IsValidIpAddress_IsFalseForAPartThatIsNotANumber()
+    {
+        Assert.False(StringHelper.IsValidIpAddress("192.168.x.1"));
+    }
 }

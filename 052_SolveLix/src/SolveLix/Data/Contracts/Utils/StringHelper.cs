@@ -550,9 +550,8 @@ namespace SolveLix.Data.Contracts.Utils
         }
 
         /// <summary>
-        /// Unlike IsIpAddress there is no digit check. A part that is not a number throws
-        /// FormatException instead of returning false. An empty part converts through
-        /// Convert.ToInt32(string) rather than being rejected by a length check.
+        /// Unlike IsIpAddress there is no digit check. A part that is empty or not a number gives
+        /// false.
         /// </summary>
         public static bool IsValidIpAddress(string s)
         {
@@ -563,7 +562,8 @@ namespace SolveLix.Data.Contracts.Utils
                 return false;
             foreach (string v in values)
             {
-                int n = System.Convert.ToInt32(v);
+                if (!int.TryParse(v, out int n))
+                    return false;
                 if ((n > 255) || (n < 0))
                     return false;
             }
