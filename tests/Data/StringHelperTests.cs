@@ -20,4 +20,10 @@ public sealed class StringHelperTests
     {
         Assert.False(StringHelper.IsValidIpAddress("192.168.x.1"));
     }
+
+    [Fact]
+    public void IsIpAddress_IsFalseForAPartBeyondTheIntegerRange()
+    {
+        Assert.False(StringHelper.IsIpAddress("192.168.0.12345678901"));
+    }
 }

@@ -537,12 +537,13 @@ namespace SolveLix.Data.Contracts.Utils
                     return false;
                 foreach (char i in v)
                 {
-                    // Checking digits first keeps Convert.ToInt32 from seeing signs or letters. A
-                    // run of digits beyond the Int32 range still throws OverflowException.
+                    // Checking digits first keeps int.TryParse from seeing signs or letters. A
+                    // run of digits beyond the Int32 range fails the parse and gives false.
                     if ((i < '0') || (i > '9'))
                         return false;
                 }
-                int n = System.Convert.ToInt32(v);
+                if (!int.TryParse(v, out int n))
+                    return false;
                 if ((n > 255) || (n < 0))
                     return false;
             }
