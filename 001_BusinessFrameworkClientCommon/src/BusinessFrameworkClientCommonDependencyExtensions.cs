@@ -19,6 +19,7 @@ using BusinessFramework.Client.Contracts.Wizards;
 using BusinessFramework.Contracts.Formatting;
 using BusinessFramework.Contracts.FileHandlers;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.DependencyInjection.Extensions;
 
 namespace BusinessFramework.Client.Common
 {
@@ -57,18 +58,17 @@ namespace BusinessFramework.Client.Common
 
 			services.Add(new ServiceDescriptor(typeof(ILoginServiceFactory), typeof(LoginServiceFactory), ServiceLifetime.Scoped));
 
-			// IMailNotifierService is registered three times, so a single resolution returns the
-			// SMTP notifier added last.
+			// IMailNotifierService resolves to this switcher: the MAPI and SMTP notifiers below only
+			// try to add it, so they do not replace it.
 			services.Add(new ServiceDescriptor(typeof(IMailNotifierService), typeof(MailNotifierSwitcherService), ServiceLifetime.Scoped));
 
 			services.Add(new ServiceDescriptor(typeof(IMainMenuSettingsManager), typeof(MainMenuSettingsManager), ServiceLifetime.Scoped));
 
-			// The concrete notifier is registered once per scope, and both interfaces forward to
-			// it through factories. Within one scope, IMailNotifierService and
-			// IMAPIMailNotifierService therefore share the same instance.
+			// The concrete notifier is registered once per scope, and IMAPIMailNotifierService
+			// forwards to it through a factory, so within one scope it is the same instance.
 			services.Add(new ServiceDescriptor(typeof(MAPIMailNotifierService), typeof(MAPIMailNotifierService), ServiceLifetime.Scoped));
 
-			services.Add(new ServiceDescriptor(typeof(IMailNotifierService), p => p.GetRequiredService<MAPIMailNotifierService>(), ServiceLifetime.Scoped));
+			services.TryAdd(new ServiceDescriptor(typeof(IMailNotifierService), p => p.GetRequiredService<MAPIMailNotifierService>(), ServiceLifetime.Scoped));
 
 			services.Add(new ServiceDescriptor(typeof(IMAPIMailNotifierService), p => p.GetRequiredService<MAPIMailNotifierService>(), ServiceLifetime.Scoped));
 
@@ -88,10 +88,10 @@ namespace BusinessFramework.Client.Common
 
 			services.Add(new ServiceDescriptor(typeof(IShellService), typeof(ShellService), ServiceLifetime.Singleton));
 
-			// As with MAPI, both SMTP interfaces below forward to this single scoped instance.
+			// As with MAPI, ISMTPMailNotifierService below forwards to this single scoped instance.
 			services.Add(new ServiceDescriptor(typeof(SMTPMailNotifierService), typeof(SMTPMailNotifierService), ServiceLifetime.Scoped));
 
-			services.Add(new ServiceDescriptor(typeof(IMailNotifierService), p => p.GetRequiredService<SMTPMailNotifierService>(), ServiceLifetime.Scoped));
+			services.TryAdd(new ServiceDescriptor(typeof(IMailNotifierService), p => p.GetRequiredService<SMTPMailNotifierService>(), ServiceLifetime.Scoped));
 
 			services.Add(new ServiceDescriptor(typeof(ISMTPMailNotifierService), p => p.GetRequiredService<SMTPMailNotifierService>(), ServiceLifetime.Scoped));
 
