@@ -7,6 +7,7 @@ using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete;
 using SolveLix.CodeCruiser.Data.Contracts.Wizards._Obsolete.ControlsProperties;
 using SolveLix.CodeCruiser.Data.Legacy.Controls;
 using SolveLix.CodeCruiser.Data.Wizards;
+using SolveLix.CodeCruiser.ViewModels.Services.Generation;
 using SolveLix.DatatypeSystem.Contracts;
 using System;
 using System.Collections.Generic;
@@ -265,21 +266,7 @@ internal static class WizardControlAuthoring
             return false;
         }
 
-        for (var i = propertyName.IndexOf("Id", StringComparison.OrdinalIgnoreCase);
-             i >= 0;
-             i = propertyName.IndexOf("Id", i + 1, StringComparison.OrdinalIgnoreCase))
-        {
-            var startsWord = i == 0
-                || !char.IsLetter(propertyName[i - 1])
-                || (char.IsUpper(propertyName[i]) && !char.IsUpper(propertyName[i - 1]));
-            var endsWord = i + 2 == propertyName.Length || !char.IsLower(propertyName[i + 2]);
-            if (startsWord && endsWord)
-            {
-                return true;
-            }
-        }
-
-        return false;
+        return DomainGenerationService.IsIdFieldName(propertyName);
     }
 
     private static IControlTemplate? FindTemplate(
